@@ -1,0 +1,16 @@
+namespace Welletec.Plm.AppServer.ConfigServer
+{
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    public enum LinkType
+    {
+        /// <remarks/>
+        Вертикальная,
+
+        /// <remarks/>
+        Горизонтальная,
+    }
+}

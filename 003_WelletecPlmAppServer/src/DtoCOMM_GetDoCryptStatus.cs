@@ -1,0 +1,13 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer
+{
+  /// <summary>
+  /// Single setting value returned as text; callers interpret it.
+  /// </summary>
+  internal class DtoCOMM_GetDoCryptStatus
+  {
+    [Column]
+    public string _PARAMVALUE { get; set; }
+  }
+}

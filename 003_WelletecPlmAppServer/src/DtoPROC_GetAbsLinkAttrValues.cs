@@ -1,0 +1,34 @@
+namespace Welletec.Plm.AppServer
+{
+    /// <summary>
+    /// One row per attribute value on a positioned link, with the value returned as text.
+    /// </summary>
+    internal class DtoPROC_GetAbsLinkAttrValues
+    {
+        #region Параметры
+
+        [Common.Mapping.Column]
+        public int _ID { get; set; }
+        
+        [Common.Mapping.Column]
+        public string _NAME { get; set; }
+
+        [Common.Mapping.Column]
+        public int _ATTRTYPE { get; set; }
+        
+        [Common.Mapping.Column]
+        public bool _SYSTEM { get; set; }
+
+        /// <summary>
+        /// Value arrives as a string whatever the attribute type; callers convert it using the type
+        /// code.
+        /// </summary>
+        [Common.Mapping.Column]
+        public string _VALUE { get; set; }
+
+        [Common.Mapping.Column]
+        public string _ID_UNIT { get; set; }
+
+        #endregion
+    }
+}

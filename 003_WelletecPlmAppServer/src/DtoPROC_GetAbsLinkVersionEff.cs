@@ -1,0 +1,24 @@
+namespace Welletec.Plm.AppServer
+{
+    /// <summary>
+    /// Usage conditions for a positioned link version, without the main product id or version id.
+    /// </summary>
+    internal class DtoPROC_GetAbsLinkVersionEff
+    {
+        #region Параметры
+        
+        [Common.Mapping.Column]
+        public int _EFF_ID { get; set; }
+        
+        [Common.Mapping.Column]
+        public int _EFF_TYPE_ID { get; set; }
+        
+        [Common.Mapping.Column]
+        public string _EFF_TYPE_NAME { get; set; }
+        
+        [Common.Mapping.ColumnNullable]
+        public int? _FINAL_PRODUCT_ID { get; set; }
+
+        #endregion
+    }
+}

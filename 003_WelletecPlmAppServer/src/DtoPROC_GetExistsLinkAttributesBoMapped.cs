@@ -1,0 +1,21 @@
+namespace Welletec.Plm.AppServer
+{
+    /// <summary>
+    /// Name and value pairs for attributes already present on mapped links, one row per attribute.
+    /// </summary>
+    internal class DtoPROC_GetExistsLinkAttributesBoMapped
+    {
+        #region Параметры
+
+        [Common.Mapping.Column]
+        public int _ID_LINK { get; set; }
+
+        [Common.Mapping.Column]
+        public string _ATTR_NAME { get; set; }
+        
+        [Common.Mapping.Column]
+        public string _ATTR_VALUE { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,24 @@
+namespace Welletec.Plm.AppServer
+{
+    /// <summary>
+    /// Load rule entry: whether objects in a status may be loaded, split by the flag column.
+    /// </summary>
+    internal class DtoPROC_GetObjLoadResolutionConfig
+    {
+        #region Параметры
+
+        [Common.Mapping.Column]
+        public int _STATUS { get; set; }
+        
+        /// <summary>
+        /// Flags are shorts, not bools, matching the result column width.
+        /// </summary>
+        [Common.Mapping.Column]
+        public short _IS_BO { get; set; }
+        
+        [Common.Mapping.Column]
+        public short _RESOLUTION { get; set; }
+
+        #endregion
+    }
+}

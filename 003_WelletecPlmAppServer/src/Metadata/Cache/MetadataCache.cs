@@ -1,0 +1,35 @@
+using Welletec.Plm.AppServer.Metadata;
+using Welletec.Plm.DbAccess;
+using Welletec.Plm.ServerCommon;
+using Welletec.Plm.ServerCommon.Providers.ServerEvents;
+using Welletec.Plm.AppServer.Metadata.Cache.Storages;
+using Welletec.Plm.AppServer.DbAccess.Session;
+
+namespace Welletec.Plm.AppServer.Metadata.Cache
+{
+    /// <summary>
+    /// Per-kind storages, each wrapped in an initializer.
+    /// </summary>
+    public interface IMetadataCache
+    {
+        StorageInitializer<SubjectsStorage> Subjects { get; }
+        StorageInitializer<AttributesStorage> Attributes { get; }
+        StorageInitializer<StatesStorage> States { get; }
+        StorageInitializer<TypesStorage> Types { get; }
+        StorageInitializer<LinksStorage> Links { get; }
+        StorageInitializer<SpecCharactersStorage> SpecCharacters { get; }
+        StorageInitializer<EventHandlersStorage> EventHandlers { get; }
+        /// <summary>
+        /// Returns the current metadata version from the database session given.
+        /// </summary>
+        long GetActualVersion( DbSession db );
+    }
+
+    /// <summary>
+    /// Produces new metadata cache instances.
+    /// </summary>
+    public interface IMetadataCacheFactory
+    {
+        IMetadataCache Create();
+    }
+}

@@ -1,0 +1,15 @@
+using System.Text.Json;
+
+namespace Welletec.Plm.AppServer.Polynom.BindingRule
+{
+    /// <summary>
+    /// Serializes with default System.Text.Json options, so property names keep their C# casing.
+    /// </summary>
+    public static class Serialize
+    {
+        /// <summary>
+        /// Сериализация модели правила привязки в JSON
+        /// </summary>
+        public static string ToJson(this BindingRule self) => JsonSerializer.Serialize(self);
+    }
+}

@@ -1,0 +1,36 @@
+using Welletec.Plm.AppServer.SSO.JsonValidation;
+using System.Text.Json.Serialization;
+
+namespace Welletec.Plm.AppServer.SSO.DTO.Posts;
+
+
+/// <summary>
+/// Полезная нагрузка DTO-объекта для связывания записи должности и сквозного номера сотрудника должности
+/// </summary>
+public sealed class AssignPostToUserDto
+{
+    /// <summary>
+    /// Id записи должности
+    /// </summary>
+    [JsonPropertyName("postId")]
+    [NotNull]
+    [Guid]
+    public string PostId { get; set; }
+
+    /// <summary>
+    /// Id записи сотрудника
+    /// </summary>
+    [JsonPropertyName("userId")]
+    [NotNull]
+    [Guid]
+    public string UserId { get; set; }
+
+    /// <summary>
+    /// Parameterless constructor for deserialization. PostId and UserId are strings, each required
+    /// to be non-null and in Guid format.
+    /// </summary>
+    public AssignPostToUserDto()
+    {
+
+    }
+}

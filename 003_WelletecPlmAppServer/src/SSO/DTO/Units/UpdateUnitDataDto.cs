@@ -1,0 +1,45 @@
+namespace Welletec.Plm.AppServer.SSO.DTO.Units
+{
+    using Welletec.Plm.AppServer.SSO.DomainModel.Units;
+    using Welletec.Plm.AppServer.SSO.JsonValidation;
+    using System;
+    using System.Text.Json.Serialization;
+
+    /// <summary>
+    /// Дто редактирования подразделения
+    /// </summary>
+    public sealed class UpdateUnitDataDto
+    {
+        [NotNull]
+        [Guid]
+        [JsonPropertyName("id")]
+        public string SSOGuid { get; set; }
+
+        [NotNull]
+        [UnitName]
+        [JsonPropertyName("name")]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// A null parent passes validation.
+        /// </summary>
+        [Guid]
+        [JsonPropertyName("parentId")]
+        public string ParentUnitSSOGuid { get; set; }
+
+        [JsonPropertyName("description")]
+        public string Description { get; set; }
+
+        [MaxLength(255)]
+        [JsonPropertyName("code")]
+        public string Code { get; set; }
+
+        [MaxLength(255)]
+        [JsonPropertyName("phone")]
+        public string Phone { get; set; }
+
+        [MaxLength(255)]
+        [JsonPropertyName("webPage")]
+        public string WebPage { get; set; }
+    }
+}

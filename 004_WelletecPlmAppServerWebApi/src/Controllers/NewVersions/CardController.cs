@@ -1,0 +1,18 @@
+using Asp.Versioning;
+using Welletec.Plm.AppServer.Contracts.ConfigServer;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Welletec.Plm.AppServer.WebApi.Controllers.NewVersions
+{
+    /// <summary>
+    /// Adds the version 2.0 route to the base card controller and passes cardSystem on unchanged.
+    /// </summary>
+    [Route("api/v{version:apiVersion}/[controller]")]
+    [ApiVersion("2.0")]
+    public sealed class CardController : ServiceContracts.ConfigServer.CardController
+    {
+        public CardController(ICardContract cardSystem) : base(cardSystem)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Asp.Versioning;
+using Welletec.Plm.AppServer.Contracts;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Welletec.Plm.AppServer.WebApi.Controllers.NewVersions
+{
+    /// <summary>
+    /// Adds the version 2.0 route to the base database administration controller. All actions are
+    /// inherited from it.
+    /// </summary>
+    [Route("api/v{version:apiVersion}/[controller]")]
+    [ApiVersion("2.0")]
+    public sealed class DbAdministratorController : ServiceContracts.DbAdministrator.DbAdministratorController
+    {
+        public DbAdministratorController(IDbAdministratorContract adminConnection) : base(adminConnection)
+        {
+        }
+    }
+}

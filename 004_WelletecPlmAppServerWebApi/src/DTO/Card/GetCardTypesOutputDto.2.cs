@@ -1,0 +1,12 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.Card;
+
+public class GetCardTypesOutputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string Name { get; set; }
+}

@@ -1,0 +1,15 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.Card;
+
+/// <summary>
+/// Same _ID and _NAME shape as GetCardTypesOutputDto and GetTypeCardsOutputDto.
+/// </summary>
+public class GetCardsOutputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string Name { get; set; }
+}

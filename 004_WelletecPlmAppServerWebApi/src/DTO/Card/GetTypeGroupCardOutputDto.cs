@@ -1,0 +1,15 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.Card;
+
+/// <summary>
+/// Id and name only, like the other card lookups.
+/// </summary>
+public class GetTypeGroupCardOutputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string Name { get; set; }
+}

@@ -1,0 +1,18 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData;
+
+/// <summary>
+/// Document codes together with the type name each belongs to.
+/// </summary>
+public class Config_GetDocCodesOutputDto
+{
+	[Column("_CODE")]
+	public string Code { get; set; }
+
+	[Column("_NAME")]
+	public string Name { get; set; }
+
+	[Column("_TYPE")]
+	public string Type { get; set; }
+}

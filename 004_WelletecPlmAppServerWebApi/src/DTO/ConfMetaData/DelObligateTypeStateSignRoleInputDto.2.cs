@@ -1,0 +1,7 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData;
+
+public class DelObligateTypeStateSignRoleInputDto
+{
+	public int TransId { get; set; }
+	public string SignRole { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData;
+
+public class DelTypeStateInputDto
+{
+	public string Type { get; set; }
+	public string State { get; set; }
+}

@@ -1,0 +1,38 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData
+{
+    /// <summary>
+    /// Carries the ids and names of the parent, child and link type, but no alias, rule, or version
+    /// and copy actions.
+    /// </summary>
+    public class GetAllTypeParentsOutputDto
+    {
+        [Column("_ID")]
+        public int Id { get; set; }
+
+        [Column("_ID_PARENT")]
+        public int ParentId { get; set; }
+
+        [Column("_PARENT")]
+        public string Parent { get; set; }
+
+        [Column("_ID_CHILD")]
+        public int ChildId { get; set; }
+
+        [Column("_CHILD")]
+        public string Child { get; set; }
+
+        [Column("_ID_LINK")]
+        public int LinkId { get; set; }
+
+        [Column("_LINK")]
+        public string Link { get; set; }
+
+        [Column("_IS_QUANTITY")]
+        public short IsQuantity { get; set; }
+
+        [Column("_INHERITED")]
+        public int Inherited { get; set; }
+    }
+}

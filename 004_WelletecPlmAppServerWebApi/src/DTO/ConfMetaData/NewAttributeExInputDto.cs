@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using Welletec.Plm.AppServer.WebApi.Enums;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData
+{
+    // ReSharper disable once InconsistentNaming
+    public class NewAttributeExInputDto
+    {
+        /// <summary>
+        /// Наименование
+        /// </summary>
+        public string Name { get; set; }
+        /// <summary>
+        /// Тип
+        /// </summary>
+        public AttributeTypes Type { get; set; }
+        /// <summary>
+        /// Значение по умолчанию
+        /// </summary>
+        public string DefValue { get; set; }
+        /// <summary>
+        /// Источник документа
+        /// </summary>
+        public string Source { get; set; }
+        /// <summary>
+        /// Метод
+        /// </summary>
+        public string Method { get; set; }
+        /// <summary>
+        /// Список
+        /// </summary>
+        public string List { get; set; }
+        /// <summary>
+        /// Признак использования только значений справочника
+        /// </summary>
+        public bool OnlyListItems { get; set; }
+        /// <summary>
+        /// Признак системного атрибута
+        /// </summary>
+        public int System { get; set; }
+        /// <summary>
+        /// Псевдоним
+        /// </summary>
+        public string Alias { get; set; }
+        /// <summary>
+        /// Описание
+        /// </summary>
+        public string Description { get; set; }
+    }
+}

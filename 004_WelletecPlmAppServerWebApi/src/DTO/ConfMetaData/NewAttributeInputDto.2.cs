@@ -1,0 +1,21 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData
+{
+    /// <summary>
+    /// OnlyListItems defaults to false, so values outside List are accepted unless the caller sets
+    /// it.
+    /// </summary>
+    public class NewAttributeInputDto
+    {
+        public string Name { get; set; } = null!;
+        public AttributeTypes Type { get; set; }
+        public string DefValue { get; set; } = null!;
+        public string Source { get; set; } = null!;
+        public string Method { get; set; } = null!;
+        public string List { get; set; } = null!;
+        public int DefAccess { get; set; }
+        public bool OnlyListItems { get; set; } = false;
+        public int System { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData
+{
+    /// <summary>
+    /// Type is nullable so that leaving it null can mean no type change. Name finds the attribute
+    /// and NewName renames it.
+    /// </summary>
+    public class UpdateAttributeExInputDto
+    {
+        public string Name { get; set; } = null!;        
+        public string NewName { get; set; } = null!;        
+        public AttributeTypes? Type { get; set; } 
+        public string DefValue { get; set; } = null!;        
+        public string Source { get; set; } = null!;        
+        public string Method { get; set; } = null!;        
+        public string List { get; set; } = null!;        
+        public bool OnlyListItems { get; set; } = false;        
+        
+        public int System { get; set; }
+        public string Alias { get; set; } = null!;
+        public string Description { get; set; } = null!;
+    }
+}

@@ -1,0 +1,33 @@
+using System.ComponentModel.DataAnnotations;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfigEffectivity;
+
+/// <summary>
+/// IsAdmin and Inherited are int columns, not bool, and each row carries its state as both id and
+/// name.
+/// </summary>
+public class GetEffectivityOfTypeACLOutputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string Name { get; set; }
+    
+    [Column("_ACCESS")]
+    public int Access { get; set; }
+    
+    [Column("_IS_ADMIN")]
+    public int IsAdmin { get; set; }
+    
+    [Column("_INHERITED")]
+    public int Inherited { get; set; }
+    
+    [Column("_STATE_ID")]
+    public int StateId { get; set; }
+    
+    [Column("_STATE_NAME")]
+    public string StateName { get; set; }
+
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel.DataAnnotations;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ConfigEffectivity;
+
+/// <summary>
+/// Column names differ from the _ID and _NAME pair used by GetPrevStructureStatesOutputDto.
+/// </summary>
+public class GetNextStructureStatesOutputDto
+{
+    [Column("_ID_TRANSITION")]
+    public int IdTransition { get; set; }
+
+    [Column("_ID_STATE")]
+    public int IdState { get; set; }
+    
+    [Column("_NAME_STATE")]
+    public string NameState { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.DigitalSignature
+{
+    public class DelFileSignerDto
+    {
+        /// <summary>
+        /// Null when the request omits it. No attribute requires it.
+        /// </summary>
+        public string SignRoleName { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using Welletec.Plm.Common.Mapping;
+using System;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.DigitalSignature
+{
+    /// <summary>
+    /// Same columns as GetFileSignersOutputDto, with SignType kept as a raw int.
+    /// </summary>
+    public class GetObjectSignersOutputDto
+    {
+        [Column("_USER_ID")]
+        public int UserId { get; set; }
+
+        [Column("_USER_NAME")]
+        public string UserName { get; set; }
+
+        [Column("_USER_FULLNAME")]
+        public string UserFullName { get; set; }
+
+        [Column("_ROLE")]
+        public string Role { get; set; }
+
+        [Column("_DATE")]
+        public DateTime Date { get; set; }
+
+        [Column("_SIGN_TYPE")]
+        public int SignType { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.EditObject
+{
+    /// <summary>
+    /// Batch of link updates.
+    /// </summary>
+    public class UpLinksInputDto
+    {
+        public UpLinkInputDto[] ObjectsData { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.Effectivity
+{
+    using Welletec.Plm.AppServer.WebApi.Enums;
+    using Welletec.Plm.Common.Mapping;
+
+    /// <summary>
+    /// Attribute value of an occurrence with its unit and measure. The unit and measure ids are
+    /// strings, not integers, and System is an integer flag.
+    /// </summary>
+    public class GetOccurrenceAttrValuesOutputDto
+    {
+        [Column("_ID")]
+        public int Id { get; set; }
+
+        [Column("_NAME")]
+        public string Name { get; set; }
+
+        [Column("_ATTRTYPE")]
+        public AttributeTypes AttrType { get; set; }
+
+        [Column("_SYSTEM")]
+        public int System { get; set; }
+
+        [Column("_VALUE")]
+        public string Value { get; set; }
+
+        [Column("_ID_UNIT")]
+        public string IdUnit { get; set; }
+
+        [Column("_UNIT")]
+        public string Unit { get; set; }
+
+        [Column("_ID_MEASURE")]
+        public string IdMeasure { get; set; }
+        
+        [Column("_MEASURE")]
+        public string Measure { get; set; }
+
+        [Column("_BASE_VALUE")]
+        public string BaseValue { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.Effectivity
+{
+    /// <summary>
+    /// Structure with its default state, given both as id and name.
+    /// </summary>
+    public class GetStructuresOutputDto
+    {
+        [Column("_ID")]
+        public int Id { get; set; }
+        [Column("_NAME")]
+        public string Name { get; set; }
+        [Column("_ID_DEFAULT_STATE")]
+        public int IdDefaultState { get; set; }
+        [Column("_DEFAULT_STATE")]
+        public string DefaultState { get; set; }
+    }
+}

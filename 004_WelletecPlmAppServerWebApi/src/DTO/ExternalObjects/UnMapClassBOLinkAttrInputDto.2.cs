@@ -1,0 +1,22 @@
+using Microsoft.AspNetCore.Mvc;
+using System.Data.Common;
+using System.Runtime.InteropServices.ComTypes;
+
+using Welletec.Plm.Common;
+using Welletec.Plm.AppServer.WebApi.Helpers;
+using Welletec.Plm.AppServer.WebApi.Helpers.Dispatcher;
+using Welletec.Plm.AppServer.WebApi.Infrastructure;
+using Welletec.Plm.AppServer.WebApi.Common;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ExternalObjects
+{
+    /// <summary>
+    /// Removes one attribute mapping from a business-object link.
+    /// </summary>
+    public class UnMapClassBOLinkAttrInputDto
+    {
+        public int LinkBOId { get; set; }
+        public string AttrName { get; set; }
+    }
+}

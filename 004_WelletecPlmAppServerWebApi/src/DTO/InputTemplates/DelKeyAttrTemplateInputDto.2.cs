@@ -1,0 +1,22 @@
+using Microsoft.AspNetCore.Mvc;
+using System.Data.Common;
+using System.Runtime.InteropServices.ComTypes;
+
+using Welletec.Plm.Common;
+using Welletec.Plm.AppServer.WebApi.Helpers;
+using Welletec.Plm.AppServer.WebApi.Helpers.Dispatcher;
+using Welletec.Plm.AppServer.WebApi.Infrastructure;
+using Welletec.Plm.AppServer.WebApi.Common;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.InputTemplates
+{
+    /// <summary>
+    /// Removes a template binding from the key attribute of a type.
+    /// </summary>
+    public class DelKeyAttrTemplateInputDto
+    {
+        public int TypeId { get; set; }
+        public int TemplateId { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.Measure;
+
+/// <summary>
+/// Класс моделей входных данных для ручки добавления признака единицы измерения по умолчанию для атрибута и типа наследуемого.
+/// </summary>
+public sealed class SetOverrideTypeAndAttributeMeasurementDefaultUnitInputDto
+{
+    /// <summary>
+    /// GUID единицы измерения для установки в качестве единицы измерения по умолчанию.
+    /// </summary>
+    [Required]
+    [MinLength(1)]
+    public string? UnitGuid { get; set; }
+
+}

@@ -1,0 +1,18 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData;
+
+/// <summary>
+/// Id, name and optional icon bytes.
+/// </summary>
+public class CurrentBaseInfoMode7outputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string? Name { get; set; }
+
+    [Column("_ICON")]
+    public byte[]? Icon { get; set; }
+}

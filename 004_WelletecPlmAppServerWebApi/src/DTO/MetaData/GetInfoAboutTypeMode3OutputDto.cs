@@ -1,0 +1,15 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData;
+
+/// <summary>
+/// Name with an int default flag.
+/// </summary>
+public class GetInfoAboutTypeMode3OutputDto
+{
+    [Column("_NAME")]
+    public string? Name { get; set; }
+
+    [Column("_ISDEFAULT")]
+    public int IsDefault { get; set; }
+}

@@ -1,0 +1,31 @@
+using System;
+using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData.GetInfoAboutTypeOutputDtos
+{
+    /// <summary>
+    /// Link rows for a type, with direction and kind as raw int. The V3 shape maps both to enums
+    /// and adds _LINK_ALIAS.
+    /// </summary>
+    public class GetInfoAboutTypeMode11OutputDto
+    {
+        [Column("_TYPE")]
+        public string Type { get; set; }
+        [Column("_NAME")]
+        public string Name { get; set; }
+        [Column("_DIRECTION")]
+        public int Direction { get; set; }
+        [Column("_ID_LINKTYPE")]
+        public int IdLinkType { get; set; }
+        [Column("_INVERSENAME")]
+        public string InverseName { get; set; }
+        [Column("_LINKICON")]
+        public byte[]? LinkIcon { get; set; }
+        [Column("_LINKORDER")]
+        public int LinkOrder { get; set; }
+        [Column("_LINKKIND")]
+        public int LinkKind { get; set; }
+    }
+    
+}

@@ -1,0 +1,19 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData.GetInfoAboutTypeOutputDtos
+{
+    /// <summary>
+    /// Same columns and types as the unversioned mode 10 row.
+    /// </summary>
+    public class V3_GetInfoAboutTypeMode10OutputDto
+    {
+        [Column("_NAME")]
+        public string Name { get; set; }
+        [Column("_OBJECTATTRIBUTENAME")]
+        public string ObjectAttributeName { get; set; }
+        [Column("_ATTRTYPE")]
+        public AttributeTypes AttrType { get; set; }
+    }
+    
+}

@@ -1,0 +1,27 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData;
+
+/// <summary>
+/// Key attribute template row; IsActive and Inherited are integer flags rather than booleans.
+/// </summary>
+public class GetKeyAttrTemplatesOutputDto
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string? Name { get; set; }
+
+    [Column("_MASK")]
+    public string? Mask { get; set; }
+
+    [Column("_DESCRIPTION")]
+    public string? Description { get; set; }
+
+    [Column("_IS_ACTIVE")]
+    public int IsActive { get; set; }
+
+    [Column("_INHERITED")]
+    public int Inherited { get; set; }
+}

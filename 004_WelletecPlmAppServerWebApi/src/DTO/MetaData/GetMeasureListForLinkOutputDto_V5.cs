@@ -1,0 +1,48 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.MetaData
+{
+    /// <summary>
+    /// Measure row for a link: the plain measure fields plus the unit's OKEI classifier code, name
+    /// and designation. DefaultUnitIsBasic is the only nullable member, so a row with no basic flag
+    /// can hold null instead of false.
+    /// </summary>
+    public class GetMeasureListForLinkOutputDto_V5
+    {
+        /// <summary>
+        /// Guid единицы измерения
+        /// </summary>
+        [Column("_ID_MEASURE")]
+        public string MeasureGuid { get; set; }
+        /// <summary>
+        /// Наименование единицы измерения
+        /// </summary>
+        [Column("_NAME")]
+        public string MeasureName { get; set; }
+        /// <summary>
+        /// Является ли единица измерения основной или нет
+        /// </summary>
+        [Column("_DEFAULT")]
+        public bool IsDefaultMeasure { get; set; }
+        /// <summary>
+        /// Код по классификатору ОКЕИ
+        /// </summary>
+        [Column("_DEFAULT_UNIT_CODE")]
+        public string DefaultUnitCode { get; set; }
+        /// <summary>
+        /// Наименование по классификатору ОКЕИ
+        /// </summary>
+        [Column("_DEFAULT_UNIT_NAME")]
+        public string DefaultUnitName { get; set; }
+        /// <summary>
+        /// Обозначение по классификатору ОКЕИ
+        /// </summary>
+        [Column("_DEFAULT_UNIT_DESIGNATION")]
+        public string DefaultUnitDesignation { get; set; }
+        /// <summary>
+        /// Признак базовой единицы измерения в классификаторе ОКЕИ
+        /// </summary>
+        [ColumnNullable("_DEFAULT_UNIT_IS_BASIC")]
+        public bool? DefaultUnitIsBasic { get; set; }
+    }
+}

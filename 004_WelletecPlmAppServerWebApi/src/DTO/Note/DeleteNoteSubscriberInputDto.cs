@@ -1,0 +1,17 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.Note
+{
+    /// <summary>
+    /// Входные параметры для DeleteNoteSubscriber в NoteController
+    /// </summary>
+    public class DeleteNoteSubscriberInputDto
+    {
+        /// <summary>
+        /// <para>ID замечания</para>
+        /// </summary>
+        public int NoteId { get; set; }
+        /// <summary>
+        /// <para>ID пользователя</para>
+        /// </summary>
+        public int UserId { get; set; }
+    }
+}

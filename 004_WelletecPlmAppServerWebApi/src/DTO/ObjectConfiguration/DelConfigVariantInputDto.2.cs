@@ -1,0 +1,20 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectConfiguration
+{
+    /// <summary>
+    /// Входные параметры для DelConfigVariant
+    /// </summary>
+    public class DelConfigVariantInputDto
+    {
+        /// <summary>
+        /// <para>ID объекта</para>
+        /// </summary>
+        public int ItemId { get; set; }
+
+        /// <summary>
+        /// <para>Атрибуты объекта</para>
+        /// </summary>
+        public ObjectConfigurationPassToParameterTypes InParams { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+using System.ComponentModel.DataAnnotations;
+
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectConfiguration
+{
+	/// <summary>
+	/// Входной параметр для GetDelVariantFromConfig
+	/// </summary>
+
+
+	public class DelVariantFromConfigInputDto
+	{
+		/// <summary>
+		///Идентификатор конфигурации
+		/// </summary>
+		public int ConfigId { get; set; }
+		/// <summary>
+		///Идентификатор варианта
+		/// </summary>
+		public int ItemId { get; set; }
+		/// <summary>
+		///Передаваемый параметр
+		/// </summary>
+		public ObjectConfigurationPassToParameterTypes InParams { get; set; }
+
+
+	}
+}

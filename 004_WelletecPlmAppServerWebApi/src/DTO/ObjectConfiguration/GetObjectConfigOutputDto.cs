@@ -1,0 +1,16 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectConfiguration
+{
+	/// <summary>
+	/// DTO выходного параметра State_Cmd.GetObjectConfig
+	/// </summary>
+    public class GetObjectConfigOutputDto
+    {
+	    /// <summary>
+		///Идентификатор варианта
+		/// </summary>
+		[Column("_ID_VARIANT")]
+		public int VariantId { get; set; }
+    }
+}

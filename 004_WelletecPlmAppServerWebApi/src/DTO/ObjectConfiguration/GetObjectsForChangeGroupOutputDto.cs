@@ -1,0 +1,60 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectConfiguration
+{
+    /// <summary>
+    /// One object in a change group. LockId is nullable. Basic maps _BASIC to a bool and marks
+    /// membership in the basic variant.
+    /// </summary>
+    public class GetObjectsForChangeGroupOutputDto
+    {
+        /// <summary>
+        /// id версии файла
+        /// </summary>
+        [Column("_ID_VERSION")]
+        public int VersionId { get; set; }
+
+        /// <summary>
+        /// код типа
+        /// </summary>
+        [Column("_ID_TYPE")]
+        public int TypeId { get; set; }
+
+        /// <summary>
+        /// обозначение
+        /// </summary>
+        [Column("_PRODUCT")]
+        public string Product { get; set; }
+
+        /// <summary>
+        /// номер версии
+        /// </summary>
+        [Column("_VERSION")]
+        public string Version { get; set; }
+
+        /// <summary>
+        /// id статуса
+        /// </summary>
+        [Column("_ID_STATE")]
+        public int StateId { get; set; }
+
+        /// <summary>
+        /// id блокировки
+        /// </summary>
+        [Column("_ID_LOCK")]
+        public int? LockId { get; set; }
+
+        /// <summary>
+        /// _ACCESSLEVEL
+        /// </summary>
+        [Column("_ACCESSLEVEL")]
+        public AccessLevels AccessLevel { get; set; }
+
+        /// <summary>
+        /// Включен в основной вариант
+        /// </summary>
+        [Column("_BASIC")]
+        public bool Basic { get; set; }
+    }
+}

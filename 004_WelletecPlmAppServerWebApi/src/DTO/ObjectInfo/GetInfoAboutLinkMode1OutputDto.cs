@@ -1,0 +1,38 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
+{
+    /// <summary>
+    /// Quantity bounds are nullable so a row with no limit maps to null instead of zero.
+    /// </summary>
+    public class GetInfoAboutLinkMode1OutputDto
+    {
+        [Column("_ID")]
+        public int Id { get; set; }
+
+        [Column("_NAME")]
+        public string Name { get; set; }
+
+        [Column("_MIN_QUANTITY")]
+        public double? MinQuantity { get; set; }
+
+        [Column("_MAX_QUANTITY")]
+        public double? MaxQuantity { get; set; }
+
+        /// <summary>
+        /// Measure and unit ids are strings here, unlike the int ids in
+        /// GetInfoAboutVersionMode2OutputDto.
+        /// </summary>
+        [Column("_ID_MEASURE")]
+        public string IdMeasure { get; set; }
+
+        [Column("_MEASURE")]
+        public string Measure { get; set; }
+
+        [Column("_ID_UNIT")]
+        public string IdUnit { get; set; }
+
+        [Column("_UNIT")]
+        public string Unit { get; set; }
+    }
+}

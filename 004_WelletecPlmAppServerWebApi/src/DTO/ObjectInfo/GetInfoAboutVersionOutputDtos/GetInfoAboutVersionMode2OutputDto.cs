@@ -1,0 +1,69 @@
+using Welletec.Plm.Common.Mapping;
+using Welletec.Plm.AppServer.WebApi.Enums;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetInfoAboutVersionOutputDtos;
+
+/// <summary>
+/// The legacy form types name, value, unit and measure as int even though they look textual; V3
+/// reads the same columns as strings.
+/// </summary>
+public class GetInfoAboutVersionMode2OutputDto {
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public int Name { get; set; }
+
+    [Column("_VALUE")]
+    public int Value { get; set; }
+
+    [Column("_ATTRTYPE")]
+    public AttributeTypes AttrType { get; set; }
+
+    [Column("_ACCESSLEVEL")]
+    public int AccessLevel { get; set; }
+
+    [Column("_ID_UNIT")]
+    public int UnitId { get; set; }
+
+    [Column("_UNIT")]
+    public int Unit { get; set; }
+
+    [Column("_ID_MEASURE")]
+    public int MeasureId { get; set; }
+
+    [Column("_MEASURE")]
+    public int Measure { get; set; }
+}
+
+/// <summary>
+/// Unit and measure ids are strings here, not ints, matching the text columns they map from.
+/// </summary>
+public class V3_GetInfoAboutVersionMode2OutputDto {
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [Column("_NAME")]
+    public string Name { get; set; }
+
+    [Column("_VALUE")]
+    public string Value { get; set; }
+
+    [Column("_ATTRTYPE")]
+    public AttributeTypes AttrType { get; set; }
+
+    [Column("_ACCESSLEVEL")]
+    public AccessLevels AccessLevel { get; set; }
+
+    [Column("_ID_UNIT")]
+    public string UnitId { get; set; }
+
+    [Column("_UNIT")]
+    public string Unit { get; set; }
+
+    [Column("_ID_MEASURE")]
+    public string MeasureId { get; set; }
+
+    [Column("_MEASURE")]
+    public string Measure { get; set; }
+}

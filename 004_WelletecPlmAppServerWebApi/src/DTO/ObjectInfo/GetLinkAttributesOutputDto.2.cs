@@ -1,0 +1,45 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
+{
+    /// <summary>
+    /// Same as GetLinkAttributes2OutputDto without the _SYSTEM column.
+    /// </summary>
+    public class GetLinkAttributesOutputDto
+    {
+        [Column("_ID")]
+        public int Id { get; set; }
+
+        [Column("_NAME")]
+        public string Name { get; set; }
+
+        [Column("_VALUE")]
+        public string Value { get; set; }
+
+        [Column("_ATTRTYPE")]
+        public AttributeTypes AttrType { get; set; }
+
+        [Column("_ID_MEASURE")]
+        public string IdMeasure { get; set; }
+
+        [Column("_MEASURE")]
+        public string Measure { get; set; }
+
+        [Column("_ID_UNIT")]
+        public string IdUnit { get; set; }
+
+        [Column("_UNIT")]
+        public string Unit { get; set; }
+
+        [Column("_ACCESSLEVEL")]
+        public int AccessLevel { get; set; }
+
+        /// <summary>
+        /// String, like Value, so base and shown value arrive as text.
+        /// </summary>
+        [Column("_BASE_VALUE")]
+        public string BaseValue { get; set; }
+
+    }
+}

@@ -1,0 +1,50 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
+{
+    /// <summary>
+    /// Row of a linked-objects query. Each property is filled from the result column named in its
+    /// Column attribute, so renaming a property is harmless but changing the column name breaks the
+    /// mapping.
+    /// </summary>
+    public class GetLinkedObjectsOutputDto
+    {
+        [Column("_ID_VERSION")]
+        public int VersionId { get; set; }
+        [Column("_TYPE")]
+        public string Type { get; set; }
+        [Column("_DOCUMENT")]
+        public int Document { get; set; }
+        [Column("_STATE")]
+        public string State { get; set; }
+        [Column("_PRODUCT")]
+        public string Product { get; set; }
+        [Column("_VERSION")]
+        public string Version { get; set; }
+        [Column("_ASSEMBLY")]
+        public string Assembly { get; set; }
+        /// <summary>
+        /// Quantities are non-nullable here, unlike the nullable ones in GetLObjsOutputDto, so a
+        /// null in these columns has no value to map to.
+        /// </summary>
+        [Column("_MIN_QUANTITY")]
+        public double MinQuantity { get; set; }
+        [Column("_MAX_QUANTITY")]
+        public double MaxQuantity { get; set; }
+        [Column("_ID_MEASURE")]
+        public string MeasureId { get; set; }
+        /// <summary>
+        /// The property name is kept as UsAge; it maps to the _USAGE column.
+        /// </summary>
+        [Column("_USAGE")]
+        public int UsAge { get; set; }
+        [Column("_ACCESSLEVEL")]
+        public int AccessLevel { get; set; }
+        [Column("_LABEL")]
+        public int Label { get; set; }
+        [Column("_LABEL_NAME")]
+        public string LabelName { get; set; }
+        [Column("_LOCKED")]
+        public int Locked { get; set; }
+    }
+}

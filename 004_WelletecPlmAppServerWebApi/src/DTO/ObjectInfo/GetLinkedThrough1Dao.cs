@@ -1,0 +1,60 @@
+using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo;
+
+/// <summary>
+/// Row shape for a linked-through query. It mirrors GetLinkedThroughDao plus the _ASSEMBLY column,
+/// so keep the shared columns identical when editing either.
+/// </summary>
+public sealed class GetLinkedThrough1Dao
+{
+    [Column("_ID_VERSION")]
+    public int VersionId { get; set; }
+    
+    [Column("_TYPE")]
+    public string TypeName { get; set; }
+    
+    [Column("_DOCUMENT")]
+    public bool IsDocument { get; set; }
+    
+    [Column("_STATE")]
+    public string StateName { get; set; }
+    
+    [Column("_PRODUCT")]
+    public string ProductName { get; set; }
+    
+    [Column("_VERSION")]
+    public string Version { get; set; }
+    
+    [Column("_ASSEMBLY")]
+    public string Assembly { get; set; }
+    
+    [Column("_MIN_QUANTITY")]
+    public double MinQuantity { get; set; }
+    
+    [Column("_MAX_QUANTITY")]
+    public double MaxQuantity { get; set; }
+    
+    [Column("_ID_MEASURE")]
+    public string MeasureGuid { get; set; }
+    
+    [Column("_USAGE")]
+    public int UsageVersionId { get; set; }
+    
+    [Column("_ACCESSLEVEL")]
+    public AccessLevels AccessLevel { get; set; }
+
+    [Column("_LABEL")]
+    public int Label { get; set; }
+    
+    [Column("_LABEL_NAME")]
+    public string LabelName { get; set; }
+
+    /// <summary>
+    /// Read through the ObjectLockedVariants enum. The output DTOs expose the lock as the integer
+    /// _ID_LOCK instead.
+    /// </summary>
+    [Column("_LOCKED")]
+    public ObjectLockedVariants Locked { get; set; }
+}

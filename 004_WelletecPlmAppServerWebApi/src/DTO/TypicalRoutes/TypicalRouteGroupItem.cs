@@ -1,0 +1,31 @@
+using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
+/// <summary>
+/// Объект дерева групп/процессов для вкладки "Типовые процессы"
+/// </summary>
+public class TypicalRouteGroupItem
+{
+    [Column("_ID_ITEM")]
+    public int Id { get; set; }
+    
+    /// <summary>
+    /// Type separates groups from processes within one tree. UseState is read from _ITEM_STATE as a
+    /// TypicalRouteUseStates value.
+    /// </summary>
+    [Column("_ITEM_TYPE")]
+    public TypicalRouteGroupItemTypes Type { get; set; }
+    
+    [Column("_ITEM_STATE")]
+    public TypicalRouteUseStates UseState { get; set; }
+    
+    [Column("_ITEM_NAME")]
+    public string Name { get; set; }
+    
+    [Column("_AUTONAMED")]
+    public bool IsAutoNamed { get; set; }
+    
+    [Column("_DESCRIPTION")]
+    public string Description { get; set; }
+}

@@ -1,0 +1,17 @@
+namespace Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
+
+/// <summary>
+/// Параметры обновления группы типовых процессов
+/// </summary>
+public sealed class UpdateGroupOfTypicalProcessInputDto
+{
+    /// <summary>
+    /// Новое имя группы
+    /// </summary>
+    public string NewName { get; set; } = string.Empty;
+
+    /// <summary>
+    /// Новое описание группы
+    /// </summary>
+    public string NewDescription { get; set; } = string.Empty;
+}

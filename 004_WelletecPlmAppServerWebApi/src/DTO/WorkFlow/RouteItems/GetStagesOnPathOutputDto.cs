@@ -1,0 +1,42 @@
+using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems
+{
+    /// <summary>
+    /// RoleId is nullable but UserId is a plain int. IsActive is a plain bool here, unlike the
+    /// bool? in GetNextItemsDto.
+    /// </summary>
+    public class GetStagesOnPathOutputDto
+	{
+		[Column("_ID_OPERATION")]
+		public int OperationId { get; set; }
+
+		[Column("_STATE")]
+		public StageStates State { get; set; }
+
+		[Column("_ID_ROLE")]
+		public int? RoleId { get; set; }
+
+		[Column("_ROLENAME")]
+		public string RoleName { get; set; }
+
+		[Column("_ID_USER")]
+		public int UserId { get; set; }
+
+		[Column("_USERNAME")]
+		public string UserName { get; set; }
+
+		[Column("_USER_FULLNAME")]
+		public string UserFullName { get; set; }
+
+		[Column("_ACTIVE")]
+		public bool IsActive { get; set; }
+
+		[Column("_MAIL")]
+		public string Mail { get; set; }
+
+		[Column("_TYPE")]
+		public StageTypes Type { get; set; }
+	}
+}

@@ -1,0 +1,90 @@
+using Welletec.Plm.Common.Mapping;
+using System;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Supr
+{
+    /// <summary>
+    /// Lighter row shape for the link query with a direction column: task and link fields plus plan
+    /// and archive flags, without the people, counters and conflicts of GetLinksAllMode2OutputDto.
+    /// </summary>
+    public class GetLinksAllMode1OutputDto
+    {
+        [Column("_ID_LINK")]
+        public int IdLink { get; set; }
+        /// <summary>
+        /// Distinguishes rows from each side of the task, since this shape can hold links of both
+        /// directions together.
+        /// </summary>
+        [Column("_DIRECTION")]
+        public int Direction { get; set; }
+        [Column("_SOURCE_TASK_ID")]
+        public int SourceTaskId { get; set; }
+        [Column("_ID_TASK")]
+        public int IdTask { get; set; }
+        [Column("_LINKTYPE")]
+        public int LinkType { get; set; }
+        [Column("_LAG")]
+        public int Lag { get; set; }
+        [Column("_TOPIC")]
+        public string Topic { get; set; }
+        [Column("_DESCRIPTION")]
+        public string Description { get; set; }
+        [Column("_ID_AUTHOR")]
+        public int IdAuthor { get; set; }
+        [Column("_PLAN_DURATION")]
+        public Double PlanDuration { get; set; }
+        /// <summary>
+        /// Non-nullable DateTime, so an empty database value has no null form in this property.
+        /// </summary>
+        [Column("_PLAN_START")]
+        public DateTime PlanStart { get; set; }
+        [Column("_PLAN_FINISH")]
+        public DateTime PlanFinish { get; set; }
+        [Column("_DEADLINE")]
+        public DateTime Deadline { get; set; }
+        [Column("_DURATION")]
+        public Double Duration { get; set; }
+        [Column("_START")]
+        public DateTime Start { get; set; }
+        [Column("_FINISH")]
+        public DateTime Finish { get; set; }
+        [Column("_LAST_START")]
+        public DateTime LastStart { get; set; }
+        [Column("_PRIORITY")]
+        public int Priority { get; set; }
+        [Column("_COMPLETION")]
+        public int Completion { get; set; }
+        [Column("_STATE")]
+        public int State { get; set; }
+        [Column("_CALCDIRECTION")]
+        public int CalcDirection { get; set; }
+        [Column("_START_RESTRICTION")]
+        public int StartRestriction { get; set; }
+        [Column("_FINISH_RESTRICTION")]
+        public int FinishRestriction { get; set; }
+        [Column("_ID_PARENT")]
+        public int IdParent { get; set; }
+        [Column("_WBS_POS")]
+        public int WbsPos { get; set; }
+        [Column("_MILESTONE")]
+        public int Milestone { get; set; }
+        [Column("_STARTMODE")]
+        public int StartMode { get; set; }
+        [Column("_TBP_ID")]
+        public int TbpId { get; set; }
+        [Column("_PDM_OBJECT_ID")]
+        public int PdmObjectId { get; set; }
+        [Column("_START_POINT")]
+        public int StartPoint { get; set; }
+        [Column("_BP_ID")]
+        public int BpId { get; set; }
+        /// <summary>
+        /// These two flags are what set this shape apart from GetLinksMode1OutputDto, which has
+        /// neither.
+        /// </summary>
+        [Column("_IS_PLAN")]
+        public int IsPlan { get; set; }
+        [Column("_IS_ARCHIVED")]
+        public int IsArchived { get; set; }
+    }
+}

@@ -1,0 +1,202 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Supr
+{
+    /// <summary>
+    /// One row of the mode-2 plan list, filled by matching each Column name to a database result
+    /// column. Flag columns are kept as int rather than bool, so callers compare against values
+    /// instead of testing truthiness.
+    /// </summary>
+    public class GetPlanListMode2OutputDto
+    {
+        [Column("_ID_TASK")]
+        public int IdTask { get; set; }
+
+        [Column("_TOPIC")]
+        public string? Topic { get; set; }
+
+        [Column("_DESCRIPTION")]
+        public string? Description { get; set; }
+
+        [Column("_ID_AUTHOR")]
+        public int IdAuthor { get; set; }
+
+        /// <summary>
+        /// Kept as double, so fractional durations survive; unlike PlanWork and Work, only these
+        /// two duration fields appear in the project and subscribed-task shapes too.
+        /// </summary>
+        [Column("_PLAN_DURATION")]
+        public double PlanDuration { get; set; }
+
+
+        /// <summary>
+        /// Non-nullable DateTime, so a row with no date in this column cannot be represented as
+        /// empty here; the mapper decides what such a row becomes.
+        /// </summary>
+        [Column("_PLAN_START")]
+        public DateTime PlanStart { get; set; }
+
+        [Column("_PLAN_FINISH")]
+        public DateTime PlanFinish { get; set; }
+
+        [Column("_DEADLINE")]
+        public DateTime Deadline { get; set; }
+
+        [Column("_DURATION")]
+        public double Duration { get; set; }
+
+        [Column("_START")]
+        public DateTime Start { get; set; }
+
+        [Column("_FINISH")]
+        public DateTime Finish { get; set; }
+
+        [Column("_LAST_START")]
+        public DateTime LastStart { get; set; }
+
+        [Column("_PRIORITY")]
+        public int Priority { get; set; }
+
+        [Column("_COMPLETION")]
+        public int Completion { get; set; }
+
+        [Column("_STATE")]
+        public int State { get; set; }
+
+        [Column("_CALCDIRECTION")]
+        public int CalcDirection { get; set; }
+
+        [Column("_START_RESTRICTION")]
+        public int StartRestriction { get; set; }
+
+        [Column("_FINISH_RESTRICTION")]
+        public int FinishRestriction { get; set; }
+
+        [Column("_ID_PARENT")]
+        public int IdParent { get; set; }
+
+        [Column("_WBS_POS")]
+        public int WbsPos { get; set; }
+
+        /// <summary>
+        /// Declared non-nullable with null! so the compiler stays quiet, but nothing here prevents
+        /// a null from the result set; the value is whatever the mapper assigns.
+        /// </summary>
+        [Column("_AUTHOR_NAME")]
+        public string AuthorName { get; set; } = null!;
+
+        [Column("_AUTHOR_FULLNAME")]
+        public string? AuthorFullname { get; set; }
+
+        [Column("_ID_WORKER")]
+        public int IdWorker { get; set; }
+
+
+        [Column("_WORKER_NAME")]
+        public string WorkerName { get; set; } = null!;
+
+
+        [Column("_WORKER_FULLNAME")]
+        public string? WorkerFullname { get; set; }
+
+        /// <summary>
+        /// Kept as int like the other flag columns; the same column name also appears on the
+        /// subscriber row.
+        /// </summary>
+        [Column("_IS_TRUSTED")]
+        public int IsTrusted { get; set; }
+
+        [Column("_WORKLOAD")]
+        public int Workload { get; set; }
+
+        [Column("_USELOAD")]
+        public int UseLoad { get; set; }
+
+        [Column("_ID_CHECKER")]
+        public int IdChecker { get; set; }
+
+
+        [Column("_CHECKER_NAME")]
+        public string CheckerName { get; set; } = null!;
+
+        [Column("_CHECKER_FULLNAME")]
+        public string? CheckerFullname { get; set; }
+
+        [Column("_IS_SUBSCRIBER")]
+        public int IsSubscriber { get; set; }
+
+        [Column("_SUBS_QUANTITY")]
+        public int SubsQuantity { get; set; }
+
+        [Column("_IS_SUMMARY")]
+        public int IsSummary { get; set; }
+
+        [Column("_IS_FAVORITE")]
+        public int IsFavorite { get; set; }
+
+        [Column("_ATTACHMENTS")]
+        public int Attachments { get; set; }
+
+        [Column("_NOTES")]
+        public int Notes { get; set; }
+
+        [Column("_CORRESPONDENCE")]
+        public int Correspondence { get; set; }
+
+        [Column("_RESOURCECONFLICT")]
+        public int ResourceConflict { get; set; }
+
+        [Column("_TIMECONFLICT")]
+        public int TimeConflict { get; set; }
+
+        /// <summary>
+        /// Carries the project the task belongs to, separate from IdParent, which places the task
+        /// in its hierarchy alongside WbsPos.
+        /// </summary>
+        [Column("_PROJECT_ID")]
+        public int ProjectId { get; set; }
+
+        [Column("_MILESTONE")]
+        public int Milestone { get; set; }
+
+        [Column("_STARTMODE")]
+        public int StartMode { get; set; }
+
+        [Column("_TBP_ID")]
+        public int TbpId { get; set; }
+
+        [Column("_PDM_OBJECT_ID")]
+        public int PdmObjectId { get; set; }
+
+        [Column("_START_POINT")]
+        public int StartPoint { get; set; }
+
+        [Column("_BP_ID")]
+        public int BpId { get; set; }
+
+        [Column("_WORKER_RECEIVED")]
+        public int WorkerReceived { get; set; }
+
+        [Column("_CHECKER_RECEIVED")]
+        public int CheckerReceived { get; set; }
+
+        /// <summary>
+        /// PlanWork and Work exist only in this plan-list shape, together with FixedProp; the other
+        /// task row shapes leave them out.
+        /// </summary>
+        [Column("_PLAN_WORK")]
+        public double PlanWork { get; set; }
+
+        [Column("_WORK")]
+        public double Work { get; set; }
+
+        [Column("_FIXED_PROP")]
+        public int FixedProp { get; set; }
+
+        [Column("_IS_PLAN")]
+        public int IsPlan { get; set; }
+
+        [Column("_IS_ARCHIVED")]
+        public int IsArchived { get; set; }
+    }
+}

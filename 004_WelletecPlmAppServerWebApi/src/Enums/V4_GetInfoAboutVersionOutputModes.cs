@@ -1,0 +1,24 @@
+namespace Welletec.Plm.AppServer.WebApi.Enums
+{
+    /// <summary>
+    /// Same names and numbers as V3_GetInfoAboutVersionOutputModes plus 25, so a V3 value casts to
+    /// the same-named member here.
+    /// </summary>
+    public enum V4_GetInfoAboutVersionOutputModes
+    {
+        Object_attributes_exclude_system_attributes = 2,
+        All_object_attributes = 3,
+        Document_files = 7,
+        States_for_transition = 9,
+        Objects_for_build_object_path = 10,
+        User_whose_work_project_has_locked_object = 12,
+        User_which_owned_and_changed_object = 13,
+        Object_full_info = 15,
+        Object_BO_data = 16,
+        Object_sign_roles = 19,
+        Object_change_variants = 20,
+        Users_and_posts_and_units_which_have_direct_rights_from_object = 22,
+        Users_and_posts_and_units_which_have_role_rights_from_object_type_and_state = 23,
+        Users_and_posts_and_units_which_have_rights_on_access_to_object = 25
+    }
+}
