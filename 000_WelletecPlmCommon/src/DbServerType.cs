@@ -1,0 +1,9 @@
+namespace Welletec.Plm.Common;
+
+public enum DbServerType
+{
+   NotSpecified,
+   Unknown,
+   MsSql,
+   PostgreSql
+}
