@@ -8,6 +8,8 @@ namespace Welletec.Plm.AppServer.WebApi
 		/// </summary>
 		public const int APP_SERVER_AUTH_ERROR_CODE = 100300;
 
+		public const string VersionV2 = ApiVersions.V2;
+
 		#region AllowedOriginForC3D
 
 		/// <summary>
