@@ -1,0 +1,59 @@
+// Stands in for the COD service (the shared-data service at COD_SERVICE_URL). It serves, from a folder of plain
+// files, the routes its clients call: GET /file/{id} with {"iniFileName": "..."} in a JSON body (LoadTracker's
+// CodServiceHttpClient; the app server's CodFileManager.GetFileAsync), GET /file?path= and GET /entries?path=
+// (CodFileManager.GetFileByPathAsync and GetEntries). Files are sent as they are stored (ini files in Windows-1251).
+// Settings (command line or environment): Port (default 8079), Files (default: the files folder beside the program).
+using System.Text.Json;
+
+var builder = WebApplication.CreateBuilder(args);
+var port = builder.Configuration.GetValue("Port", 8079);
+var root = Path.GetFullPath(builder.Configuration["Files"] ?? Path.Combine(AppContext.BaseDirectory, "files"));
+builder.WebHost.UseUrls($"http://localhost:{port}");
+var app = builder.Build();
+
+// A path inside the files folder, or null for one that leaves it.
+string Resolve(string path)
+{
+   var full = Path.GetFullPath(Path.Combine(root, (path ?? "").Replace('\\', '/').TrimStart('/')));
+   return full == root || full.StartsWith(root + Path.DirectorySeparatorChar) ? full : null;
+}
+
+IResult SendFile(string path)
+{
+   var full = Resolve(path);
+   return full != null && File.Exists(full)
+      ? Results.Bytes(File.ReadAllBytes(full), "application/octet-stream")
+      : Results.NotFound($"File {path} not found");
+}
+
+app.MapGet("/file/{id}", async (string id, HttpRequest request) =>
+{
+   try
+   {
+      var body = await JsonSerializer.DeserializeAsync<JsonElement>(request.Body);
+      return SendFile(body.GetProperty("iniFileName").GetString());
+   }
+   catch (Exception ex) when (ex is JsonException or KeyNotFoundException or InvalidOperationException)
+   {
+      return Results.BadRequest("A JSON body {\"iniFileName\": \"...\"} is expected");
+   }
+});
+
+app.MapGet("/file", (string path) => SendFile(path));
+
+app.MapGet("/entries", (string path) =>
+{
+   var full = Resolve(path);
+   if (full == null || !Directory.Exists(full))
+      return Results.NotFound($"Folder {path} not found");
+   // Fields of FileSystemObject; Type: 1 folder, 2 file (FileSystemObjectType).
+   return Results.Ok(new DirectoryInfo(full).EnumerateFileSystemInfos().Select(e => new
+   {
+      e.Name,
+      Type = e is DirectoryInfo ? 1 : 2,
+      LastModifiedTime = e.LastWriteTime,
+      Size = (e as FileInfo)?.Length
+   }));
+});
+
+app.Run();
