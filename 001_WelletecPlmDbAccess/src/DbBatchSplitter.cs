@@ -16,8 +16,8 @@ public abstract class DbBatchSplitter
     {
         return dbType switch
         {
-            DbServerType.Sql => new SqlBatchSplitter().Split(text),
-            DbServerType.Postgres => new List<string> { text },
+            DbServerType.MsSql => new SqlBatchSplitter().Split(text),
+            DbServerType.PostgreSql => new List<string> { text },
             _ => throw new ArgumentOutOfRangeException(nameof(dbType))
         };
     }

@@ -278,7 +278,7 @@ select pg_advisory_unlock_all();
 
 		public IBulkLoader CreateBulkLoader(bool binaryMode = true)
 		{
-			return CreateBulkLoader(binaryMode ? BulkLoaderOptions.BinaryMode : BulkLoaderOptions.TextMode);
+			return CreateBulkLoader(binaryMode ? BulkLoaderOptions.Default : BulkLoaderOptions.PostgreSqlTextMode);
 		}
 
 		/// <summary>

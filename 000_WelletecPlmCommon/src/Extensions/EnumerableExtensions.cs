@@ -1,0 +1,9 @@
+namespace Welletec.Plm.Common.Extensions;
+
+public static class EnumerableExtensions
+{
+   public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+   {
+      return source == null || !source.Any();
+   }
+}
