@@ -28,6 +28,9 @@ public abstract class ValuesReader : DbDataReader
    /// <summary> Whether the column holds long data (a memo or blob). </summary>
    protected virtual bool IsLong(int ordinal) => false;
 
+   /// <summary> The column size for the schema table; -1 when not known. </summary>
+   protected virtual int ColumnSize(int ordinal) => -1;
+
    public override bool Read() => !_closed && ReadRow(_values);
 
    public override int FieldCount => _names.Length;
@@ -97,7 +100,7 @@ public abstract class ValuesReader : DbDataReader
       table.Columns.Add(SchemaTableColumn.AllowDBNull, typeof(bool));
       table.Columns.Add(SchemaTableColumn.IsLong, typeof(bool));
       for (int i = 0; i < _names.Length; i++)
-         table.Rows.Add(_names[i], i, -1, _types[i], true, IsLong(i));
+         table.Rows.Add(_names[i], i, ColumnSize(i), _types[i], true, IsLong(i));
       return table;
    }
 
