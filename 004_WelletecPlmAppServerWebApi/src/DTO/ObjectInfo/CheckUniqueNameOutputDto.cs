@@ -1,4 +1,3 @@
-using AppServer.Contracts.Enums.ObjectInfo.Accesses;
 
 using Welletec.Plm.Common.Mapping;
 

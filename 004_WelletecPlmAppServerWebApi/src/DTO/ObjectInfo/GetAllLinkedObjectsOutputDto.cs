@@ -1,6 +1,5 @@
 using Welletec.Plm.Common.Mapping;
 
-using AppServer.Contracts.Enums;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
 {

@@ -2,7 +2,6 @@ using System;
 
 using Welletec.Plm.Common.Mapping;
 using Welletec.Plm.Common.Exceptions;
-using Welletec.Plm.Common.Types;
 using Welletec.Plm.AppServer.WebApi.Exceptions;
 using Welletec.Plm.AppServer.WebApi.Enums;
 

@@ -1,4 +1,3 @@
-using AppServer.Contracts.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.Common.Mapping;

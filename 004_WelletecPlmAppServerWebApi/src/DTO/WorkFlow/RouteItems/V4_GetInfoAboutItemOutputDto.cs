@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using AppServer.Contracts.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.Common.Mapping;
 

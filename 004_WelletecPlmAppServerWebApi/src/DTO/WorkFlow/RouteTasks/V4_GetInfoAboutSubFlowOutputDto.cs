@@ -1,7 +1,6 @@
 using System;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.Common.Mapping;
-using AppServer.Contracts.Enums.Workflow;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteTasks;
 

@@ -1,6 +1,5 @@
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
-using AppServer.Contracts.Enums.Workflow;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes
 {

@@ -1,6 +1,5 @@
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 
-using AppServer.Contracts.Enums.Workflow;
 
 using Welletec.Plm.Common.Mapping;
 

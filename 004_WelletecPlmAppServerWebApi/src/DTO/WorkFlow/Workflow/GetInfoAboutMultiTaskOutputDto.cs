@@ -1,6 +1,5 @@
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.Common.Mapping;
-using AppServer.Contracts.Enums.Workflow;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Workflow
 {

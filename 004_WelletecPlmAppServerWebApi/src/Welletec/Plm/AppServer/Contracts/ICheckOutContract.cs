@@ -237,7 +237,7 @@ namespace Welletec.Plm.AppServer.Contracts
         /// </summary>
         [OperationContract]
         [ComExportIgnore]
-        void CleanUp(List<int> files);
+        void CleanUp(ICollection<int> files);
 
         /// <summary>
         /// A separate web variant of CleanUp with the same argument shape, also hidden from the COM
@@ -245,7 +245,7 @@ namespace Welletec.Plm.AppServer.Contracts
         /// </summary>
         [OperationContract]
         [ComExportIgnore]
-        void CleanUpWeb(List<int> files);
+        void CleanUpWeb(ICollection<int> files);
 
         /// <summary>
         /// The scope argument is a Flags enum, so Default (0) and Through can be combined as bits.
@@ -310,7 +310,7 @@ namespace Welletec.Plm.AppServer.Contracts
         /// объекта. Данный список содержит файлы, которые были затронуты в ходе обработки.</returns>
         [OperationContract(Name = "SubmitFull")]
         [ComExportIgnore]
-        List<PdmProjectFile> Submit(string database, string projectId, List<int> files, ProjectSubmitOptions options);
+        List<PdmProjectFile> Submit(string database, string projectId, ICollection<int> files, ProjectSubmitOptions options);
 
         /// <summary>
         /// Проверяет корректность изменений указанного контекста и вносит их в метаинформацию контекста
@@ -327,7 +327,7 @@ namespace Welletec.Plm.AppServer.Contracts
         /// объекта. Данный список содержит файлы, которые были затронуты в ходе обработки.</returns>
         [OperationContract(Name = "SubmitPartial")]
         [ComExportIgnore]
-        List<PdmProjectFile> Submit(string database, string projectId, List<int> objects, List<int> files, ProjectSubmitOptions options);
+        List<PdmProjectFile> Submit(string database, string projectId, ICollection<int> objects, ICollection<int> files, ProjectSubmitOptions options);
 
         /// <summary>
         /// Снимает с редактирования файлы (как будто текущие пользователи их не извлекали)

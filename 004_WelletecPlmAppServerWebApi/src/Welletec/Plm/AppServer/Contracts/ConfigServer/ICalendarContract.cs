@@ -1,7 +1,4 @@
 using Welletec.Plm.AppServer.Contracts.Attributes;
-using Welletec.Plm.AppServer.Contracts.ConfigServer.Calendar;
-using Welletec.Plm.AppServer.Contracts.ConfigServer.Calendar.DataTypes;
-using Welletec.Plm.AppServer.Contracts.ConfigServer.Calendar.ResultTypes;
 using System.ServiceModel;
 
 namespace Welletec.Plm.AppServer.Contracts.ConfigServer

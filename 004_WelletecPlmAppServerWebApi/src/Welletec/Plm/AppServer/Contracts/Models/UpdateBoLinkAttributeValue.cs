@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using Welletec.Plm.Contracts;
 
 namespace Welletec.Plm.AppServer.Contracts.Models
 {

@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.Contracts.Enums.Workflow;
-using Welletec.Plm.AppServer.Contracts.Logic;
 
 namespace Welletec.Plm.AppServer.Contracts.DTO.Workflow;
 

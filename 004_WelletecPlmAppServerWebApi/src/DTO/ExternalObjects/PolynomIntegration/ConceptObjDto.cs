@@ -1,0 +1,17 @@
+using System.Text.Json.Serialization;
+
+namespace Welletec.Plm.AppServer.WebApi.DTO.ExternalObjects.PolynomIntegration;
+
+public class ConceptObjDto
+{
+    [JsonPropertyName("absoluteCode")]
+    [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+    public string? AbsoluteCode { get; set; }
+
+    [JsonPropertyName("name")]
+    [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+    public string? Name { get; set; }
+
+    [JsonPropertyName("objectType")]
+    public int ObjectType { get; set; }
+}
