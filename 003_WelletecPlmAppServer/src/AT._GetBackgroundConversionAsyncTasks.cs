@@ -1,7 +1,6 @@
 using System;
 
 using Welletec.Plm.Common.Mapping;
-using Welletec.Plm.Common.Reports;
 
 namespace Welletec.Plm.AppServer
 {

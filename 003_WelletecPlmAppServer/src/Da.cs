@@ -1,7 +1,6 @@
 using Welletec.Plm.Common.Mapping;
 using System;
 using Welletec.Plm.Common;
-using Welletec.Plm.Common.Rules;
 
 namespace Welletec.Plm.AppServer
 {

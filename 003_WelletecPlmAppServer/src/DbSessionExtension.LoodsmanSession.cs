@@ -7,7 +7,7 @@ namespace Welletec.Plm.AppServer {
     using Welletec.Plm.DbAccess;
 
     // ReSharper disable once InconsistentNaming
-    internal static class DbLoodsmanSession {
+    internal static partial class DbLoodsmanSession {
         /// <summary>
         /// Creates the session temp table of link ids to leave out of a recursive copy. It only
         /// builds an empty table; nothing is inserted here.

@@ -7,26 +7,26 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _NAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ATTRTYPE { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _SYSTEM { get; set; }
 
         /// <summary>
         /// Value arrives as a string whatever the attribute type; callers convert it using the type
         /// code.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _VALUE { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ID_UNIT { get; set; }
 
         #endregion

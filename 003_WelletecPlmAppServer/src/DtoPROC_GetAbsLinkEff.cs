@@ -8,25 +8,25 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметары
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_ID { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_TYPE_ID { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _EFFNAME { get; set; }
                 
         /// <summary>
         /// Both product ids are nullable because a condition need not name a final product.
         /// </summary>
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _FINAL_PRODUCT_ID { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _FINAL_PRODUCT_MAIN_ID { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _VERSION_ID { get; set; }
                 
         #endregion

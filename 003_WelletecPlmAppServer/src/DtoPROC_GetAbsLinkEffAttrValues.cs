@@ -9,50 +9,50 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметары
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_TYPE_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _EFF_TYPE_NAME { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ATTR_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ATTR_NAME { get; set; }
         
         /// <summary>
         /// Type code selects which begin and end pair carries the bounds; unused typed pairs are
         /// null.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ATTR_TYPE { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _STRING_VALUE_BEGIN { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _STRING_VALUE_END { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _INT_VALUE_BEGIN { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _INT_VALUE_END { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public double? _FLOAT_VALUE_BEGIN { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public double? _FLOAT_VALUE_END { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public DateTime? _DATE_VALUE_BEGIN { get; set; }
          
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public DateTime? _DATE_VALUE_END { get; set; }
         
         #endregion

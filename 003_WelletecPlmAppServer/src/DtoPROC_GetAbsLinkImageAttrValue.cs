@@ -7,19 +7,19 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _NAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ATTRTYPE { get; set; }
 
         /// <summary>
         /// Whole image is held in memory; large images make each row heavy.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public byte[] _IMAGE { get; set; }
 
         #endregion

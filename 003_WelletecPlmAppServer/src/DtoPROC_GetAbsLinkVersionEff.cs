@@ -7,16 +7,16 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_TYPE_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _EFF_TYPE_NAME { get; set; }
         
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _FINAL_PRODUCT_ID { get; set; }
 
         #endregion

@@ -7,25 +7,25 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметары
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ABS_LINK_ID { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LINK_ID { get; set; }
 
         /// <summary>
         /// Порядковый "номер позиции", записывается пользователем
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ORDER { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _VERSION_ID { get; set; }
 
         /// <summary>
         /// Kept apart from the version id; the two need not be equal.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _FIXED_VERSION_ID { get; set; }
 
         #endregion

@@ -10,106 +10,106 @@ namespace Welletec.Plm.AppServer
         #region Параметры
         //ID Link
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LINK_ID { get; set; }
         //main ID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _MAIN_ID { get; set; }
         //References Product
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _PRODUCT { get; set; }
         //type ID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _TYPE_ID { get; set; }
         //type
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _TYPE_NAME { get; set; }
         //Boolean 0 - object, 1 - document
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _IS_DOCUMENT { get; set; }
         //Version   ID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _VERSION_ID { get; set; }
         //State ID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_STATE { get; set; }
         //State name
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _STATE_NAME { get; set; }
         //Version number
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _VERSION { get; set; }
         //Date of create
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _DATEOFCREATE { get; set; }
         //Last modification date
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _MODIFIED { get; set; }
         //Owner ID
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _OWNER_ID { get; set; }
         //Link Type ID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LINK_TYPE_ID { get; set; }
         //Fixed version id
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _FIXED_VERSION_ID { get; set; }
         //Linked version id
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LINKED_VERSION_ID { get; set; }
         //Lock id
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? _ID_LOCK { get; set; }
         //access level
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ACCESSLEVEL { get; set; }
         //direction: 0 - to child; 1 - from child
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LINK_DIRECTION { get; set; }
         //min quantity
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public double? _MIN_QUANTITY { get; set; }
         //max quantity
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public double? _MAX_QUANTITY { get; set; }
         //id measure
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ID_MEASURE { get; set; }
         //id unit
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ID_UNIT { get; set; }
         //name unit
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _UNIT { get; set; }
         //name measure
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _MEASURE { get; set; }
         //GUID
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _GUID { get; set; }
         #endregion
     }

@@ -7,13 +7,13 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_LINK { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ATTR_NAME { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ATTR_VALUE { get; set; }
 
         #endregion

@@ -10,58 +10,58 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_NOTE { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_PARENT { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _OBJECT_TYPE { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_OBJECT { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _DATE_CREATE { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _DATE_CHANGED { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _DATE_CLOSED { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public DateTime _DATE_DECISION { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_USER { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _AUTHOR_NAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _AUTHOR_FULLNAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_USER_WORKED { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _WORKED_USER_NAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _WORKED_USER_FULLNAME { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _TEXT { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ATTACHMENTS { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _STATE { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _NOTIFY_SUBSCRIBERS { get; set; }
 
         #endregion

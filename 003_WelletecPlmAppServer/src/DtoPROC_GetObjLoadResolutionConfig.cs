@@ -7,16 +7,16 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _STATUS { get; set; }
         
         /// <summary>
         /// Flags are shorts, not bools, matching the result column width.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public short _IS_BO { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public short _RESOLUTION { get; set; }
 
         #endregion

@@ -7,7 +7,7 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_OBJECT { get; set; }
 
         #endregion

@@ -7,30 +7,30 @@ namespace Welletec.Plm.AppServer
     internal class DtoPROC_GetObjectsOriginalKeyAttrs
     {
         #region Параметры
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_VERSION { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_TYPE { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _TYPE { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _DOCUMENT { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _PRODUCT { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _ORIGINAL_PRODUCT { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _VERSION { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ID_STATE { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _STATE { get; set; }
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _ACCESSLEVEL { get; set; }
         /// <summary>
         /// Lock flag comes back as an int, not a bool.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _LOCKED { get; set; }
 
         #endregion

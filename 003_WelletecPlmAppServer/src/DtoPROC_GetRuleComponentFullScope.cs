@@ -7,10 +7,10 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _RULE_COMPONENT_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _TYPE_ID { get; set; }
         #endregion
     }

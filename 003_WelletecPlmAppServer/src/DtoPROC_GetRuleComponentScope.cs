@@ -6,13 +6,13 @@ namespace Welletec.Plm.AppServer
     internal class DtoPROC_GetRuleComponentScope
     {
         #region Параметры
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _TYPE_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _TYPE_NAME { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _IS_DOCUMENT { get; set; }
         #endregion
     }

@@ -7,10 +7,10 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public short _SIGN_TYPE { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool _RESOLUTION { get; set; }
 
         #endregion

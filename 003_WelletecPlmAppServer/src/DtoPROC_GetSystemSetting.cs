@@ -7,10 +7,10 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _NAME { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public byte[] _VALUE { get; set; }
         
         #endregion

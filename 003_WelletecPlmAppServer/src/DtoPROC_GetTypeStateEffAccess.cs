@@ -7,13 +7,13 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int _EFF_ID { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string _EFF_NAME { get; set; }
         
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public short _ACCESS { get; set; }
         
         #endregion

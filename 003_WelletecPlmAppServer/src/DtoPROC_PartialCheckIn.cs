@@ -10,64 +10,64 @@ namespace Welletec.Plm.AppServer
     {
         #region Параметры
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int inIdDocument { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string stType { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string stProduct { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string stNumber { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int inId { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string stName { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public string stLocalName { get; set; }
 
         /// <summary>
         /// Size is a long so files over two gigabytes fit.
         /// </summary>
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public long inSize { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public bool isFile { get; set; }
 
-        [Common.Mapping.Column]
+        [Welletec.Plm.Common.Mapping.Column]
         public int biDelFileGuid { get; set; }
                 
         /// <summary>
         /// Storage guids and folder data are nullable, since a row need not carry a stored file.
         /// </summary>
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public Guid? uidServiceGuid { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public Guid? uidFileStorageGuid { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public Guid? uidFileGuid { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? id_archive { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public string stNetDir { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? inFolder { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public int? inSubFolder { get; set; }
 
-        [Common.Mapping.ColumnNullable]
+        [Welletec.Plm.Common.Mapping.ColumnNullable]
         public bool? isNeg { get; set; }
 
         #endregion

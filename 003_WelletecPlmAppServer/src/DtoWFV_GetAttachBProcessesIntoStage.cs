@@ -1,5 +1,4 @@
 using System;
-using Welletec.Plm.Common.Enums;
 using Welletec.Plm.Common.Mapping;
 
 namespace Welletec.Plm.AppServer

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Welletec.Plm.Common.Enums;
 using Welletec.Plm.Common.Mapping;
 
 namespace Welletec.Plm.AppServer

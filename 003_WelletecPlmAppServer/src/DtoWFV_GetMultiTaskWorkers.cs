@@ -1,4 +1,3 @@
-using Welletec.Plm.Common.Enums;
 using Welletec.Plm.Common.Mapping;
 using System;
 

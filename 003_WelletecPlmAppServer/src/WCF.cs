@@ -1,8 +1,6 @@
 using System;
 using Welletec.Plm.Common.Mapping;
 using Welletec.Plm.DbAccess;
-using FastReport;
-using FastReport.Utils;
 
 namespace Welletec.Plm.AppServer
 {

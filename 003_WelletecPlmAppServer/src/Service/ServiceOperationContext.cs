@@ -1,0 +1,70 @@
+using System;
+using System.Threading;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Welletec.Plm.AppServer.Service
+{
+   /// <summary>
+   /// The call being served: the client session it belongs to. Current flows with the call's
+   /// asynchronous work.
+   /// </summary>
+   public sealed class ServiceOperationContext
+   {
+      /// <summary>
+      /// The request header in which the web client names its session.
+      /// </summary>
+      public const string SESSION_HEADER = "web-loodsman-session";
+
+      private static readonly AsyncLocal<ServiceOperationContext> _current = new();
+
+      public ServiceOperationContext(ClientSession session)
+      {
+         Session = session ?? throw new ArgumentNullException(nameof(session));
+      }
+
+      public static ServiceOperationContext Current => _current.Value;
+
+      public ClientSession Session { get; }
+
+      /// <summary>
+      /// Serves the rest of the call with the context; the previous one comes back at the end.
+      /// </summary>
+      public static IDisposable Enter(ServiceOperationContext context)
+      {
+         var previous = _current.Value;
+         _current.Value = context;
+         return new Exit(previous);
+      }
+
+      private sealed class Exit(ServiceOperationContext previous) : IDisposable
+      {
+         public void Dispose() => _current.Value = previous;
+      }
+   }
+
+   public static class ServiceOperationContextExtensions
+   {
+      /// <summary>
+      /// Each request is served in the session its header names, or else in one session per
+      /// client connection.
+      /// </summary>
+      public static IApplicationBuilder UseServiceOperationContext(this IApplicationBuilder app)
+      {
+         return app.Use(async (httpContext, next) =>
+         {
+            var sessions = httpContext.RequestServices.GetRequiredService<SessionManager>();
+            string sessionId = httpContext.Request.Headers[ServiceOperationContext.SESSION_HEADER];
+            var session = sessions.GetSessionAndUpdateTime(
+               string.IsNullOrEmpty(sessionId) ? httpContext.Connection.Id : sessionId,
+               httpContext.Connection.RemoteIpAddress?.ToString(),
+               null);
+            var context = new ServiceOperationContext(session);
+            httpContext.Features.Set(context);
+            using (ServiceOperationContext.Enter(context))
+               await next(httpContext);
+         });
+      }
+   }
+}
