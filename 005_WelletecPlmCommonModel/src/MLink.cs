@@ -64,7 +64,7 @@ namespace Welletec.Plm.CommonModel
         {
             // An absent attribute, or any value other than TRUE in any case, reads as false.
             get { return ModelExtensions.EqualsIgnoreCase("TRUE", this["INVERSE"]); }
-            set { this["INVERSE"] = "TRUE"; }
+            set { this["INVERSE"] = value ? "TRUE" : "FALSE"; }
         }
         #endregion
         /// <summary>
