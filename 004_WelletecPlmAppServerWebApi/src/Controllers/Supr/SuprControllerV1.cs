@@ -10,17 +10,16 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
-namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.WorkFlow
+namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
 {
-    [Route("api/v{version:apiVersion}/[controller]")]
+    [Route("api/v{version:apiVersion}/Supr")]
     [ApiController]
     [ApiVersion("1.0")]
-    [ApiVersion("2.0")]
-    public class SuprController : ApiController
+    public class SuprControllerV1 : ApiController
     {
-        private readonly ISuprContract _suprSystem;
+        protected readonly ISuprContract _suprSystem;
 
-        public SuprController(ISuprContract suprSystem) =>
+        public SuprControllerV1(ISuprContract suprSystem) =>
             _suprSystem = suprSystem;
 
         [HttpGet("get-task-history")]

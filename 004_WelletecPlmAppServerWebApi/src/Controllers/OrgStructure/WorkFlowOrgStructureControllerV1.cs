@@ -4,16 +4,16 @@ using Welletec.Plm.AppServer.WebApi.Extensions;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Mvc;
 
-namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.WorkFlow
+namespace Welletec.Plm.AppServer.WebApi.Controllers.OrgStructure
 {
-    [Route("api/[controller]")]
+    [Route("api/OrgStructure")]
     [ApiController]
     [ApiVersion("1.0")]
-    public class OrgStructureController : ApiController
+    public class WorkFlowOrgStructureControllerV1 : ApiController
     {
         protected readonly IOrgStructureContract _orgStructureSystem;
 
-        public OrgStructureController(IOrgStructureContract orgStructureSystem)
+        public WorkFlowOrgStructureControllerV1(IOrgStructureContract orgStructureSystem)
         {
             _orgStructureSystem = orgStructureSystem;
         }
