@@ -78,33 +78,41 @@ public static class MidasDatasetPacker
    private static int WriteValue(BinaryWriter writer, Type type, object value, bool unicode)
    {
       var ci = CultureInfo.InvariantCulture;
-      switch (value)
+      if (type == typeof(string))
       {
-         case var _ when type == typeof(string):
-            var text = Convert.ToString(value, ci);
-            var bytes = (unicode ? Encoding.Unicode : Encoding.UTF8).GetBytes(text);
-            writer.Write(bytes.Length);
-            writer.Write(bytes);
-            return text.Length;
-         case var _ when type == typeof(byte[]):
-            var data = (byte[])value;
-            writer.Write(data.Length);
-            writer.Write(data);
-            return data.Length;
-         case var _ when type == typeof(Guid):
-            writer.Write((value is Guid g ? g : Guid.Parse(value.ToString())).ToByteArray());
-            return 0;
-         case var _ when type == typeof(DateTime):
-            writer.Write(Convert.ToDateTime(value, ci).ToBinary());
-            return 0;
-         case var _ when type == typeof(bool): writer.Write(Convert.ToBoolean(value, ci)); return 0;
-         case var _ when type == typeof(byte): writer.Write(Convert.ToByte(value, ci)); return 0;
-         case var _ when type == typeof(short): writer.Write(Convert.ToInt16(value, ci)); return 0;
-         case var _ when type == typeof(int): writer.Write(Convert.ToInt32(value, ci)); return 0;
-         case var _ when type == typeof(long): writer.Write(Convert.ToInt64(value, ci)); return 0;
-         case var _ when type == typeof(float): writer.Write(Convert.ToSingle(value, ci)); return 0;
-         case var _ when type == typeof(double): writer.Write(Convert.ToDouble(value, ci)); return 0;
-         default: writer.Write(Convert.ToDecimal(value, ci)); return 0;
+         var text = Convert.ToString(value, ci);
+         var bytes = (unicode ? Encoding.Unicode : Encoding.UTF8).GetBytes(text);
+         writer.Write(bytes.Length);
+         writer.Write(bytes);
+         return text.Length;
       }
+      if (type == typeof(byte[]))
+      {
+         var data = (byte[])value;
+         writer.Write(data.Length);
+         writer.Write(data);
+         return data.Length;
+      }
+      if (type == typeof(Guid))
+         writer.Write((value is Guid g ? g : Guid.Parse(value.ToString())).ToByteArray());
+      else if (type == typeof(DateTime))
+         writer.Write(Convert.ToDateTime(value, ci).ToBinary());
+      else if (type == typeof(bool))
+         writer.Write(Convert.ToBoolean(value, ci));
+      else if (type == typeof(byte))
+         writer.Write(Convert.ToByte(value, ci));
+      else if (type == typeof(short))
+         writer.Write(Convert.ToInt16(value, ci));
+      else if (type == typeof(int))
+         writer.Write(Convert.ToInt32(value, ci));
+      else if (type == typeof(long))
+         writer.Write(Convert.ToInt64(value, ci));
+      else if (type == typeof(float))
+         writer.Write(Convert.ToSingle(value, ci));
+      else if (type == typeof(double))
+         writer.Write(Convert.ToDouble(value, ci));
+      else
+         writer.Write(Convert.ToDecimal(value, ci));
+      return 0;
    }
 }
