@@ -1,5 +1,61 @@
+using System.Text;
+using Asp.Versioning;
+using AppServer.Configuration;
+using Welletec.Plm.AppServer.Common;
+using Welletec.Plm.AppServer.Controllers.HealthCheck.Service;
+using Welletec.Plm.AppServer.HttpClients.CodServer;
+using Welletec.Plm.AppServer.Service;
+using Microsoft.AspNetCore.Authentication.Negotiate;
+using Microsoft.OpenApi.Models;
+
+// LoodsmanCommon.ini and passwd.ini come from the COD service in Windows-1251.
+Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+
 var builder = WebApplication.CreateBuilder(args);
+var services = builder.Services;
+
+// Options read from the root of the configuration (appsettings.json, environment).
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().Get<CodServiceOptions>() ?? new CodServiceOptions());
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().Get<ServerEnvironmentOptions>() ?? new ServerEnvironmentOptions());
+
+// The COD service and the ini files kept in it.
+services.AddHttpClient<ICodFileManager, CodFileManager>();
+services.AddSingleton<LoodsmanCommonConfiguration>();
+services.AddSingleton<PasswdIniConfiguration>();
+services.AddScoped<IHealthCheckService, HealthCheckService>();
+
+services.AddControllers();
+services.AddApiVersioning(o =>
+      {
+         o.DefaultApiVersion = new ApiVersion(1, 0);
+         o.AssumeDefaultVersionWhenUnspecified = true;
+      })
+   .AddMvc()
+   .AddApiExplorer(o =>
+      {
+         o.GroupNameFormat = "'v'V";
+         o.SubstituteApiVersionInUrl = true;
+      });
+services.AddSwaggerGen(o =>
+   {
+      for (var version = 1; version <= 5; version++)
+         o.SwaggerDoc($"v{version}", new OpenApiInfo { Title = "Welletec.Plm.AppServer", Version = $"{version}.0" });
+   });
+services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
+
 var app = builder.Build();
+
+app.UseExceptionHandler("/error");
+app.UseSwagger();
+app.UseSwaggerUI(o =>
+   {
+      for (var version = 1; version <= 5; version++)
+         o.SwaggerEndpoint($"/swagger/v{version}/swagger.json", $"v{version}");
+   });
+app.UseAuthentication();
+app.UseAuthorization();
+app.MapControllers();
+
 app.Run();
 
 public partial class Program;

@@ -1,4 +1,3 @@
-using Welletec.Polynom.Api;
 using Asp.Versioning;
 using Welletec.Plm.AppServer.Controllers.HealthCheck.DTO;
 using Welletec.Plm.AppServer.Controllers.HealthCheck.Service;

@@ -8,6 +8,7 @@ using Welletec.Plm.DbAccess;
 using AppServer.Configuration;
 using CSharpFunctionalExtensions;
 using System.Text;
+using Result = CSharpFunctionalExtensions.Result;
 
 namespace Welletec.Plm.AppServer.Controllers.HealthCheck.Service
 {

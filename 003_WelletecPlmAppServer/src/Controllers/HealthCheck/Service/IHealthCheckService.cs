@@ -1,5 +1,5 @@
 using Welletec.Plm.Common;
-using AppServer.Configuration.PasswdIniConfiguration;
+using static AppServer.Configuration.PasswdIniConfiguration;
 using CSharpFunctionalExtensions;
 using System.Threading.Tasks;
 

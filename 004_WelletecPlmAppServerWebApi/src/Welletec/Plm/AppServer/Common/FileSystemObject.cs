@@ -1,5 +1,4 @@
 using System;
-using Welletec.Plm.AppServer.Contracts;
 
 namespace Welletec.Plm.AppServer.Common
 {

@@ -1,0 +1,60 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text;
+using Welletec.Plm.AppServer.Common;
+using AppServer.Configuration;
+
+namespace Welletec.Plm.AppServer.HttpClients.CodServer
+{
+	/// <summary>
+	/// Client of the COD service at COD_SERVICE_URL. A file is asked for by name as LoadTracker asks for it
+	/// (GET /file/1 with the name in a JSON body); a file or folder by its path through GET /file?path= and
+	/// GET /entries?path=. A path the service does not have gives FileNotFoundException.
+	/// </summary>
+	public class CodFileManager : ICodFileManager
+	{
+		private readonly HttpClient _httpClient;
+		private readonly string _baseUrl;
+
+		public CodFileManager(HttpClient httpClient, CodServiceOptions codServiceOptions)
+		{
+			_httpClient = httpClient;
+			_baseUrl = codServiceOptions.COD_SERVICE_URL?.TrimEnd('/');
+		}
+
+		public async Task<Stream> GetFileAsync(string fileName, Encoding sourceEncoding = null, Encoding targetEncoding = null)
+		{
+			using var request = new HttpRequestMessage(HttpMethod.Get, _baseUrl + "/file/1")
+			{
+				Content = JsonContent.Create(new { iniFileName = fileName })
+			};
+			using var response = await _httpClient.SendAsync(request);
+			var bytes = await ReadAsync(response, fileName);
+			if (sourceEncoding != null && targetEncoding != null)
+				bytes = Encoding.Convert(sourceEncoding, targetEncoding, bytes);
+			return new MemoryStream(bytes);
+		}
+
+		public async Task<Stream> GetFileByPathAsync(string relativeFilePath)
+		{
+			using var response = await _httpClient.GetAsync(_baseUrl + "/file?path=" + Uri.EscapeDataString(relativeFilePath));
+			return new MemoryStream(await ReadAsync(response, relativeFilePath));
+		}
+
+		public async Task<IEnumerable<FileSystemObject>> GetEntries(string relativeFilePath)
+		{
+			using var response = await _httpClient.GetAsync(_baseUrl + "/entries?path=" + Uri.EscapeDataString(relativeFilePath));
+			await ReadAsync(response, relativeFilePath);
+			return await response.Content.ReadFromJsonAsync<List<FileSystemObject>>();
+		}
+
+		private static async Task<byte[]> ReadAsync(HttpResponseMessage response, string path)
+		{
+			if (response.StatusCode == HttpStatusCode.NotFound)
+				throw new FileNotFoundException($"Файл {path} не найден в СОД", path);
+			if (!response.IsSuccessStatusCode)
+				throw new HttpRequestException(await response.Content.ReadAsStringAsync(), null, response.StatusCode);
+			return await response.Content.ReadAsByteArrayAsync();
+		}
+	}
+}
