@@ -1,4 +1,3 @@
-using Welletec.Plm.Common.AppServer.Infrastructure;
 using System;
 using System.IO;
 using System.Security.Cryptography;
