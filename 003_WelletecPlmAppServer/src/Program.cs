@@ -24,6 +24,9 @@ services.AddSingleton<LoodsmanCommonConfiguration>();
 services.AddSingleton<PasswdIniConfiguration>();
 services.AddScoped<IHealthCheckService, HealthCheckService>();
 
+// The client sessions; each request is served in one (ServiceOperationContext).
+services.AddSingleton<SessionManager>();
+
 services.AddControllers();
 services.AddApiVersioning(o =>
       {
@@ -54,6 +57,7 @@ app.UseSwaggerUI(o =>
    });
 app.UseAuthentication();
 app.UseAuthorization();
+app.UseServiceOperationContext();
 app.MapControllers();
 
 app.Run();

@@ -123,7 +123,7 @@ public sealed class AppSettingsControllerV1 : ApiController
 
     private static Result ClientAuthorized()
     {
-        var session = Service.ServiceOperationContext.Current.Session;
+        var session = global::Welletec.Plm.AppServer.Service.ServiceOperationContext.Current.Session;
         var clientSessionGuid = session.ClientId;
         return clientSessionGuid == _correctClientUniqueId
             ? Result.Success()

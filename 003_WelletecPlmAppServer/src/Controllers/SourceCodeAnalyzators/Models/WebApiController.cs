@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Asp.Versioning;
 using Welletec.Plm.AppServer.WebApi.Attributes;
+using Welletec.Plm.AppServer.WebApi.Logic;
 using Welletec.Plm.AppServer.WebApi.Controllers;
 using CSharpFunctionalExtensions;
 using Welletec.Plm.AppServer.Controllers.SourceCodeAnalyzators;

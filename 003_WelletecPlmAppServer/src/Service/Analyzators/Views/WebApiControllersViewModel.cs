@@ -1,5 +1,6 @@
 using Welletec.Plm.AppServer.Controllers.SourceCodeAnalyzators.Models;
 using Welletec.Plm.AppServer.WebApi.Attributes;
+using Welletec.Plm.AppServer.WebApi.Logic;
 
 namespace Welletec.Plm.AppServer.Service.Analyzators.Views;
 
