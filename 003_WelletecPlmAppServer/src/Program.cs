@@ -24,6 +24,10 @@ services.AddSingleton<LoodsmanCommonConfiguration>();
 services.AddSingleton<PasswdIniConfiguration>();
 services.AddScoped<IHealthCheckService, HealthCheckService>();
 
+// Client sessions and the database session of each (the database the client is connected to, its login from passwd.ini).
+services.AddSingleton<SessionManager>();
+services.AddSingleton<DbSessionProvider>();
+
 services.AddControllers();
 services.AddApiVersioning(o =>
       {
@@ -54,6 +58,7 @@ app.UseSwaggerUI(o =>
    });
 app.UseAuthentication();
 app.UseAuthorization();
+app.UseServiceOperationContext();
 app.MapControllers();
 
 app.Run();
