@@ -24,8 +24,9 @@ services.AddSingleton<LoodsmanCommonConfiguration>();
 services.AddSingleton<PasswdIniConfiguration>();
 services.AddScoped<IHealthCheckService, HealthCheckService>();
 
-// Client sessions and the database session of each (the database the client is connected to, its login from passwd.ini).
+// The client sessions; each request is served in one (ServiceOperationContext).
 services.AddSingleton<SessionManager>();
+// The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
 
 services.AddControllers();
