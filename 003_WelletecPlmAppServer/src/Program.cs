@@ -26,6 +26,8 @@ services.AddScoped<IHealthCheckService, HealthCheckService>();
 
 // The client sessions; each request is served in one (ServiceOperationContext).
 services.AddSingleton<SessionManager>();
+// The database session of each client session: the database it is connected to, its login from passwd.ini.
+services.AddSingleton<DbSessionProvider>();
 
 services.AddControllers();
 services.AddApiVersioning(o =>
