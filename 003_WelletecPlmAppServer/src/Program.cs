@@ -27,7 +27,7 @@ services.AddScoped<IHealthCheckService, HealthCheckService>();
 // The client sessions; each request is served in one (ServiceOperationContext).
 services.AddSingleton<SessionManager>();
 
-services.AddControllers();
+services.AddControllersWithViews();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);

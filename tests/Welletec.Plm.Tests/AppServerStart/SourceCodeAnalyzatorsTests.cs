@@ -25,5 +25,9 @@ public sealed class SourceCodeAnalyzatorsTests : IClassFixture<AppServerFactory>
       Assert.Equal("GET", endpoint.GetProperty("httpMethod").GetString());
       Assert.Equal(["1.0", "2.0", "3.0", "4.0", "5.0"],
          endpoint.GetProperty("apiVersions").EnumerateArray().Select(x => x.GetProperty("version").GetString()));
+
+      // Without onlyModel the same lists come as HTML pages.
+      Assert.Contains("<h2>HealthCheck</h2>", await _client.GetStringAsync("/api/v1/SourceCodeAnalyzators/controllers"));
+      Assert.Contains("<html>", await _client.GetStringAsync("/api/v1/SourceCodeAnalyzators/contracts"));
    }
 }
