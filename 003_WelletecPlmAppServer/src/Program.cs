@@ -29,7 +29,7 @@ services.AddSingleton<SessionManager>();
 // The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
 
-services.AddControllers();
+services.AddControllersWithViews();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);
