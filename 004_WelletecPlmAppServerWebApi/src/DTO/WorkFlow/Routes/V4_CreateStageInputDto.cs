@@ -1,4 +1,4 @@
-using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
+using AppServer.Contracts.Enums.Workflow;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
 

@@ -143,6 +143,13 @@ namespace Welletec.Plm.AppServer.Contracts {
     TableResult UpdateMetadataFilesOnStorage(object[] fileDataList);
 
     /// <summary>
+    /// Rows of fileDataList are [Id, Description, ContentType]; the result has _ID, _DESCRIPTION,
+    /// _ERROR_CODE, _ERROR per file.
+    /// </summary>
+    [OperationContract]
+    TableResult CleanupBrokenLinks(int storageId, object[] fileDataList);
+
+    /// <summary>
     /// This works like RepareArchMap, reporting free space before and after through the out values.
     /// </summary>
     [OperationContract]

@@ -101,6 +101,12 @@ namespace Welletec.Plm.AppServer.Contracts
 
         [OperationContract]
         void SetParentVersion(int parentId, int childId);
+
+        /// <summary>
+        /// Текущий номер счетчика в маске ключевого атрибута по типам (через запятую); -1, если не найден.
+        /// </summary>
+        [OperationContract]
+        int GetKeyAttrCurrentCounter(string typeNames, string keyAttrMask, string order);
         #endregion
     }
 }

@@ -61,6 +61,12 @@ namespace Welletec.Plm.AppServer.Contracts
 
         string VersionInfo { [OperationContract] get; }
 
+        /// <summary>
+        /// The address of this server and the current session's id (a Guid string), handed to outside services that call back.
+        /// </summary>
+        string CurrentServerAddress { [OperationContract] get; }
+        string CurrentSession { [OperationContract] get; }
+
         [OperationContract]
         object GetTemplatePath();
 

@@ -18,5 +18,8 @@ namespace Welletec.Plm.AppServer.Contracts
 
         [OperationContract]
         void SetSystemSettings(string stName, byte[] Settings);
+
+        [OperationContract]
+        void SetSystemSettingName(string stOldName, string stNewName);
     }
 }

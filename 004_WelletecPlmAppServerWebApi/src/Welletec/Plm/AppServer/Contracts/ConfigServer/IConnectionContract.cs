@@ -61,6 +61,11 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         /// </summary>
         [OperationContract()]
         void SetSignSettings(string stProperty, string stValue);
+        /// <summary>
+        /// Whether the signature setting may be changed; if not, error says why.
+        /// </summary>
+        [OperationContract()]
+        bool CanSetSignSettings(string stProperty, out string error);
        
        
         #region properties

@@ -52,6 +52,8 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         TableResult GetUnits();
         [OperationContract()]
         TableResult GetUnitsByDesignation(string designation);
+        [OperationContract()]
+        TableResult GetMeasureUnits(string measureGuid);
         /// <summary>
         /// The converted value comes back as object, not double.
         /// </summary>

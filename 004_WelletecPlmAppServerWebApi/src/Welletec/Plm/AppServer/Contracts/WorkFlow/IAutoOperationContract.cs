@@ -51,5 +51,17 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// <param name="operDescrId">уникальный идентификатор описания операции</param>
         [OperationContract]
         TableResult GetOperDescrTBPList(int operDescrId);
+
+        /// <summary>
+        /// Создать описание операции; возвращает его идентификатор
+        /// </summary>
+        [OperationContract]
+        int CreateAutoOperation(string name, int type, bool isAllowed, string handlerId, string script, bool isFinishing);
+
+        /// <summary>
+        /// Изменить описание операции
+        /// </summary>
+        [OperationContract]
+        void UpdateAutoOperation(int id, string name, int type, bool isAllowed, string handlerId, string script, bool isFinishing);
     }
 }

@@ -773,6 +773,18 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
         TableResult GetRoleListIntoProcess(int inID_Route);
+
+        /// <summary>
+        /// Возвращает дерево элементов процесса (inMode: 0 - все элементы)
+        /// </summary>
+        [System.ServiceModel.OperationContractAttribute()]
+        TableResult GetRouteTree(int inID_Route, int inMode);
+
+        /// <summary>
+        /// Возвращает контейнеры процесса (этапы, подпроцессы, мультизадания) (inMode: 0 - все элементы)
+        /// </summary>
+        [System.ServiceModel.OperationContractAttribute()]
+        TableResult GetInfoAboutContainers(int inID_Route, int inMode);
         #endregion
         #region Работа с документацией
         /// <summary>
