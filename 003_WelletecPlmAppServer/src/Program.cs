@@ -5,6 +5,9 @@ using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Controllers.HealthCheck.Service;
 using Welletec.Plm.AppServer.HttpClients.CodServer;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.AppServer.Service.SOAP;
+using Welletec.Plm.AppServer.VisualEditor.Extensions;
+using Welletec.Plm.AppServer.VisualEditor.Services;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
 
@@ -28,6 +31,9 @@ services.AddScoped<IHealthCheckService, HealthCheckService>();
 services.AddSingleton<SessionManager>();
 // The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
+
+// The visual editor's static files (under /visual-editor).
+services.AddSingleton<VisualEditorSpaContent>();
 
 services.AddControllers();
 services.AddApiVersioning(o =>
@@ -60,6 +66,9 @@ app.UseSwaggerUI(o =>
 app.UseAuthentication();
 app.UseAuthorization();
 app.UseServiceOperationContext();
+// SOAP 1.2: every registered [ServiceContract] at one path.
+app.UseAppServerSoap(services, "/AppServer.svc");
+app.UseVisualEditor(app.Environment);
 app.MapControllers();
 
 app.Run();

@@ -27,4 +27,40 @@ public static class Logger
 
       Trace.WriteLine(sb.ToString(), tag.ToString());
    }
+
+   /// <summary> Opens a scope that tags the entries written inside it; dispose it to close. </summary>
+   public static IDisposable LogScope(string source, ScopeParameters parameters, string operation = null)
+   {
+      var scope = new LoggerScope(source, parameters, operation);
+      LogPacket(Tags.TraceScope, scope);
+      return scope;
+   }
+
+   public static void LogText(Tags tag, string title, string text)
+   {
+      LogPacket(tag, new TextPacket("text", title, text));
+   }
+
+   public static void LogException(Exception exception)
+   {
+      if (exception != null)
+         LogPacket(Tags.Error, new TextPacket("exception", exception.GetType().FullName, exception.ToString()));
+   }
+
+   private sealed class TextPacket(string element, string title, string text) : ILogPacket
+   {
+      public void Serialize(XmlWriter writer)
+      {
+         writer.WriteStartElement(element);
+         writer.WriteAttributeString("title", title ?? string.Empty);
+         var scope = LoggerScope.Current;
+         if (scope != null)
+            writer.WriteAttributeString("scope", scope.Source);
+         var context = LogOperationContext.Current;
+         if (context?.LogSessionId != null)
+            writer.WriteAttributeString("session", context.LogSessionId);
+         writer.WriteString(text ?? string.Empty);
+         writer.WriteEndElement();
+      }
+   }
 }

@@ -25,6 +25,11 @@ namespace Welletec.Plm.AppServer.Service
       public string Id { get; }
 
       /// <summary>
+      /// The session as the log names it.
+      /// </summary>
+      public string LogSessionId => Id;
+
+      /// <summary>
       /// A new id each time the session's database connection is dropped.
       /// </summary>
       public Guid DbSessionId { get; private set; }

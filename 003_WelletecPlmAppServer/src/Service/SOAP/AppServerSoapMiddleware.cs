@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
-using Welletec.Plm.AppServer.Rest;
 using Welletec.Plm.Common.Log;
 using AppServer.Service.SOAP;
 
