@@ -35,7 +35,7 @@ services.AddSingleton<DbSessionProvider>();
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
 
-services.AddControllers();
+services.AddControllersWithViews();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);
