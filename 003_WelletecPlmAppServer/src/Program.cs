@@ -8,6 +8,11 @@ using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.AppServer.Service.SOAP;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
+using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.Utils;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices.AsyncTaskTracking;
+using Welletec.Plm.AppServer.WebApi.Controllers.GlobalScriptService;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
 
@@ -31,6 +36,23 @@ services.AddScoped<IHealthCheckService, HealthCheckService>();
 services.AddSingleton<SessionManager>();
 // The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
+
+// Scripts, server reports and async tasks: the Global Script Service client from settings (section
+// GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
+// and the hub that pushes interactive script requests to clients.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(GlobalScriptServiceOptions.SECTION_NAME)
+   .Get<GlobalScriptServiceOptions>() ?? new GlobalScriptServiceOptions());
+services.AddSingleton<IGlobalScriptServiceConnectionConfiguration, GlobalScriptServiceConnectionConfiguration>();
+services.AddHttpClient<GSSClient>((sp, client) =>
+   {
+      var gss = sp.GetRequiredService<IGlobalScriptServiceConnectionConfiguration>();
+      client.BaseAddress = new Uri(gss.GetGlobalScriptServiceUrl().TrimEnd('/') + "/");
+      client.Timeout = gss.GetRequestTimeout();
+   });
+services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
+services.AddSingleton<AsyncTaskTrackingManager>();
+services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
+services.AddSignalR();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
@@ -70,6 +92,7 @@ app.UseServiceOperationContext();
 app.UseAppServerSoap(services, "/AppServer.svc");
 app.UseVisualEditor(app.Environment);
 app.MapControllers();
+app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
 app.Run();
 

@@ -26,6 +26,11 @@ public sealed class LoodsmanCommonConfiguration : CodIniConfiguration
                ?? [];
     }
 
+    /// <summary>
+    /// The Global Script Service address from section [GlobalScriptService], key Url; null when absent.
+    /// </summary>
+    public string? GetGlobalScriptServiceUrl() => Ini?["GlobalScriptService:Url"];
+
     private static DbConnectionInfo ToConnectionInfo(string databaseName, string value)
     {
         var parts = value.Split(',', 2, StringSplitOptions.TrimEntries);

@@ -8,6 +8,7 @@ using AppServer.Configuration;
 using Welletec.Plm.AppServer.WebApi.BackgroundServices;
 using Welletec.Plm.DbAccess;
 using CSharpFunctionalExtensions;
+using Result = CSharpFunctionalExtensions.Result;
 
 namespace Welletec.Plm.AppServer.Utils
 {

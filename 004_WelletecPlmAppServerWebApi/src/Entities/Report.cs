@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Welletec.Plm.AppServer.WebApi.Enums;
+using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 using CSharpFunctionalExtensions;
 
 namespace Welletec.Plm.AppServer.WebApi.Entities

@@ -1,3 +1,4 @@
+using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 using Welletec.Plm.AppServer.WebApi.Enums;
 
 namespace Welletec.Plm.AppServer.WebApi.Entities

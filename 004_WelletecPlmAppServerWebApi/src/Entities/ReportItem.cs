@@ -1,4 +1,5 @@
 using System;
+using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using CSharpFunctionalExtensions;
 

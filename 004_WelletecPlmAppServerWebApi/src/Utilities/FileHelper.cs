@@ -67,4 +67,15 @@ public sealed class FileHelper
             return false;
         return ((bytes[0]==137) && (bytes[1]==80) && (bytes[2]==78) && (bytes[3]==71) && (bytes[4]==13) && (bytes[5]==10) && (bytes[6]==26) && (bytes[7]==10));
     }
+
+    /// <summary>
+    /// Содержимое в потоке в памяти, позиция в начале.
+    /// </summary>
+    public static async Task<Stream> ConvertToStreamAsync(byte[] content, CancellationToken cancellationToken)
+    {
+        var memoryStream = new MemoryStream();
+        await memoryStream.WriteAsync(content, cancellationToken);
+        memoryStream.Position = 0;
+        return memoryStream;
+    }
 }

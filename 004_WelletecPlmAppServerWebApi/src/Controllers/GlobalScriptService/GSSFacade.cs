@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.GlobalScriptService;
+using Report = Welletec.Plm.AppServer.WebApi.Entities.Report;
 
 /// <summary>
 /// Thin facade over GSSClient. Public methods ending in _V4 call the client's _V1 endpoints and

@@ -1,7 +1,5 @@
-using Welletec.Plm.AppServer.WebApi.Controllers.Base;
 using Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService;
 using Welletec.Plm.AppServer.WebApi.Enums;
-using Welletec.Plm.AppServer.WebApi.Facades.GlobalScriptService;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

@@ -10,6 +10,7 @@ using Welletec.Plm.AppServer.WebApi.Enums;
 using CSharpFunctionalExtensions;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.ServerReports;
+using Report = Welletec.Plm.AppServer.WebApi.Entities.Report;
 
 /// <summary>
 /// Combines the script service, the report template service and the report repository. Every public

@@ -1,6 +1,7 @@
 using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic;
+using Report = Welletec.Plm.AppServer.WebApi.Entities.Report;
 
 /// <summary>
 /// Асинхронная задача серверного отчета.

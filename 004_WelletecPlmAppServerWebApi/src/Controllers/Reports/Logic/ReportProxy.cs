@@ -5,6 +5,8 @@ using Welletec.Plm.AppServer.WebApi.Enums;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic
 {
+    using Report = Welletec.Plm.AppServer.WebApi.Entities.Report;
+
     /// <summary>
     /// Wraps a Report and forwards every member to it. The one added behaviour is that Parameters
     /// are read from the gateway on first access and merged into the wrapped report.

@@ -1,5 +1,6 @@
 using Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Common;
 using Welletec.Plm.AppServer.WebApi.DTO.GlobalReportService;
+using Welletec.Plm.AppServer.WebApi.Enums;
 using CSharpFunctionalExtensions;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic

@@ -134,5 +134,28 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
             string stProcName,
             string stFileName,
             ref object id);
+
+        /// <summary>
+        /// Создание (id = -1) или модификация отчета с шаблоном; возвращает идентификатор отчета
+        /// </summary>
+        [OperationContract]
+        int UpdateReportEx2(int id, int folderId, string name, string description, int objectType, int reportType,
+            string reportProcName, string templName, string templFile, string templPath, string templType,
+            string templDescription, string scriptGuid, string archiveGuid);
+
+        /// <summary>
+        /// Шаблоны отчетов (-1 - все)
+        /// </summary>
+        [OperationContract]
+        TableResult GetReportTemplatesInfo(int reportTemplateId);
+
+        [OperationContract]
+        int CreateReportTemplate(string name, string type, string fileName, string filePath, string archiveGuid, string description);
+
+        [OperationContract]
+        void UpdateReportTemplate(int id, string name, string type, string fileName, string filePath, string archiveGuid, string description);
+
+        [OperationContract]
+        void DeleteReportTemplate(int id);
     }
 }
