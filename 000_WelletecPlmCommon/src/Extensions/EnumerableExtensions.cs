@@ -6,4 +6,6 @@ public static class EnumerableExtensions
    {
       return source == null || !source.Any();
    }
+
+   public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> source) => source ?? [];
 }
