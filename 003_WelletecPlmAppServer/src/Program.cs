@@ -24,7 +24,12 @@ services.AddSingleton<LoodsmanCommonConfiguration>();
 services.AddSingleton<PasswdIniConfiguration>();
 services.AddScoped<IHealthCheckService, HealthCheckService>();
 
-services.AddControllers();
+// The client sessions; each request is served in one (ServiceOperationContext).
+services.AddSingleton<SessionManager>();
+// The database session of each client session: the database it is connected to, its login from passwd.ini.
+services.AddSingleton<DbSessionProvider>();
+
+services.AddControllersWithViews();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);
@@ -54,6 +59,7 @@ app.UseSwaggerUI(o =>
    });
 app.UseAuthentication();
 app.UseAuthorization();
+app.UseServiceOperationContext();
 app.MapControllers();
 
 app.Run();
