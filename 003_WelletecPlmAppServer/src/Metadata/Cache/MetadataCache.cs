@@ -1,9 +1,6 @@
 using Welletec.Plm.AppServer.Metadata;
 using Welletec.Plm.DbAccess;
-using Welletec.Plm.ServerCommon;
-using Welletec.Plm.ServerCommon.Providers.ServerEvents;
 using Welletec.Plm.AppServer.Metadata.Cache.Storages;
-using Welletec.Plm.AppServer.DbAccess.Session;
 
 namespace Welletec.Plm.AppServer.Metadata.Cache
 {

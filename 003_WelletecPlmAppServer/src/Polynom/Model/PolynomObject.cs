@@ -1,0 +1,14 @@
+namespace Welletec.Plm.AppServer.Polynom
+{
+   /// <summary>
+   /// An MDM object: its class, its attributes and its child objects.
+   /// </summary>
+   public class PolynomObject : PolynomItem
+   {
+      public string ClassId { get; set; }
+
+      public PolynomAttributeCollection Attributes { get; set; } = new PolynomAttributeCollection();
+
+      public PolynomObjectCollection Objects { get; set; } = new PolynomObjectCollection();
+   }
+}
