@@ -5,6 +5,9 @@ using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Controllers.HealthCheck.Service;
 using Welletec.Plm.AppServer.HttpClients.CodServer;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.AppServer.Service.SOAP;
+using Welletec.Plm.AppServer.VisualEditor.Extensions;
+using Welletec.Plm.AppServer.VisualEditor.Services;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
 
@@ -24,7 +27,15 @@ services.AddSingleton<LoodsmanCommonConfiguration>();
 services.AddSingleton<PasswdIniConfiguration>();
 services.AddScoped<IHealthCheckService, HealthCheckService>();
 
-services.AddControllers();
+// The client sessions; each request is served in one (ServiceOperationContext).
+services.AddSingleton<SessionManager>();
+// The database session of each client session: the database it is connected to, its login from passwd.ini.
+services.AddSingleton<DbSessionProvider>();
+
+// The visual editor's static files (under /visual-editor).
+services.AddSingleton<VisualEditorSpaContent>();
+
+services.AddControllersWithViews();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);
@@ -54,6 +65,10 @@ app.UseSwaggerUI(o =>
    });
 app.UseAuthentication();
 app.UseAuthorization();
+app.UseServiceOperationContext();
+// SOAP 1.2: every registered [ServiceContract] at one path.
+app.UseAppServerSoap(services, "/AppServer.svc");
+app.UseVisualEditor(app.Environment);
 app.MapControllers();
 
 app.Run();
