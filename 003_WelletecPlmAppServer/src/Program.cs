@@ -51,6 +51,8 @@ services.AddSwaggerGen(o =>
    {
       for (var version = 1; version <= 5; version++)
          o.SwaggerDoc($"v{version}", new OpenApiInfo { Title = "Welletec.Plm.AppServer", Version = $"{version}.0" });
+      o.DocumentFilter<Welletec.Plm.AppServer.WebApi.Attributes.IgnoreApiExceptVersionToDocumentFilter>();
+      o.SchemaFilter<Welletec.Plm.AppServer.WebApi.Attributes.SwaggerFlagsSchemaFilter>();
    });
 services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
 
