@@ -6,6 +6,15 @@ using Welletec.Plm.AppServer.Controllers.HealthCheck.Service;
 using Welletec.Plm.AppServer.HttpClients.CodServer;
 using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.AppServer.Service.SOAP;
+using Welletec.Plm.AppServer.Common.Metrics;
+using Welletec.Plm.AppServer.Metrics;
+using Welletec.Plm.AppServer.Service.Backup;
+using Welletec.Plm.AppServer.Service.Events;
+using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.Swagger.DocumentFilters;
+using Welletec.Plm.AppServer.Swagger.OperationFilters;
+using Welletec.Plm.AppServer.Swagger.SchemaFilters;
+using Welletec.Plm.AppServer.WebApi.PluginCore;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
 using Microsoft.AspNetCore.Authentication.Negotiate;
@@ -34,6 +43,22 @@ services.AddSingleton<DbSessionProvider>();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
+// The report service's event hub client; backup records; the meter of this process.
+services.Configure<ReportServiceOptions>(builder.Configuration.GetSection(ReportServiceOptions.SECTION_NAME));
+services.AddSingleton<EventHandlerService>();
+services.AddSingleton<BackupRepository>();
+services.AddSingleton<ISystemInfoProvider>(_ => OperatingSystem.IsWindows() ? new WindowsSystemInfoProvider() : new LinuxSystemInfoProvider());
+services.AddSingleton<IMetricsProvider, MetricsProvider>();
+services.AddSingleton<AppServerMetricsProvider>();
+services.AddSingleton<AppServerMetrics>();
+// Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
+services.AddControllers().AddWebApiControllerPlugins();
+services.ConfigureSwaggerGen(o =>
+   {
+      o.DocumentFilter<LoodsmanAuthAnonymousDocumentFilter>();
+      o.OperationFilter<FileMediaTypeOperationFilter>();
+      o.SchemaFilter<QueryFilterSchemaFilter>();
+   });
 
 services.AddControllersWithViews();
 services.AddApiVersioning(o =>
@@ -69,6 +94,16 @@ app.UseServiceOperationContext();
 // SOAP 1.2: every registered [ServiceContract] at one path.
 app.UseAppServerSoap(services, "/AppServer.svc");
 app.UseVisualEditor(app.Environment);
+var appServerMetrics = app.Services.GetRequiredService<AppServerMetrics>();
+app.Use((context, next) =>
+   {
+      appServerMetrics.AddHttpRequest();
+      return next(context);
+   });
+// Backup records older than a day are dropped every hour; the hub client connects in the background.
+var backupCleanUp = new Timer(_ => app.Services.GetRequiredService<BackupRepository>().CleanUp(), null, TimeSpan.FromHours(1), TimeSpan.FromHours(1));
+app.Lifetime.ApplicationStopping.Register(() => backupCleanUp.Dispose());
+app.Lifetime.ApplicationStarted.Register(() => Task.Run(() => app.Services.GetRequiredService<EventHandlerService>()));
 app.MapControllers();
 
 app.Run();
