@@ -34,6 +34,11 @@ public sealed class LogOperationContext : IDisposable
 
    public string Contract { get; }
 
+   /// <summary> The names the audit packets read. </summary>
+   public string OperationName => Operation;
+
+   public string OperationContract => Contract;
+
    public static LogOperationContext CreateNew(string logSessionId, string userName, string operation, string contract)
    {
       var context = new LogOperationContext(logSessionId, userName, operation, contract);
