@@ -8,6 +8,13 @@ using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.AppServer.Service.SOAP;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
+using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.WebApi;
+using Welletec.Plm.AppServer.WebApi.C3d.Config;
+using Welletec.Plm.AppServer.WebApi.Configuration.ApplicationInfo;
+using Welletec.Plm.AppServer.WebApi.Controllers.C3DService;
+using Welletec.Plm.AppServer.WebApi.Controllers.Wrpc;
+using Welletec.Plm.AppServer.WebApi.Utilities;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
 
@@ -34,6 +41,17 @@ services.AddSingleton<DbSessionProvider>();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
+
+// 004 controllers of objects, files, metadata and configuration: what they take that is built.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(ServerDescriptionOptions.SECTION_NAME).Get<ServerDescriptionOptions>() ?? new ServerDescriptionOptions());
+services.AddSingleton<ApplicationInfoProvider>();
+services.AddSingleton<UriBuilderFactory>();
+services.AddHttpClient();
+services.AddTransient<WrpcClient>();
+services.AddHttpClient<C3DClient>(c => c.BaseAddress = new Uri(builder.Configuration[$"{C3DServiceConfigFactory.SECTION_NAME}:Url"] ?? "http://127.0.0.1:9"));
+services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
+   .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])
+   .AllowAnyHeader().AllowAnyMethod().AllowCredentials()));
 
 services.AddControllersWithViews();
 services.AddApiVersioning(o =>
@@ -63,6 +81,7 @@ app.UseSwaggerUI(o =>
       for (var version = 1; version <= 5; version++)
          o.SwaggerEndpoint($"/swagger/v{version}/swagger.json", $"v{version}");
    });
+app.UseCors();
 app.UseAuthentication();
 app.UseAuthorization();
 app.UseServiceOperationContext();

@@ -34,7 +34,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         [HttpDelete("del-card")]
         public int DelCard(DelCardInputDto objectParams)
         {
-            return _cardSystem.DelCard(objectParams.Name);
+            return (int)_cardSystem.DelCard(objectParams.Name);
         }
         /// <summary>
         /// Удаление всех атрибутов из карточки
@@ -43,7 +43,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         [HttpDelete("del-card-all-attr")]
         public Int32 DelCardAllAttr(DelCardAllAttrInputDto objectParams)
         {
-            return _cardSystem.DelCardAllAttr(objectParams.Name);
+            return (int)_cardSystem.DelCardAllAttr(objectParams.Name);
         }
         /// <summary>
         /// Удаление группы из всех видов документов?
@@ -53,7 +53,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         public Int32 DelCardTypeAllUsergroup(DelCardTypeAllUsergroupInputDto objectParams)
         {
             // Same card and type pair as del-card-type-user-group but without a group name.
-            return _cardSystem.DelCardTypeAllUsergroup(objectParams.CardName, objectParams.TypeName);
+            return (int)_cardSystem.DelCardTypeAllUsergroup(objectParams.CardName, objectParams.TypeName);
         }
         /// <summary>
         /// Удаление вида документа из карточки
@@ -63,7 +63,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         public Int32 DelCardTypeUsergroup(DelCardTypeUsergroupInputDto objectParams)
         {
             // All three names must match an existing link for the contract to remove it.
-            return _cardSystem.DelCardTypeUsergroup(objectParams.CardName, objectParams.TypeName, objectParams.GroupName);
+            return (int)_cardSystem.DelCardTypeUsergroup(objectParams.CardName, objectParams.TypeName, objectParams.GroupName);
         }
         /// <summary>
         /// Получение вида и группы документов?
@@ -161,7 +161,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         public int NewCard(NewCardInputDto objectParams)
         {
             // Write actions identify cards by name, while the read actions above take numeric ids.
-            return _cardSystem.NewCard(objectParams.Name, objectParams.TxtComponents);
+            return (int)_cardSystem.NewCard(objectParams.Name, objectParams.TxtComponents);
         }
         /// <summary>
         /// Добавить атрибут в карточку
@@ -170,7 +170,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         [HttpPost("new-card-attribute")]
         public int NewCardAttribute(NewCardAttributeInputDto objectParams)
         {
-            return _cardSystem.NewCardAttribute(objectParams.CardName, objectParams.StAttrName, objectParams.TxtComponent);
+            return (int)_cardSystem.NewCardAttribute(objectParams.CardName, objectParams.StAttrName, objectParams.TxtComponent);
         }
         /// <summary>
         /// Создает возможность применения данного типа документов с группой пользователей,
@@ -181,7 +181,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         public int NewCardTypeUserGroup(NewCardTypeUserGroupInputDto objectParams)
         {
             // Takes the same three names that del-card-type-user-group uses to remove the link.
-            return _cardSystem.NewCardTypeUserGroup(objectParams.CardName, objectParams.TypeName, objectParams.GroupName);
+            return (int)_cardSystem.NewCardTypeUserGroup(objectParams.CardName, objectParams.TypeName, objectParams.GroupName);
         }
         /// <summary>
         /// Переименовать карточку
@@ -190,7 +190,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         [HttpPost("rename-card")]
         public int RenameCard(RenameCardInputDto objectParams)
         {
-            return _cardSystem.RenameCard(objectParams.Name, objectParams.StNewName);
+            return (int)_cardSystem.RenameCard(objectParams.Name, objectParams.StNewName);
         }
         /// <summary>
         /// Обновить карточку
@@ -201,7 +201,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Card
         {
             // Takes both the current Name and NewName, so a rename and a component change go in
             // one call; rename-card changes only the name.
-            return _cardSystem.UpdateCard(objectParams.Name, objectParams.NewName, objectParams.TxtComponents);
+            return (int)_cardSystem.UpdateCard(objectParams.Name, objectParams.NewName, objectParams.TxtComponents);
         }
 	}
 }

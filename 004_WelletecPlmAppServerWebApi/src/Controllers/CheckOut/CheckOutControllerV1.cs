@@ -158,7 +158,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             var checkoutName = objectParams.CheckOut;
             var dbName = objectParams.DbName;
             // Duplicate ids are removed before the query, so [4, 4, 8] becomes [4, 8].
-            var objectIds = objectParams.ObjectIds.Distinct().ToArray();
+            var objectIds = objectParams.ObjectIds.Distinct().ToList();
             // The numeric value of Options is cast directly to CheckOutOptions, so it must match
             // that enum's values.
             var options = (CheckOutOptions)objectParams.Options;

@@ -7,21 +7,21 @@ using Asp.Versioning;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 
-namespace Welletec.Plm.AppServer.WebApi.Controllers.NewVersions;
+namespace Welletec.Plm.AppServer.WebApi.Controllers.ObjectInfo;
 
 /// <summary>
 /// Version 2.0 routes for object info; the actions below are added on top of whatever the base
 /// controller in ServiceContracts already exposes.
 /// </summary>
-[Route("api/v{version:apiVersion}/[controller]")]
+[Route("api/v{version:apiVersion}/ObjectInfo")]
 [ApiVersion("2.0")]
-public sealed class ObjectInfoController : Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.ObjectInfoController
+public class ObjectInfoControllerV2 : Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.ObjectInfoController
 {
     /// <summary>
     /// Both contracts are passed to the base, which holds the _objectInfoSystem field the actions
     /// here read.
     /// </summary>
-    public ObjectInfoController(IObjectInfoContract objectInfoSystem, IObjectSearchContract objectSearchSystem) : base(objectInfoSystem, objectSearchSystem) { }
+    public ObjectInfoControllerV2(IObjectInfoContract objectInfoSystem, IObjectSearchContract objectSearchSystem) : base(objectInfoSystem, objectSearchSystem) { }
 
     /// <summary>
     /// Each input group is checked on its own, so N groups make N calls to CheckUniqueName;

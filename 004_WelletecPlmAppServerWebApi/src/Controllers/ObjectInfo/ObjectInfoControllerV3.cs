@@ -12,6 +12,7 @@ using Welletec.Plm.AppServer.WebApi.Entities;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.Attributes; // для TestCoverage
+using Welletec.Plm.AppServer.WebApi.Controllers.NewVersions.ObjectsInfo; // TextAttributeInfoFacade
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 

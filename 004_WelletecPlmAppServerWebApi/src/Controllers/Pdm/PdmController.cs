@@ -23,10 +23,10 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
     /// Controller at api/Pdm, version 1.0. Most actions are thin wrappers that map the contract
     /// result into DTOs; the ones marked Obsolete are hidden from API Explorer but still routable.
     /// </summary>
-    [Route("api/[controller]")]
+    [Route("api/Pdm")]
     [ApiVersion("1.0")]
     [ApiController]
-    public class PdmController : ApiController
+    public class PdmControllerV1 : ApiController
     {
         #region Services
         private readonly IObjectInfoContract _objectInfoSystem;
@@ -37,7 +37,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
         private readonly IFileManager _fileManager;
         #endregion
 
-        public PdmController(IObjectInfoContract objectInfoSystem,
+        public PdmControllerV1(IObjectInfoContract objectInfoSystem,
             IObjectSearchContract objectSearchSystem,
             IMetaDataContract metaDataSystem,
             IEditObjectContract editObjectSystem,

@@ -8,7 +8,7 @@ using Welletec.Plm.AppServer.WebApi.Extensions;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Mvc;
 
-namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts
+namespace Welletec.Plm.AppServer.WebApi.Controllers.Effectivity
 {
     /// <summary>
     /// The route resolves to "api/Effectivity", taken from the class name without the "Controller"
@@ -16,22 +16,22 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts
     /// parameters are bound from the request body and primitive ones from the query string. An
     /// invalid model gets an automatic 400 before the action runs.
     /// </summary>
-    [Route("api/[controller]")]
+    [Route("api/Effectivity")]
     [ApiController]
     [ApiVersion("1.0")]
-    public class EffectivityController : ApiController
+    public class EffectivityControllerV1 : ApiController
     {
         /// <summary>
         /// This is the only dependency. Every action below delegates to it and adds no logic of its
         /// own beyond argument unpacking and DTO mapping.
         /// </summary>
-        private readonly IEffectivityContract _effectivitySystem;
+        protected readonly IEffectivityContract _effectivitySystem;
 
         /// <summary>
         /// The contract instance comes from dependency injection. Its lifetime is set by the
         /// container registration, not here.
         /// </summary>
-        public EffectivityController(IEffectivityContract effectivityContract)
+        public EffectivityControllerV1(IEffectivityContract effectivityContract)
         {
             // There is no null check, so a missing registration surfaces when the container fails
             // to resolve the controller, not inside an action.

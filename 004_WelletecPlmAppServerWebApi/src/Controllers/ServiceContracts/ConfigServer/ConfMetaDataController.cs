@@ -7,16 +7,16 @@ using Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData;
 using Asp.Versioning;
 #endregion
 
-namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.ConfigServer
+namespace Welletec.Plm.AppServer.WebApi.Controllers.ConfMetaData
 {
     /// <summary>
     /// The route resolves to api/ConfMetaData, taken from the class name minus the "Controller"
     /// suffix. Renaming the class changes every URL below.
     /// </summary>
-    [Route("api/[controller]")]
+    [Route("api/ConfMetaData")]
     [ApiController]
     [ApiVersion("1.0")]
-    public class ConfMetaDataController : ApiController
+    public class ConfMetaDataControllerV1 : ApiController
     {
         #region Constructor
         /// <summary>
@@ -25,7 +25,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.ConfigServe
         /// </summary>
         protected readonly IConfMetaDataContract _metaDataSystem;
 
-        public ConfMetaDataController(IConfMetaDataContract metaDataSystem) 
+        public ConfMetaDataControllerV1(IConfMetaDataContract metaDataSystem) 
         {
             // The only assignment of the service field.
             _metaDataSystem = metaDataSystem;

@@ -67,5 +67,29 @@ namespace Welletec.Plm.AppServer.Contracts
         /// <returns>Сведения о версию элемента справочника.</returns>
         [OperationContract]
         TableResult GetBOVersions(string type, string location);
+
+        /// <summary>
+        /// Предпросмотр объекта внешней системы для версии (текст описания объекта).
+        /// </summary>
+        [OperationContract]
+        string PreviewBoObjectForVersion(string typeName, string location, int versionId);
+
+        [OperationContract]
+        string PreviewBoObjectFromPolynom(string typeName, string location);
+
+        [OperationContract]
+        void ReferenceBOVersion(int versionId, int boTypeBindingRuleId, string objectLocation);
+
+        [OperationContract]
+        string GetIndependentAttr(string typeName, string attrName, string location);
+
+        [OperationContract]
+        string GetIndependentLinkAttr(string typeName, string attrName, string location);
+
+        [OperationContract]
+        bool SendLoodsmanDocuments(int versionId);
+
+        [OperationContract]
+        bool RemoveLoodsmanDocuments(int versionId);
     }
 }

@@ -222,5 +222,11 @@ namespace Welletec.Plm.AppServer.Contracts
     [InWebApi]
     [OperationContract]
     void LoadSimpleFileSign(int fileId, int signVersion, byte[] sign, object[] signers);
+
+    [OperationContract]
+    void DelObjectSigner(int objectId, string userLogin, string signRoleName);
+
+    [OperationContract]
+    void DelFileSigner(int fileId, string userLogin, string signRoleName);
   }
 }

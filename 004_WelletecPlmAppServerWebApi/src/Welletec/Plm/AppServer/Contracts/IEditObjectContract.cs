@@ -212,5 +212,45 @@ namespace Welletec.Plm.AppServer.Contracts
         void SetAttrDisplayValue(Int32 Id, String attrName, String attrDisplayName);
         [OperationContract]
         void SetLinkAttrDisplayValue(Int32 linkId, String attrName, String attrDisplayName);
+
+        [OperationContract]
+        TableResult CreateAbsEntryBorrow(int sourceVersionId, int[] sourceLinkEntryIds, int targetVersionId, int[] targetLinkEntryIds);
+        [OperationContract]
+        int CreateAbsEntriesBorrows(int rootSourceVersionId, string sourceLinkEntriesPaths, int rootTargetVersionId, string targetLinkEntriesPath, string linkName, int mode, int versionId, int parentTargetVersionId);
+        [OperationContract]
+        void DeleteAbsEntry(int absEntryId);
+        /// <summary>
+        /// newBoObject - описание объекта внешней системы (текст); возвращает идентификатор версии.
+        /// </summary>
+        [OperationContract]
+        int NewBoObject(string newBoObject);
+        [OperationContract]
+        int CreateBoObject(string type, string location, string manyToOneProduct, bool withLinks);
+        [OperationContract]
+        void UpdateBoObject(string updatedBoObject, int versionId);
+        [OperationContract]
+        void UpAttrValueForBoById(int versionId, string attrName, object attrValue, string unitId, bool delete, int bindingRuleId, string location);
+        [OperationContract]
+        void UpLinkAttrValueForBo(int linkId, string attrName, object attrValue, string unitId, bool deleteAttr, string linkType, int bindingRuleId, string location);
+        [OperationContract(Name = "SetIndependentAttributesList")]
+        List<Welletec.Plm.AppServer.Contracts.DTO.EditObject.SetIndependentAttributesOutputDto> SetIndependentAttributes(int versionId, string location, List<string> attributeNames);
+        [OperationContract(Name = "SetIndependentLinkAttributesList")]
+        List<Welletec.Plm.AppServer.Contracts.DTO.EditObject.SetIndependentLinkAttributesOutputDto> SetIndependentLinkAttributes(int linkId, string location, List<string> attributeNames);
+        [OperationContract]
+        void SetLinkOrder(int linkId, int linkOrder);
+        [OperationContract(Name = "UpdateAttributeValuesForBoList")]
+        List<Welletec.Plm.AppServer.Contracts.DTO.EditObject.UpdateAttributeValuesForBoOutputDto> UpdateAttributeValuesForBo(List<UpdateBoAttributeValue> attributeValues);
+        [OperationContract(Name = "UpdateLinkAttributeValuesForBoList")]
+        List<Welletec.Plm.AppServer.Contracts.DTO.EditObject.UpdateLinkAttributeValuesForBoOutputDto> UpdateLinkAttributeValuesForBo(List<UpdateBoLinkAttributeValue> attributeValues);
+        [OperationContract]
+        TableResult AddLinkEntry(int linkId, string cadKey, string cadPlacement, string boRepresentationKey, double minQuantity, double maxQuantity);
+        [OperationContract]
+        void UpdateLinkEntry(int linkEntryId, string cadKey, string cadPlacement, string boRepresentationKey, double minQuantity, double maxQuantity);
+        [OperationContract]
+        TableResult AddLinksEx(AddLinksInputModel links);
+        [OperationContract]
+        TableResult UpdLinksEx(UpdLinksInputModel links);
+        [OperationContract]
+        TableResult NewObjects(NewObjectsModel[] objectModels);
     }
 }

@@ -298,6 +298,15 @@ namespace Welletec.Plm.AppServer.Contracts
         [OperationContract]
         TableResult GetDynamicLinkedObjects(Int32 versionId, Int32 ruleId, Int32 finalProductId, Int32[] path, Object[] quickParamValues, Int32 fixedContextId, String verticalDownLinkTypes, String verticalUpLinkTypes, String horizontalLinkTypes, Boolean exactStructure, Int32 mode, Int32 options);
         /// <summary>
+        /// Версии 4.0+: дерево, связанные объекты и полное дерево с режимом вывода объектов конфигурации.
+        /// </summary>
+        [OperationContract(Name = "GetDynamicTree_V4")]
+        TableResult GetDynamicTree(Int32 versionId, Int32 ruleId, Int32 finalProductId, Int32[] path, Object[] quickParamValues, Int32 fixedContextId, String verticalDownLinkTypes, String verticalUpLinkTypes, String horizontalLinkTypes, Boolean exactStructure, Boolean needAttributes, Boolean onlyPassedVersions, Int32 objectConfigurationOutputMode);
+        [OperationContract(Name = "GetDynamicLinkedObjects_V4")]
+        TableResult GetDynamicLinkedObjects(Int32 versionId, Int32 ruleId, Int32 finalProductId, Int32[] path, Object[] quickParamValues, Int32 fixedContextId, String verticalDownLinkTypes, String verticalUpLinkTypes, String horizontalLinkTypes, Boolean exactStructure, Int32 objectConfigurationOutputMode);
+        [OperationContract]
+        TableResult GetDynamicFullTree(Int32 versionId, Int32 versionConfId, Int32 ruleId, Int32 finalProductId, Object[] quickParamValues, String linkTypes, Boolean exactStructure, Boolean includeRootRow, Boolean onlyPassedVersions, Int32 objectConfigurationOutputMode);
+        /// <summary>
         /// This returns an Int32 id for a fixed context built from a version, rule and final
         /// product.
         /// </summary>

@@ -101,6 +101,13 @@ namespace Welletec.Plm.AppServer.Contracts
 
         [OperationContract]
         void SetParentVersion(int parentId, int childId);
+
+        /// <summary>
+        /// Текущий счётчик маски ключевого атрибута по типам (имена через запятую),
+        /// order - "asc" или "desc"; -1, если счётчик не найден.
+        /// </summary>
+        [OperationContract]
+        int GetKeyAttrCurrentCounter(string typeNames, string keyAttrMask, string order);
         #endregion
     }
 }

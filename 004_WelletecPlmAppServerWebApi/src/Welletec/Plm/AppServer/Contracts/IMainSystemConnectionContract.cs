@@ -44,7 +44,7 @@ namespace Welletec.Plm.AppServer.Contracts
         object CheckDBVersion();
 
         object Impersonate { [OperationContract] get; }
-        object CurrentBase { [OperationContract] get; }
+        string CurrentBase { [OperationContract] get; }
 
         [OperationContract]
         void SetFormat(string stFormat);
@@ -54,7 +54,7 @@ namespace Welletec.Plm.AppServer.Contracts
         object ApplicationVersion { [OperationContract] get; }
         [OperationContract]
         object GetLayoutPath();
-        object CurrentDBMS { [OperationContract] get; }
+        string CurrentDBMS { [OperationContract] get; }
 
         [OperationContract]
         object GetDBMSKind(string stDBName);

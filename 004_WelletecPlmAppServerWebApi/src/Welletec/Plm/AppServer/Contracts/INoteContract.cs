@@ -71,5 +71,20 @@ namespace Welletec.Plm.AppServer.Contracts
                     int state, 
                     string authorName, string authorFullName, string userWorkedName, string userWorkedFullName,
                     bool notifySubscribers, byte[] image, int altViewNumber, int annotationNumber, int[] subscribers);
+
+        [OperationContract]
+        int UploadNoteAttachment(int noteId, byte[] body, string name, string extension);
+
+        [OperationContract]
+        void DeleteNoteAttachment(int id);
+
+        [OperationContract]
+        TableResult GetNoteAttachmentsList(int noteId);
+
+        [OperationContract]
+        TableResult GetNotesAttachmentsList(int[] noteIds);
+
+        [OperationContract]
+        byte[] GetNoteAttachmentBody(int id);
     }
 }

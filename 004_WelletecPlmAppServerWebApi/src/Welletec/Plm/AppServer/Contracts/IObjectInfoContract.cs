@@ -210,5 +210,30 @@ namespace Welletec.Plm.AppServer.Contracts
         /// </summary>
         [OperationContract]
         TableResult GetSpecInfoForMainByTypeIdAndKeyAttr(string consumer, object[] mains);
+        [OperationContract]
+        TableResult GetAbsEntriesBorrows(int[] absEntryIds);
+        /// <summary>
+        /// Позиция ABS входов связей либо сообщение, почему её нет.
+        /// </summary>
+        [OperationContract]
+        string GetAbsEntryPlacement(int[] linkEntryIds);
+        [OperationContract]
+        TableResult GetInfoAboutLinks(int[] linkIds, int mode);
+        [OperationContract]
+        TableResult GetInfoAboutVersionByGuid(string[] guids);
+        [OperationContract]
+        TableResult GetLinkEntriesAttributes(int[] linkEntryIds);
+        [OperationContract]
+        TableResult GetLinksEntries(int[] linkIds);
+        [OperationContract]
+        TableResult GetRightsToDeleteVersions(int[] versionIds);
+        [OperationContract]
+        TableResult GetVersionBOLocation(int versionId);
+        [OperationContract]
+        TableResult GetVersionListByMainId(int mainId);
+        [OperationContract]
+        Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi(string location);
+        [OperationContract]
+        IEnumerable<Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetAllPolynomPropertiesOutputDto> GetAllPolynomProperties_WebApi();
     }
 }

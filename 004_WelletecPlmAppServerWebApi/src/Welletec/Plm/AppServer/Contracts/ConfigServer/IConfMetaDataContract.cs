@@ -384,5 +384,44 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         /// </summary>
         [OperationContract]
         void CopyRoleStateTransitionsRights(int sourceRoleId, int destinationRoleId);
+
+        [OperationContract]
+        void SetRoleTypeStateAccessEx(string typeName, string stateName, string roleName, short defaultLevel, short maxLevel, bool canCreate, bool canDelete);
+
+        /// <summary>
+        /// As AddTypeLinkEx, plus the structural and ordered flags of the link.
+        /// </summary>
+        [OperationContract]
+        int AddTypeLinkEx2(string parentTypeName, string childTypeName, string linkTypeName, bool isQuantity, int multiplicityRule, bool isTransferRights, int actionOnCreateVersion, int actionOnCreateCopy, bool isStructural, bool isOrdered);
+
+        [OperationContract]
+        void SetTypeQualification(string typeName, string qualificationName);
+
+        [OperationContract]
+        void DeleteTypeQualification(string typeName, string qualificationName);
+
+        [OperationContract]
+        TableResult GetTypeQualifications();
+
+        [OperationContract]
+        void SetRoleTypeStateAttrAccess(string typeName, string stateName, string roleName, string attributeName, short accessLevel);
+
+        [OperationContract]
+        void DeleteRoleTypeStateAttrAccess(string typeName, string stateName, string roleName, string attributeName);
+
+        [OperationContract]
+        void SetRoleTypeStateLinkAttrAccess(string parentTypeName, string childTypeName, string linkType, string stateName, string roleName, string attributeName, short accessLevel);
+
+        [OperationContract]
+        void DeleteRoleTypeStateLinkAttrAccess(string parentTypeName, string childTypeName, string linkType, string stateName, string roleName, string attributeName);
+
+        [OperationContract]
+        TableResult GetRoleTypeStateRights(string typeName);
+
+        /// <summary>
+        /// Throws ArgumentOutOfRangeException for an order out of range and ArgumentException for an unknown link type.
+        /// </summary>
+        [OperationContract]
+        void UpdateLinkOrder(string linkTypeName, int newOrder);
     }
 }

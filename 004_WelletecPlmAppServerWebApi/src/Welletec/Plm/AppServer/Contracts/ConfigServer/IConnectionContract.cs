@@ -61,6 +61,11 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         /// </summary>
         [OperationContract()]
         void SetSignSettings(string stProperty, string stValue);
+        /// <summary>
+        /// Можно ли изменить настройку подписи; причину отказа возвращает в error.
+        /// </summary>
+        [OperationContract()]
+        bool CanSetSignSettings(string stProperty, out string error);
        
        
         #region properties

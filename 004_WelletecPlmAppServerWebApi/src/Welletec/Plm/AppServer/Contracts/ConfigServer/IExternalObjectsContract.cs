@@ -116,5 +116,145 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         void MapClassBOLinkAttr(int linkBOId, string attrName, string attrLinkBOCode);
         [OperationContract()]
         void UnMapClassBOLinkAttr(int linkBOId, string attrName);
+        [OperationContract]
+        int AddBOIndependentAttrBindingRule(string typeName, string attributeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void AddBOIndependentAttribute(string typeName, string attributeName);
+        [OperationContract]
+        void AddBOIndependentLinkAttr(string typeName, string parentTypeName, string linkName, string attributeName);
+        [OperationContract]
+        int AddBOIndependentLinkAttrBindingRule(string typeName, string parentTypeName, string linkName, string attributeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void AddBOStateAndTypeState(string typeName, string groupName, string conceptName, string stateName, string boStateValue);
+        [OperationContract]
+        int AddBOTypeBindingRule(string typeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        int AddPolynomClassificationBindingRule(string typeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        int ClassifyTypeInPolynom(string typeName);
+        [OperationContract]
+        void DelBODependentAttributeBindingRule(string typeName, string groupName, string conceptName, string attributeName);
+        [OperationContract]
+        void DelBODependentLinkAttrBindingRule(string typeName, string groupName, string conceptName, string parentTypeName, string linkName, string attributeName);
+        [OperationContract]
+        void DelBOIndependentAttrBindingRule(int boIndependentAttrBindingRuleId);
+        [OperationContract]
+        void DelBOIndependentAttribute(string typeName, string attributeName);
+        [OperationContract]
+        void DelBOIndependentLinkAttr(string typeName, string parentTypeName, string linkName, string attributeName);
+        [OperationContract]
+        void DelBOIndependentLinkAttrBindingRule(int boIndependentLinkAttrBindingRuleId);
+        [OperationContract]
+        void DelBOKeyAttrBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        void DelBOLinkBindingRule(string typeName, string groupName, string conceptName, string childTypeName, string linkName);
+        [OperationContract]
+        void DelBOLinkQuantityBindingRule(string typeName, string groupName, string conceptName, string childTypeName, string linkName, string boPropertyName);
+        [OperationContract]
+        void DelBOStateAndTypeState1(string typeName, string groupName, string conceptName, string stateName);
+        [OperationContract]
+        void DelBOStateAndTypeState2(string typeName, string groupName, string conceptName, string stateName, string boStateValue);
+        [OperationContract]
+        void DelBOStateBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        void DelBOTypeBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        void DelPolynomClassificationBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        void DisableClassificationTypeInPolynom(string typeName);
+        [OperationContract]
+        void DisableIndependentIntegrationWithPolynom(string typeName);
+        [OperationContract]
+        void DisableIntegrationTypeWithPolynom(string typeName);
+        [OperationContract]
+        void EnableIndependentIntegrationWithPolynom(string typeName);
+        [OperationContract]
+        TableResult GetBODependentAttributeBindingRules(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOIndependentAttrBindingRules(string typeName, string attributeName);
+        [OperationContract]
+        TableResult GetBOIndependentAttributes(string typeName);
+        [OperationContract]
+        TableResult GetBOIndependentAttributesWithBR(string typeName);
+        [OperationContract]
+        TableResult GetBOIndependentLinkAttrBindingRules(string typeName, string parentTypeName, string linkName, string attributeName);
+        [OperationContract]
+        TableResult GetBOIntegratedTypes();
+        [OperationContract]
+        TableResult GetBOKeyAttrBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOLinkAndQuantityBindingRules(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOLinkBindingRules(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOLinkQuantityBindingRules(string typeName, string groupName, string conceptName, string childTypeName, string linkName);
+        [OperationContract]
+        TableResult GetBOStateAndTypeStates1(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOStateAndTypeStates2(string typeName, string groupName, string conceptName, string stateName);
+        [OperationContract]
+        TableResult GetBOStateAndTypeStatesAll(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOStateBindingRule(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetBOTypeBindingRules(string typeName);
+        [OperationContract]
+        TableResult GetBOTypeLinks(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetClassificationTypeInPolynom(string typeName);
+        [OperationContract]
+        TableResult GetIntegrationTypeWithPolynom(string typeName);
+        [OperationContract]
+        TableResult GetNonIntegratedBODependentAttrList(string typeName, string groupName, string conceptName);
+        [OperationContract]
+        TableResult GetNonIntegratedBODependentLinkAttrList(string typeName, string groupName, string conceptName, string parentName);
+        [OperationContract]
+        TableResult GetNonIntegratedBOIndependentAttrList(string typeName);
+        [OperationContract]
+        TableResult GetNonIntegratedBOIndependentLinkAttrList(string typeName, string parentName);
+        [OperationContract]
+        TableResult GetPolynomClassificationBindingRules(string typeName);
+        [OperationContract]
+        TableResult GetTypeAndPolynomRelation(string typeName);
+        [OperationContract]
+        int IntegrateTypeWithPolynom(string typeName);
+        [OperationContract]
+        void SetBODependentAttributeBindingRule(string typeName, string groupName, string conceptName, string attributeName, bool allowEdit, string bindingRule);
+        [OperationContract]
+        void SetBODependentLinkAttrBindingRule(string typeName, string groupName, string conceptName, string parentTypeName, string linkName, string attributeName, bool allowEdit, string bindingRule);
+        [OperationContract]
+        void SetBOIndependentAttrBindingRuleOrder(int boIndependentAttrBindingRuleId, int order);
+        [OperationContract]
+        void SetBOIndependentLinkAttrBindingRuleOrder(int boIndependentLinkAttrBindingRuleId, int order);
+        [OperationContract]
+        void SetBOKeyAttrBindingRule(string typeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void SetBOLinkBindingRule(string typeName, string groupName, string conceptName, string childTypeName, string linkName, string bindingRule);
+        [OperationContract]
+        void SetBOLinkQuantityBindingRule(string typeName, string groupName, string conceptName, string childTypeName, string linkName, string boPropertyName, string bindingRule);
+        [OperationContract]
+        void SetBOLinkQuantityBindingRuleOrder(int linkQuantityBindingRuleId, int order);
+        [OperationContract]
+        void SetBOStateBindingRule(string typeName, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void SetBOTypeBindingRuleOrder(string typeName, string groupName, string conceptName, int order);
+        [OperationContract]
+        void UpdateBOIndependentAttrBindingRule(int boIndependentAttrBindingRuleId, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void UpdateBOIndependentAttribute(string typeName, string attributeName, bool allowEdit);
+        [OperationContract]
+        void UpdateBOIndependentLinkAttr(string typeName, string parentTypeName, string linkName, string attributeName, bool allowEdit);
+        [OperationContract]
+        void UpdateBOIndependentLinkAttrBindingRule(int boIndependentLinkAttrBindingRuleId, string groupName, string conceptName, string bindingRule);
+        [OperationContract]
+        void UpdateBOStateAndTypeState(string typeName, string groupName, string conceptName, string stateName, string boStateValueOld, string boStateValueNew);
+        [OperationContract]
+        void UpdateBOTypeBindingRule(string typeName, string groupNameOld, string conceptNameOld, string groupNameNew, string conceptNameNew, string bindingRule);
+        [OperationContract]
+        void UpdateClassificationTypeInPolynom(string typeName, bool onCreateVersion, bool onCreateCopy);
+        [OperationContract]
+        void UpdatePolynomClassificationBindingRule(string typeName, string groupNameOld, string conceptNameOld, string groupNameNew, string conceptNameNew, string bindingRule);
+        [OperationContract]
+        void UpdateTypeWithPolynom(string typeName, int associationType, bool allowNonBOObjects);
     }
 }

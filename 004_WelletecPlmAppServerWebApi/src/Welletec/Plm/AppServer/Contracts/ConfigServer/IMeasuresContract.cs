@@ -58,6 +58,16 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         [OperationContract]
         object ConvertUnitTo(string unitIdFrom, string unitIdTo, double value);
         [OperationContract()]
-        object CheckPolynomHealth();
+        Welletec.Plm.AppServer.Common.ConfServerCommands.PolynomCommands.Status CheckPolynomHealth();
+        [OperationContract]
+        TableResult GetMeasureUnits(string measureGuid);
+        [OperationContract]
+        void SetAttrMeasurementDefaultUnit(string attributeName, string measureCode, string defaultUnitCode);
+        [OperationContract]
+        void SetLinkMeasurementDefaultUnit(string parentTypeName, string childTypeName, string linkName, string measureCode, string defaultUnitCode);
+        [OperationContract]
+        void SetOverrideTypeAndAttributeMeasurementDefaultUnit(string typeName, string attributeName, string measureCode, string defaultUnitCode);
+        [OperationContract]
+        void SetOverrideTypesLinkAttrMeasurementDefaultUnit(int typeAndTypeId, string attributeName, string measureCode, string defaultUnitCode);
     }
 }

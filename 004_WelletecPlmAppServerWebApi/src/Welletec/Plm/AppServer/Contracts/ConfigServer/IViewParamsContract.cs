@@ -80,6 +80,11 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         /// </summary>
         [OperationContract]
         TableResult GetTypeViewParamsGroups(string typeName, string paramsName);
+        /// <summary>
+        /// Параметры представления типов; typeIds - идентификаторы типов через запятую.
+        /// </summary>
+        [OperationContract]
+        TableResult GetTypesViewParams(string typeIds);
 
         /// <summary>
         /// Sets one group's access for one type and settings pair; the value matches the

@@ -24,7 +24,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// Добавляет письмо в корреспонденцию
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        int NewLetter(int inIdParent, string stTopic, string TxtBody, int inAssociation, object inIdRole, int inChannel, int inPriority, int biNotifyAboutRead, object stFormat);
+        int NewLetter(int parentId, string topic, string body, int association, object output, int priorityCode, int deliveryTypeFlag, int notifyAboutReadFlag, object acknowledgementDeadline);
         
         /// <summary>
         /// Создает новое письмо, копируя параметры существующего
@@ -36,13 +36,13 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// Добавляет вложение в письмо
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        int NewLetterAttachment(int inIDLetter, string stURL, string stAttachmentName, int inStereoType, int inIdObjects, int inAttachmentType, object stDescription, object imIcon);
+        int NewLetterAttachment(int letterId, string attachmentUrl, string attachmentName, int fromObjectFlag, int attachmentEntityId, int attachmentEntityType, object attachmentDescription, object output);
         
         /// <summary>
         /// Меняет параметры вложения письма
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        void UpdateLetterAttachment(int inIdLetterAttachment, string stAttachmentName, string stDescription, int inStereoType);
+        void UpdateLetterAttachment(int inIdLetterAttachment, string stAttachmentName, string stDescription, int fromObjectFlag);
         
         /// <summary>
         /// Удаляет вложение письма
@@ -54,7 +54,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// Добавляет получателя письма
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        void AddRecipient(int inIDLetter, int inIdActor, int inType);
+        void AddRecipient(int inIDLetter, int inIdActor, int recipientTypeFlag);
         
         /// <summary>
         /// Удаляет получателя письма
@@ -78,7 +78,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// Возвращает параметры письма
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        TableResult GetLetter(int inIDLetter, int inMode);
+        TableResult GetLetter(int inIDLetter, int channel);
         
         /// <summary>
         /// Возвращает список писем

@@ -1,0 +1,34 @@
+using Welletec.Plm.Common.Mapping;
+
+namespace Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.SortRules;
+
+/// <summary>
+/// Строка рабочего правила сортировки (CVI_GetSortCase / CVI_GetAllSortCase)
+/// </summary>
+public sealed class SortRuleDao
+{
+    [Column("_ID")]
+    public int Id { get; set; }
+
+    [ColumnNullable("_ID_PROFILE")]
+    public int? ProfileId { get; set; }
+
+    [ColumnNullable("_PROFILE")]
+    public string? ProfileName { get; set; }
+
+    [ColumnNullable("_ID_TYPE")]
+    public int? TypeId { get; set; }
+
+    [ColumnNullable("_TYPE")]
+    public string? TypeName { get; set; }
+
+    [ColumnNullable("_ID_LINK")]
+    public int? LinkTypeId { get; set; }
+
+    [ColumnNullable("_LINK")]
+    public string? LinkTypeName { get; set; }
+
+    // Поддерживаемые типы сортировки (флаги SortTypes)
+    [Column("_USING")]
+    public int SortType { get; set; }
+}
