@@ -103,8 +103,7 @@ namespace Welletec.Plm.AppServer.Contracts
         void SetParentVersion(int parentId, int childId);
 
         /// <summary>
-        /// Текущий счётчик маски ключевого атрибута по типам (имена через запятую),
-        /// order - "asc" или "desc"; -1, если счётчик не найден.
+        /// Текущий номер счетчика в маске ключевого атрибута по типам (через запятую); -1, если не найден.
         /// </summary>
         [OperationContract]
         int GetKeyAttrCurrentCounter(string typeNames, string keyAttrMask, string order);

@@ -62,7 +62,7 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         [OperationContract()]
         void SetSignSettings(string stProperty, string stValue);
         /// <summary>
-        /// Можно ли изменить настройку подписи; причину отказа возвращает в error.
+        /// Whether the signature setting may be changed; if not, error says why.
         /// </summary>
         [OperationContract()]
         bool CanSetSignSettings(string stProperty, out string error);

@@ -52,6 +52,8 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         TableResult GetUnits();
         [OperationContract()]
         TableResult GetUnitsByDesignation(string designation);
+        [OperationContract()]
+        TableResult GetMeasureUnits(string measureGuid);
         /// <summary>
         /// The converted value comes back as object, not double.
         /// </summary>
@@ -59,8 +61,6 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         object ConvertUnitTo(string unitIdFrom, string unitIdTo, double value);
         [OperationContract()]
         Welletec.Plm.AppServer.Common.ConfServerCommands.PolynomCommands.Status CheckPolynomHealth();
-        [OperationContract]
-        TableResult GetMeasureUnits(string measureGuid);
         [OperationContract]
         void SetAttrMeasurementDefaultUnit(string attributeName, string measureCode, string defaultUnitCode);
         [OperationContract]
