@@ -1,5 +1,6 @@
 using System.IO;
 using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.HttpClients.CodServer;
 using Welletec.Plm.AppServer.WebApi.Controllers.GlobalReportService;
 
 namespace Welletec.Plm.AppServer.GlobalReportService.Services;
@@ -32,7 +33,7 @@ public class CodServiceServerTemplatesStorage : IServerTemplatesStorage
         => await _codFileManager.ReplaceServerTemplateAsync(archiveGuid, content, contentFileName);
 
     /// <inheritdoc />
-    public async Task<(Stream? streamContent, string? FileName)> DownloadAsync(Guid archiveGuid)
+    public async Task<(Stream? content, string? contentFileName)> DownloadAsync(Guid archiveGuid)
     {
         // Both values may be null, as the return type allows, and are returned unchanged.
         var (streamContent, fileName) = await _codFileManager.DownloadServerTemplateAsync(archiveGuid);

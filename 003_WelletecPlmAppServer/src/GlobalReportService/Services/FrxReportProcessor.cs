@@ -16,6 +16,7 @@ using Welletec.Plm.AppServer.Report.Models.Enum;
 using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 using Welletec.Plm.AppServer.WebApi.Controllers.GlobalReportService;
 namespace Welletec.Plm.AppServer.GlobalReportService.Services;
+using Report = FastReport.Report;
 
 /// <summary>
 /// Fills a report designer template by pointing its JSON connections at the request data, preparing

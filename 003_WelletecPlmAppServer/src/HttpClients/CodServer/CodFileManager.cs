@@ -48,6 +48,42 @@ namespace Welletec.Plm.AppServer.HttpClients.CodServer
 			return await response.Content.ReadFromJsonAsync<List<FileSystemObject>>();
 		}
 
+		/// <summary>
+		/// Keeps a server report template in the service (POST /server-templates, the file as multipart form
+		/// data); the answer is the template's archive id.
+		/// </summary>
+		public async Task<Guid> SaveServerTemplateAsync(Stream content, string contentFileName)
+		{
+			using var response = await _httpClient.PostAsync(_baseUrl + "/server-templates", TemplateForm(content, contentFileName));
+			await ReadAsync(response, contentFileName);
+			return await response.Content.ReadFromJsonAsync<Guid>();
+		}
+
+		/// <summary>
+		/// Puts another file in place of the template kept under the archive id (PUT /server-templates/{id}).
+		/// </summary>
+		public async Task ReplaceServerTemplateAsync(Guid archiveGuid, Stream content, string contentFileName)
+		{
+			using var response = await _httpClient.PutAsync($"{_baseUrl}/server-templates/{archiveGuid}", TemplateForm(content, contentFileName));
+			await ReadAsync(response, archiveGuid.ToString());
+		}
+
+		/// <summary>
+		/// The template kept under the archive id and its file name (GET /server-templates/{id}).
+		/// </summary>
+		public async Task<(Stream content, string contentFileName)> DownloadServerTemplateAsync(Guid archiveGuid)
+		{
+			using var response = await _httpClient.GetAsync($"{_baseUrl}/server-templates/{archiveGuid}");
+			var bytes = await ReadAsync(response, archiveGuid.ToString());
+			var fileName = response.Content.Headers.ContentDisposition?.FileNameStar ?? response.Content.Headers.ContentDisposition?.FileName?.Trim('"');
+			return (new MemoryStream(bytes), fileName);
+		}
+
+		private static MultipartFormDataContent TemplateForm(Stream content, string contentFileName)
+		{
+			return new MultipartFormDataContent { { new StreamContent(content), "file", contentFileName } };
+		}
+
 		private static async Task<byte[]> ReadAsync(HttpResponseMessage response, string path)
 		{
 			if (response.StatusCode == HttpStatusCode.NotFound)

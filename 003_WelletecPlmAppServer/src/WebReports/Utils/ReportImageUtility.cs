@@ -2,6 +2,7 @@ using FastReport;
 using FastReport.Data;
 
 namespace Welletec.Plm.AppServer.WebReports.Utils;
+using Report = FastReport.Report;
 
 /// <summary>
 /// Утилиты для обработки изображений в отчётах FastReport.
