@@ -32,6 +32,18 @@ services.AddSingleton<SessionManager>();
 // The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
 
+// The metadata cache (one per database) and the configuration systems, each under its contracts.
+services.AddHttpContextAccessor();
+services.AddSingleton<Welletec.Plm.AppServer.Metadata.Cache.MetadataCacheService>();
+services.AddSingleton<Welletec.Plm.AppServer.Metadata.Cache.IMetadataCacheFactory>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.Metadata.Cache.MetadataCacheService>());
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.MetaCacheSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigNotifySystemContract, Welletec.Plm.AppServer.ConfigServer.ConfigNotifySystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.INotSupportedContract, Welletec.Plm.AppServer.ConfigServer.NotSupported>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ITaskAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.TaskAttributeMetaDataSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IViewParamsContract, Welletec.Plm.AppServer.ConfigServer.ViewParamsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerContract, Welletec.Plm.AppServer.ConfigServer.EventHandlerSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
+
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
 

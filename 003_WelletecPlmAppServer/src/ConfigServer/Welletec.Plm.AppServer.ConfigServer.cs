@@ -1,32 +1,14 @@
-using Welletec.Plm.AppServer.Contracts.Data.Models;
-using Welletec.Plm.AppServer.DiffTables;
-using Welletec.Plm.AppServer.DiffTables.ContractsImpl;
 using Welletec.Plm.AppServer.Service;
-using Welletec.Plm.AppServer.Service.AppServerFacades;
-using Welletec.Plm.AppServer.Service.AppServerFacades.ConfigServer;
-using Welletec.Plm.AppServer.Service.DistributedSynchronization;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using Welletec.Plm.AppServer.Common.ModulesImpl;
 using Welletec.Plm.AppServer.Core;
-using Welletec.Plm.AppServer.Core.Diff;
 using Welletec.Plm.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
-using Welletec.Plm.AppServer.Contracts.Data;
-using Welletec.Plm.AppServer.Service.DbImpl.Entities;
-using Welletec.Plm.AppServer.Service.DbImpl.Impl;
-using Welletec.Plm.AppServer.Service.DbImpl.ModulesExtentionBeginEnd;
-using Welletec.Plm.AppServer.Service.DbImpl.RabbitMQAdapter;
-using Welletec.Plm.AppServer.Service.DomainServices;
 using Welletec.Plm.DbAccess;
-using Welletec.Plm.AppServer.Tools;
-using Welletec.Plm.AppServer.CustomExtensions;
 using CSharpFunctionalExtensions;
-using Welletec.Plm.AppServer.Core.DataTransferExtensions;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
-using Welletec.Plm.AppServer.Contracts.Data.Models.Configuration;
 
 namespace Welletec.Plm.AppServer.ConfigServer;
 
