@@ -168,18 +168,34 @@ create or replace function md_viewparams.prSetViewParamsBody(p_name text, p_newB
    update md_viewparams.params set body = coalesce(p_newBody, '') where name = p_name
 $$;
 
--- The parameters bound to a type; _USER_ACCESS: the binding has no group limit or the session's
--- user is in one of its groups.
+-- A binding with no group limit is open to everyone, else to the members of its groups.
+create or replace function md_viewparams.user_access(p_idTypeParams integer) returns boolean language sql stable as $$
+   select not exists (select 1 from md_viewparams.type_params_access a where a.id_type_params = p_idTypeParams)
+      or exists (select 1 from md_viewparams.type_params_access a join md_types.group_users gu on gu.id_group = a.id_group
+                 where a.id_type_params = p_idTypeParams
+                   and gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
+$$;
+
+-- The parameters bound to a type; _USER_ACCESS: whether the session's user may use them.
 create or replace function md_viewparams.prGetTypeViewParams(p_typeName text, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select p.id as "_ID", p.name as "_NAME",
-      (not exists (select 1 from md_viewparams.type_params_access a where a.id_type_params = tp.id)
-       or exists (select 1 from md_viewparams.type_params_access a join md_types.group_users gu on gu.id_group = a.id_group
-                  where a.id_type_params = tp.id
-                    and gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)) as "_USER_ACCESS"
+      md_viewparams.user_access(tp.id) as "_USER_ACCESS"
    from md_viewparams.type_params tp
    join md_types.types t on t.id = tp.id_type join md_viewparams.params p on p.id = tp.id_params
    where t.name = p_typeName order by p.name;
+   return cr;
+end $$;
+
+-- The same for several types (ids separated by commas), with the type of each row.
+create or replace function md_viewparams.prGetTypesViewParams(p_typeIds text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select p.id as "_ID", p.name as "_NAME",
+      md_viewparams.user_access(tp.id) as "_USER_ACCESS",
+      tp.id_type as "_ID_TYPE"
+   from md_viewparams.type_params tp join md_viewparams.params p on p.id = tp.id_params
+   where tp.id_type = any (string_to_array(replace(p_typeIds, ' ', ''), ',')::integer[])
+   order by tp.id_type, p.name;
    return cr;
 end $$;
 

@@ -221,6 +221,17 @@ namespace Welletec.Plm.AppServer
             return executor(db.CreateQuery<DtoGetTypeViewParams>(nameof(GetTypeViewParams), MSSQL, PGSQL, parameters));
         }
 
+        public static T GetTypesViewParams<T>(this DbSession db, string typeIds, Func<IDbQuery<DtoGetTypesViewParams>, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetTypesViewParams @p_typeIds = :typeIds:";
+            const string PGSQL = "exec md_viewparams.prGetTypesViewParams(p_typeIds => :typeIds:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "typeIds", DbType.String, typeIds }
+            };
+            return executor(db.CreateQuery<DtoGetTypesViewParams>(nameof(GetTypesViewParams), MSSQL, PGSQL, parameters));
+        }
+
         public static T GetViewParamsTypes<T>(this DbSession db, string paramsName, Func<IDbQuery<DtoGetViewParamsTypes>, T> executor)
         {
             const string MSSQL = "exec dbo.prGetViewParamsTypes @p_paramsName = :paramsName:";

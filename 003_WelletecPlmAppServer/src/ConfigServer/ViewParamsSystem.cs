@@ -49,6 +49,10 @@ internal class ViewParamsSystem : ServiceComponentBase, IViewParamsContract
 		DbLoodsmanSession.GetTypeViewParams<TableResult>( db, typeName, MethodResult );
 
 	/// <inheritdoc/>
+	public TableResult GetTypesViewParams( string typeIds ) =>
+		DbLoodsmanSession.GetTypesViewParams<TableResult>( db, typeIds, MethodResult );
+
+	/// <inheritdoc/>
 	public TableResult GetViewParamsTypes( string paramsName ) =>
 		DbLoodsmanSession.GetViewParamsTypes<TableResult>( db, paramsName, MethodResult );
 
