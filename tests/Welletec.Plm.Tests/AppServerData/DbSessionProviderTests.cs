@@ -1,4 +1,3 @@
-using System.Text;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Service;
@@ -10,25 +9,10 @@ namespace Welletec.Plm.Tests.AppServerData;
 
 public class DbSessionProviderTests
 {
-   /// <summary> The COD service holding only passwd.ini with this machine's PostgreSQL login. </summary>
-   private sealed class PasswdIniCod : ICodFileManager
-   {
-      public Task<Stream> GetFileAsync(string fileName, Encoding sourceEncoding = null, Encoding targetEncoding = null)
-      {
-         var pg = AppServerDataTests.Pg;
-         var ini = $"[{pg.Host}:{pg.Port}]\r\nLogin={pg.Username}\r\nPassword={pg.Password}\r\n";
-         return Task.FromResult<Stream>(new MemoryStream(Encoding.ASCII.GetBytes(ini)));
-      }
-
-      public Task<Stream> GetFileByPathAsync(string relativeFilePath) => throw new FileNotFoundException(relativeFilePath);
-
-      public Task<IEnumerable<FileSystemObject>> GetEntries(string relativeFilePath) => throw new FileNotFoundException(relativeFilePath);
-   }
-
    [Fact]
    public void AuthDbSession_IsTheClientSessionsDatabase_AndFailuresBecomePdmExceptions()
    {
-      using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new PasswdIniCod()) };
+      using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(null)) };
       var provider = factory.Services.GetRequiredService<DbSessionProvider>();
       var pg = AppServerDataTests.Pg;
       var session = new ClientSession("client-1") { Database = new PostgreSqlConnectionInfo(pg.Host, pg.Port, "postgres") };
