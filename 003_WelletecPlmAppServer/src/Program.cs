@@ -17,6 +17,7 @@ using Welletec.Plm.AppServer.Swagger.SchemaFilters;
 using Welletec.Plm.AppServer.WebApi.PluginCore;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
+using Welletec.Plm.AppServer.Service.Authentication;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
 
@@ -51,6 +52,14 @@ services.AddSingleton<ISystemInfoProvider>(_ => OperatingSystem.IsWindows() ? ne
 services.AddSingleton<IMetricsProvider, MetricsProvider>();
 services.AddSingleton<AppServerMetricsProvider>();
 services.AddSingleton<AppServerMetrics>();
+// Single sign-on (SSO_SERVICE_URL): its client, the MDM credentials of SSO sessions, the token and product-kit caches.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(SSOServiceOptions.SECTION_NAME).Get<SSOServiceOptions>() ?? new SSOServiceOptions());
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(ServerDescriptionOptions.SECTION_NAME).Get<ServerDescriptionOptions>() ?? new ServerDescriptionOptions());
+services.AddSingleton<SSOServiceConnectionConfiguration>();
+services.AddSingleton<OsaApiClient>();
+services.AddSingleton<PolynomSSOCredentialCache>();
+services.AddSingleton<TokenCacheManager>();
+services.AddSingleton<ProductKitCacheManager>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -90,6 +99,8 @@ app.UseSwaggerUI(o =>
       for (var version = 1; version <= 5; version++)
          o.SwaggerEndpoint($"/swagger/v{version}/swagger.json", $"v{version}");
    });
+// Marks requests to endpoints that allow anonymous access ([LoodsmanAuthAnonymous]) for authentication.
+app.UseMiddleware<LoodsmanAuthAnonymousDetectionMiddleware>();
 app.UseAuthentication();
 app.UseAuthorization();
 app.UseServiceOperationContext();
@@ -106,6 +117,22 @@ app.Use((context, next) =>
 var backupCleanUp = new Timer(_ => app.Services.GetRequiredService<BackupRepository>().CleanUp(), null, TimeSpan.FromHours(1), TimeSpan.FromHours(1));
 app.Lifetime.ApplicationStopping.Register(() => backupCleanUp.Dispose());
 app.Lifetime.ApplicationStarted.Register(() => Task.Run(() => app.Services.GetRequiredService<EventHandlerService>()));
+// The SSO service's public key first, then the token and product-kit caches start refreshing in the background.
+app.Lifetime.ApplicationStarted.Register(() => Task.Run(async () =>
+   {
+      try
+      {
+         var keyResult = await app.Services.GetRequiredService<OsaApiClient>().LoadPublicKeyAsync();
+         if (keyResult.IsFailure)
+            app.Logger.LogWarning("SSO public key not loaded: {Error}", keyResult.Error);
+      }
+      catch (HttpRequestException ex)
+      {
+         app.Logger.LogWarning("SSO service not reached: {Error}", ex.Message);
+      }
+      app.Services.GetRequiredService<TokenCacheManager>();
+      app.Services.GetRequiredService<ProductKitCacheManager>();
+   }));
 app.MapControllers();
 
 app.Run();

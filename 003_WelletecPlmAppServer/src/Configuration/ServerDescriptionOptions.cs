@@ -13,5 +13,5 @@ public sealed class ServerDescriptionOptions
     /// <summary>
     /// Идентификатор сервера.
     /// </summary>
-    public string Identifier { get; set; } = string.Empty;
+    public Guid Identifier { get; set; }
 }

@@ -271,7 +271,7 @@ public class TokenCacheManager : IDisposable
         }
         catch (Exception ex)
         {
-            Common.Log.Logger.LogException(ex);
+            Plm.Common.Log.Logger.LogException(ex);
             throw;
         }
     }
