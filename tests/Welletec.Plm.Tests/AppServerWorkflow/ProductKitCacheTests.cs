@@ -25,10 +25,10 @@ public class ProductKitCacheTests
       var ini = new LoodsmanCommonConfiguration(new CodFileManager(new HttpClient(),
          new CodServiceOptions { COD_SERVICE_URL = $"http://localhost:{codPort}" }), NullLogger<LoodsmanCommonConfiguration>.Instance);
       var osa = new OsaApiClient(new SSOServiceConnectionConfiguration(new SSOServiceOptions { SSO_SERVICE_URL = $"http://localhost:{port}" }),
-         new ServerDescriptionOptions(), NullLogger<OsaApiClient>.Instance);
+         new ServerDescriptionOptions { Identifier = new("e99e27fc-d927-4171-8bd3-fabe3f0183a4") }, NullLogger<OsaApiClient>.Instance);
       for (var i = 0; (await Try(osa.LoadPublicKeyAsync)) != true; i++)
          if (i == 80) throw new TimeoutException("the SSO stand-in does not answer");
-      using var cache = new ProductKitCacheManager(osa, new ServerDescriptionOptions(), ini, NullLogger<ProductKitCacheManager>.Instance);
+      using var cache = new ProductKitCacheManager(osa, new ServerDescriptionOptions { Identifier = new("e99e27fc-d927-4171-8bd3-fabe3f0183a4") }, ini, NullLogger<ProductKitCacheManager>.Instance);
 
       await cache.ProcessProductKitDataAsync(KitTimestamp);
       var (info, mdm) = cache.GetConnectionInfo(
