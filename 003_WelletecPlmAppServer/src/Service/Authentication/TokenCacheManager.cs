@@ -51,7 +51,7 @@ public class TokenCacheManager : IDisposable
     private readonly OsaApiClient _osaApiClient;
     private readonly ILogger<TokenCacheManager> _logger;
     private Task _cacheCleanerTask;
-    private readonly CancellationTokenSource _cleanerCts = cancellationTokenSource;
+    private readonly CancellationTokenSource _cleanerCts = new();
     
     public TokenCacheManager(SessionManager sessionManager, PolynomSSOCredentialCache polynomSSOCredentialCache, OsaApiClient osaApiClient, 
         ILogger<TokenCacheManager> logger)
