@@ -19,6 +19,10 @@ using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
 using Welletec.Plm.AppServer.Service.Authentication;
 using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.Utils;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices.AsyncTaskTracking;
+using Welletec.Plm.AppServer.WebApi.Controllers.GlobalScriptService;
 using Welletec.Plm.AppServer.WebApi;
 using Welletec.Plm.AppServer.WebApi.C3d.Config;
 using Welletec.Plm.AppServer.WebApi.Configuration.ApplicationInfo;
@@ -60,6 +64,23 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ITaskAttributeM
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IViewParamsContract, Welletec.Plm.AppServer.ConfigServer.ViewParamsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerContract, Welletec.Plm.AppServer.ConfigServer.EventHandlerSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
+
+// Scripts, server reports and async tasks: the Global Script Service client from settings (section
+// GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
+// and the hub that pushes interactive script requests to clients.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(GlobalScriptServiceOptions.SECTION_NAME)
+   .Get<GlobalScriptServiceOptions>() ?? new GlobalScriptServiceOptions());
+services.AddSingleton<IGlobalScriptServiceConnectionConfiguration, GlobalScriptServiceConnectionConfiguration>();
+services.AddHttpClient<GSSClient>((sp, client) =>
+   {
+      var gss = sp.GetRequiredService<IGlobalScriptServiceConnectionConfiguration>();
+      client.BaseAddress = new Uri(gss.GetGlobalScriptServiceUrl().TrimEnd('/') + "/");
+      client.Timeout = gss.GetRequestTimeout();
+   });
+services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
+services.AddSingleton<AsyncTaskTrackingManager>();
+services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
+services.AddSignalR();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
@@ -165,6 +186,7 @@ app.Lifetime.ApplicationStarted.Register(() => Task.Run(async () =>
       app.Services.GetRequiredService<ProductKitCacheManager>();
    }));
 app.MapControllers();
+app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
 app.Run();
 
