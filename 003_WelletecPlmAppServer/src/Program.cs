@@ -59,6 +59,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ITaskAttributeM
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IViewParamsContract, Welletec.Plm.AppServer.ConfigServer.ViewParamsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerContract, Welletec.Plm.AppServer.ConfigServer.EventHandlerSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();

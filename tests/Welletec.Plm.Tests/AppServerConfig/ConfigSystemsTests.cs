@@ -19,7 +19,8 @@ public sealed class ConfigSystemsTests : IClassFixture<AppServerFactory>
       using var scope = _factory.Services.CreateScope();
       var services = scope.ServiceProvider;
       foreach (var contract in new[] { typeof(IConfigNotifySystemContract), typeof(INotSupportedContract),
-         typeof(ITaskAttributeMetaDataContract), typeof(IViewParamsContract), typeof(IEventHandlerContract), typeof(IClientEventsContract) })
+         typeof(ITaskAttributeMetaDataContract), typeof(IViewParamsContract), typeof(IEventHandlerContract), typeof(IClientEventsContract), typeof(ICardContract),
+         typeof(IInputTemplatesContract) })
          Assert.IsAssignableFrom(contract, services.GetRequiredService(contract));
       Assert.Same(services.GetRequiredService<MetadataCacheService>(), services.GetRequiredService<IMetadataCacheFactory>());
    }
