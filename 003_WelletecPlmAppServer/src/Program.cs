@@ -18,6 +18,10 @@ using Welletec.Plm.AppServer.WebApi.PluginCore;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
 using Welletec.Plm.AppServer.Configuration;
+using Welletec.Plm.AppServer.Utils;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices;
+using Welletec.Plm.AppServer.WebApi.BackgroundServices.AsyncTaskTracking;
+using Welletec.Plm.AppServer.WebApi.Controllers.GlobalScriptService;
 using Welletec.Plm.AppServer.WebApi;
 using Welletec.Plm.AppServer.WebApi.C3d.Config;
 using Welletec.Plm.AppServer.WebApi.Configuration.ApplicationInfo;
@@ -61,6 +65,23 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerCo
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
+
+// Scripts, server reports and async tasks: the Global Script Service client from settings (section
+// GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
+// and the hub that pushes interactive script requests to clients.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(GlobalScriptServiceOptions.SECTION_NAME)
+   .Get<GlobalScriptServiceOptions>() ?? new GlobalScriptServiceOptions());
+services.AddSingleton<IGlobalScriptServiceConnectionConfiguration, GlobalScriptServiceConnectionConfiguration>();
+services.AddHttpClient<GSSClient>((sp, client) =>
+   {
+      var gss = sp.GetRequiredService<IGlobalScriptServiceConnectionConfiguration>();
+      client.BaseAddress = new Uri(gss.GetGlobalScriptServiceUrl().TrimEnd('/') + "/");
+      client.Timeout = gss.GetRequestTimeout();
+   });
+services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
+services.AddSingleton<AsyncTaskTrackingManager>();
+services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
+services.AddSignalR();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
@@ -140,6 +161,7 @@ var backupCleanUp = new Timer(_ => app.Services.GetRequiredService<BackupReposit
 app.Lifetime.ApplicationStopping.Register(() => backupCleanUp.Dispose());
 app.Lifetime.ApplicationStarted.Register(() => Task.Run(() => app.Services.GetRequiredService<EventHandlerService>()));
 app.MapControllers();
+app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
 app.Run();
 
