@@ -34,7 +34,7 @@ public static class DbMapper
       return result;
    }
 
-   public static IEnumerable<T> MapToEnumerable<T>(IDataReader reader) => MapToList<T>(reader);
+   public static IEnumerable<T> MapToEnumerable<T>(this IDataReader reader) => MapToList<T>(reader);
 
    /// <summary> The column name of a property: its [Column] name, or else the property name. </summary>
    internal static string ColumnName(PropertyInfo property)

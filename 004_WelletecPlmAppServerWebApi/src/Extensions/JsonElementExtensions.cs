@@ -9,7 +9,7 @@ internal static class JsonElementExtensions
     /// Expects a JSON array of exactly four elements and returns their values in order. Null or
     /// another length throws ArgumentException; a non-array fails inside deserialization.
     /// </summary>
-    public static object?[] ConvertToQuickParamValue(JsonElement element)
+    public static object?[] ConvertToQuickParamValue(this JsonElement element)
     {
         var result = JsonSerializer.Deserialize(element.ToString(), typeof(JsonElement[])) as JsonElement[];
 

@@ -5,7 +5,7 @@ namespace Welletec.Plm.AppServer.WebApi.Tools
 {
     internal static class Win1251ToUtf8Converter
     {
-        public static Stream ConvertToStream(byte[] win1251Bytes)
+        public static Stream ConvertToStream(this byte[] win1251Bytes)
         {
             // On .NET 8, code page 1251 exists only after a code pages encoding provider has been
             // registered. Without it, this call throws.

@@ -36,7 +36,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Calendar
 		[HttpPost("create-calendar")]
 		public ActionResult<int> CreateCalendar(int userId)
 		{
-			int calendarId = _calendarContract.CreateCalendar(userId);
+			int calendarId = (int)_calendarContract.CreateCalendar(userId);
 			return Ok(calendarId);
 		}
 
@@ -84,7 +84,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Calendar
 		{
 			// Unlike get-info-about-calendar, there is no not-found handling here; the contract's
 			// id is returned as it is.
-			int calendarId = _calendarContract.GetUserCalendar(userId);
+			int calendarId = (int)_calendarContract.GetUserCalendar(userId);
 			return Ok(calendarId);
 		}
 
@@ -132,7 +132,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Calendar
         {
 			// Day, month and year arrive as separate integers and are not checked here; the
 			// contract returns the new exception's id.
-			int idexception = _calendarContract.InsExceptionDay(calendarId, inDay, inMonth, inYear, isWorking);
+			int idexception = (int)_calendarContract.InsExceptionDay(calendarId, inDay, inMonth, inYear, isWorking);
 			return Ok(idexception);
 		}
 

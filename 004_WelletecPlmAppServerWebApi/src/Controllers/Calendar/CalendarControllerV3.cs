@@ -5,7 +5,6 @@ using Welletec.Plm.AppServer.WebApi.DTO.Calendar;
 using Welletec.Plm.AppServer.WebApi.Attributes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using static Welletec.Plm.AppServer.WebApi.Extensions.Exceptions.LoginExceptions;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.Calendar;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Welletec.Plm.AppServer.WebApi.DTO.DigitalSignature;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.AppServerDTO;
+using SignRoleDto = Welletec.Plm.AppServer.WebApi.AppServerDTO.SignRoleDto;
 using Welletec.Plm.AppServer.Contracts;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Http;

@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.Contracts;
-using Welletec.Plm.AppServer.Contracts.DTO.DigitalSignature;
 using Welletec.Plm.AppServer.WebApi.Attributes;
 using Welletec.Plm.AppServer.WebApi.DTO.DigitalSignature;
 using Welletec.Plm.AppServer.WebApi.Utilities;

@@ -1,4 +1,3 @@
-using Welletec.Plm.AppServer.Api;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;

@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.WebApi.Attributes;
-using Welletec.Plm.AppServer.WebApi.ConfigServerDTO;
 using Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles;
 using Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Users;
 using Welletec.Plm.AppServer.WebApi.Controllers.LayoutFiles.Dto;

@@ -9,6 +9,7 @@ using Welletec.Plm.AppServer.WebApi.DTO.MetaData;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.DTO.MetaData.GetInfoAboutTypeOutputDtos;
+using static Welletec.Plm.AppServer.WebApi.ApiVersions;
 
 using Microsoft.AspNetCore.Mvc;
 

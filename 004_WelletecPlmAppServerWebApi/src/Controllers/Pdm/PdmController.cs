@@ -782,7 +782,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
         public async Task<IActionResult> UploadFileAttrValueById(
             [FromForm] int idVersion,
             [FromForm] string attrName,
-            [FromForm] IFormFile file,
+            IFormFile file,
             [FromForm] bool isDel = false)
         {
             if (file == null || string.IsNullOrEmpty(attrName))
@@ -823,7 +823,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
         public async Task<IActionResult> UploadFileAttrValue(
             [FromForm] int idLink,
             [FromForm] string attrName,
-            [FromForm] IFormFile file,
+            IFormFile file,
             [FromForm] bool isDel = false)
         {
             // Unlike the object version, this action does not reject an empty attrName.

@@ -2,7 +2,6 @@ using Asp.Versioning;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.WebApi.Controllers.Pdm.Dto;
-using Welletec.Plm.AppServer.WebApi.Controllers.PdmFilter.Dto;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;

@@ -23,7 +23,6 @@ using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.Tools;
 using Welletec.Plm.Common.Mapping;
 using Welletec.Plm.DataPacket;
-using Welletec.Plm.Utils;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;

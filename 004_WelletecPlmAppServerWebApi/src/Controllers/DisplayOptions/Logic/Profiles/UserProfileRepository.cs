@@ -96,7 +96,7 @@ public sealed class UserProfileRepository
     /// <param name="id">Идентификатор файла метаданных.</param>
     /// <returns>Объект результата с профилем пользователя и файлом метаданных.</returns>
     /// <remarks>У результата может быть ошибка, если файл метаданных не найден.</remarks>
-    public Result<(UserProfile, UserProfileMetaFile)> GetMetaFileById(int id)
+    public Result<(UserProfile Profile, UserProfileMetaFile ProfileMetaFile)> GetMetaFileById(int id)
     {
         // Linear search over every profile's meta files. The first profile holding a file with
         // this id wins.
