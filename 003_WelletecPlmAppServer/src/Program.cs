@@ -63,6 +63,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ITaskAttributeM
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IViewParamsContract, Welletec.Plm.AppServer.ConfigServer.ViewParamsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerContract, Welletec.Plm.AppServer.ConfigServer.EventHandlerSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
