@@ -102,6 +102,9 @@ services.AddSingleton<OsaApiClient>();
 services.AddSingleton<PolynomSSOCredentialCache>();
 services.AddSingleton<TokenCacheManager>();
 services.AddSingleton<ProductKitCacheManager>();
+// The notification server's transport API (TRANSPORT_API_URL).
+services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
+   (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
