@@ -2,6 +2,7 @@ using System;
 using Welletec.Plm.AppServer.Common;
 using CSharpFunctionalExtensions;
 using Welletec.Plm.DbAccess;
+using Result = CSharpFunctionalExtensions.Result;
 
 namespace Welletec.Plm.AppServer.SSO.Utils
 {

@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 
 namespace Welletec.Plm.AppServer.SSO.Utils
 {
+  using Common = Welletec.Plm.Common;
   public sealed class MessageQueueAgent : IDisposable
   {
     private static readonly string _rpcResponsesQueueName = "2AA1FFD15BC948B39B1A017A4CF227B3-CAS-SynchronizationErrors";
