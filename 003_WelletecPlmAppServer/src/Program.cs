@@ -144,9 +144,8 @@ services.AddSwaggerGen(o =>
 services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
 
 var app = builder.Build();
-// The SSO message model: the command creator of each event type (Init rebuilds a static map: one caller at a time).
-lock (typeof(Welletec.Plm.AppServer.SSO.DomainModel.Utils.CommandManager))
-   Welletec.Plm.AppServer.SSO.DomainModel.Utils.CommandManager.Init();
+// The SSO message model: the command creator of each event type.
+Welletec.Plm.AppServer.SSO.DomainModel.Utils.CommandManager.Init();
 
 app.UseExceptionHandler("/error");
 app.UseSwagger();

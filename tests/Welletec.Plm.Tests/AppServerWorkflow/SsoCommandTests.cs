@@ -11,13 +11,6 @@ public class SsoCommandTests
    [Fact]
    public void MessageIsDispatchedToTheCommandOfItsEventType()
    {
-      // The program's start rebuilds the same static map; both take it one at a time.
-      lock (typeof(CommandManager))
-         Dispatch();
-   }
-
-   private static void Dispatch()
-   {
       CommandManager.Init();
 
       var created = CommandManager.CreateCommand(new MessageBodyDto
