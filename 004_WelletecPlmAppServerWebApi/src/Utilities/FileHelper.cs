@@ -78,4 +78,48 @@ public sealed class FileHelper
         memoryStream.Position = 0;
         return memoryStream;
     }
+
+    /// <summary>
+    /// Проверяет, является ли содержимое сертификатом в формате pfx/p12 или der/cer.
+    /// </summary>
+    public bool IsValidPfxOrDerFile(byte[] bytes)
+    {
+        if (bytes == null || bytes.Length == 0)
+            return false;
+        var contentType = GetCertContentType(bytes);
+        return contentType == System.Security.Cryptography.X509Certificates.X509ContentType.Pfx
+               || contentType == System.Security.Cryptography.X509Certificates.X509ContentType.Cert;
+    }
+
+    /// <summary>
+    /// Проверяет, является ли содержимое текстом PEM (pem, crt, key).
+    /// </summary>
+    public bool IsValidPemFile(byte[] bytes)
+    {
+        if (bytes == null || bytes.Length == 0)
+            return false;
+        return System.Security.Cryptography.PemEncoding.TryFind(System.Text.Encoding.ASCII.GetString(bytes), out _);
+    }
+
+    /// <summary>
+    /// Проверяет, является ли содержимое контейнером сертификатов PKCS#7 (p7b, p7c).
+    /// </summary>
+    public bool IsValidP7bFile(byte[] bytes)
+    {
+        if (bytes == null || bytes.Length == 0)
+            return false;
+        return GetCertContentType(bytes) == System.Security.Cryptography.X509Certificates.X509ContentType.Pkcs7;
+    }
+
+    private static System.Security.Cryptography.X509Certificates.X509ContentType GetCertContentType(byte[] bytes)
+    {
+        try
+        {
+            return System.Security.Cryptography.X509Certificates.X509Certificate2.GetCertContentType(bytes);
+        }
+        catch (System.Security.Cryptography.CryptographicException)
+        {
+            return System.Security.Cryptography.X509Certificates.X509ContentType.Unknown;
+        }
+    }
 }

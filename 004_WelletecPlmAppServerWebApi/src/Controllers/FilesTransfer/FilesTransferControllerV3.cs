@@ -121,7 +121,7 @@ public class FilesTransferControllerV3 : ApiController
 
         // The caller's current checkout and base are captured first and passed to every helper
         // below, so each one can restore that context after acting on this request's own checkout.
-        var originalCheckOut = _checkOutContract.CurrentCheckOut;
+        var originalCheckOut = (string)_checkOutContract.CurrentCheckOut;
         var originalBase = _connectionContract.CurrentBase;
         // This checks the version out in the given database. Every path after this point either
         // checks it back in or cancels the checkout.

@@ -223,6 +223,15 @@ namespace Welletec.Plm.AppServer.Contracts
     [OperationContract]
     void LoadSimpleFileSign(int fileId, int signVersion, byte[] sign, object[] signers);
 
+    /// <summary>
+    /// As LoadStrongObjectSign / LoadSimpleObjectSign; skipByMarker - пропустить объекты с маркером.
+    /// </summary>
+    [OperationContract(Name = "LoadStrongObjectSignWithMarker")]
+    void LoadStrongObjectSign(int objectId, int signVersion, byte[] sign, bool skipByMarker);
+
+    [OperationContract(Name = "LoadSimpleObjectSignWithMarker")]
+    void LoadSimpleObjectSign(int objectId, int signVersion, byte[] sign, object[] signers, bool skipByMarker);
+
     [OperationContract]
     void DelObjectSigner(int objectId, string userLogin, string signRoleName);
 

@@ -252,5 +252,20 @@ namespace Welletec.Plm.AppServer.Contracts
         TableResult UpdLinksEx(UpdLinksInputModel links);
         [OperationContract]
         TableResult NewObjects(NewObjectsModel[] objectModels);
+        /// <summary>
+        /// Строки входов связей: каждая - массив значений в порядке, который строит сервис контроллера.
+        /// </summary>
+        [OperationContract]
+        TableResult AddLinkEntries2(object[][] linkEntries);
+        [OperationContract]
+        TableResult DeleteLinkEntries(int[] linkEntryIds);
+        [OperationContract]
+        TableResult SetLinkEntryAttributeValues2(object[][] attributeValues);
+        [OperationContract]
+        TableResult DeleteLinkEntryAttributeValues2(object[][] attributeValues);
+        [OperationContract]
+        TableResult UpdateLinkEntries2(object[][] linkEntries);
+        [OperationContract]
+        int ChangeAbsEntriesBorrows(int rootTargetVersionId, int[] targetLinkEntriesPath, int borrowedVersionId, int parentTargetVersionId, string linkName, object[] sourceParams, int mode);
     }
 }

@@ -15,7 +15,7 @@ namespace Welletec.Plm.AppServer.Contracts
         TableResult GetAttributeList();
 
         [OperationContract]
-        TableResult GetInfoAboutAttribute(string stAttrName, int inMode);
+        TableResult GetInfoAboutAttribute(string stAttrName, int mode);
 
         [OperationContract]
         TableResult GetDBProperties();
@@ -39,7 +39,7 @@ namespace Welletec.Plm.AppServer.Contracts
         /// interpreted only by the server.
         /// </summary>
         [OperationContract]
-        TableResult GetInfoAboutType(string stTypeName, int inMode);
+        TableResult GetInfoAboutType(string stTypeName, int mode);
 
         [OperationContract]
         TableResult GetLinkAttrForTypes(string stParentType, string stChildType, string stLink);
@@ -60,7 +60,7 @@ namespace Welletec.Plm.AppServer.Contracts
         TableResult GetInfoAboutCard(string stCardName, int inMode);
 
         [OperationContract]
-        TableResult GetInfoAboutCurrentBase(int inMode);
+        TableResult GetInfoAboutCurrentBase(int mode);
 
         [OperationContract]
         TableResult GetUserList();
