@@ -15,6 +15,11 @@ using Welletec.Plm.AppServer.Swagger.DocumentFilters;
 using Welletec.Plm.AppServer.Swagger.OperationFilters;
 using Welletec.Plm.AppServer.Swagger.SchemaFilters;
 using Welletec.Plm.AppServer.WebApi.PluginCore;
+using Welletec.Plm.AppServer.Contracts.ServerAutomation;
+using Welletec.Plm.AppServer.GlobalReportService;
+using Welletec.Plm.AppServer.WebReports.Extensions;
+using Welletec.Plm.AppServer.WebReports.Services;
+using Microsoft.Extensions.Caching.Memory;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
 using Welletec.Plm.AppServer.Service.Authentication;
@@ -102,6 +107,15 @@ services.AddSingleton<OsaApiClient>();
 services.AddSingleton<PolynomSSOCredentialCache>();
 services.AddSingleton<TokenCacheManager>();
 services.AddSingleton<ProductKitCacheManager>();
+// Server report templates and their processors; the systems of scripts, server reports and report templates.
+services.AddServerReportProcessors();
+// Built on call: their facades (GSSFacade, ServerReportsFacade, GlobalReportServiceFacade) resolve once what they take is registered.
+services.AddScoped<IGlobalReportServiceContract>(sp => ActivatorUtilities.CreateInstance<GlobalReportServiceSystem>(sp));
+services.AddScoped<IServerReportsContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.ServerReports.ServerReportsSystem>(sp));
+services.AddScoped<IGlobalScriptServiceContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.GlobalScriptService.GlobalScriptServiceSystem>(sp));
+// The web report designer's JSON data sources (kept 30 minutes).
+services.AddKeyedSingleton<IMemoryCache>(JsonDataSourceConnectionsPool.CacheServiceKey, (_, _) => new MemoryCache(new MemoryCacheOptions()));
+services.AddSingleton<JsonDataSourceConnectionsPool>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -161,6 +175,7 @@ app.UseServiceOperationContext();
 // SOAP 1.2: every registered [ServiceContract] at one path.
 app.UseAppServerSoap(services, "/AppServer.svc");
 app.UseVisualEditor(app.Environment);
+app.UseWebReport(app.Environment);
 var appServerMetrics = app.Services.GetRequiredService<AppServerMetrics>();
 app.Use((context, next) =>
    {

@@ -8,7 +8,6 @@ using Welletec.Plm.AppServer.Contracts.ServerAutomation;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.AppServer.WebApi;
-using Welletec.Plm.AppServer.WebApi.Common;
 using Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic;
 using Welletec.Plm.AppServer.WebApi.DTO.GlobalReportService;
 using Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService;

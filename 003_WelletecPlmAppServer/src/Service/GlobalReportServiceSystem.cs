@@ -136,8 +136,8 @@ namespace Welletec.Plm.AppServer.Service
 
             var downloadServerTemplate = new DownloadServerTemplateDao
             {
-                Content = ConvertToBytes(result.Value.Stream),
-                FileName = result.Value.FileName
+                Content = ConvertToBytes(result.Value.Item1),
+                FileName = result.Value.Item2
             };
             return MethodResultSerializer.SerializeSingle(downloadServerTemplate);
         }
@@ -161,8 +161,8 @@ namespace Welletec.Plm.AppServer.Service
 
             var serverReport = new GenerateServerReportDao
             {
-                Content = ConvertToBytes(result.Value.Stream),
-                FileName = result.Value.FileName
+                Content = ConvertToBytes(result.Value.Item1),
+                FileName = result.Value.Item2
             };
             return MethodResultSerializer.SerializeSingle(serverReport);
         }
@@ -186,8 +186,8 @@ namespace Welletec.Plm.AppServer.Service
 
             var serverReport = new GenerateServerReportDao
             {
-                Content = ConvertToBytes(result.Value.Stream),
-                FileName = result.Value.FileName
+                Content = ConvertToBytes(result.Value.Item1),
+                FileName = result.Value.Item2
             };
             return MethodResultSerializer.SerializeSingle(serverReport);
         }
@@ -215,8 +215,8 @@ namespace Welletec.Plm.AppServer.Service
 
             var serverReport = new GenerateServerReportDao
             {
-                Content = ConvertToBytes(result.Value.Stream),
-                FileName = result.Value.FileName
+                Content = ConvertToBytes(result.Value.Item1),
+                FileName = result.Value.Item2
             };
             return MethodResultSerializer.SerializeSingle(serverReport);
         }

@@ -14,6 +14,7 @@ using Microsoft.Extensions.DependencyInjection;
 using System.Text;
 
 namespace Welletec.Plm.AppServer.WebReports.Controllers;
+using Report = FastReport.Report;
 
 // Контроллер, который обрабатывает все запросы к отчету и создает отчет WebReport.
 // Подробнее тут: https://fastreports.github.io/FastReport.Documentation/RazorMvc_UsingMVC_OpenReportForEdit.html,
@@ -64,7 +65,7 @@ public class WebReportController : Controller
                     {
                         throw new InvalidOperationException(result.Error ?? "");
                     }
-                    var data = result.Value;
+                    var data = (content: result.Value.Item1, name: result.Value.Item2);
 
                     // Задаем полный путь к шаблону отчета.
                     var sanitizedFileName = SanitizeFileName(string.IsNullOrWhiteSpace(reportName) ? data.name : reportName);

@@ -76,5 +76,21 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic
                 ArchiveGuid = ArchiveGuid!.Value,
             };
         }
+
+        /// <summary>
+        /// The same fields as ConvertToServerTemplateDto, as the row the contract returns in a TableResult.
+        /// </summary>
+        public virtual ServerTemplateDao ConvertToServerTemplateDao()
+        {
+            var dto = ConvertToServerTemplateDto();
+            return new ServerTemplateDao
+            {
+                Id = dto.Id,
+                Name = dto.Name,
+                Description = dto.Description,
+                Type = dto.Type,
+                ArchiveGuid = dto.ArchiveGuid,
+            };
+        }
     }
 }
