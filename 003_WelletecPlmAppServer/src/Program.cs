@@ -116,6 +116,9 @@ services.AddScoped<IGlobalScriptServiceContract>(sp => ActivatorUtilities.Create
 // The web report designer's JSON data sources (kept 30 minutes).
 services.AddKeyedSingleton<IMemoryCache>(JsonDataSourceConnectionsPool.CacheServiceKey, (_, _) => new MemoryCache(new MemoryCacheOptions()));
 services.AddSingleton<JsonDataSourceConnectionsPool>();
+// The notification server's transport API (TRANSPORT_API_URL).
+services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
+   (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
