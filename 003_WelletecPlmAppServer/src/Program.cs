@@ -65,6 +65,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerCo
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
