@@ -120,6 +120,18 @@ services.AddSingleton<JsonDataSourceConnectionsPool>();
 // The notification server's transport API (TRANSPORT_API_URL).
 services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
    (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
+// SSO synchronisation through RabbitMQ (MessageQueueSettings): the queue agents, their commands and queries.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings.SECTION_NAME)
+   .Get<Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings>() ?? new Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings());
+services.AddScoped<Welletec.Plm.AppServer.SSO.Utils.CommandAndQueryResolver>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.IsSyncSSOFromDatabaseQuery, bool>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.GetCurrentSyncVersionQuery, DateTime?>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -208,6 +220,18 @@ app.Lifetime.ApplicationStarted.Register(() => Task.Run(async () =>
       app.Services.GetRequiredService<TokenCacheManager>();
       app.Services.GetRequiredService<ProductKitCacheManager>();
    }));
+// The SSO queue agents start when MessageQueueSettings:SyncSSO:IsActive (each waits for the server licence).
+app.Lifetime.ApplicationStarted.Register(() =>
+   {
+      try
+      {
+         app.Services.GetRequiredService<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>().Start(app.Lifetime.ApplicationStopping);
+      }
+      catch (RabbitMQ.Client.Exceptions.BrokerUnreachableException ex)
+      {
+         app.Logger.LogWarning("SSO synchronisation: RabbitMQ not reached: {Error}", ex.Message);
+      }
+   });
 app.MapControllers();
 app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
