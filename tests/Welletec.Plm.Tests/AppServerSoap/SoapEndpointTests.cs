@@ -42,7 +42,7 @@ public sealed class SoapEndpointTests
    }
 
    [Fact]
-   public async Task Operation_IsAnswered_AndUnknownAction_IsAFault()
+   public async Task Operation_IsAnswered_UnknownActionAndServerError_AreFaults()
    {
       using var factory = new AppServerFactory { TestServices = s => s.AddScoped<IEchoContract, EchoSystem>() };
       var client = factory.CreateClient();
@@ -59,5 +59,13 @@ public sealed class SoapEndpointTests
 
       Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
       Assert.Contains("IEchoContract/Missing", reply.Descendants(XName.Get("Text", Soap)).Single().Value);
+
+      // A server error (PdmException) of a program's contract comes back with its code as the subcode.
+      (response, reply) = await Post(client, Envelope("http://tempuri.org/INotSupportedContract/GetAttrGroups",
+         "<GetAttrGroups xmlns=\"http://tempuri.org/\"><inIdAttr>1</inIdAttr></GetAttrGroups>"));
+
+      Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+      Assert.Equal("9000", reply.Descendants(XName.Get("Subcode", Soap)).Single().Value);
+      Assert.Contains("GetAttrGroups", reply.Descendants(XName.Get("Text", Soap)).Single().Value);
    }
 }
