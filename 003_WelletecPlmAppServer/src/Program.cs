@@ -132,6 +132,8 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The legacy workflow methods (each answers "not supported").
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>

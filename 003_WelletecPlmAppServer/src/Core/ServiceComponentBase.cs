@@ -85,6 +85,9 @@ namespace Welletec.Plm.AppServer.Core
          return MethodResult(builder => SetAll(builder, columns, null));
       }
 
+      /// <summary> The name of the calling method, for its error messages. </summary>
+      protected static string MethodName([System.Runtime.CompilerServices.CallerMemberName] string methodName = null) => methodName;
+
       private static MethodSerializerOptionsBuilder SetAll(MethodSerializerOptionsBuilder builder, string[] columns, bool? isLong)
       {
          foreach (var column in columns)

@@ -3,6 +3,7 @@ using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.Common.Log;
 using Microsoft.AspNetCore.Http;
 
 namespace Welletec.Plm.AppServer.WorkFlow
