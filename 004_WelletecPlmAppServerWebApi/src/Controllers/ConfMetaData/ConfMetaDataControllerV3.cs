@@ -1,10 +1,7 @@
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
-using Welletec.Plm.AppServer.WebApi.BusinessLogic.Extensions.ConfMetaData;
-using Welletec.Plm.AppServer.WebApi.DTO.Acl;
 using Welletec.Plm.AppServer.WebApi.DTO.ConfMetaData;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.Common;
-using Welletec.Plm.CommonModel.Adapters;
 using Asp.Versioning;
 using CSharpFunctionalExtensions;
 using Microsoft.AspNetCore.Http;

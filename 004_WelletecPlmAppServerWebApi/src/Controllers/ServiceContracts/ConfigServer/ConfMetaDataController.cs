@@ -868,8 +868,8 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ConfMetaData
                 item.TypeName,
                 item.StateName,
                 item.GroupName,
-                item.DefLevel,
-                item.MaxLevel,
+                (sbyte)item.DefLevel,
+                (sbyte)item.MaxLevel,
                 item.CanCreate);
         }
 
@@ -1122,7 +1122,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ConfMetaData
         {
             return _metaDataSystem.NewLinkEx(
                 item.Name,
-                item.Type,
+                (int)item.Type,
                 item.InverseName,
                 item.Icon,
                 item.Order,
@@ -1426,10 +1426,10 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ConfMetaData
                 item.ChildTypeName,
                 item.LinkTypeName,
                 item.IsQuantity,
-                item.MultiplicityRule,
+                (int)item.MultiplicityRule,
                 item.IsTransferRights,
-                item.ActionOnCreateVersion,
-                item.ActionOnCreateCopy);
+                (int)item.ActionOnCreateVersion,
+                (int)item.ActionOnCreateCopy);
         }
 
         /// <summary>

@@ -201,6 +201,8 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
         [OperationContract]
         TableResult GetBOTypeLinks(string typeName, string groupName, string conceptName);
         [OperationContract]
+        List<global::AppServer.Contracts.DTO.ExternalObjects.TypeAssociationDto> GetTypesAssociationsInternal();
+        [OperationContract]
         TableResult GetClassificationTypeInPolynom(string typeName);
         [OperationContract]
         TableResult GetIntegrationTypeWithPolynom(string typeName);
