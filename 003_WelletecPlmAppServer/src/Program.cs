@@ -142,11 +142,16 @@ services.ConfigureSwaggerGen(o =>
    });
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
-services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(ServerDescriptionOptions.SECTION_NAME).Get<ServerDescriptionOptions>() ?? new ServerDescriptionOptions());
 services.AddSingleton<ApplicationInfoProvider>();
 services.AddSingleton<UriBuilderFactory>();
 services.AddHttpClient();
 services.AddTransient<WrpcClient>();
+services.AddSingleton<C3DServiceConfigFactory>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.C3d.C3dApi>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView.Services.C3dFileProcessingService>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.IDisplayOptionsGateway, Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.InternalDisplayOptionsGateway>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.UserProfileRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.SortRules.SortRuleRepository>();
 services.AddHttpClient<C3DClient>(c => c.BaseAddress = new Uri(builder.Configuration[$"{C3DServiceConfigFactory.SECTION_NAME}:Url"] ?? "http://127.0.0.1:9"));
 services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
    .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])
