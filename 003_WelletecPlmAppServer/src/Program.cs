@@ -80,6 +80,8 @@ services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
 services.AddSingleton<AsyncTaskTrackingManager>();
 services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
 services.AddSignalR();
+// Workflow: the task attribute definitions (the other workflow repositories and facades wait for their contracts).
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Tasks.TaskAttributesRepository>();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
@@ -129,6 +131,9 @@ services.AddSwaggerGen(o =>
          o.SwaggerDoc($"v{version}", new OpenApiInfo { Title = "Welletec.Plm.AppServer", Version = $"{version}.0" });
       o.DocumentFilter<Welletec.Plm.AppServer.WebApi.Attributes.IgnoreApiExceptVersionToDocumentFilter>();
       o.SchemaFilter<Welletec.Plm.AppServer.WebApi.Attributes.SwaggerFlagsSchemaFilter>();
+      // The contracts' own copies of workflow enums (namespace AppServer.*) share names with 004's: their schemas get a prefix.
+      var defaultSchemaId = o.SchemaGeneratorOptions.SchemaIdSelector;
+      o.CustomSchemaIds(t => (t.Namespace?.StartsWith("AppServer.") == true ? "AppServer." : "") + defaultSchemaId(t));
    });
 services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
 

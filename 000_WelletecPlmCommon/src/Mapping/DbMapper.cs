@@ -11,7 +11,7 @@ namespace Welletec.Plm.Common.Mapping;
 /// </summary>
 public static class DbMapper
 {
-   public static List<T> MapToList<T>(IDataReader reader)
+   public static List<T> MapToList<T>(this IDataReader reader)
    {
       var properties = new PropertyInfo[reader.FieldCount];
       for (int i = 0; i < reader.FieldCount; i++)

@@ -1,11 +1,8 @@
-using Welletec.Plm.AppServer.Authentication.Services;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.DTO.Backup;
-using Welletec.Plm.AppServer.Contracts.DTO.FileStorageTest;
-using Welletec.Plm.AppServer.WebApi.Controllers.Criteria;
+using AppServer.Contracts.DTO.FileStorageTest;
 using Welletec.Plm.AppServer.WebApi.DTO.DbAdministrator;
 using Welletec.Plm.AppServer.WebApi.Extensions;
-using Welletec.Plm.Common.Constants;
 using Welletec.Plm.Common.Mapping;
 using Welletec.Plm.DataPacket;
 using Welletec.Plm.FileArchiveService.Models;

@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.Common.WorkFlow;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems;
@@ -8,9 +7,6 @@ using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Tasks;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Workflow;
 using Welletec.Plm.AppServer.WebApi.Extensions;
-using Welletec.Plm.AppServer.WebApi.DTO.Common;
-using Welletec.Plm.AppServer.WebApi.Controllers.Tables.Models;
-using Welletec.Plm.AppServer.WebApi.Controllers.RouteTasks.Models;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes.Models;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Tools;
@@ -223,7 +219,7 @@ public sealed class RouteItemRepository
         if (subFlow.ChildProcessId.HasValue && subFlow.ChildProcessId.Value > 0)
         {
             subFlow.ChildRouteState =
-                (global::AppServer.Contracts.Enums.Workflow.ProcessStates)_bPContract.GetStateOfProcess(subFlow.ChildProcessId.Value);
+                (ProcessStates)_bPContract.GetStateOfProcess(subFlow.ChildProcessId.Value);
         }
 
         return Result.Success(subFlow);

@@ -5,7 +5,6 @@ using System.Linq;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.Attributes;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes;
-using Welletec.Plm.AppServer.WebApi.DTO.Errors;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteTasks;
 using Welletec.Plm.AppServer.WebApi.Extensions;

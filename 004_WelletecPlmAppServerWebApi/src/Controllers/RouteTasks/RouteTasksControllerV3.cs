@@ -1,3 +1,5 @@
+using IOrgStructureContract = Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract;
+using ProcessStates = AppServer.Contracts.Enums.Workflow.ProcessStates;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -5,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
-using Welletec.Plm.AppServer.Contracts.ServerLogger;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.Attributes;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes;

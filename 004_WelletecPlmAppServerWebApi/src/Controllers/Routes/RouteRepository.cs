@@ -1,7 +1,7 @@
+using IConnectionContract = Welletec.Plm.AppServer.Contracts.WorkFlow.IConnectionContract;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
-using Welletec.Plm.AppServer.Tables.DTO.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes.FilterVisitors;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes.Mappers;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes.Models;

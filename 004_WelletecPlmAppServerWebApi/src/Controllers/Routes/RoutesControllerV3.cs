@@ -1,5 +1,7 @@
 namespace Welletec.Plm.AppServer.WebApi.Controllers.Routes
 {
+    using IOrgStructureContract = Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract;
+    using ProcessStates = global::AppServer.Contracts.Enums.Workflow.ProcessStates;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
@@ -487,7 +489,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Routes
                 return this.NotFound(route.Error);
             }
 
-            var variables = this._bpSystem.GetBPVariables(id)
+            var variables = this._bpSystem.GetBPVariables([id])
                 .ReadToEnumerable<GetBPVariableOutputDto>()
                 .ToList();
 

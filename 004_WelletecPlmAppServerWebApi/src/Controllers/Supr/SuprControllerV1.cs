@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
-using Welletec.Plm.AppServer.WebApi.DTO.Common;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Supr;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Asp.Versioning;
@@ -198,7 +197,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
             [Required] int objectId,
             [Required] int mode)
         {
-            var operation = mode switch
+            IActionResult operation = mode switch
             {
                 0 => Ok(GetTasksByObjectIdMode0(objectId)),
                 1 => Ok(GetTasksByObjectIdMode1(objectId)),
@@ -335,7 +334,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetNewTasks(
                 [Required][FromBody] GetNewTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetNewTasksMode1(objectParams)),
                 2 => Ok(GetNewTasksMode2(objectParams)),
@@ -375,7 +374,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetCompletedTasks(
                 [Required][FromBody] GetCompletedTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetCompletedTasksMode1(objectParams)),
                 2 => Ok(GetCompletedTasksMode2(objectParams)),
@@ -414,7 +413,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult FindTasksSimple(
                 [Required][FromBody] FindTasksSimpleWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(FindTasksSimpleMode1(objectParams)),
                 2 => Ok(FindTasksSimpleMode2(objectParams)),
@@ -478,7 +477,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetCheckingTasks(
                 [Required][FromBody] GetCheckingTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetCheckingTasksMode1(objectParams)),
                 2 => Ok(GetCheckingTasksMode2(objectParams)),
@@ -673,7 +672,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-task")]
         public IActionResult GetTask([Required][FromBody] GetTaskWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetTaskMode1(objectParams)),
                 2 => Ok(GetTaskMode2(objectParams)),
@@ -741,7 +740,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-tasks")]
         public IActionResult GetTasks([Required][FromBody] GetTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetTasksMode1(objectParams)),
                 2 => Ok(GetTasksMode2(objectParams)),
@@ -779,7 +778,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-wbs")]
         public IActionResult GetWbs([Required][FromBody] GetWbsWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetWbsMode1(objectParams)),
                 2 => Ok(GetWbsMode2(objectParams)),
@@ -821,7 +820,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-links")]
         public IActionResult GetLinks([Required][FromBody] GetLinksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetLinksMode1(objectParams)),
                 2 => Ok(GetLinksMode2(objectParams)),
@@ -871,7 +870,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetIncomingTasks(
                 [Required][FromBody] GetIncomingTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetIncomingTasksMode1(objectParams)),
                 2 => Ok(GetIncomingTasksMode2(objectParams)),
@@ -912,7 +911,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetOutcomingTasks(
                 [Required][FromBody] GetOutcomingTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetOutcomingTasksMode1(objectParams)),
                 2 => Ok(GetOutcomingTasksMode2(objectParams)),
@@ -950,7 +949,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetSubscribedTasks(
                 [Required][FromBody] GetSubscribedTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetSubscribedTasksMode1(objectParams)),
                 2 => Ok(GetSubscribedTasksMode2(objectParams)),
@@ -991,7 +990,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetArchivedTasks(
                 [Required][FromBody] GetArchivedTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetArchivedTasksMode1(objectParams)),
                 2 => Ok(GetArchivedTasksMode2(objectParams)),
@@ -1029,7 +1028,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetCancelledTasks(
                 [Required][FromBody] GetCancelledTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetCancelledTasksMode1(objectParams)),
                 2 => Ok(GetCancelledTasksMode2(objectParams)),
@@ -1066,7 +1065,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-tasks-ex")]
         public IActionResult GetTasksEx([Required][FromBody] GetTasksExWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetTasksExMode1(objectParams)),
                 2 => Ok(GetTasksExMode2(objectParams)),
@@ -1123,7 +1122,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetLinksAll(
                 [Required][FromBody] GetLinksAllWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 0 => Ok(GetLinksAllMode0(objectParams)),
                 1 => Ok(GetLinksAllMode1(objectParams)),
@@ -1191,7 +1190,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [HttpPost("get-fav-tasks")]
         public IActionResult GetFavTasks([Required][FromBody] GetFavTasksWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetFavTasksMode1(objectParams)),
                 2 => Ok(GetFavTasksMode2(objectParams)),
@@ -1243,7 +1242,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
                 [Required] string objectList,
                 [Required] int mode)
         {
-            var operation = mode switch
+            IActionResult operation = mode switch
             {
                 0 => Ok(GetTasksByObjectsMode0(objectList)),
                 1 => Ok(GetTasksByObjectsMode1(objectList)),
@@ -1416,7 +1415,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         public IActionResult GetPlanList(
                 [Required][FromBody] GetPlanListWithModeInputDto objectParams)
         {
-            var operation = objectParams.Mode switch
+            IActionResult operation = objectParams.Mode switch
             {
                 1 => Ok(GetPlanListMode1(objectParams)),
                 2 => Ok(GetPlanListMode2(objectParams)),
@@ -1465,7 +1464,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-tasks-states")]
         [ProducesResponseType(typeof(IEnumerable<SetTasksStatesOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetTasksStates([Required][FromBody] SetTasksStatesInputDto objectParams)
+        public virtual IActionResult SetTasksStates([Required][FromBody] SetTasksStatesInputDto objectParams)
         {
             List<SetTasksStatesOutputDto> result = _suprSystem.suSetTasksStates(objectParams.TaskAndStates)
                 .ReadToEnumerable<SetTasksStatesOutputDto>()
@@ -1480,7 +1479,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-task-plan-parameters")]
         [ProducesResponseType(typeof(IEnumerable<SetTaskPlanParametersOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetTaskPlanParameters([Required][FromBody] SetTaskPlanParametersInputDto objectParams)
+        public virtual IActionResult SetTaskPlanParameters([Required][FromBody] SetTaskPlanParametersInputDto objectParams)
         {
             List<SetTaskPlanParametersOutputDto> result = _suprSystem.suSetTaskPlanParameters(objectParams.PlanParameters)
                 .ReadToEnumerable<SetTaskPlanParametersOutputDto>()
@@ -1495,7 +1494,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-worker-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<SetWorkerToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetWorkerToTasks([Required][FromBody] SetWorkerToTasksInputDto objectParams)
+        public virtual IActionResult SetWorkerToTasks([Required][FromBody] SetWorkerToTasksInputDto objectParams)
         {
             List<SetWorkerToTasksOutputDto> result = _suprSystem.suSetWorkerToTasks(
                     objectParams.TaskIds,
@@ -1515,7 +1514,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-checker-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<SetCheckerToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetCheckerToTasks([Required][FromBody] SetCheckerToTasksInputDto objectParams)
+        public virtual IActionResult SetCheckerToTasks([Required][FromBody] SetCheckerToTasksInputDto objectParams)
         {
             List<SetCheckerToTasksOutputDto> result = _suprSystem.suSetCheckerToTasks(
                     objectParams.TaskIds,
@@ -1532,7 +1531,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-actual-work-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<SetActualWorkToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetActualWorkToTasks([Required][FromBody] SetActualWorkToTasksInputDto objectParams)
+        public virtual IActionResult SetActualWorkToTasks([Required][FromBody] SetActualWorkToTasksInputDto objectParams)
         {
             List<SetActualWorkToTasksOutputDto> result = _suprSystem.suSetActualWorkToTasks(
                     objectParams.TaskIds,
@@ -1549,7 +1548,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPut("update-props-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<UpdatePropsToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult UpdatePropsToTasks([Required][FromBody] UpdatePropsToTasksInputDto objectParams)
+        public virtual IActionResult UpdatePropsToTasks([Required][FromBody] UpdatePropsToTasksInputDto objectParams)
         {
             List<UpdatePropsToTasksOutputDto> result = _suprSystem.suUpdatePropsToTasks(
                     objectParams.TaskIds,
@@ -1572,7 +1571,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPut("update-attr-value-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<UpdateAttrValueToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult UpdateAttrValueToTasks([Required][FromBody] UpdateAttrValueToTasksInputDto objectParams)
+        public virtual IActionResult UpdateAttrValueToTasks([Required][FromBody] UpdateAttrValueToTasksInputDto objectParams)
         {
             List<UpdateAttrValueToTasksOutputDto> result = _suprSystem.suUpdateAttrValueToTasks(
                     objectParams.TaskIds,
@@ -1590,7 +1589,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Supr
         [MapToApiVersion("2.0")]
         [HttpPost("set-subscribers-to-tasks")]
         [ProducesResponseType(typeof(IEnumerable<SetSubscribersToTasksOutputDto>), StatusCodes.Status400BadRequest)]
-        public IActionResult SetSubscribersToTasks([Required][FromBody] SetSubscribersToTasksInputDto objectParams)
+        public virtual IActionResult SetSubscribersToTasks([Required][FromBody] SetSubscribersToTasksInputDto objectParams)
         {
             List<SetSubscribersToTasksOutputDto> result = _suprSystem.suSetSubscribersToTasks(
                     objectParams.TaskIds,

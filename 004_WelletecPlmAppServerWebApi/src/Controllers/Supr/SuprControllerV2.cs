@@ -27,7 +27,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-tasks-states")]
     [ProducesResponseType(typeof(IEnumerable<SetTasksStatesOutputDto>), 400)]
-    public IActionResult SetTasksStates([FromBody] SetTasksStatesInputDto objectParams)
+    public override IActionResult SetTasksStates([FromBody] SetTasksStatesInputDto objectParams)
     {
         // The contract returns one row per failed item. ToList reads the result once, so the same
         // list can be counted and returned.
@@ -43,7 +43,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-task-plan-parameters")]
     [ProducesResponseType(typeof(IEnumerable<SetTaskPlanParametersOutputDto>), 400)]
-    public IActionResult SetTaskPlanParameters([FromBody] SetTaskPlanParametersInputDto objectParams)
+    public override IActionResult SetTaskPlanParameters([FromBody] SetTaskPlanParametersInputDto objectParams)
     {
         var errors = _suprSystem.suSetTaskPlanParameters(objectParams.PlanParameters).ReadToEnumerable<SetTaskPlanParametersOutputDto>().ToList();
 
@@ -55,7 +55,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-worker-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<SetWorkerToTasksOutputDto>), 400)]
-    public IActionResult SetWorkerToTasks([FromBody] SetWorkerToTasksInputDto objectParams)
+    public override IActionResult SetWorkerToTasks([FromBody] SetWorkerToTasksInputDto objectParams)
     {
         // The trust and workload flags are passed through unchecked. Their meaning is left to the
         // contract.
@@ -70,7 +70,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-checker-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<SetCheckerToTasksOutputDto>), 400)]
-    public IActionResult SetCheckerToTasks([FromBody] SetCheckerToTasksInputDto objectParams)
+    public override IActionResult SetCheckerToTasks([FromBody] SetCheckerToTasksInputDto objectParams)
     {
         var errors = _suprSystem.suSetCheckerToTasks(objectParams.TaskIds, objectParams.ActorId).ReadToEnumerable<SetCheckerToTasksOutputDto>().ToList();
 
@@ -82,7 +82,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-actual-work-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<SetActualWorkToTasksOutputDto>), 400)]
-    public IActionResult SetActualWorkToTasks([FromBody] SetActualWorkToTasksInputDto objectParams)
+    public override IActionResult SetActualWorkToTasks([FromBody] SetActualWorkToTasksInputDto objectParams)
     {
         var errors = _suprSystem.suSetActualWorkToTasks(objectParams.TaskIds, objectParams.Work).ReadToEnumerable<SetActualWorkToTasksOutputDto>().ToList();
 
@@ -98,7 +98,7 @@ public class SuprControllerV2 : SuprControllerV1
     /// </summary>
     [HttpPut("update-props-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<UpdatePropsToTasksOutputDto>), 400)]
-    public IActionResult UpdatePropsToTasks([FromBody] UpdatePropsToTasksInputDto objectParams)
+    public override IActionResult UpdatePropsToTasks([FromBody] UpdatePropsToTasksInputDto objectParams)
     {
         var errors = _suprSystem.suUpdatePropsToTasks(objectParams.TaskIds, objectParams.Topic, objectParams.Description, objectParams.AuthorId,
                 objectParams.Priority, objectParams.CalcDirection, objectParams.BeginRestriction, objectParams.EndRestriction)
@@ -112,7 +112,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPut("update-attr-value-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<UpdateAttrValueToTasksOutputDto>), 400)]
-    public IActionResult UpdateAttrValueToTasks([FromBody] UpdateAttrValueToTasksInputDto objectParams)
+    public override IActionResult UpdateAttrValueToTasks([FromBody] UpdateAttrValueToTasksInputDto objectParams)
     {
         // One attribute name and value are applied to all listed tasks in a single call.
         var errors = _suprSystem.suUpdateAttrValueToTasks(objectParams.TaskIds, objectParams.AttrName, objectParams.Value).ReadToEnumerable<UpdateAttrValueToTasksOutputDto>().ToList();
@@ -125,7 +125,7 @@ public class SuprControllerV2 : SuprControllerV1
 
     [HttpPost("set-subscribers-to-tasks")]
     [ProducesResponseType(typeof(IEnumerable<SetSubscribersToTasksOutputDto>), 400)]
-    public IActionResult SetSubscribersToTasks([FromBody] SetSubscribersToTasksInputDto objectParams)
+    public override IActionResult SetSubscribersToTasks([FromBody] SetSubscribersToTasksInputDto objectParams)
     {
         // The whole subscriber list goes with every task id.
         var errors = _suprSystem.suSetSubscribersToTasks(objectParams.TaskIds, objectParams.Subscribers).ReadToEnumerable<SetSubscribersToTasksOutputDto>().ToList();

@@ -17,6 +17,12 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         RealNumber,
 
         [Display(Name = "Логический")]
-        Logical
+        Logical,
+
+        [Display(Name = "Вычисляемый")]
+        Computed,
+
+        [Display(Name = "Список")]
+        List
     }
 }

@@ -10,9 +10,11 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         Operation = 0,
         Stage = 1,
         SubFlow = 2,
+        InlineProcess = 3,
         AutoOperationCondition = 4,
         AutoOperation = 5,
         AutoOperationWait = 6,
-        MultiTask = 7
+        MultiTask = 7,
+        SimpleTask = 8
     }
 }

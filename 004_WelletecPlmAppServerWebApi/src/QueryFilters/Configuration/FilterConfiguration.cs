@@ -40,6 +40,23 @@ public class FilterConfiguration : IFilterConfiguration
         UseConfiguredOnly = useConfiguredOnly;
     }
 
+    /// <summary>
+    /// The same configuration under the names the workflow filters use: projections are the
+    /// property selectors, per-type predicator attachments the specific validators and per-type
+    /// value parsers the specific transformers. Every filter of a query is validated and empty
+    /// values are accepted by the engine itself, so the two flags ask for what it already does.
+    /// </summary>
+    public FilterConfiguration(Dictionary<string, LambdaExpression>? selectProjectionMapping,
+        IReadOnlyDictionary<string, LambdaExpression>? predicatorAttachments = null,
+        IReadOnlyDictionary<string, LambdaExpression>? filterTypeAttachments = null,
+        IReadOnlyDictionary<string, IReadOnlyDictionary<Type, LambdaExpression>>? valuesParserMapping = null,
+        IReadOnlyDictionary<string, IReadOnlyDictionary<Type, LambdaExpression>>? filterTypePredicatorAttachmentMapping = null,
+        bool allowMultipleFilterValidation = true, bool allowEmptyValues = true)
+        : this(propertySelectors: selectProjectionMapping, validators: predicatorAttachments, valueTransformers: filterTypeAttachments,
+            specificValidators: filterTypePredicatorAttachmentMapping, specificTransformers: valuesParserMapping)
+    {
+    }
+
     public IReadOnlyDictionary<string, LambdaExpression> PropertySelectors { get; }
     public IReadOnlyDictionary<string, LambdaExpression> Validators { get; }
     public IReadOnlyDictionary<string, LambdaExpression> ValueTransformers { get; }

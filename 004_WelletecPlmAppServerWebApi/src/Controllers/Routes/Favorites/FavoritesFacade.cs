@@ -1,4 +1,3 @@
-using Welletec.Plm.AppServer.WebApi.DTO.FavoritesControler;
 
 using CSharpFunctionalExtensions;
 using Microsoft.AspNetCore.Http;

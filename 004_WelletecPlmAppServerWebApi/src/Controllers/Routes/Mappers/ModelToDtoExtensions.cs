@@ -16,7 +16,7 @@ public static class ModelToDtoExtensions
         {
             Id = model.Id,
             Name = model.Name,
-            State = model.State,
+            State = (Enums.Workflow.ProcessStates)model.State,
             OwnerId = model.OwnerId,
             OwnerName = model.OwnerName,
             OwnerFullName = model.OwnerFullName,

@@ -7,6 +7,8 @@ using Welletec.Plm.AppServer.WebApi.Enums;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.Routes.Models;
 
+using Common = Welletec.Plm.Common;
+
 /// <summary>
 /// Row of one process for the filtered list. Each Column name has to match the database result
 /// column exactly. Properties without a Column attribute are outside that mapping.

@@ -4,7 +4,6 @@ using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using System.Collections.Generic;
 using System;
 using System.Linq.Expressions;
-using Welletec.Plm.AppServer.WebApi.QueryFilters.QueryParser;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Helpers;
 

@@ -1,9 +1,7 @@
 using Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Models;
 using Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Tasks;
-using Welletec.Plm.AppServer.WebApi.Exceptions.ConvertExceptions;
 using Welletec.Plm.AppServer.WebApi.Extensions;
-using Welletec.Plm.AppServer.WebApi.QueryFilters.Filtering;
 
 namespace Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Mappers;
 

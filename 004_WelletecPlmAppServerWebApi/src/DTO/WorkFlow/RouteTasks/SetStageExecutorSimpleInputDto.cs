@@ -29,5 +29,10 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteTasks
         /// Проверять зависимость атрибута от прав на БП
         /// </summary>
         public bool CheckAccess { get; set; } = true;
+
+        /// <summary>
+        /// Роль исполнителя (вместо должности).
+        /// </summary>
+        public int? RoleId { get; set; }
     }
 }

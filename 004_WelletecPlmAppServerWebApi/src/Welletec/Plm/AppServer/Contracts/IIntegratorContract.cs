@@ -9,6 +9,12 @@ namespace Welletec.Plm.AppServer.Contracts
     public interface IIntegratorContract
     {
         /// <summary>
+        /// Адрес сервиса интегратора.
+        /// </summary>
+        [OperationContract]
+        string GetIntegratorServiceUrl();
+
+        /// <summary>
         /// A status is keyed by the link, file and use-case triple. GetFileStatus takes the same
         /// three ids.
         /// </summary>

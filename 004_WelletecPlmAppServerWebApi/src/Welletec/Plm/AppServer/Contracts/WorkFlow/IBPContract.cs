@@ -107,7 +107,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         TableResult GetAuditingProcessList();
 
         [OperationContract]
-        TableResult GetBPAttachedObjects(int inIdBP, int inStageID, string stAtrIDs);
+        TableResult GetBPAttachedObjects(int inIdBP, int inStageID, string stAtrIDs = null);
 
         [OperationContract]
         TableResult GetBPAuditors(int inIdBP);
@@ -267,6 +267,12 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [OperationContract]
         TableResult GetBPAttachedObjects2(int[] bpIds);
+
+        /// <summary>
+        /// Изменение параметров бизнес-процесса (инициатор и др.).
+        /// </summary>
+        [OperationContract]
+        void UpdateRouteProperties(int inIdBP, global::AppServer.Contracts.DTO.Workflow.UpdateRoutePropertiesDto properties);
     }
 
 }

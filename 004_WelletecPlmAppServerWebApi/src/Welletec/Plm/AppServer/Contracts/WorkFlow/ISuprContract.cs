@@ -184,10 +184,10 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// suGetWBS and suGetLinks follow that shape too.
         /// </summary>
         [OperationContract]
-        TableResult suGetNewTasks(Int32 userId, Int32 mode, String[] attrList);
+        TableResult suGetNewTasks(Int32 userId, Int32 mode, String[] attrList = null);
 
         [OperationContract]
-        TableResult suGetCompletedTasks(Int32 userId, Int32 mode, String[] attrList);
+        TableResult suGetCompletedTasks(Int32 userId, Int32 mode, String[] attrList = null);
 
         [OperationContract]
         TableResult suFindTasksSimple(String stPattern, Boolean boTopic, Boolean boDescription, Boolean boWorkerName, Boolean boAuthorName, Boolean boAttachments, Int32[] Context, Int32 mode, String[] attrList);
@@ -199,7 +199,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         void suFireChecker(Int32 taskId, Int32 userId);
 
         [OperationContract]
-        TableResult suGetCheckingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList);
+        TableResult suGetCheckingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList = null);
 
         [OperationContract]
         Int32 suNewTask(Int32 parentId, Int32 childPos, String topic, Object description, Int32 authorId, Double planDuration, DateTime planStartDate, DateTime planFinishDate, Object deadline, Double duration, Object startDate, Object finishDate, Int32 priority, Int32 completion, Int32 taskState, Int32 calcDirection, Int32 beginRestriction, Int32 endRestriction);
@@ -211,7 +211,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// The only delete here that returns a TableResult; the other deletes return void.
         /// </summary>
         [OperationContract]
-        TableResult suDeleteTask(Int32 taskId,  Boolean withSubTasks);
+        TableResult suDeleteTask(Int32 taskId,  Boolean withSubTasks = false);
 
         /// <summary>
         /// The link runs from priorTaskId to succTaskId; swapping the two ids swaps which task is
@@ -280,7 +280,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         TableResult suGetTaskAttachments(Int32 inIdTask);
 
         [OperationContract]
-        TableResult suGetTask(Int32 taskId, Int32 mode, String[] attrList);
+        TableResult suGetTask(Int32 taskId, Int32 mode, String[] attrList = null);
 
         [OperationContract]
         void suUpdateWBS(Int32 parentId, Int32 childId, Int32 childPos);
@@ -298,10 +298,10 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         void suKickSubscriber(Int32 taskId, Int32 subscriberId);
 
         [OperationContract]
-        TableResult suGetTasks(Int32[] taskIdList, Int32 mode, String[] attrList);
+        TableResult suGetTasks(Int32[] taskIdList, Int32 mode, String[] attrList = null);
 
         [OperationContract]
-        TableResult suGetWBS(Int32 taskId,  Int32 direction, Int32 full, Int32 mode,  String[] attrList);
+        TableResult suGetWBS(Int32 taskId,  Int32 direction, Int32 full, Int32 mode,  String[] attrList = null);
 
         [OperationContract]
         TableResult suGetLinks(Int32 taskId, Int32 direction, Int32 full, Int32 mode, String[] attrList);
@@ -310,13 +310,13 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         TableResult suGetSubscribers(Int32 taskId);
 
         [OperationContract]
-        TableResult suGetIncomingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList);
+        TableResult suGetIncomingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList = null);
 
         [OperationContract]
-        TableResult suGetOutcomingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList);
+        TableResult suGetOutcomingTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList = null);
 
         [OperationContract]
-        TableResult suGetSubscribedTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList);
+        TableResult suGetSubscribedTasks(Int32 userId, Int32[] stateList, Int32 mode, String[] attrList = null);
 
         [OperationContract]
         TableResult suGetArchivedTasks(Int32 userId, Int32 year, Int32 mode, String[] attrList);
@@ -332,7 +332,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// fractional duration cannot be passed.
         /// </summary>
         [OperationContract]
-        void suSetState(Int32 taskId, Int32 state, Int32 duration, String Comment, Int32 TaskReference);
+        void suSetState(Int32 taskId, Int32 state, Int32 duration, String Comment, Int32 TaskReference = 0);
 
         [OperationContract]
         TableResult suGetLinksAll(Int32[] taskIdList, Int32 direction, Int32 full, Int32 mode, String[] attrList);

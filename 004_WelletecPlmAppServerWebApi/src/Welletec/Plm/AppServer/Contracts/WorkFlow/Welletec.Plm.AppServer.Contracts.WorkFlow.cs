@@ -725,6 +725,18 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute(Name="WFGetUserList")]
         TableResult GetUserList();
+
+        /// <summary>
+        /// Пользователи (для поиска по идентификатору).
+        /// </summary>
+        [System.ServiceModel.OperationContractAttribute()]
+        System.Data.DataTable GetUsers();
+
+        /// <summary>
+        /// Группы пользователя (inMode = 0) или должности (inMode = 1); пусто, если такого нет.
+        /// </summary>
+        [System.ServiceModel.OperationContractAttribute()]
+        TableResult GetUserGroups(int inId, int inMode);
         #endregion
         #region Роли
         /// <summary>
@@ -1206,6 +1218,18 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
         void SetStageExecutorSimple(int inIdStage, object inIdUser, object inIdRole, int inCheckAccess);
+
+        /// <summary>
+        /// Исполнитель стадии: пользователь с должностью или ролью.
+        /// </summary>
+        [System.ServiceModel.OperationContractAttribute()]
+        void SetStageExecutorSimpleEx(int inIdStage, int? inIdUser, int? inIdPost, int inCheckAccess, int? inIdRole);
+
+        [System.ServiceModel.OperationContractAttribute()]
+        void UpdateTaskProperties(int inIdStage, global::AppServer.Contracts.DTO.Workflow.UpdateRouteStageOrSubFlowDto properties);
+
+        [System.ServiceModel.OperationContractAttribute()]
+        void UpdateMultitaskProperties(int inIdMultitask, global::AppServer.Contracts.DTO.Workflow.UpdateRouteMultitaskDto properties);
         #endregion
         #region Объект
         /// <summary>
@@ -1305,7 +1329,7 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// for attribute ids.
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
-        TableResult GetStagesAttrValues(int[] stageIds, int[] attrIds);
+        TableResult GetStagesAttrValues(int[] stageIds, int[] attrIds = null);
         #endregion
         #region Задания
         /// <summary>

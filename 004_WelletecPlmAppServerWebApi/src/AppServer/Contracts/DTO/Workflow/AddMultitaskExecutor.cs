@@ -1,0 +1,9 @@
+namespace AppServer.Contracts.DTO.Workflow;
+
+/// <summary>
+/// Добавляемый исполнитель мультизадания.
+/// </summary>
+public class AddMultitaskExecutor
+{
+    public RouteExecutorDto? Executor { get; set; }
+}
