@@ -15,8 +15,14 @@ using Welletec.Plm.AppServer.Swagger.DocumentFilters;
 using Welletec.Plm.AppServer.Swagger.OperationFilters;
 using Welletec.Plm.AppServer.Swagger.SchemaFilters;
 using Welletec.Plm.AppServer.WebApi.PluginCore;
+using Welletec.Plm.AppServer.Contracts.ServerAutomation;
+using Welletec.Plm.AppServer.GlobalReportService;
+using Welletec.Plm.AppServer.WebReports.Extensions;
+using Welletec.Plm.AppServer.WebReports.Services;
+using Microsoft.Extensions.Caching.Memory;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
+using Welletec.Plm.AppServer.Service.Authentication;
 using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.AppServer.Utils;
 using Welletec.Plm.AppServer.WebApi.BackgroundServices;
@@ -63,6 +69,9 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ITaskAttributeM
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IViewParamsContract, Welletec.Plm.AppServer.ConfigServer.ViewParamsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerContract, Welletec.Plm.AppServer.ConfigServer.EventHandlerSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
@@ -93,6 +102,26 @@ services.AddSingleton<ISystemInfoProvider>(_ => OperatingSystem.IsWindows() ? ne
 services.AddSingleton<IMetricsProvider, MetricsProvider>();
 services.AddSingleton<AppServerMetricsProvider>();
 services.AddSingleton<AppServerMetrics>();
+// Single sign-on (SSO_SERVICE_URL): its client, the MDM credentials of SSO sessions, the token and product-kit caches.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(SSOServiceOptions.SECTION_NAME).Get<SSOServiceOptions>() ?? new SSOServiceOptions());
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(ServerDescriptionOptions.SECTION_NAME).Get<ServerDescriptionOptions>() ?? new ServerDescriptionOptions());
+services.AddSingleton<SSOServiceConnectionConfiguration>();
+services.AddSingleton<OsaApiClient>();
+services.AddSingleton<PolynomSSOCredentialCache>();
+services.AddSingleton<TokenCacheManager>();
+services.AddSingleton<ProductKitCacheManager>();
+// Server report templates and their processors; the systems of scripts, server reports and report templates.
+services.AddServerReportProcessors();
+// Built on call: their facades (GSSFacade, ServerReportsFacade, GlobalReportServiceFacade) resolve once what they take is registered.
+services.AddScoped<IGlobalReportServiceContract>(sp => ActivatorUtilities.CreateInstance<GlobalReportServiceSystem>(sp));
+services.AddScoped<IServerReportsContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.ServerReports.ServerReportsSystem>(sp));
+services.AddScoped<IGlobalScriptServiceContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.GlobalScriptService.GlobalScriptServiceSystem>(sp));
+// The web report designer's JSON data sources (kept 30 minutes).
+services.AddKeyedSingleton<IMemoryCache>(JsonDataSourceConnectionsPool.CacheServiceKey, (_, _) => new MemoryCache(new MemoryCacheOptions()));
+services.AddSingleton<JsonDataSourceConnectionsPool>();
+// The notification server's transport API (TRANSPORT_API_URL).
+services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
+   (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -138,6 +167,8 @@ services.AddSwaggerGen(o =>
 services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
 
 var app = builder.Build();
+// The SSO message model: the command creator of each event type.
+Welletec.Plm.AppServer.SSO.DomainModel.Utils.CommandManager.Init();
 
 app.UseExceptionHandler("/error");
 app.UseSwagger();
@@ -146,6 +177,8 @@ app.UseSwaggerUI(o =>
       for (var version = 1; version <= 5; version++)
          o.SwaggerEndpoint($"/swagger/v{version}/swagger.json", $"v{version}");
    });
+// Marks requests to endpoints that allow anonymous access ([LoodsmanAuthAnonymous]) for authentication.
+app.UseMiddleware<LoodsmanAuthAnonymousDetectionMiddleware>();
 app.UseCors();
 app.UseAuthentication();
 app.UseAuthorization();
@@ -153,6 +186,7 @@ app.UseServiceOperationContext();
 // SOAP 1.2: every registered [ServiceContract] at one path.
 app.UseAppServerSoap(services, "/AppServer.svc");
 app.UseVisualEditor(app.Environment);
+app.UseWebReport(app.Environment);
 var appServerMetrics = app.Services.GetRequiredService<AppServerMetrics>();
 app.Use((context, next) =>
    {
@@ -163,6 +197,22 @@ app.Use((context, next) =>
 var backupCleanUp = new Timer(_ => app.Services.GetRequiredService<BackupRepository>().CleanUp(), null, TimeSpan.FromHours(1), TimeSpan.FromHours(1));
 app.Lifetime.ApplicationStopping.Register(() => backupCleanUp.Dispose());
 app.Lifetime.ApplicationStarted.Register(() => Task.Run(() => app.Services.GetRequiredService<EventHandlerService>()));
+// The SSO service's public key first, then the token and product-kit caches start refreshing in the background.
+app.Lifetime.ApplicationStarted.Register(() => Task.Run(async () =>
+   {
+      try
+      {
+         var keyResult = await app.Services.GetRequiredService<OsaApiClient>().LoadPublicKeyAsync();
+         if (keyResult.IsFailure)
+            app.Logger.LogWarning("SSO public key not loaded: {Error}", keyResult.Error);
+      }
+      catch (HttpRequestException ex)
+      {
+         app.Logger.LogWarning("SSO service not reached: {Error}", ex.Message);
+      }
+      app.Services.GetRequiredService<TokenCacheManager>();
+      app.Services.GetRequiredService<ProductKitCacheManager>();
+   }));
 app.MapControllers();
 app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 

@@ -51,7 +51,7 @@ public class TokenCacheManager : IDisposable
     private readonly OsaApiClient _osaApiClient;
     private readonly ILogger<TokenCacheManager> _logger;
     private Task _cacheCleanerTask;
-    private readonly CancellationTokenSource _cleanerCts = cancellationTokenSource;
+    private readonly CancellationTokenSource _cleanerCts = new();
     
     public TokenCacheManager(SessionManager sessionManager, PolynomSSOCredentialCache polynomSSOCredentialCache, OsaApiClient osaApiClient, 
         ILogger<TokenCacheManager> logger)
@@ -271,7 +271,7 @@ public class TokenCacheManager : IDisposable
         }
         catch (Exception ex)
         {
-            Common.Log.Logger.LogException(ex);
+            Plm.Common.Log.Logger.LogException(ex);
             throw;
         }
     }

@@ -1,4 +1,3 @@
-using Welletec.Plm.AppServer.Api;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
@@ -122,7 +121,7 @@ public class FilesTransferControllerV3 : ApiController
 
         // The caller's current checkout and base are captured first and passed to every helper
         // below, so each one can restore that context after acting on this request's own checkout.
-        var originalCheckOut = _checkOutContract.CurrentCheckOut;
+        var originalCheckOut = (string)_checkOutContract.CurrentCheckOut;
         var originalBase = _connectionContract.CurrentBase;
         // This checks the version out in the given database. Every path after this point either
         // checks it back in or cancels the checkout.
