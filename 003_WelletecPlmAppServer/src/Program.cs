@@ -57,6 +57,9 @@ services.AddScoped<IHealthCheckService, HealthCheckService>();
 services.AddSingleton<SessionManager>();
 // The database session of each client session: the database it is connected to, its login from passwd.ini.
 services.AddSingleton<DbSessionProvider>();
+// The client's connection: the login into a database of LoodsmanCommon.ini, the session's settings, the server's status.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>());
 
 // The metadata cache (one per database) and the configuration systems, each under its contracts.
 services.AddHttpContextAccessor();

@@ -46,6 +46,11 @@ namespace Welletec.Plm.AppServer.Service
       public string Username { get; set; }
 
       /// <summary>
+      /// The logged-in user as the database session names it (dt_id.lv_current_uid); null before a login.
+      /// </summary>
+      public DbUserCredential UserCredential { get; set; }
+
+      /// <summary>
       /// The database the session is connected to; null before a connection.
       /// </summary>
       public DbConnectionInfo Database { get; set; }

@@ -39,7 +39,7 @@ namespace Welletec.Plm.AppServer.Service
             session.DbSession = null;
 
             var auth = _passwdIni.GetServerAuthData(session.Database.ServerName);
-            var dbSession = new DbSession(session.Database, auth?.Login, auth?.Password, APPLICATION_NAME);
+            var dbSession = new DbSession(session.Database, auth?.Login, auth?.Password, APPLICATION_NAME) { UserCredential = session.UserCredential };
             try
             {
                dbSession.Open();

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -48,7 +49,7 @@ namespace Welletec.Plm.AppServer.Service
    {
       /// <summary>
       /// Each request is served in the session its header names, or else in one session per
-      /// client connection.
+      /// client connection; its duration counts in the calls' mean.
       /// </summary>
       public static IApplicationBuilder UseServiceOperationContext(this IApplicationBuilder app)
       {
@@ -62,8 +63,16 @@ namespace Welletec.Plm.AppServer.Service
                null);
             var context = new ServiceOperationContext(session);
             httpContext.Features.Set(context);
-            using (ServiceOperationContext.Enter(context))
-               await next(httpContext);
+            var started = Stopwatch.GetTimestamp();
+            try
+            {
+               using (ServiceOperationContext.Enter(context))
+                  await next(httpContext);
+            }
+            finally
+            {
+               sessions.AddCallDuration(Stopwatch.GetElapsedTime(started));
+            }
          });
       }
    }

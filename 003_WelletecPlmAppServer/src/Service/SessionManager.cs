@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace Welletec.Plm.AppServer.Service
 {
@@ -9,8 +10,27 @@ namespace Welletec.Plm.AppServer.Service
    public class SessionManager
    {
       private readonly ConcurrentDictionary<string, ClientSession> _sessions = new();
+      private long _callCount, _callTicks;
 
       public long SessionCount => _sessions.Count;
+
+      /// <summary>
+      /// The mean duration of the calls served so far, in ms; 0 before the first.
+      /// </summary>
+      public double ApiCallDurationAvg
+      {
+         get
+         {
+            var count = Interlocked.Read(ref _callCount);
+            return count == 0 ? 0 : (double)Interlocked.Read(ref _callTicks) / count / TimeSpan.TicksPerMillisecond;
+         }
+      }
+
+      public void AddCallDuration(TimeSpan duration)
+      {
+         Interlocked.Add(ref _callTicks, duration.Ticks);
+         Interlocked.Increment(ref _callCount);
+      }
 
       /// <summary>
       /// The session with the id, made on its first call; its last call time is now.
@@ -28,6 +48,16 @@ namespace Welletec.Plm.AppServer.Service
       }
 
       public IEnumerable<ClientSession> GetAllSessions() => _sessions.Values;
+
+      /// <summary>
+      /// The session is no longer held: it is deactivated and its database connection dropped.
+      /// </summary>
+      public void RemoveSession(ClientSession session)
+      {
+         _sessions.TryRemove(new KeyValuePair<string, ClientSession>(session.Id, session));
+         session.Deactivate();
+         session.Reset();
+      }
 
       /// <summary>
       /// The session is still held here and has not been deactivated.
