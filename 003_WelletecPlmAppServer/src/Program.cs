@@ -74,6 +74,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IEventHandlerCo
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsContract, Welletec.Plm.AppServer.ConfigServer.ClientEventsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
@@ -122,6 +123,18 @@ services.AddSingleton<JsonDataSourceConnectionsPool>();
 // The notification server's transport API (TRANSPORT_API_URL).
 services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
    (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
+// SSO synchronisation through RabbitMQ (MessageQueueSettings): the queue agents, their commands and queries.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings.SECTION_NAME)
+   .Get<Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings>() ?? new Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings());
+services.AddScoped<Welletec.Plm.AppServer.SSO.Utils.CommandAndQueryResolver>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.IsSyncSSOFromDatabaseQuery, bool>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.GetCurrentSyncVersionQuery, DateTime?>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
+   sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
+services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -132,11 +145,16 @@ services.ConfigureSwaggerGen(o =>
    });
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
-services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(ServerDescriptionOptions.SECTION_NAME).Get<ServerDescriptionOptions>() ?? new ServerDescriptionOptions());
 services.AddSingleton<ApplicationInfoProvider>();
 services.AddSingleton<UriBuilderFactory>();
 services.AddHttpClient();
 services.AddTransient<WrpcClient>();
+services.AddSingleton<C3DServiceConfigFactory>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.C3d.C3dApi>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView.Services.C3dFileProcessingService>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.IDisplayOptionsGateway, Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.InternalDisplayOptionsGateway>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.UserProfileRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.SortRules.SortRuleRepository>();
 services.AddHttpClient<C3DClient>(c => c.BaseAddress = new Uri(builder.Configuration[$"{C3DServiceConfigFactory.SECTION_NAME}:Url"] ?? "http://127.0.0.1:9"));
 services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
    .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])
@@ -210,6 +228,18 @@ app.Lifetime.ApplicationStarted.Register(() => Task.Run(async () =>
       app.Services.GetRequiredService<TokenCacheManager>();
       app.Services.GetRequiredService<ProductKitCacheManager>();
    }));
+// The SSO queue agents start when MessageQueueSettings:SyncSSO:IsActive (each waits for the server licence).
+app.Lifetime.ApplicationStarted.Register(() =>
+   {
+      try
+      {
+         app.Services.GetRequiredService<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>().Start(app.Lifetime.ApplicationStopping);
+      }
+      catch (RabbitMQ.Client.Exceptions.BrokerUnreachableException ex)
+      {
+         app.Logger.LogWarning("SSO synchronisation: RabbitMQ not reached: {Error}", ex.Message);
+      }
+   });
 app.MapControllers();
 app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
