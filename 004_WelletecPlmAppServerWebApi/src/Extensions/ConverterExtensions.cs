@@ -12,4 +12,9 @@ internal static class ConverterExtensions
 		// InvalidOperationException.
 		return (T)serializer.Deserialize(sr);
 	}
+
+	/// <summary>
+	/// Признак как число: 1 - истина, 0 - ложь.
+	/// </summary>
+	public static int ToInt(this bool value) => value ? 1 : 0;
 }

@@ -1,14 +1,12 @@
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
-using Welletec.Plm.AppServer.Serialization;
 using Welletec.Plm.AppServer.WebApi.AccessSSO;
 using Welletec.Plm.AppServer.WebApi.Attributes;
-using Welletec.Plm.AppServer.WebApi.DataConverters;
+using Welletec.Plm.AppServer.WebApi.DTO.OrgStructure;
 using Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.Utilities;
-using Welletec.Plm.Common.ConfigModel.Communication;
 using Asp.Versioning;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

@@ -16,8 +16,8 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.OrgStructure;
 [ApiVersion("4.0")]
 [ApiVersion("5.0")]
 [Tags("OrgStructure")]
-public class ConfigOrgStructureControllerV3(ConfigServer.IOrgStructureContract orgStructureSystem,
-    ConfigServer.IDisplayOptionsContract displayOptionsSystem,
+public class ConfigOrgStructureControllerV3(Contracts.ConfigServer.IOrgStructureContract orgStructureSystem,
+    Contracts.ConfigServer.IDisplayOptionsContract displayOptionsSystem,
     IMainAccessSSO mainAccessSSOSystem,
     IAccessSSOUser accessSSOUserSystem,
     IAccessSSORole accessSSORoleSystem,
