@@ -89,6 +89,8 @@ services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
 services.AddSingleton<AsyncTaskTrackingManager>();
 services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
 services.AddSignalR();
+// Workflow: the task attribute definitions (the other workflow repositories and facades wait for their contracts).
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Tasks.TaskAttributesRepository>();
 
 // The visual editor's static files (under /visual-editor).
 services.AddSingleton<VisualEditorSpaContent>();
@@ -132,6 +134,8 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The legacy workflow methods (each answers "not supported").
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 // Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
 services.AddControllers().AddWebApiControllerPlugins();
 services.ConfigureSwaggerGen(o =>
@@ -175,6 +179,9 @@ services.AddSwaggerGen(o =>
          o.SwaggerDoc($"v{version}", new OpenApiInfo { Title = "Welletec.Plm.AppServer", Version = $"{version}.0" });
       o.DocumentFilter<Welletec.Plm.AppServer.WebApi.Attributes.IgnoreApiExceptVersionToDocumentFilter>();
       o.SchemaFilter<Welletec.Plm.AppServer.WebApi.Attributes.SwaggerFlagsSchemaFilter>();
+      // The contracts' own copies of workflow enums (namespace AppServer.*) share names with 004's: their schemas get a prefix.
+      var defaultSchemaId = o.SchemaGeneratorOptions.SchemaIdSelector;
+      o.CustomSchemaIds(t => (t.Namespace?.StartsWith("AppServer.") == true ? "AppServer." : "") + defaultSchemaId(t));
    });
 services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
 
