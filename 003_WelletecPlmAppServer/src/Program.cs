@@ -89,6 +89,33 @@ services.AddSingleton<IDatabaseConnectionService, DatabaseConnectionService>();
 services.AddSingleton<AsyncTaskTrackingManager>();
 services.AddHostedService(sp => sp.GetRequiredService<AsyncTaskTrackingManager>());
 services.AddSignalR();
+// The query filter engine of the workflow lists (processes, typical processes, auto-operation descriptions), with
+// the filter configuration of each model and of the items of its collections.
+services.AddSingleton(_ =>
+   {
+      var store = new Welletec.Plm.AppServer.WebApi.QueryFilters.Abstractions.FilterConfigurationStore();
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.Controllers.Routes.Models.FilterProcessModel),
+         Welletec.Plm.AppServer.WebApi.Controllers.Routes.Helpers.ProcessesFilterConfigurationBuilder.BuildProcessesFilterConfiguration());
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes.GetBProcAttrValuesOutputDto),
+         Welletec.Plm.AppServer.WebApi.Controllers.Routes.Helpers.ProcessAttributeFilterConfigurationBuilder.BuildProcessesAttributeFilterConfiguration());
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Models.FilterTypicalRouteModel),
+         Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Helpers.TypicalProcessFilterConfigurationBuilder.BuildTypicalProcessFilterConfiguration());
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes.GetListRightOnTypicalProcessOutputDto),
+         Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Helpers.TypicalProcessActorFilterConfigurationBuilder.BuildTypicalProcessActorFilterConfiguration());
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Models.AutoOperationDescriptionFilterModel),
+         Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Helpers.AutoOperationDescriptionFilterConfiguration.BuildAutoOperationDescriptionFilterConfiguration());
+      store.Add(typeof(Welletec.Plm.AppServer.WebApi.DTO.AutoOperations.GetOperDescrTBPListOutputDto),
+         Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Helpers.AutOperationDescriptionTypicalProcessesFilterConfiguration.BuildAutoOperationDescriptionTypicalProcessFilterConfiguration());
+      return store;
+   });
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Helpers.TypeHelper>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Helpers.ExpressionHelper>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Helpers.PropertyFilterExpressionBuilder>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Helpers.FilterWithValueExpressionBuilder>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Abstractions.IPropertyResolver<System.Linq.Expressions.Expression>, Welletec.Plm.AppServer.WebApi.QueryFilters.Providers.PropertyResolver>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Abstractions.ITransformerAndValidatorProvider, Welletec.Plm.AppServer.WebApi.QueryFilters.Providers.TransformerAndValidatorProvider>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Abstractions.IFilterExpressionVisitor<System.Linq.Expressions.Expression, Welletec.Plm.AppServer.WebApi.QueryFilters.Contexts.BuildContext>, Welletec.Plm.AppServer.WebApi.QueryFilters.Visitors.FilterExpressionVisitor>();
+services.AddSingleton<Welletec.Plm.AppServer.WebApi.QueryFilters.Abstractions.IFilterExpressionBuilder, Welletec.Plm.AppServer.WebApi.QueryFilters.Builders.FilterExpressionBuilder>();
 // Workflow: the task attribute definitions (the other workflow repositories and facades wait for their contracts).
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Tasks.TaskAttributesRepository>();
 
