@@ -1,26 +1,13 @@
 using System;
-using System.ComponentModel.DataAnnotations;
+using CSharpFunctionalExtensions;
 using Welletec.Plm.AppServer.SSO.JsonValidation;
 
 namespace Welletec.Plm.AppServer.SSO.DomainModel.Posts
 {
-    /// <summary>
-    /// Checks a DTO property by the rules of PostName.Create. Null passes: a missing value is reported by NotNull.
-    /// </summary>
+    /// <summary> Checks a DTO property by the rules of PostName.Create. </summary>
     [AttributeUsage(AttributeTargets.Property, Inherited = false)]
-    public sealed class PostNameAttribute : ValidationAttribute
+    public sealed class PostNameAttribute : ValueObjectAttribute
     {
-        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
-        {
-            if (value == null)
-            {
-                return ValidationResult.Success;
-            }
-
-            var result = PostName.Create(value as string);
-            return result.IsSuccess
-                ? ValidationResult.Success
-                : new ValidationResult($"Свойство {validationContext.GetJsonPropertyName()}: {result.Error}");
-        }
+        protected override Result Check(string value) => PostName.Create(value);
     }
 }

@@ -1,26 +1,13 @@
 using System;
-using System.ComponentModel.DataAnnotations;
+using CSharpFunctionalExtensions;
 using Welletec.Plm.AppServer.SSO.JsonValidation;
 
 namespace Welletec.Plm.AppServer.SSO.DomainModel.Units
 {
-    /// <summary>
-    /// Checks a DTO property by the rules of UnitName.Create. Null passes: a missing value is reported by NotNull.
-    /// </summary>
+    /// <summary> Checks a DTO property by the rules of UnitName.Create. </summary>
     [AttributeUsage(AttributeTargets.Property, Inherited = false)]
-    public sealed class UnitNameAttribute : ValidationAttribute
+    public sealed class UnitNameAttribute : ValueObjectAttribute
     {
-        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
-        {
-            if (value == null)
-            {
-                return ValidationResult.Success;
-            }
-
-            var result = UnitName.Create(value as string);
-            return result.IsSuccess
-                ? ValidationResult.Success
-                : new ValidationResult($"Свойство {validationContext.GetJsonPropertyName()}: {result.Error}");
-        }
+        protected override Result Check(string value) => UnitName.Create(value);
     }
 }
