@@ -72,6 +72,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IClientEventsCo
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, Welletec.Plm.AppServer.ConfigServer.CardSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
+// The MDM sessions (one per server and login) and the MDM server of each database.
+services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
+services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
+services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomInfo>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,

@@ -1,4 +1,5 @@
 using Welletec.Polynom.Api;
+using ISession = Welletec.Polynom.Api.ISession;
 using System.Collections.Concurrent;
 using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.AppServer.Service.ProductKits;

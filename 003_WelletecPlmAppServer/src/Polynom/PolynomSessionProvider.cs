@@ -1,4 +1,5 @@
 using Welletec.Polynom.Api;
+using ISession = Welletec.Polynom.Api.ISession;
 using System;
 
 namespace Welletec.Plm.AppServer.Polynom
