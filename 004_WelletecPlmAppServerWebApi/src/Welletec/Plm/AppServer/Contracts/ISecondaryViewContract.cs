@@ -178,6 +178,12 @@ namespace Welletec.Plm.AppServer.Contracts
         void SaveSecondaryView(PdmSecondaryViewFile file);
 
         /// <summary>
+        /// Сохраняет содержимое вторичного представления документа с его свойствами; возвращает запись файла.
+        /// </summary>
+        [ComExportIgnore, OperationContract(Name = nameof(SaveSecondaryView) + "_Content")]
+        PdmSecondaryViewFile SaveSecondaryView(int docId, string fileName, FileProperties properties, System.IO.Stream content);
+
+        /// <summary>
         /// This uses a distinct name for the same reason: the int-based overload already holds the
         /// default name.
         /// </summary>
