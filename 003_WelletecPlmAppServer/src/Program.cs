@@ -222,6 +222,9 @@ services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate(
 var app = builder.Build();
 // The SSO message model: the command creator of each event type.
 Welletec.Plm.AppServer.SSO.DomainModel.Utils.CommandManager.Init();
+// The audit log (LoodsmanAppServerMain.ini [Log] SecurityLog*): open while the program runs.
+Welletec.Plm.AppServer.Audit.Auditor.OpenLog(new Welletec.Plm.AppServer.Audit.AuditLogFactory());
+app.Lifetime.ApplicationStopped.Register(Welletec.Plm.AppServer.Audit.Auditor.CloseLog);
 
 app.UseExceptionHandler("/error");
 app.UseSwagger();

@@ -8,4 +8,6 @@ public static class EnumerableExtensions
    }
 
    public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> source) => source ?? [];
+
+   public static TResult[] ToArray<T, TResult>(this IEnumerable<T> source, Func<T, TResult> selector) => source.Select(selector).ToArray();
 }

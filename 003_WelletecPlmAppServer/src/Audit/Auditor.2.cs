@@ -254,7 +254,7 @@ namespace Welletec.Plm.AppServer.Audit
         {
             // Ids are passed as a big-endian packed array; an existing int[] is reused instead of
             // copied.
-            return DbLoodsmanSession.PROC_GetObjectsAudit(db, (ids as int[] ?? ids.ToArray()).ToBigEndian(),
+            return DbLoodsmanSession.PROC_GetObjectsAudit(db, ConvertEx.ToBigEndian(ids as int[] ?? ids.ToArray()),
                 Result.List<DtoPROC_GetObjectsAudit>).ToArray(x =>
                 new VersionSpecification() { Id = x._ID_VERSION, Type = x._TYPE, Product = x._PRODUCT, Version = x._VERSION });
         }

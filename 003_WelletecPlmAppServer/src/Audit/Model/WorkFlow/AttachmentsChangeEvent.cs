@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Welletec.Plm.AppServer.Audit.Model.Common;
-using Welletec.Plm.BLL.CommonOperations;
 using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.Audit.Model.WorkFlow

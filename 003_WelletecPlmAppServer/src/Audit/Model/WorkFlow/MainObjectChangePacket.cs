@@ -1,6 +1,5 @@
 using System.Xml;
 using Welletec.Plm.AppServer.Audit.Model.Common;
-using Welletec.Plm.BLL.CommonOperations;
 using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.Audit.Model.WorkFlow

@@ -1,11 +1,9 @@
 using System.Xml;
 using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.BLL.CommonOperations;
 using Welletec.Plm.Common.Extensions;
 using Welletec.Plm.AppServer.Metadata;
 using Welletec.Plm.DbAccess;
-using Welletec.Plm.BLL;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

@@ -1,0 +1,30 @@
+-- Object versions as the audit log names them (type, product, version), read by the wrappers DA_GetTypeProductVersion
+-- and PROC_GetObjectsAudit of DbLoodsmanSession.
+create schema if not exists dt_objects;
+
+create table if not exists dt_objects.versions (
+   id        integer primary key,
+   type_name text not null,
+   product   text not null,
+   version   text not null
+);
+
+create or replace function dt_objects.prGetTypeProductVersion(p_inIdVersion integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select v.type_name as "_TYPE", v.product as "_PRODUCT", v.version as "_VERSION"
+               from dt_objects.versions v where v.id = p_inIdVersion;
+   return cr;
+end $$;
+
+-- p_binIds: the version ids, four big-endian bytes each.
+create or replace function dt_objects.prGetObjectsAudit(p_binIds bytea, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select v.id as "_ID_VERSION", v.type_name as "_TYPE", v.product as "_PRODUCT", v.version as "_VERSION"
+               from dt_objects.versions v
+               where v.id in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16)
+                                     | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
+                              from generate_series(0, length(p_binIds) - 4, 4) i);
+   return cr;
+end $$;
