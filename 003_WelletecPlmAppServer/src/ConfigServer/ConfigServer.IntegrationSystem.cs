@@ -4,8 +4,6 @@ using Microsoft.AspNetCore.Http;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.Model;
-using Welletec.Plm.AppServer.Model.ConfigServer;
 using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.ConfigServer
