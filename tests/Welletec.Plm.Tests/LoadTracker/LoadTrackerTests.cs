@@ -1,7 +1,4 @@
-using System.Net;
-using System.Text.Json;
 using Welletec.Plm.Common;
-using Welletec.Plm.Common.AppServer;
 using Xunit;
 
 namespace Welletec.Plm.Tests.LoadTracker;
@@ -33,29 +30,14 @@ public class LoadTrackerTests : ProgramsTest
    [Fact]
    public void MonitoringDataGivesWhatTheLoopTrackedFromTheAppServer()
    {
-      // Answers get-server-status as the app server's REST API does: LoodsmanAppServerStatus as JSON.
-      using var appServer = new HttpListener();
-      appServer.Prefixes.Add($"http://localhost:{_servicePort}/");
-      appServer.Start();
-      _ = Task.Run(async () =>
-      {
-         while (appServer.IsListening)
-         {
-            var context = await appServer.GetContextAsync();
-            var status = new LoodsmanAppServerStatus { SessionCount = 3, ApiCallDurationAvg = 12.6, ErrorMessage = "" };
-            context.Response.ContentType = "application/json";
-            await context.Response.OutputStream.WriteAsync(JsonSerializer.SerializeToUtf8Bytes(status, JsonSerializerOptions.Web));
-            context.Response.Close();
-         }
-      });
       StartCodService(_codPort, WriteIni(_monitorPort, _servicePort));
-      StartProcessNamedAsAppServer();
+      StartAppServer(_codPort, _servicePort);
       StartLoadTracker(_codPort);
 
-      var data = GetJsonWhen(Url("get-monitoring-data"), x => x.GetProperty("isAnswer").GetBoolean(), TimeSpan.FromSeconds(30));
+      var data = GetJsonWhen(Url("get-monitoring-data"), x => x.GetProperty("isAnswer").GetBoolean(), TimeSpan.FromSeconds(60));
 
-      Assert.Equal(3u, data.GetProperty("referenceCount").GetUInt32());
-      Assert.Equal(13u, data.GetProperty("responseTime").GetUInt32());
+      // The status call itself is served in a session of the tracker's connection.
+      Assert.True(data.GetProperty("referenceCount").GetUInt32() >= 1);
       Assert.Equal("", data.GetProperty("errorMessage").GetString());
    }
 

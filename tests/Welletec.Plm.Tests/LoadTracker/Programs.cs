@@ -46,6 +46,14 @@ public abstract class ProgramsTest : IDisposable
    protected void StartLoadTracker(int codPort) =>
       Start("dotnet", new() { ["COD_SERVICE_URL"] = $"http://127.0.0.1:{codPort}" }, Built("006_LoadTracker", "LoadTracker.dll"));
 
+   /// <summary>The built app server (its own executable, process Welletec.Plm.AppServer) on localhost at the port.</summary>
+   protected void StartAppServer(int codPort, int port)
+   {
+      var program = Built("003_WelletecPlmAppServer", "Welletec.Plm.AppServer");
+      Start(program, new() { ["COD_SERVICE_URL"] = $"http://127.0.0.1:{codPort}" },
+         "--urls", $"http://localhost:{port}", "--contentRoot", Path.GetDirectoryName(program)!);
+   }
+
    /// <summary>A process named as the app server's (Welletec.Plm.AppServer), whose memory LoadTracker reads.</summary>
    protected void StartProcessNamedAsAppServer()
    {
