@@ -6,6 +6,7 @@ using Welletec.Plm.Common.Extensions;
 using Welletec.Plm.Common.Log;
 using System.Linq;
 using System.Xml.Serialization;
+using Mapping = Welletec.Plm.Common.Mapping;
 
 namespace Welletec.Plm.AppServer.BoReference
 {
