@@ -205,7 +205,7 @@ namespace Welletec.Plm.AppServer.Audit
             return returnValue;
         }
 
-        public static TResult ExecuteQueryWithAudit<TQuery, TResult>(DbSession db, TQuery query, Func<TQuery, TResult> executor,
+        public static TResult ExecuteQueryWithAudit<TQuery, TResult>(this DbSession db, TQuery query, Func<TQuery, TResult> executor,
             QueryAuditOptions auditOptions, Func<ObjectAccessMappingBuilder, ObjectAccessMappingBuilder> mapper)
             where TQuery: IDbQuery
         {
