@@ -9,6 +9,7 @@ using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.DbAccess;
 using AppServer.Configuration;
 using Welletec.Plm.Common;
+using Welletec.Plm.Common.Log;
 using Welletec.Plm.AppServer.Service;
 
 namespace Welletec.Plm.AppServer.ConfigServer
@@ -30,7 +31,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
         public string OutputFormat
         {
-            get => Connection.CurrentFormat;
+            get => (string)Connection.CurrentFormat;
             set => Connection.SetFormat(value);
         }
         public int ServerType
@@ -43,7 +44,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
                 {
                     case DbServerType.MsSql:
                         return 1;
-                    case DbServerType.PostgreSQL:
+                    case DbServerType.PostgreSql:
                         return 3;
                     default:
                         return 0;
@@ -139,5 +140,15 @@ namespace Welletec.Plm.AppServer.ConfigServer
         }
 
         public void SetSignSettings(string stProperty, string stValue) => DbLoodsmanSession.CVI_SetSignSettings(db, stProperty, stValue);
+
+        /// <summary>
+        /// Only an existing setting of the digital-signature group (1) can be set.
+        /// </summary>
+        public bool CanSetSignSettings(string stProperty, out string error)
+        {
+            var exists = DbLoodsmanSession.COMM_GetDBPropertiesEx(db, 1, Result.List<DtoCOMM_GetDBPropertiesEx>).Any(x => x._PARAMNAME == stProperty);
+            error = exists ? null : $"Параметр ЭП {stProperty} не найден";
+            return exists;
+        }
     }
 }

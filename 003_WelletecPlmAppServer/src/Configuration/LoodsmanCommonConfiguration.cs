@@ -31,6 +31,11 @@ public sealed class LoodsmanCommonConfiguration : CodIniConfiguration
     /// </summary>
     public string? GetGlobalScriptServiceUrl() => Ini?["GlobalScriptService:Url"];
 
+    /// <summary>
+    /// The folder of the document templates from section [Paths], key TemplatePath; null when absent.
+    /// </summary>
+    public string? GetTemplatePath() => Ini?["Paths:TemplatePath"];
+
     private static DbConnectionInfo ToConnectionInfo(string databaseName, string value)
     {
         var parts = value.Split(',', 2, StringSplitOptions.TrimEntries);

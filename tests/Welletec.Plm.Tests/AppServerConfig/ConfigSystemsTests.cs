@@ -20,7 +20,7 @@ public sealed class ConfigSystemsTests : IClassFixture<AppServerFactory>
       var services = scope.ServiceProvider;
       foreach (var contract in new[] { typeof(IConfigNotifySystemContract), typeof(INotSupportedContract),
          typeof(ITaskAttributeMetaDataContract), typeof(IViewParamsContract), typeof(IEventHandlerContract), typeof(IClientEventsContract), typeof(ICardContract),
-         typeof(IInputTemplatesContract), typeof(IDisplayOptionsContract), typeof(IIntegrationContract) })
+         typeof(IInputTemplatesContract), typeof(IDisplayOptionsContract), typeof(IIntegrationContract), typeof(IConnectionContract) })
          Assert.IsAssignableFrom(contract, services.GetRequiredService(contract));
       Assert.Same(services.GetRequiredService<MetadataCacheService>(), services.GetRequiredService<IMetadataCacheFactory>());
    }
