@@ -60,6 +60,8 @@ services.AddSingleton<DbSessionProvider>();
 // The client's connection: the login into a database of LoodsmanCommon.ini, the session's settings, the server's status.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>());
+// Uploads: a client announces a file (api/uploads) and then sends its content.
+services.AddSingleton<Welletec.Plm.AppServer.Service.Files.UploadsService>();
 
 // The metadata cache (one per database) and the configuration systems, each under its contracts.
 services.AddHttpContextAccessor();

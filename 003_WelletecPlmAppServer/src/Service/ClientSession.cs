@@ -70,6 +70,11 @@ namespace Welletec.Plm.AppServer.Service
       /// </summary>
       public ISet<Guid> Downloads { get; } = new HashSet<Guid>();
 
+      /// <summary>
+      /// Uploads started by this session for its work project.
+      /// </summary>
+      public ISet<Files.UploadId> ProjectUploads { get; } = new HashSet<Files.UploadId>();
+
       public bool IsActive { get; private set; }
 
       /// <summary>
