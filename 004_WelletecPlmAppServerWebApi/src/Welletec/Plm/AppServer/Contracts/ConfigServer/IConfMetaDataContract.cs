@@ -10,6 +10,16 @@ namespace Welletec.Plm.AppServer.Contracts.ConfigServer
     [ServiceContract]
     public interface IConfMetaDataContract
     {
+        /// <summary>
+        /// Whether inherited (typical) classes and links may be deleted from the metadata.
+        /// </summary>
+        bool CanDeleteInheritedElements { get; }
+
+        /// <summary>
+        /// Allows (true) or forbids (false) deleting inherited classes and links.
+        /// </summary>
+        void AllowDeleteInheritedElements(bool allow);
+
         [OperationContract]
         void AddAllowedTypeStateSignRole(string stTypeName, string stStateName, string stSignRole);
 
