@@ -43,6 +43,14 @@ public abstract class ProgramsTest : IDisposable
          TimeSpan.FromSeconds(20), "the COD stand-in listens");
    }
 
+   /// <summary>A stand-in of stubs/ (its project folder and dll) listening on the port.</summary>
+   protected void StartStandIn(string project, string dll, int port)
+   {
+      Start("dotnet", null, Built(project, dll), "--Port", port.ToString());
+      WaitUntil(() => { using var c = new TcpClient(); try { c.Connect(IPAddress.Loopback, port); return true; } catch (SocketException) { return false; } },
+         TimeSpan.FromSeconds(20), project + " listens");
+   }
+
    protected void StartLoadTracker(int codPort) =>
       Start("dotnet", new() { ["COD_SERVICE_URL"] = $"http://127.0.0.1:{codPort}" }, Built("006_LoadTracker", "LoadTracker.dll"));
 
