@@ -60,6 +60,8 @@ services.AddSingleton<DbSessionProvider>();
 // The client's connection: the login into a database of LoodsmanCommon.ini, the session's settings, the server's status.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>());
+// Uploads: a client announces a file (api/uploads) and then sends its content.
+services.AddSingleton<Welletec.Plm.AppServer.Service.Files.UploadsService>();
 
 // The metadata cache (one per database) and the configuration systems, each under its contracts.
 services.AddHttpContextAccessor();
@@ -76,6 +78,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICardContract, 
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplatesContract, Welletec.Plm.AppServer.ConfigServer.InputTemplateSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
