@@ -32,7 +32,7 @@ public class DownloadsControllerV1 : ApiController
     protected readonly DbSessionProvider _dbContextProvider;
     protected readonly IFileManager _fileManager;
     protected readonly ISecondaryViewSystem _secondaryViews;
-    protected readonly SecondaryViewFileProvider _secondaryViewFiles;
+    protected readonly ISecondaryViewFileProvider _secondaryViewFiles;
     protected readonly IObjectInfoContract _objectInfoSystem;
 
     private Welletec.Plm.DbAccess.DbSession DbContext => _dbContextProvider.GetAuthDbSession();
@@ -44,7 +44,7 @@ public class DownloadsControllerV1 : ApiController
         IDownloadsService downloads, 
         IFileManager fileManager, 
         ISecondaryViewSystem secondaryViews, 
-        SecondaryViewFileProvider secondaryViewFiles,
+        ISecondaryViewFileProvider secondaryViewFiles,
         IObjectInfoContract objectInfoSystem)
     {
         _dbContextProvider = dbContextProvider;

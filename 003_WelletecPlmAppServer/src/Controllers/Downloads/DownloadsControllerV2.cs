@@ -37,7 +37,7 @@ public sealed class DownloadsControllerV2 : DownloadsControllerV1
         IDownloadsService downloads,
         IFileManager fileManager,
         ISecondaryViewSystem secondaryViews,
-        SecondaryViewFileProvider secondaryViewFiles,
+        ISecondaryViewFileProvider secondaryViewFiles,
         IObjectInfoContract objectInfoSystem)
         : base(
               dbContextProvider,
