@@ -203,7 +203,12 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public void SetFormat(string stFormat) => SessionSettings.Format = stFormat ?? "";
 
-      public object CurrentFormat => SessionSettings.Format;
+      /// <summary>
+      /// A string, as ConfigServer's ConnectionSystem reads it.
+      /// </summary>
+      public string CurrentFormat => SessionSettings.Format;
+
+      object IMainSystemConnectionContract.CurrentFormat => CurrentFormat;
 
       public void SetWorkMode(string stMode, bool boEnabled)
       {
