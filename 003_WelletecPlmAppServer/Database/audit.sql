@@ -28,3 +28,19 @@ begin
                               from generate_series(0, length(p_binIds) - 4, 4) i);
    return cr;
 end $$;
+
+-- Links between object versions; DA_GetLinkVersions names the two versions of a link for the audit log.
+create table if not exists dt_objects.links (
+   id        integer primary key,
+   parent_id integer not null,
+   child_id  integer not null
+);
+
+create or replace function dt_objects.prGetLinkVersions(p_inIdLink integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select l.parent_id as "_ID_VERSION" from dt_objects.links l where l.id = p_inIdLink
+               union all
+               select l.child_id from dt_objects.links l where l.id = p_inIdLink;
+   return cr;
+end $$;

@@ -21,6 +21,18 @@ namespace Welletec.Plm.AppServer
             return executor(db.CreateQuery<DtoDA_GetTypeProductVersion>(nameof(DA_GetTypeProductVersion), MSSQL, PGSQL, parameters));
         }
 
+        /// <summary> The parent and the child version of a link, one row each. </summary>
+        public static T DA_GetLinkVersions<T>(this DbSession db, int linkId, Func<IDbQuery<DtoDA_GetLinkVersions>, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetLinkVersions @p_inIdLink = :pLinkId:";
+            const string PGSQL = "exec dt_objects.prGetLinkVersions(p_inIdLink => :pLinkId:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "pLinkId", DbType.Int32, linkId }
+            };
+            return executor(db.CreateQuery<DtoDA_GetLinkVersions>(nameof(DA_GetLinkVersions), MSSQL, PGSQL, parameters));
+        }
+
         /// <summary> ids: the version ids packed four big-endian bytes each (ConvertEx.ToBigEndian). </summary>
         public static T PROC_GetObjectsAudit<T>(this DbSession db, byte[] ids, Func<IDbQuery<DtoPROC_GetObjectsAudit>, T> executor)
         {

@@ -11,6 +11,12 @@ namespace Welletec.Plm.AppServer
         [Column] public string _VERSION { get; set; }
     }
 
+    /// <summary> One version at an end of a link (DA_GetLinkVersions). </summary>
+    internal class DtoDA_GetLinkVersions
+    {
+        [Column] public int _ID_VERSION { get; set; }
+    }
+
     /// <summary> One privilege a workflow operation granted or revoked, with the process and stage that caused it. </summary>
     internal class DtoCOMM_GetAuditPrivilegesByStages
     {

@@ -32,6 +32,12 @@ namespace Welletec.Plm.AppServer.Audit
                 Version = new VersionSpecification { Id = m.VersionId.Value },
                 Successful = true
             }).ToList();
+            foreach (var mapping in _mappings.Where(m => m.LinkId is > 0))
+                keys.AddRange(db.DA_GetLinkVersions(mapping.LinkId.Value, Result.List).Select(v => new ObjectAccess {
+                    Access = mapping.Access,
+                    Version = new VersionSpecification { Id = v._ID_VERSION },
+                    Successful = true
+                }));
             SpecifyVersions(db, keys);
             AccessList.AddRange(keys);
         }

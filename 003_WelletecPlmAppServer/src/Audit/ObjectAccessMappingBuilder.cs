@@ -23,6 +23,10 @@ namespace Welletec.Plm.AppServer.Audit
         public ObjectAccessMappingBuilder MapKey(EntityAccessType access, int versionId) =>
             AddMapping(new ObjectAccessMapping { Access = access, VersionId = versionId });
 
+        /// <summary> The parent and the child version of the link. </summary>
+        public ObjectAccessMappingBuilder MapLink(EntityAccessType access, int linkId) =>
+            AddMapping(new ObjectAccessMapping { Access = access, LinkId = linkId });
+
         /// <summary> columns: the names of the version id, type, product and version columns, in that order. </summary>
         public ObjectAccessMappingBuilder MapKeyDataSource(EntityAccessType access, params string[] columns) =>
             AddMapping(new ObjectAccessMapping { Access = access, DataSourceColumns = columns });

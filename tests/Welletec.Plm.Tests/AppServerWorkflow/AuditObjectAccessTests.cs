@@ -17,7 +17,8 @@ public class AuditObjectAccessTests
    public void AuditedQueryRecordsTheVersionsItReadsAndAFailedCallNamesItsVersionWithTheReason()
    {
       using var database = new AppServerDatabase();
-      database.Execute("insert into dt_objects.versions values (258, 'Деталь', 'P-1', '1'), (3, 'Сборка', 'A-2', '2')");
+      database.Execute("insert into dt_objects.versions values (258, 'Деталь', 'P-1', '1'), (3, 'Сборка', 'A-2', '2');"
+         + "insert into dt_objects.links values (12, 3, 258)");
       var folder = Directory.CreateTempSubdirectory().FullName;
       var ini = Path.Combine(AppContext.BaseDirectory, LoodsmanAppServerMainIni.FILE_NAME);
       File.WriteAllText(ini, $"[Log]\nSecurityLogEnable=1\nSecurityLogIncludeTags=audit.object\nSecurityLogPath={folder}\n");
@@ -35,6 +36,8 @@ public class AuditObjectAccessTests
             Assert.Throws<InvalidOperationException>(() => db.PROC_GetObjectsAudit(ConvertEx.ToBigEndian([258]),
                q => db.ExecuteQueryWithAudit<IDbQuery<DtoPROC_GetObjectsAudit>, int>(q, _ => throw new InvalidOperationException("locked"), options,
                   m => m.MapKey(EntityAccessType.Write, 258))));
+            // A link access names both versions of the link.
+            db.PROC_GetObjectsAudit([], q => db.ExecuteQueryWithAudit(q, Result.List, options, m => m.MapLink(EntityAccessType.Delete, 12)));
          }
       }
       finally
@@ -46,6 +49,8 @@ public class AuditObjectAccessTests
       var text = File.ReadAllText(Directory.GetFiles(folder, "SecurityLog_*.xml").Single());
       Assert.Contains("<Object access=\"read\" versionId=\"3\" type=\"Сборка\" product=\"A-2\" version=\"2\" successful=\"true\" />", text);
       Assert.Contains("lockId=\"7\"", text);
+      Assert.Contains("<Object access=\"delete\" versionId=\"3\" type=\"Сборка\" product=\"A-2\" version=\"2\" successful=\"true\" />", text);
+      Assert.Contains("<Object access=\"delete\" versionId=\"258\" type=\"Деталь\" product=\"P-1\" version=\"1\" successful=\"true\" />", text);
       Assert.Contains("<Object access=\"write\" versionId=\"258\" type=\"Деталь\" product=\"P-1\" version=\"1\" successful=\"false\" failureReason=\"locked\" />", text);
    }
 }

@@ -1,0 +1,9 @@
+namespace Welletec.Plm.AppServer
+{
+    /// <summary>
+    /// Row type of DbLoodsmanSession.PROC_GetAltViewTree; no caller reads a column of it yet.
+    /// </summary>
+    class DtoPROC_GetAltViewTree
+    {
+    }
+}
