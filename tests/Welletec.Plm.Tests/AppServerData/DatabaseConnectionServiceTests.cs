@@ -75,6 +75,8 @@ public class DatabaseConnectionServiceTests : IClassFixture<AppServerDatabase>
 
    public DatabaseConnectionServiceTests(AppServerDatabase database)
    {
+      // The ini files are Windows-1251, whose provider the program's start registers.
+      Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
       _name = database.Name;
       var cod = new IniCod(_name);
       _service = new DatabaseConnectionService(new LoodsmanCommonConfiguration(cod, NullLogger<LoodsmanCommonConfiguration>.Instance),
