@@ -180,6 +180,7 @@ services.ConfigureSwaggerGen(o =>
    {
       o.DocumentFilter<LoodsmanAuthAnonymousDocumentFilter>();
       o.OperationFilter<FileMediaTypeOperationFilter>();
+      o.OperationFilter<ProcessesFilterOperationFilter>();
       o.SchemaFilter<QueryFilterSchemaFilter>();
    });
 

@@ -1,7 +1,7 @@
 using Microsoft.OpenApi.Any;
 using Swashbuckle.AspNetCore.SwaggerGen;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes;
-using Welletec.Plm.AppServer.WebApi.Requests.CreateRoute;
+using Welletec.Plm.AppServer.WebApi.QueryFilters.OperatorsEnums;
 
 namespace Welletec.Plm.AppServer.Swagger.OperationFilters;
 
@@ -44,12 +44,12 @@ public class ProcessesFilterOperationFilter : IOperationFilter
                             // NumberComparisonOperator changes what the example means.
                             ["$type"] = new OpenApiString("int"),
                             ["value"] = new OpenApiInteger(10),
-                            ["operator"] = new OpenApiInteger((int)NumberComparisonOperator.GreaterThan)
+                            ["operator"] = new OpenApiInteger((int)NumericOperators.GreaterThan)
                         },
                         new OpenApiObject {
                             ["$type"] = new OpenApiString("int"),
                             ["value"] = new OpenApiInteger(20),
-                            ["operator"] = new OpenApiInteger((int)NumberComparisonOperator.LessThan)
+                            ["operator"] = new OpenApiInteger((int)NumericOperators.LessThan)
                         },
                         new OpenApiObject {
                             ["$type"] = new OpenApiString("not"),
@@ -57,7 +57,7 @@ public class ProcessesFilterOperationFilter : IOperationFilter
                             {
                                 ["$type"] = new OpenApiString("int"),
                                 ["value"] = new OpenApiInteger(15),
-                                ["operator"] = new OpenApiInteger((int)NumberComparisonOperator.Equal)
+                                ["operator"] = new OpenApiInteger((int)NumericOperators.Equal)
                             }
                         }
                     };
