@@ -174,15 +174,6 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
-// Controllers of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
-services.AddControllers().AddWebApiControllerPlugins();
-services.ConfigureSwaggerGen(o =>
-   {
-      o.DocumentFilter<LoodsmanAuthAnonymousDocumentFilter>();
-      o.OperationFilter<FileMediaTypeOperationFilter>();
-      o.OperationFilter<ProcessesFilterOperationFilter>();
-      o.SchemaFilter<QueryFilterSchemaFilter>();
-   });
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
@@ -200,7 +191,8 @@ services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
    .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])
    .AllowAnyHeader().AllowAnyMethod().AllowCredentials()));
 
-services.AddControllersWithViews();
+// The controllers, with those of the backend plugins (WebLoodsmanPlugins/BackendPlugins beside the working folder).
+services.AddControllersWithViews().AddWebApiControllerPlugins();
 services.AddApiVersioning(o =>
       {
          o.DefaultApiVersion = new ApiVersion(1, 0);
@@ -218,6 +210,10 @@ services.AddSwaggerGen(o =>
          o.SwaggerDoc($"v{version}", new OpenApiInfo { Title = "Welletec.Plm.AppServer", Version = $"{version}.0" });
       o.DocumentFilter<Welletec.Plm.AppServer.WebApi.Attributes.IgnoreApiExceptVersionToDocumentFilter>();
       o.SchemaFilter<Welletec.Plm.AppServer.WebApi.Attributes.SwaggerFlagsSchemaFilter>();
+      o.DocumentFilter<LoodsmanAuthAnonymousDocumentFilter>();
+      o.OperationFilter<FileMediaTypeOperationFilter>();
+      o.OperationFilter<ProcessesFilterOperationFilter>();
+      o.SchemaFilter<QueryFilterSchemaFilter>();
       // The contracts' own copies of workflow enums (namespace AppServer.*) share names with 004's: their schemas get a prefix.
       var defaultSchemaId = o.SchemaGeneratorOptions.SchemaIdSelector;
       o.CustomSchemaIds(t => (t.Namespace?.StartsWith("AppServer.") == true ? "AppServer." : "") + defaultSchemaId(t));
