@@ -175,6 +175,11 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
+// The workflow systems: auto-operations (the script service's facade, which checks a handler, once it is registered)
+// and the repository of their descriptions.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IAutoOperationContract>(sp => new Welletec.Plm.AppServer.WorkFlow.AutoOperationSystem(
+   sp.GetRequiredService<DbSessionProvider>(), sp.GetService<GSSFacade>(), sp.GetService<Microsoft.AspNetCore.Http.IHttpContextAccessor>()));
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.AutoOperationDescriptionsRepository>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

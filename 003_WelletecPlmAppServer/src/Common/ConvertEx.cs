@@ -62,7 +62,7 @@ namespace Welletec.Plm.AppServer.Common
         /// </summary>
         /// <param name="paramValue">преобразуемое значение</param>
         /// <param name="paramName">имя входного параметра</param>
-        public static int CheckIntParameter(object paramValue, string paramName)
+        public static int CheckIntParameter(this object paramValue, string paramName)
         {
             // The MinValue start is only returned if ThrowInvalidArgumentType returns without
             // throwing.
@@ -86,7 +86,7 @@ namespace Welletec.Plm.AppServer.Common
         /// </summary>
         /// <param name="paramValue">преобразуемое значение</param>
         /// <param name="paramName">имя входного параметра</param>
-        public static int? CheckNullableIntParameter(object paramValue, string paramName)
+        public static int? CheckNullableIntParameter(this object paramValue, string paramName)
         {
             int? result = null;
             try
@@ -184,7 +184,7 @@ namespace Welletec.Plm.AppServer.Common
         /// </summary>
         /// <param name="paramValue">преобразуемое значение</param>
         /// <param name="paramName">имя входного параметра</param>
-        public static DateTime? CheckNullableDateParameter(object paramValue, string paramName)
+        public static DateTime? CheckNullableDateParameter(this object paramValue, string paramName)
         {
             DateTime result;
             double floatDate;
@@ -270,7 +270,7 @@ namespace Welletec.Plm.AppServer.Common
         /// </summary>
         /// <param name="paramValue">преобразуемое значение</param>
         /// <param name="paramName">имя входного параметра</param>
-        public static Guid? CheckNullableGuidParameter(string paramValue, string paramName)
+        public static Guid? CheckNullableGuidParameter(this string paramValue, string paramName)
         {
             Guid? result = default(Guid?);
             try
