@@ -172,6 +172,10 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The import of packages (api/DataImport): each import runs in the background in its own database session and transaction.
+services.AddSingleton<AppServer.Import.ImportService>();
+services.AddSingleton<AppServer.Import.IImportService>(sp => sp.GetRequiredService<AppServer.Import.ImportService>());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDataImportContract, Welletec.Plm.AppServer.Import.DataImportSystem>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 
