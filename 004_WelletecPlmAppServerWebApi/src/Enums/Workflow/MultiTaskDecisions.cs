@@ -13,6 +13,13 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         Complete,
 
         [Display(Name = "На доработку")]
-        Rejected
+        Rejected,
+
+        // The names the workflow business logic (003 WorkFlow/WFBL) gives the same decisions;
+        // IsValidationStage (every worker decided, the stage is to be completed) has no code above.
+        Agreed = Complete,
+        Completed = Complete,
+        Return = Rejected,
+        IsValidationStage
     }
 }

@@ -36,6 +36,15 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         /// Нарушение предельного срока этапа
         /// </summary>
         [Display(Name = "Нарушение предельного срока этапа")]
-        TimeLimitViolation = 4
+        TimeLimitViolation = 4,
+
+        // The names the workflow business logic (003 WorkFlow/WFBL) gives the same links;
+        // NoTransition is no link (-1, as SeqTypeCode.Unknown).
+        Echo = Direct,
+        Origin = Reverse,
+        Insignificant = Yes,
+        Significant = No,
+        TimeLimit = TimeLimitViolation,
+        NoTransition = -1
     }
 }

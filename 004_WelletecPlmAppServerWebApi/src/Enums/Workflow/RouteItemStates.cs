@@ -33,6 +33,38 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
 
         CompleteWithNoBranch,
 
-        SuspendedAndProcessStopped
+        SuspendedAndProcessStopped,
+
+        // The names the workflow business logic (003 WorkFlow/WFBL) gives the same codes.
+        NotStarted = None,
+        rsReadyToStart = None,
+        Started = Given,
+        Assigned = Given,
+        SignOn = Given,
+        Ready = Given,
+        Performing = InProgress,
+        Performed = InProgress,
+        AtWork = InProgress,
+        Intermediate = InProgress,
+        Agreed = Complete,
+        Complited = Complete,
+        Paused = Suspended,
+        Refused = Rejected,
+        Refusal = Rejected,
+        Rework = Postponed,
+        Return = RejectedAndRollback,
+        Frozen = RejectedAndRollback,
+        RejectedWork = RejectedAndRollback,
+        Waiting = CompleteWithNoBranch,
+        Canceled = SuspendedAndProcessStopped,
+        Cancelled = SuspendedAndProcessStopped,
+
+        // States the workflow business logic names that have no code among 0-10 above.
+        Approval = 11,
+        Approvingprocess,
+        Agreement,
+        Agreementprocess,
+        rsFinishedWithError,
+        rsRejectedWithError
     }
 }

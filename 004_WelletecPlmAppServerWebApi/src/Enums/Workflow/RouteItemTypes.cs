@@ -15,6 +15,21 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         AutoOperation = 5,
         AutoOperationWait = 6,
         MultiTask = 7,
-        SimpleTask = 8
+        SimpleTask = 8,
+
+        // The names the workflow business logic (003 WorkFlow/WFBL) gives the same types; Return
+        // and LogicalOperationStage are the other two rollback targets beside Stage (types 1, 2, 7,
+        // as RouteItemsSystem rolls back to).
+        RootItem = Operation,
+        Activity = Stage,
+        Task = Stage,
+        SubProcess = SubFlow,
+        Subflow = SubFlow,
+        Return = SubFlow,
+        ExclusiveGateway = AutoOperationCondition,
+        OperationWaiting = AutoOperationWait,
+        AutoOperationWaitComplect = AutoOperationWait,
+        Multitask = MultiTask,
+        LogicalOperationStage = MultiTask
     }
 }

@@ -13,6 +13,8 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         SubFlow = RouteItemTypes.SubFlow,
 
         [Display(Name = "Мультизадача")]
-        MultiTask = RouteItemTypes.MultiTask
+        MultiTask = RouteItemTypes.MultiTask,
+
+        MultiCard = RouteItemTypes.MultiTask
     }
 }

@@ -127,18 +127,18 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers
                             // notification is sent.
                             if (result != 0)
                             {
-                                _workflowNotificationService.SendMessageDoStartStage(itemId: routeItemId, itemType, routeId: routeId);
+                                _workflowNotificationService.SendMessageDoStartStage(idItem: routeItemId, itemType, routeId: routeId);
                                 _workflowNotificationService.SendNotification(notificationType: WorkflowNotificationTypes.nt46_multitask_performed,
-                                    iDRoute: routeId,
-                                    iDObject: routeItemId);
+                                    routeId: routeId,
+                                    stageId: routeItemId);
                             }
                             // The multitask check runs even when the state change returned zero.
                             // Only a result of 1 hands over to the next stage.
                             var checkMultitask = await _checkMultiTaskService.CheckMultiTask(routeId, routeItemId, "Выполнено автоматически после перевода мультизадания в состояние \"Выполняется\"", ct);
                             if (checkMultitask == 1)
                             {
-                                var startNextStageCommand2 = new StartNextStageInternalCommand(routeId, routeItemId, StagesTransitionTypes.Direct);
-                                await _workflowMediator.SendAsync(startNextStageCommand2, ct);
+                                var startNextStageCommand3 = new StartNextStageInternalCommand(routeId, routeItemId, StagesTransitionTypes.Direct);
+                                await _workflowMediator.SendAsync(startNextStageCommand3, ct);
                             }
                         }
                         else
@@ -149,10 +149,10 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers
                             var result = await _workflowMediator.SendAsync<int>(setStatusCommand, ct);
                             if (result != 0)
                             {
-                                _workflowNotificationService.SendMessageDoStartStage(itemId: routeItemId, itemType, routeId: routeId);
+                                _workflowNotificationService.SendMessageDoStartStage(idItem: routeItemId, itemType, routeId: routeId);
                                 _workflowNotificationService.SendNotification(notificationType: WorkflowNotificationTypes.nt1_TaskConsider,
-                                    iDRoute: routeId,
-                                    iDObject: routeItemId);
+                                    routeId: routeId,
+                                    stageId: routeItemId);
                             }
                         }
                         return;
@@ -167,8 +167,8 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers
                             return;
                         }
                         _workflowNotificationService.SendNotification(notificationType: WorkflowNotificationTypes.nt1_TaskConsider,
-                            iDRoute: routeId,
-                            iDObject: routeItemId);
+                            routeId: routeId,
+                            stageId: routeItemId);
                         return;
                     case RouteItemStates.Agreement:
 
@@ -181,8 +181,8 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers
                             return;
                         }
                         _workflowNotificationService.SendNotification(notificationType: WorkflowNotificationTypes.nt1_TaskConsider,
-                            iDRoute: routeId,
-                            iDObject: routeItemId);
+                            routeId: routeId,
+                            stageId: routeItemId);
                         return;
                     // An agreed item is finished, so it only hands over. The chosen-stages path is
                     // used only for a Stage whose NextStep is positive.

@@ -8,7 +8,6 @@ using Welletec.Plm.AppServer.WorkFlow.WFBL.Services;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Plm.AppServer.Common.Logging;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 
 namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers;

@@ -7,7 +7,6 @@ using Welletec.Plm.AppServer.WorkFlow.WFBL.Services;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Welletec.Plm.AppServer.Common.Logging;
 using Welletec.Plm.AppServer.WebApi.Controllers.RouteItems;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
@@ -133,7 +132,7 @@ public sealed class SetItemStateInternalExHandler : IWorkflowAsyncHandler<SetIte
             // is completed or cancelled.
             if (newState is RouteItemStates.Complited or RouteItemStates.Cancelled &&
                 !childProcess.IsTypical &&
-                childProcess.State == global::AppServer.Contracts.Enums.Workflow.ProcessStates.Working &&
+                (global::AppServer.Contracts.Enums.Workflow.ProcessStates)childProcess.State == global::AppServer.Contracts.Enums.Workflow.ProcessStates.Working &&
                 childProcess.Id > 0)
             {
                 var command1 = new SetStateOfProcessCommand(childProcess.Id, global::AppServer.Contracts.Enums.Workflow.ProcessStates.Canceled);

@@ -11,6 +11,7 @@ using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories.Models;
 using CSharpFunctionalExtensions;
+using IOrgStructureContract = Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract;
 namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories;
 
 public sealed class RouteItemUsersRepository

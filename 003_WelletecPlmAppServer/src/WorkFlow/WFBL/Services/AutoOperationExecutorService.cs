@@ -69,7 +69,7 @@ public sealed class AutoOperationExecutorService
     /// Runs the stage's handlers for this event and order in ascending OrderNumber and stops at the
     /// first one that returns false. A negative event code, or no handlers at all, yields true.
     /// </summary>
-    public async Task<bool> ExecuteStageHandler(int stageId, WorkflowStageHandlerCodes type, WorkflowHandlerTypes order, int idRoute, BaseStageEventParameter eventParameter, CancellationToken ct = default)
+    public async Task<bool> ExecuteStageHandler(int stageId, WorkflowStageHandlerCodes type, WorkflowHandlerTypes order, int idRoute, BaseStageEventParameter eventParameter = null, CancellationToken ct = default)
     {
         var result = true;
         
@@ -147,7 +147,7 @@ public sealed class AutoOperationExecutorService
     /// handlers, the result is true.
     /// </summary>
     public async Task<bool> RepeatedExecBPHandlers(int routeId, WorkflowRouteHandlerCodes typeOrCodeEvent, WorkflowHandlerTypes beforeOfAfter,
-        BaseRouteEventParameter eventParameter, CancellationToken ct = default)
+        BaseRouteEventParameter eventParameter = null, CancellationToken ct = default)
     {
         var result = true;
 
@@ -270,7 +270,7 @@ public sealed class AutoOperationExecutorService
         // Guid.Parse throws if the current session is not a GUID string.
         var session = Guid.Parse(_mainSystemConnectionContract.CurrentSession);
 
-        var userLogin = _mainSystemConnectionContract.CurrentUser;
+        var userLogin = _mainSystemConnectionContract.CurrentUser?.ToString();
         var currentDatabase = _mainSystemConnectionContract.CurrentBase;
 
         var userData = JsonSerializer.Serialize(contextData, jsonSerializerOptions);

@@ -1,7 +1,6 @@
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.Controllers.RouteItems;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems;
-using Welletec.Plm.AppServer.WebApi.EndpointContracts.DTO.RouteItem;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers;

@@ -66,7 +66,7 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services
 
             // The contract receives dbName and objectId exactly as given, not the resolved values
             // held in createArgs.
-            var routeId = _bPContract.CreateNewProcessBy(dbName, objectId, routeName, typicalRouteId);
+            var routeId = (int)_bPContract.CreateNewProcessBy(dbName, objectId, routeName, typicalRouteId);
 
             // A result of zero or less skips the After handlers and is returned to the caller
             // unchanged.

@@ -1,6 +1,5 @@
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
-using Welletec.Plm.AppServer.WebApi.Repositories.WorkFlow;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Handlers;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories;
 

@@ -13,6 +13,8 @@ using Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories;
 using CSharpFunctionalExtensions;
 using System.Threading;
 using WorkflowStageHandlerCodes = Welletec.Plm.AppServer.WorkFlow.WFBL.Enums.WorkflowStageHandlerCodes;
+using LimitPointTypes = AppServer.Contracts.Enums.Workflow.LimitPointTypes;
+using ProcessStates = AppServer.Contracts.Enums.Workflow.ProcessStates;
 
 namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services;
 

@@ -1,4 +1,3 @@
-using Welletec.Plm.AppServer.WorkFlow.WFBL.Contracts.Checks;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.RouteItems;

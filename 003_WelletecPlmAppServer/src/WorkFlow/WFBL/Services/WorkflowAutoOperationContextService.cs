@@ -2,7 +2,6 @@ using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.WebApi;
 using Welletec.Plm.AppServer.WebApi.Controllers.Routes;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
-using Welletec.Plm.AppServer.WebApi.Enums.Routes;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Enums;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Models;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Models.StageEventParameters;

@@ -11,5 +11,12 @@ public enum ProcessStates
 
     Suspended,
 
-    Completed
+    Completed,
+
+    // The names the workflow business logic (003 WorkFlow/WFBL) gives the same states; a
+    // cancelled process is stopped (BProcStates.Frozen).
+    procsRunning = Active,
+    Working = Active,
+    InProgress = Active,
+    Canceled = Suspended
 }

@@ -980,6 +980,12 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
         void InsUpdStageIntoBP(object stTask, object inCriticalTerm, object dtDatePlan, object inCanControl, object inActive, object inIdRole, object inIdUser, object inIdBProc, object inCanTransform, ref object inIdStage, object inTimeConstraint, object inFromBPStart);
+
+        /// <summary>
+        /// InsUpdStageIntoBP with typed values and the executor's user group; stageId comes back
+        /// as the stored stage's id.
+        /// </summary>
+        void InsUpdStageIntoBP2(string taskText, int? criticalTerm, DateTime? datePlan, bool? canControl, bool? isActive, int? postId, int? userId, int? routeId, bool? canTransform, ref object stageId, int? timeConstraint, global::AppServer.Contracts.Enums.Workflow.LimitPointTypes? fromBPStart, int? userGroupId);
         #endregion
         #region Процедура
         /// <summary>
@@ -1445,6 +1451,11 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
         int AddMultiTaskWorkerEx(int stageId, object userId, object positionId, object signRoleId, bool checkAppointerWorkers, bool checkSignRole);
+
+        /// <summary>
+        /// AddMultiTaskWorkerEx with the worker's user group (any of the ids may be null).
+        /// </summary>
+        int AddMultiTaskWorkerEx2(int stageId, object userId, object positionId, object signRoleId, bool checkAppointerWorkers, bool checkSignRole, object groupId);
         
         /// <summary>
         /// Removes the worker given by workerId.
@@ -1458,6 +1469,11 @@ namespace Welletec.Plm.AppServer.Contracts.WorkFlow
         /// </summary>
         [System.ServiceModel.OperationContractAttribute()]
         void SetMultiTaskWorkerUserPosition(int workerId, object userId, object positionId);
+
+        /// <summary>
+        /// SetMultiTaskWorkerUserPosition with the worker's user group.
+        /// </summary>
+        void SetMultiTaskWorkerUserPositionGroup(int workerId, object userId, object positionId, object groupId);
         
         /// <summary>
         /// signRoleId is typed object, so it may be sent as null.
