@@ -1,5 +1,6 @@
--- What the import of a package writes (DbLoodsmanSession.Import.cs and PROC_NewLink): new object versions with their
--- state, attribute values and files, and the links between versions with their type and quantities.
+-- What the import of a package writes (DbLoodsmanSession.Import.cs, PROC_NewLink, PROC_AddLinkAttrValue and
+-- PROC_GrantRightsForObject): new object versions with their state, attribute values, files and users' rights, and the
+-- links between versions with their type, quantities and attribute values.
 create schema if not exists dt_links;
 
 create sequence if not exists dt_objects.versions_id_seq owned by dt_objects.versions.id;
@@ -74,3 +75,46 @@ begin
            (select t.id from md_types.link_types t where t.name = link_name), minquantity, maxquantity, measure, unit)
    returning id into idlink;
 end $$;
+
+-- PROC_AddLinkAttrValue: the value of an attribute (by name) of a link. This form keeps no work project (lock_id) and
+-- checks no rules (check_rules).
+create schema if not exists dt_attributes;
+
+create table if not exists dt_objects.link_attr_values (
+   id_link    integer not null references dt_objects.links (id),
+   id_attr    integer not null,
+   value      text,
+   content    bytea,
+   is_unicode smallint not null default 0,
+   unit       text,
+   guid       text,
+   primary key (id_link, id_attr)
+);
+
+create or replace function dt_attributes.praddlinkattrvalue(idlink integer, sattribute text, sattr_value text, image_value bytea,
+   p_biIsUnicode smallint, idunit text, guid text, lock_id integer, check_rules integer) returns void language plpgsql as $$
+declare
+   v_attr integer := (select a.id from md_types.attributes a where a.name = sattribute);
+begin
+   if v_attr is null then
+      raise exception 'Атрибут [%] не найден.', sattribute;
+   end if;
+   insert into dt_objects.link_attr_values (id_link, id_attr, value, content, is_unicode, unit, guid)
+   values (idlink, v_attr, sattr_value, image_value, coalesce(p_biIsUnicode, 0), idunit, guid);
+end $$;
+
+-- PROC_GrantRightsForObject: the rights of a user on a version (privileges 0 none, 1 read, 2 read and write, 3 full).
+create schema if not exists dt_access;
+
+create table if not exists dt_access.version_users (
+   id_version integer not null references dt_objects.versions (id),
+   id_user    integer not null,
+   privileges integer not null,
+   primary key (id_version, id_user)
+);
+
+create or replace function dt_access.prgrantrightsforobject(p_inidversion integer, p_iniduser integer, p_inprivileges integer)
+returns void language sql as $$
+   insert into dt_access.version_users (id_version, id_user, privileges) values (p_inidversion, p_iniduser, p_inprivileges)
+   on conflict (id_version, id_user) do update set privileges = excluded.privileges
+$$;

@@ -27,11 +27,11 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
    {
       _db = db;
       var hash = Convert.ToHexString(PasswordHash.CreateFromPassword("secret").ComputeHash());
-      db.Execute("truncate dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_objects.versions;" +
+      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_users, dt_objects.versions;" +
          "insert into md_types.users (name, status, auth_data) values ('ivanov', 0, '\\x" + hash + "') on conflict do nothing;" +
          "insert into md_types.types (id, name, is_document) values (1, 'Assembly', 0), (2, 'Drawing', 1) on conflict do nothing;" +
          "insert into md_types.link_types (id, name) values (5, 'Consists of') on conflict do nothing;" +
-         "insert into md_types.attributes (id, name) values (7, 'Mass') on conflict do nothing");
+         "insert into md_types.attributes (id, name) values (7, 'Mass'), (8, 'Позиция') on conflict do nothing");
       _factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(db.Name)) };
       _client = _factory.CreateClient();
       _client.DefaultRequestHeaders.Add("web-loodsman-session", "import-1");
@@ -46,12 +46,13 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
    public void Dispose() => _factory.Dispose();
 
    [Fact]
-   public async Task Package_ProductWithFileAndLinkToDocument_Written()
+   public async Task Package_ProductWithFileRightsAndLinkToDocument_Written()
    {
       var info = await Import(
          "<Product Name=\"Корпус\" Type=\"Assembly\" pID=\"p1\"><Version Number=\"1\" State=\"Проектирование\" uID=\"v1\">" +
          "<Attribute Name=\"Mass\" Value=\"2,5\"/><File FileName=\"f1.dwg\" Name=\"Корпус.dwg\" Path=\"Чертежи\" CRC=\"12345\"/>" +
-         "<Links LinkName=\"Consists of\"><LinkVersion sID=\"l1\" uIDVer=\"v2\" MinQuantity=\"1\" MaxQuantity=\"2\"/></Links></Version></Product>" +
+         "<Rights><User Name=\"ivanov\" Rights=\"write\"/></Rights><Links LinkName=\"Consists of\"><LinkVersion sID=\"l1\" uIDVer=\"v2\" " +
+         "MinQuantity=\"1\" MaxQuantity=\"2\"><Attribute Name=\"Позиция\" Value=\"3\"/></LinkVersion></Links></Version></Product>" +
          Drawing);
 
       Assert.Equal((1, "", 3, 3), (info.GetProperty("status").GetInt32(), info.GetProperty("log").GetString(),
@@ -62,6 +63,8 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
          "l.max_quantity from dt_objects.links l join dt_objects.versions p on p.id = l.parent_id join dt_objects.versions c on c.id = l.child_id"));
       Assert.Equal(["Корпус.dwg|f1.dwg|Чертежи|12345"], Rows("select name || '|' || file_name || '|' || path || '|' || crc from dt_objects.files"));
       Assert.Equal(["7|2,5"], Rows("select id_attr || '|' || value from dt_objects.attr_values"));
+      Assert.Equal(["8|3"], Rows("select id_attr || '|' || value from dt_objects.link_attr_values"));
+      Assert.Equal(["ivanov|2"], Rows("select u.name || '|' || r.privileges from dt_access.version_users r join md_types.users u on u.id = r.id_user"));
    }
 
    /// <summary>

@@ -10,6 +10,7 @@ using Microsoft.Extensions.Logging;
 using Welletec.Plm.AppServer;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Import;
+using Welletec.Plm.AppServer.Metadata;
 using Welletec.Plm.AppServer.Metadata.Cache;
 using Welletec.Plm.AppServer.Service;
 using Welletec.Plm.DbAccess;
@@ -20,7 +21,8 @@ namespace AppServer.Import
    /// Runs each import in the background, in a database session of its own (to the database of the client that started
    /// it, as the client's user) and in one transaction: all of the package is written, or nothing. The package's
    /// ObjectList holds Product and Document elements; each of their versions becomes an object version with its
-   /// attributes and files, then the links of each version are made to the versions of the package they name.
+   /// attributes, files and users' rights, then the links of each version are made to the versions of the package they
+   /// name. The rights of roles and departments are not taken: the database holds no organisation structure yet.
    /// </summary>
    internal sealed class ImportService : IImportService
    {
@@ -173,12 +175,19 @@ namespace AppServer.Import
          }
          foreach (var file in version.Files ?? [])
             db.PROC_ImportFile(id, file.Name, file.FileName, file.Path, file.CrcSpecified ? file.Crc : null);
+         foreach (var rights in version.Rights?.OfType<UserRights>() ?? [])
+         {
+            var user = metadata.Subjects.EnsureInitialized(db).Values.FirstOrDefault(x => x.Type == SubjectType.User && x.Name == rights.Name);
+            if (user == null)
+               Error.ThrowUserNotFound(rights.Name);
+            db.PROC_GrantRightsForObject(id, user.Id, (int)rights.Rights);
+         }
          return id;
       }
 
       /// <summary>
-      /// A link from the version to a version of the package; the versions are named by their ids in the package. The
-      /// database refuses a link type it does not have.
+      /// A link from the version to a version of the package, with its attributes; the versions are named by their ids in
+      /// the package. The database refuses a link type or an attribute it does not have.
       /// </summary>
       private static void ImportLink(DbSession db, int lockId, Dictionary<string, int> versionIds,
          string parentId, string linkName, LinkVersion link)
@@ -190,7 +199,9 @@ namespace AppServer.Import
          }
          if (link.MinQuantity > link.MaxQuantity)
             Error.WrongLinkQuantity();
-         db.PROC_NewLink(parent, null, null, null, child, null, null, null, linkName, link.MinQuantity, link.MaxQuantity, link.MUnit, link.Measure, 0, lockId);
+         var id = db.PROC_NewLink(parent, null, null, null, child, null, null, null, linkName, link.MinQuantity, link.MaxQuantity, link.MUnit, link.Measure, 0, lockId);
+         foreach (var value in link.Attributes ?? [])
+            db.PROC_AddLinkAttrValue(id, value.Name, value.Value, value.Content, false, value.MUnit, value.Guid, 0, lockId);
       }
 
       private static T Read<T>(XmlSerializer serializer, XElement element)
