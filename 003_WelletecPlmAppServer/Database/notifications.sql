@@ -153,3 +153,152 @@ begin
       select id_user as "_USER_ID", role as "_ROLE" from allowed where role <> 0 order by id_user;
    return cr;
 end $$;
+
+-- What the workflow notifications read (WFNotifyDataProvider): a process (route) with its owner and auditors, its
+-- stages with their executors (a user, or a role: dt_wf.roles with its users), and the object versions attached
+-- to the process or to a stage. The process's columns include those Database/workflow.sql names.
+create schema if not exists dt_wf;
+create table if not exists dt_wf.routes (
+   id          serial primary key,
+   name        text not null,
+   is_typical  integer not null default 0,
+   wf_state    integer not null default 0,
+   id_owner    integer,
+   date_create timestamp default localtimestamp,
+   pdm_id      integer,
+   date_start  timestamp
+);
+create table if not exists dt_wf.roles (
+   id   serial primary key,
+   name text not null
+);
+create table if not exists dt_wf.role_users (
+   id_role integer not null references dt_wf.roles (id) on delete cascade,
+   id_user integer not null,
+   primary key (id_role, id_user)
+);
+create table if not exists dt_wf.stages (
+   id                  serial primary key,
+   id_route            integer not null references dt_wf.routes (id) on delete cascade,
+   state               integer not null default 0,
+   task                text not null default '',
+   critical_term       integer,
+   date_execution_plan timestamp,
+   time_plan           integer,
+   from_bp_start       integer not null default 0,
+   date_send           timestamp,
+   date_start          timestamp
+);
+create table if not exists dt_wf.stage_executors (
+   id_stage  integer not null references dt_wf.stages (id) on delete cascade,
+   id_user   integer,
+   id_role   integer references dt_wf.roles (id),
+   sign_role text
+);
+create table if not exists dt_wf.auditors (
+   id_route integer not null references dt_wf.routes (id) on delete cascade,
+   id_user  integer not null,
+   primary key (id_route, id_user)
+);
+create table if not exists dt_wf.route_docs (
+   id_route   integer not null references dt_wf.routes (id) on delete cascade,
+   id_version integer not null,
+   primary key (id_route, id_version)
+);
+create table if not exists dt_wf.stage_docs (
+   id_stage   integer not null references dt_wf.stages (id) on delete cascade,
+   id_version integer not null,
+   primary key (id_stage, id_version)
+);
+
+create or replace function dt_wf.prGetBPInfo(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select r.id as "_ID_ROUTE", r.name as "_ROUTENAME", r.id_owner as "_ID_OWNER", u.name as "_OWNERNAME",
+             u.fullname as "_OWNER_FULLNAME", r.date_create as "_DATE_CREATE", r.pdm_id as "_PDM_ID",
+             r.wf_state as "_WF_STATE", r.is_typical as "_IS_TYPICAL", r.date_start as "_DATE_START"
+      from dt_wf.routes r left join md_types.users u on u.id = r.id_owner
+      where r.id = p_inIdBProc;
+   return cr;
+end $$;
+
+-- One row per executor of the stage (a stage without executors gives one row with none).
+create or replace function dt_wf.prGetInfoAboutStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID_OPERATION", s.id_route as "_ID_ROUTE", s.task as "_TASK", s.critical_term as "_CRITICALTERM",
+             s.date_execution_plan as "_DATE_EXECUTION_PLAN", s.date_send as "_DATE_SEND", s.date_start as "_DATE_START",
+             s.state as "_STATE", e.id_role as "_ID_ROLE", r.name as "_ROLE_NAME", e.id_user as "_ID_USER",
+             u.name as "_USER_NAME", u.fullname as "_USER_FULLNAME", s.time_plan as "_TIME_PLAN",
+             s.from_bp_start as "_FROM_BPSTART", e.sign_role as "_SIGNROLE_NAME"
+      from dt_wf.stages s
+         left join dt_wf.stage_executors e on e.id_stage = s.id
+         left join dt_wf.roles r on r.id = e.id_role
+         left join md_types.users u on u.id = e.id_user
+      where s.id = p_inIdStage;
+   return cr;
+end $$;
+
+-- One row per executor of each stage of the process, stage by stage.
+create or replace function dt_wf.prGetRouteTasks(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID_OPERATION", s.state as "_STATE", e.id_role as "_ID_ROLE", r.name as "_ROLENAME",
+             e.id_user as "_ID_USER", u.name as "_USERNAME", u.fullname as "_USER_FULLNAME", s.task as "_TASK",
+             s.date_send as "_DATE_SEND", s.date_start as "_DATE_START", s.time_plan as "_TIME_PLAN"
+      from dt_wf.stages s
+         left join dt_wf.stage_executors e on e.id_stage = s.id
+         left join dt_wf.roles r on r.id = e.id_role
+         left join md_types.users u on u.id = e.id_user
+      where s.id_route = p_inIdBProc
+      order by s.id;
+   return cr;
+end $$;
+
+create or replace function dt_wf.prGetBProcAuditors(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select a.id_user as "_ID_USER", u.name as "_USERNAME", u.fullname as "_FULLNAME", u.mail as "_MAIL"
+      from dt_wf.auditors a join md_types.users u on u.id = a.id_user
+      where a.id_route = p_inIdBProc order by u.name;
+   return cr;
+end $$;
+
+create or replace function dt_wf.prGetUserListForRole(p_inIdRole integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", u.mail as "_MAIL", u.status as "_STATUS"
+      from dt_wf.role_users ru join md_types.users u on u.id = ru.id_user
+      where ru.id_role = p_inIdRole order by u.name;
+   return cr;
+end $$;
+
+create or replace function md_types.prGetUserListForGroup(p_inIdGroup integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME"
+      from md_types.group_users g join md_types.users u on u.id = g.id_user
+      where g.id_group = p_inIdGroup order by u.name;
+   return cr;
+end $$;
+
+-- The versions attached to a process, and to a stage, with their type and state.
+create or replace function dt_wf.prGetAttachDocListIntoBP(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
+             s.name as "_PDM_STATE"
+      from dt_wf.route_docs d join dt_objects.versions v on v.id = d.id_version left join md_types.states s on s.id = v.id_state
+      where d.id_route = p_inIdBProc order by v.id;
+   return cr;
+end $$;
+
+create or replace function dt_wf.prGetAttachDocListIntoStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
+             s.name as "_PDM_STATE"
+      from dt_wf.stage_docs d join dt_objects.versions v on v.id = d.id_version left join md_types.states s on s.id = v.id_state
+      where d.id_stage = p_inIdStage order by v.id;
+   return cr;
+end $$;

@@ -87,5 +87,96 @@ namespace Welletec.Plm.AppServer
          };
          return executor(db.CreateQuery<DtoWFV_GetUsersAndRolesForNotify>(nameof(WFV_GetUsersAndRolesForNotify), MSSQL, PGSQL, parameters));
       }
+
+      public static T WFV_GetBPInfo<T>(this DbSession db, int idBProc, Func<IDbQuery<DtoWFV_GetBPInfo>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetBPInfo @p_inIdBProc = :pIdBProc:";
+         const string PGSQL = "exec dt_wf.prGetBPInfo(p_inIdBProc => :pIdBProc:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdBProc", DbType.Int32, idBProc }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetBPInfo>(nameof(WFV_GetBPInfo), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> One row per executor of the stage. </summary>
+      public static T WFV_GetInfoAboutStage<T>(this DbSession db, int idStage, Func<IDbQuery<DtoWFV_GetInfoAboutStage>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetInfoAboutStage @p_inIdStage = :pIdStage:";
+         const string PGSQL = "exec dt_wf.prGetInfoAboutStage(p_inIdStage => :pIdStage:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdStage", DbType.Int32, idStage }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetInfoAboutStage>(nameof(WFV_GetInfoAboutStage), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> One row per executor of each stage of the process. </summary>
+      public static T WFV_GetRouteTasks<T>(this DbSession db, int idBProc, Func<IDbQuery<DtoWFV_GetRouteTasks>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetRouteTasks @p_inIdBProc = :pIdBProc:";
+         const string PGSQL = "exec dt_wf.prGetRouteTasks(p_inIdBProc => :pIdBProc:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdBProc", DbType.Int32, idBProc }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetRouteTasks>(nameof(WFV_GetRouteTasks), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetBProcAuditors<T>(this DbSession db, int idBProc, Func<IDbQuery<DtoWFV_GetBProcAuditors>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetBProcAuditors @p_inIdBProc = :pIdBProc:";
+         const string PGSQL = "exec dt_wf.prGetBProcAuditors(p_inIdBProc => :pIdBProc:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdBProc", DbType.Int32, idBProc }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetBProcAuditors>(nameof(WFV_GetBProcAuditors), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetUserListForRole<T>(this DbSession db, int idRole, Func<IDbQuery<DtoWFV_GetUserListForRole>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetUserListForRole @p_inIdRole = :pIdRole:";
+         const string PGSQL = "exec dt_wf.prGetUserListForRole(p_inIdRole => :pIdRole:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdRole", DbType.Int32, idRole }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetUserListForRole>(nameof(WFV_GetUserListForRole), MSSQL, PGSQL, parameters));
+      }
+
+      public static T CVI_GetUserListForGroup<T>(this DbSession db, int idGroup, Func<IDbQuery<DtoCVI_GetUserListForGroup>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetUserListForGroup @p_inIdGroup = :pIdGroup:";
+         const string PGSQL = "exec md_types.prGetUserListForGroup(p_inIdGroup => :pIdGroup:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdGroup", DbType.Int32, idGroup }
+         };
+         return executor(db.CreateQuery<DtoCVI_GetUserListForGroup>(nameof(CVI_GetUserListForGroup), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetAttachDocListIntoBP<T>(this DbSession db, int idBProc, Func<IDbQuery<DtoWFV_GetAttachDocListIntoBP>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetAttachDocListIntoBP @p_inIdBProc = :pIdBProc:";
+         const string PGSQL = "exec dt_wf.prGetAttachDocListIntoBP(p_inIdBProc => :pIdBProc:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdBProc", DbType.Int32, idBProc }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetAttachDocListIntoBP>(nameof(WFV_GetAttachDocListIntoBP), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> The versions attached to a stage, in the rows of the process's list. </summary>
+      public static T WFV_GetAttachDocListIntoStage<T>(this DbSession db, int idStage, Func<IDbQuery<DtoWFV_GetAttachDocListIntoBP>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetAttachDocListIntoStage @p_inIdStage = :pIdStage:";
+         const string PGSQL = "exec dt_wf.prGetAttachDocListIntoStage(p_inIdStage => :pIdStage:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "pIdStage", DbType.Int32, idStage }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetAttachDocListIntoBP>(nameof(WFV_GetAttachDocListIntoStage), MSSQL, PGSQL, parameters));
+      }
    }
 }

@@ -160,6 +160,9 @@ services.AddSingleton<JsonDataSourceConnectionsPool>();
 // The notification server's transport API (TRANSPORT_API_URL).
 services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
    (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
+// The notifications delivery through it, on its schedule (NotificationsDelivery:Period) for each database.
+services.AddSingleton<Welletec.Plm.AppServer.Notification.INotificationsDeliveryService, Welletec.Plm.AppServer.Notification.NotificationsDeliveryService>();
+services.AddHostedService<Welletec.Plm.AppServer.Notification.NotificationsDeliveryJob>();
 // SSO synchronisation through RabbitMQ (MessageQueueSettings): the queue agents, their commands and queries.
 services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings.SECTION_NAME)
    .Get<Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings>() ?? new Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings());

@@ -84,7 +84,7 @@ namespace Welletec.Plm.AppServer.Notification
             }
         }
 
-        public void SendUserReplacementNofity(NotifyXmlGenerator.NotifyCode notifyCode, UserInfo currentUser, UserInfo userFrom, UserInfo userTo, List<string> positions, List<string> roles, List<(string Code, int CodeType)> privileges, List<string> checkOuts, List<string> suprTasks, List<string> bprocs, List<string> wfTasks)
+        public void SendUserReplacementNofity(NotifyXmlGenerator.NotifyCode notifyCode, UserInfo currentUser, UserInfo userFrom, UserInfo userTo, List<string> positions, List<string> roles, List<(string ContextName, int RealationTypeKey)> privileges, List<string> checkOuts, List<string> suprTasks, List<string> bprocs, List<string> wfTasks)
         {
             try
             {
