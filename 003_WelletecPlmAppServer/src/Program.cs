@@ -79,6 +79,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplates
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectivityContract, Welletec.Plm.AppServer.ConfigServer.ConfigEffectivitySystem>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
@@ -175,6 +176,10 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The import of packages (api/DataImport): each import runs in the background in its own database session and transaction.
+services.AddSingleton<AppServer.Import.ImportService>();
+services.AddSingleton<AppServer.Import.IImportService>(sp => sp.GetRequiredService<AppServer.Import.ImportService>());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDataImportContract, Welletec.Plm.AppServer.Import.DataImportSystem>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 
