@@ -5,8 +5,7 @@
 create schema if not exists dt_notify;
 create schema if not exists dt_notes;
 
--- A version's state (md_types.states); its type is named by type_name (md_types.types).
-alter table dt_objects.versions add column if not exists id_state integer;
+-- A version's type and state are named by type_name and state (md_types.types, md_types.states).
 -- The workflow rights of a user: start processes from templates, run them, edit the calendar.
 alter table md_types.users add column if not exists wf_right_create integer not null default 0;
 alter table md_types.users add column if not exists wf_right_run integer not null default 0;
@@ -36,13 +35,13 @@ begin
              u.name as "_NAME", u.fullname as "_FULLNAME", u.guid as "_USER_GUID", u.mail as "_MAIL",
              o.name as "_EVENTOWNER", n.event_date as "_EVENTDATE", n.event_code as "_EVENTCODE",
              n.delivery_type as "_DELIVERYTYPE", o.mail as "_EVENTOWNER_MAIL", n.event_owner_id as "_EVENTOWNER_ID",
-             o.guid as "_EVENTOWNER_GUID", s.name as "_STATE", coalesce(t.id, 0) as "_TYPE_ID",
-             coalesce(v.id_state, 0) as "_STATE_ID", o.fullname as "_EVENTOWNER_FULLNAME"
+             o.guid as "_EVENTOWNER_GUID", v.state as "_STATE", coalesce(t.id, 0) as "_TYPE_ID",
+             coalesce(s.id, 0) as "_STATE_ID", o.fullname as "_EVENTOWNER_FULLNAME"
       from dt_notify.notifies n
          join md_types.users u on u.id = n.id_user
          left join dt_objects.versions v on v.id = n.id_version
          left join md_types.types t on t.name = v.type_name
-         left join md_types.states s on s.id = v.id_state
+         left join md_types.states s on s.name = v.state
          left join md_types.users o on o.id = n.event_owner_id
       where n.id = any(v_ids)
       order by n.id;
@@ -287,8 +286,8 @@ create or replace function dt_wf.prGetAttachDocListIntoBP(p_inIdBProc integer, c
 begin
    open cr for
       select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
-             s.name as "_PDM_STATE"
-      from dt_wf.route_docs d join dt_objects.versions v on v.id = d.id_version left join md_types.states s on s.id = v.id_state
+             v.state as "_PDM_STATE"
+      from dt_wf.route_docs d join dt_objects.versions v on v.id = d.id_version
       where d.id_route = p_inIdBProc order by v.id;
    return cr;
 end $$;
@@ -297,8 +296,8 @@ create or replace function dt_wf.prGetAttachDocListIntoStage(p_inIdStage integer
 begin
    open cr for
       select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
-             s.name as "_PDM_STATE"
-      from dt_wf.stage_docs d join dt_objects.versions v on v.id = d.id_version left join md_types.states s on s.id = v.id_state
+             v.state as "_PDM_STATE"
+      from dt_wf.stage_docs d join dt_objects.versions v on v.id = d.id_version
       where d.id_stage = p_inIdStage order by v.id;
    return cr;
 end $$;

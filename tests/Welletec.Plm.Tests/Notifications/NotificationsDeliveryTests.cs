@@ -20,7 +20,7 @@ public class NotificationsDeliveryTests
       using var database = new AppServerDatabase();
       database.Execute("insert into md_types.users (id, name, fullname, mail, guid, status) values (1, 'ivanov', 'Иван Иванов', 'ivanov@example.org', 'G-1', 0), " +
          "(2, 'petrov', null, '', 'G-2', 0), (3, 'sidorov', null, '', 'G-3', 2);" +
-         "insert into md_types.states (id, name) values (4, 'Утвержден'); insert into dt_objects.versions values (42, 'Деталь', 'Вал', '2', 4);" +
+         "insert into md_types.states (id, name) values (4, 'Утвержден'); insert into dt_objects.versions (id, type_name, product, version, state) values (42, 'Деталь', 'Вал', '2', 'Утвержден');" +
          "insert into dt_notify.notifies (id_version, id_user, event_code, event_owner_id, delivery_type) values (42, 2, 3, 1, 1), (42, 2, 5, 1, 2), (42, 3, 3, 1, 1)");
       var port = FreePort();
       using var transport = new HttpListener();

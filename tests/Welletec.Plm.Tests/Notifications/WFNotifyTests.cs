@@ -20,7 +20,7 @@ public class WFNotifyTests
          "insert into dt_wf.routes (id, name, id_owner) values (10, 'Согласование вала', 1); insert into dt_wf.auditors values (10, 2);" +
          "insert into dt_wf.stages (id, id_route, task, date_execution_plan) values (20, 10, 'Проверить чертеж', '2026-03-06 10:00');" +
          "insert into dt_wf.stage_executors (id_stage, id_user, id_role) values (20, 2, null), (20, null, 7);" +
-         "insert into md_types.states (id, name) values (4, 'Утвержден'); insert into dt_objects.versions values (42, 'Деталь', 'Вал', '2', 4);" +
+         "insert into md_types.states (id, name) values (4, 'Утвержден'); insert into dt_objects.versions (id, type_name, product, version, state) values (42, 'Деталь', 'Вал', '2', 'Утвержден');" +
          "insert into dt_wf.stage_docs values (20, 42)");
       using var db = AppServerDataTests.OpenDb(database.Name);
       db.UserCredential = new DbUserCredential { UserId = 1 };
