@@ -172,6 +172,17 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The SSO model over the org structure: its unit of work, the AccessSSO checks, the migration package; the user
+// repository is built on call (it takes ConfigServer's IOrgStructureContract).
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Utils.UnitOfWork>();
+services.AddScoped(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserRepository>(sp));
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUser, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUserSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IMainAccessSSO, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.MainAccessSSOSystem>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationDataProvider, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationDataProvider>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationService, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationService>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 

@@ -1,16 +1,10 @@
-using Welletec.Plm.AppServer.EntityModel;
-using Welletec.Plm.AppServer.EntityModel.Person;
-using Welletec.Plm.AppServer.RelationalDBMS;
 using Welletec.Plm.AppServer.Service;
-using Welletec.Plm.AppServer.SSO.WebApi.RequestResult;
 using Welletec.Plm.DbAccess;
-using Welletec.Plm.DbAccess.Models.SSO;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using static Welletec.Plm.AppServer.RelationalDBMS.DbLoodsmanSession;
 
 namespace Welletec.Plm.AppServer.SSO.Migration
 {

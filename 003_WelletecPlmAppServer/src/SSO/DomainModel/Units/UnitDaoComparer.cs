@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Welletec.Plm.AppServer.SSO.DomainModel.Common;
+using UnitOrPostDAO = Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO.UnitOrPostDao;
 
 namespace Welletec.Plm.AppServer.SSO.DomainModel.Units
 {

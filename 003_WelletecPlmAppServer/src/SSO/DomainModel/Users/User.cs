@@ -51,7 +51,7 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
         /// </summary>
         public UserLogin Login 
         { 
-            get => _login; 
+            get => (UserLogin)_login; 
             set => _login = value; 
         }
 
@@ -207,7 +207,7 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
 
             // A new user starts enabled, with no roles, no posts, no main post and no password
             // hash.
-            Status = UserStatuses.Enabled;
+            Status = UserStatuses.Available;
             _roleIds = new List<int>();
             _postIds = new List<int>();
         }

@@ -12,6 +12,8 @@ using Welletec.Plm.DbAccess;
 using Welletec.Plm.AppServer.SSO.DomainModel.Common;
 using Welletec.Plm.AppServer.SSO.DomainModel.Roles;
 using Welletec.Plm.AppServer.SSO.DomainModel.Utils;
+using Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles;
+using Result = CSharpFunctionalExtensions.Result;
 
 namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
 {
@@ -237,20 +239,20 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
             var existedUserById = GetById(user.Id);
 
             _orgStructureSystem.UpdUser(
-                login_old: existedUserById.Login, // login_old
-                login_new: user.Login, // login_new
-                password: null, // password
-                full_name: user.FullName, // full_name
-                user_directory: user.UserDirectory.GetValueOrDefault(null), // user_directory
-                file_directory: user.FileDirectory.GetValueOrDefault(null), // file_directory
-                e_mail: user.Email.GetValueOrDefault(null), // e_mail
-                is_os_user: user.IsOsUser ? 1 : 0, // is_os_user
-                phone: user.Phone.GetValueOrDefault(null), // phones
-                skype: user.Skype.GetValueOrDefault(null), // skype
-                aim: user.InstantMessagingService.GetValueOrDefault(null), // aim
-                www: user.WebPage.GetValueOrDefault(null), // www
-                description: user.Description.GetValueOrDefault(null), // description
-                perprofile: user.Profile.Name); // perprofile
+                existedUserById.Login, // login_old
+                user.Login, // login_new
+                null, // password
+                user.FullName, // full_name
+                user.UserDirectory.GetValueOrDefault(null), // user_directory
+                user.FileDirectory.GetValueOrDefault(null), // file_directory
+                user.Email.GetValueOrDefault(null), // e_mail
+                user.IsOsUser ? 1 : 0, // is_os_user
+                user.Phone.GetValueOrDefault(null), // phones
+                user.Skype.GetValueOrDefault(null), // skype
+                user.InstantMessagingService.GetValueOrDefault(null), // aim
+                user.WebPage.GetValueOrDefault(null), // www
+                user.Description.GetValueOrDefault(null), // description
+                user.Profile.Name); // perprofile
 
             // Written after UpdUser so it is keyed by the new login.
             DbLoodsmanSession.CED_SetSSOGuidToUser(_unitOfWork.Session, user.Login, user.SSOGuid);
@@ -422,7 +424,7 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
             // Photo, roles and posts are loaded by the actor id, one extra call each per mapped
             // user.
             var photo = GetUserPhotoById(dao.ActorId);
-            var profile = _userProfileRepository.GetById(dao.ProfileId);
+            var profile = _userProfileRepository.GetById(dao.ProfileId).GetValueOrDefault();
             if (profile is null)
             {
                 throw new InvalidOperationException($"Профиля с Id = {dao.ProfileId} не существует");

@@ -12,6 +12,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Result = CSharpFunctionalExtensions.Result;
+using RoleDao = Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO.RoleDao;
+using UnitOrPostDAO = Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO.UnitOrPostDao;
 
 namespace Welletec.Plm.AppServer.SSO.DomainModel.Utils
 {
