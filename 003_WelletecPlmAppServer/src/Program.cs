@@ -184,6 +184,10 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUser, Welle
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IMainAccessSSO, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.MainAccessSSOSystem>();
 services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationDataProvider, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationDataProvider>();
 services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationService, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationService>();
+// The import of packages (api/DataImport): each import runs in the background in its own database session and transaction.
+services.AddSingleton<AppServer.Import.ImportService>();
+services.AddSingleton<AppServer.Import.IImportService>(sp => sp.GetRequiredService<AppServer.Import.ImportService>());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDataImportContract, Welletec.Plm.AppServer.Import.DataImportSystem>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
 
