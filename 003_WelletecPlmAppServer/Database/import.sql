@@ -103,7 +103,8 @@ begin
    values (idlink, v_attr, sattr_value, image_value, coalesce(p_biIsUnicode, 0), idunit, guid);
 end $$;
 
--- PROC_GrantRightsForObject: the rights of a user on a version (privileges 0 none, 1 read, 2 read and write, 3 full).
+-- PROC_GrantRightsForObject, PROC_GrantRoleRightsForObject, PROC_GrantDepRightsForObject: the rights of a user, a role
+-- (md_types.groups) or a department (md_types.org_units) on a version (privileges 0 none, 1 read, 2 read and write, 3 full).
 create schema if not exists dt_access;
 
 create table if not exists dt_access.version_users (
@@ -117,4 +118,30 @@ create or replace function dt_access.prgrantrightsforobject(p_inidversion intege
 returns void language sql as $$
    insert into dt_access.version_users (id_version, id_user, privileges) values (p_inidversion, p_iniduser, p_inprivileges)
    on conflict (id_version, id_user) do update set privileges = excluded.privileges
+$$;
+
+create table if not exists dt_access.version_roles (
+   id_version integer not null references dt_objects.versions (id),
+   id_role    integer not null,
+   privileges integer not null,
+   primary key (id_version, id_role)
+);
+
+create or replace function dt_access.prgrantrolesrightsforobject(p_inidversion integer, p_inidrole integer, p_inprivileges integer)
+returns void language sql as $$
+   insert into dt_access.version_roles (id_version, id_role, privileges) values (p_inidversion, p_inidrole, p_inprivileges)
+   on conflict (id_version, id_role) do update set privileges = excluded.privileges
+$$;
+
+create table if not exists dt_access.version_departments (
+   id_version    integer not null references dt_objects.versions (id),
+   id_department integer not null,
+   privileges    integer not null,
+   primary key (id_version, id_department)
+);
+
+create or replace function dt_access.prgrantdeprightsforobject(p_inidversion integer, p_iniddepartment integer, p_inprivileges integer)
+returns void language sql as $$
+   insert into dt_access.version_departments (id_version, id_department, privileges) values (p_inidversion, p_iniddepartment, p_inprivileges)
+   on conflict (id_version, id_department) do update set privileges = excluded.privileges
 $$;

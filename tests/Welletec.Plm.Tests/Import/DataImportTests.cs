@@ -5,6 +5,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
 using Welletec.Plm.AppServer.Authentication;
 using Welletec.Plm.AppServer.Common;
+using Welletec.Plm.Common;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerStart;
 using Xunit;
@@ -27,11 +28,14 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
    {
       _db = db;
       var hash = Convert.ToHexString(PasswordHash.CreateFromPassword("secret").ComputeHash());
-      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_users, dt_objects.versions;" +
+      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_users, " +
+         "dt_access.version_roles, dt_access.version_departments, dt_objects.versions;" +
          "insert into md_types.users (name, status, auth_data) values ('ivanov', 0, '\\x" + hash + "') on conflict do nothing;" +
          "insert into md_types.types (id, name, is_document) values (1, 'Assembly', 0), (2, 'Drawing', 1) on conflict do nothing;" +
          "insert into md_types.link_types (id, name) values (5, 'Consists of') on conflict do nothing;" +
-         "insert into md_types.attributes (id, name) values (7, 'Mass'), (8, 'Позиция') on conflict do nothing");
+         "insert into md_types.attributes (id, name) values (7, 'Mass'), (8, 'Позиция') on conflict do nothing;" +
+         "insert into md_types.groups (id, name) values (3, 'Конструкторы') on conflict do nothing;" +
+         "insert into md_types.org_units (id, type, name) values (4, 2, 'Отдел главного конструктора') on conflict do nothing");
       _factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(db.Name)) };
       _client = _factory.CreateClient();
       _client.DefaultRequestHeaders.Add("web-loodsman-session", "import-1");
@@ -51,7 +55,8 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
       var info = await Import(
          "<Product Name=\"Корпус\" Type=\"Assembly\" pID=\"p1\"><Version Number=\"1\" State=\"Проектирование\" uID=\"v1\">" +
          "<Attribute Name=\"Mass\" Value=\"2,5\"/><File FileName=\"f1.dwg\" Name=\"Корпус.dwg\" Path=\"Чертежи\" CRC=\"12345\"/>" +
-         "<Rights><User Name=\"ivanov\" Rights=\"write\"/></Rights><Links LinkName=\"Consists of\"><LinkVersion sID=\"l1\" uIDVer=\"v2\" " +
+         $"<Rights><User Name=\"ivanov\" Rights=\"write\"/><Role Name=\"{Base64("Конструкторы")}\" Rights=\"read\"/>" +
+         $"<Department Name=\"{Base64("Отдел главного конструктора")}\" Rights=\"full\"/></Rights><Links LinkName=\"Consists of\"><LinkVersion sID=\"l1\" uIDVer=\"v2\" " +
          "MinQuantity=\"1\" MaxQuantity=\"2\"><Attribute Name=\"Позиция\" Value=\"3\"/></LinkVersion></Links></Version></Product>" +
          Drawing);
 
@@ -64,7 +69,11 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
       Assert.Equal(["Корпус.dwg|f1.dwg|Чертежи|12345"], Rows("select name || '|' || file_name || '|' || path || '|' || crc from dt_objects.files"));
       Assert.Equal(["7|2,5"], Rows("select id_attr || '|' || value from dt_objects.attr_values"));
       Assert.Equal(["8|3"], Rows("select id_attr || '|' || value from dt_objects.link_attr_values"));
-      Assert.Equal(["ivanov|2"], Rows("select u.name || '|' || r.privileges from dt_access.version_users r join md_types.users u on u.id = r.id_user"));
+      Assert.Equal(["department Отдел главного конструктора 3", "role Конструкторы 1", "user ivanov 2"], Rows(
+         "select 'user ' || u.name || ' ' || r.privileges from dt_access.version_users r join md_types.users u on u.id = r.id_user union all " +
+         "select 'role ' || g.name || ' ' || r.privileges from dt_access.version_roles r join md_types.groups g on g.id = r.id_role union all " +
+         "select 'department ' || d.name || ' ' || r.privileges from dt_access.version_departments r " +
+         "join md_types.org_units d on d.id = r.id_department order by 1"));
    }
 
    /// <summary>
@@ -107,6 +116,9 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
          await Task.Delay(50);
       }
    }
+
+   /// <summary> A role's or department's name as the package gives it: base64 of its Windows-1251 bytes. </summary>
+   private static string Base64(string name) => Convert.ToBase64String(CurrentEncoding.GetBytes(name));
 
    private static int Code(JsonElement info) => int.Parse(info.GetProperty("log").GetString()[1..].Split(']')[0]);
 

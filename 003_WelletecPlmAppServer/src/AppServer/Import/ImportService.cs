@@ -21,8 +21,7 @@ namespace AppServer.Import
    /// Runs each import in the background, in a database session of its own (to the database of the client that started
    /// it, as the client's user) and in one transaction: all of the package is written, or nothing. The package's
    /// ObjectList holds Product and Document elements; each of their versions becomes an object version with its
-   /// attributes, files and users' rights, then the links of each version are made to the versions of the package they
-   /// name. The rights of roles and departments are not taken: the database holds no organisation structure yet.
+   /// attributes, files and rights, then the links of each version are made to the versions of the package they name.
    /// </summary>
    internal sealed class ImportService : IImportService
    {
@@ -175,14 +174,37 @@ namespace AppServer.Import
          }
          foreach (var file in version.Files ?? [])
             db.PROC_ImportFile(id, file.Name, file.FileName, file.Path, file.CrcSpecified ? file.Crc : null);
-         foreach (var rights in version.Rights?.OfType<UserRights>() ?? [])
-         {
-            var user = metadata.Subjects.EnsureInitialized(db).Values.FirstOrDefault(x => x.Type == SubjectType.User && x.Name == rights.Name);
-            if (user == null)
-               Error.ThrowUserNotFound(rights.Name);
-            db.PROC_GrantRightsForObject(id, user.Id, (int)rights.Rights);
-         }
+         foreach (var rights in version.Rights ?? [])
+            GrantRights(db, metadata, id, rights);
          return id;
+      }
+
+      /// <summary>
+      /// The rights of a user (by name), a role (a user group) or a department (a unit of the organisation structure).
+      /// </summary>
+      private static void GrantRights(DbSession db, IMetadataCache metadata, int versionId, VersionRights rights)
+      {
+         switch (rights)
+         {
+            case UserRights:
+               var user = metadata.Subjects.EnsureInitialized(db).Values.FirstOrDefault(x => x.Type == SubjectType.User && x.Name == rights.Name);
+               if (user == null)
+                  Error.ThrowUserNotFound(rights.Name);
+               db.PROC_GrantRightsForObject(versionId, user.Id, (int)rights.Rights);
+               break;
+            case RoleRights:
+               var role = db.CVI_GetGroups(Result.List).FirstOrDefault(x => x._NAME == rights.Name);
+               if (role == null)
+                  Error.ThrowRoleNotFound(rights.Name);
+               db.PROC_GrantRoleRightsForObject(versionId, role._ID, (int)rights.Rights);
+               break;
+            case DepartmentRights:
+               var department = db.WFV_GetRoleTree(2, Result.List).FirstOrDefault(x => x._TYPE != (int)SubjectType.Position && x._NAME == rights.Name);
+               if (department == null)
+                  Error.ThrowDepNotFound(rights.Name);
+               db.PROC_GrantDepRightsForObject(versionId, department._ID, (int)rights.Rights);
+               break;
+         }
       }
 
       /// <summary>
