@@ -103,45 +103,31 @@ begin
    values (idlink, v_attr, sattr_value, image_value, coalesce(p_biIsUnicode, 0), idunit, guid);
 end $$;
 
--- PROC_GrantRightsForObject, PROC_GrantRoleRightsForObject, PROC_GrantDepRightsForObject: the rights of a user, a role
--- (md_types.groups) or a department (md_types.org_units) on a version (privileges 0 none, 1 read, 2 read and write, 3 full).
+-- PROC_GrantRightsForObject, PROC_GrantRoleRightsForObject, PROC_GrantDepRightsForObject: the rights on a version of a
+-- user (subject_type 0), a role (3, md_types.groups) or a department (2, md_types.org_units); privileges 0 none, 1 read,
+-- 2 read and write, 3 full.
 create schema if not exists dt_access;
 
-create table if not exists dt_access.version_users (
-   id_version integer not null references dt_objects.versions (id),
-   id_user    integer not null,
-   privileges integer not null,
-   primary key (id_version, id_user)
+create table if not exists dt_access.version_rights (
+   id_version   integer not null references dt_objects.versions (id),
+   subject_type smallint not null,
+   id_subject   integer not null,
+   privileges   integer not null,
+   primary key (id_version, subject_type, id_subject)
 );
+
+create or replace function dt_access.prGrantVersionRights(p_inIdVersion integer, p_inSubjectType smallint, p_inIdSubject integer,
+   p_inPrivileges integer) returns void language sql as $$
+   insert into dt_access.version_rights (id_version, subject_type, id_subject, privileges)
+   values (p_inIdVersion, p_inSubjectType, p_inIdSubject, p_inPrivileges)
+   on conflict (id_version, subject_type, id_subject) do update set privileges = excluded.privileges
+$$;
 
 create or replace function dt_access.prgrantrightsforobject(p_inidversion integer, p_iniduser integer, p_inprivileges integer)
-returns void language sql as $$
-   insert into dt_access.version_users (id_version, id_user, privileges) values (p_inidversion, p_iniduser, p_inprivileges)
-   on conflict (id_version, id_user) do update set privileges = excluded.privileges
-$$;
-
-create table if not exists dt_access.version_roles (
-   id_version integer not null references dt_objects.versions (id),
-   id_role    integer not null,
-   privileges integer not null,
-   primary key (id_version, id_role)
-);
+returns void language sql as $$ select dt_access.prGrantVersionRights(p_inidversion, 0::smallint, p_iniduser, p_inprivileges) $$;
 
 create or replace function dt_access.prgrantrolesrightsforobject(p_inidversion integer, p_inidrole integer, p_inprivileges integer)
-returns void language sql as $$
-   insert into dt_access.version_roles (id_version, id_role, privileges) values (p_inidversion, p_inidrole, p_inprivileges)
-   on conflict (id_version, id_role) do update set privileges = excluded.privileges
-$$;
-
-create table if not exists dt_access.version_departments (
-   id_version    integer not null references dt_objects.versions (id),
-   id_department integer not null,
-   privileges    integer not null,
-   primary key (id_version, id_department)
-);
+returns void language sql as $$ select dt_access.prGrantVersionRights(p_inidversion, 3::smallint, p_inidrole, p_inprivileges) $$;
 
 create or replace function dt_access.prgrantdeprightsforobject(p_inidversion integer, p_iniddepartment integer, p_inprivileges integer)
-returns void language sql as $$
-   insert into dt_access.version_departments (id_version, id_department, privileges) values (p_inidversion, p_iniddepartment, p_inprivileges)
-   on conflict (id_version, id_department) do update set privileges = excluded.privileges
-$$;
+returns void language sql as $$ select dt_access.prGrantVersionRights(p_inidversion, 2::smallint, p_iniddepartment, p_inprivileges) $$;

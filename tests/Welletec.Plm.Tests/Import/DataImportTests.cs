@@ -28,8 +28,7 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
    {
       _db = db;
       var hash = Convert.ToHexString(PasswordHash.CreateFromPassword("secret").ComputeHash());
-      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_users, " +
-         "dt_access.version_roles, dt_access.version_departments, dt_objects.versions;" +
+      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_rights, dt_objects.versions;" +
          "insert into md_types.users (name, status, auth_data) values ('ivanov', 0, '\\x" + hash + "') on conflict do nothing;" +
          "insert into md_types.types (id, name, is_document) values (1, 'Assembly', 0), (2, 'Drawing', 1) on conflict do nothing;" +
          "insert into md_types.link_types (id, name) values (5, 'Consists of') on conflict do nothing;" +
@@ -69,11 +68,10 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
       Assert.Equal(["Корпус.dwg|f1.dwg|Чертежи|12345"], Rows("select name || '|' || file_name || '|' || path || '|' || crc from dt_objects.files"));
       Assert.Equal(["7|2,5"], Rows("select id_attr || '|' || value from dt_objects.attr_values"));
       Assert.Equal(["8|3"], Rows("select id_attr || '|' || value from dt_objects.link_attr_values"));
-      Assert.Equal(["department Отдел главного конструктора 3", "role Конструкторы 1", "user ivanov 2"], Rows(
-         "select 'user ' || u.name || ' ' || r.privileges from dt_access.version_users r join md_types.users u on u.id = r.id_user union all " +
-         "select 'role ' || g.name || ' ' || r.privileges from dt_access.version_roles r join md_types.groups g on g.id = r.id_role union all " +
-         "select 'department ' || d.name || ' ' || r.privileges from dt_access.version_departments r " +
-         "join md_types.org_units d on d.id = r.id_department order by 1"));
+      Assert.Equal(["department Отдел главного конструктора 3", "role Конструкторы 1", "user ivanov 2"], Rows("select case r.subject_type " +
+         "when 0 then 'user ' || u.name when 3 then 'role ' || g.name else 'department ' || d.name end || ' ' || r.privileges " +
+         "from dt_access.version_rights r left join md_types.users u on u.id = r.id_subject left join md_types.groups g on g.id = r.id_subject " +
+         "left join md_types.org_units d on d.id = r.id_subject order by 1"));
    }
 
    /// <summary>
