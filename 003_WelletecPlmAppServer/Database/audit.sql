@@ -21,7 +21,8 @@ end $$;
 create or replace function dt_objects.prGetObjectsAudit(p_binIds bytea, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
-   open cr for select v.id as "_ID_VERSION", v.type_name as "_TYPE", v.product as "_PRODUCT", v.version as "_VERSION"
+   open cr for select v.id as "_ID_VERSION", v.type_name as "_TYPE", v.product as "_PRODUCT", v.version as "_VERSION",
+                      (select min(w.id) from dt_objects.versions w where w.type_name = v.type_name and w.product = v.product) as "_ID_MAIN"
                from dt_objects.versions v
                where v.id in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16)
                                      | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)

@@ -6,6 +6,7 @@ namespace Welletec.Plm.AppServer
     internal class DtoPROC_GetObjectsAudit
     {
         [Column] public int _ID_VERSION { get; set; }
+        [Column] public int _ID_MAIN { get; set; }
         [Column] public string _TYPE { get; set; }
         [Column] public string _PRODUCT { get; set; }
         [Column] public string _VERSION { get; set; }

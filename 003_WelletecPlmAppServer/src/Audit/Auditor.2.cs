@@ -16,7 +16,7 @@ namespace Welletec.Plm.AppServer.Audit
     /// Static entry point for audit records. Each method picks the tag its packet is written under;
     /// nothing is written while no log is open or the tag is disabled.
     /// </summary>
-    public static class Auditor
+    public static partial class Auditor
     {
         public static readonly Tag SessionTag = "audit.session";
         public static readonly Tag ObjectTag = "audit.object";

@@ -366,29 +366,6 @@ namespace Welletec.Plm.AppServer.Audit {
         }
 
         /// <summary>
-        /// Shared-object status updates are recorded under DataExchangeTag.
-        /// </summary>
-        internal static class SharedObjects {
-            public static PropertiesUpdatePacket.Scope UpdateStatus(DbSession db, ClientSession session,
-                IEnumerable<VersionFamilyKey> objects) {
-
-                return EventScope.Create<PropertiesUpdatePacket.Scope>(db, DataExchangeTag, scope => {
-                    scope.Session = session;
-                    scope.InputObjects = objects.ToHashSet();
-                });
-            }
-
-            public static PropertiesUpdatePacket.Scope UpdateStatus(DbSession db, ClientSession session,
-                IEnumerable<int> versions) {
-
-                return EventScope.Create<PropertiesUpdatePacket.Scope>(db, DataExchangeTag, scope => {
-                    scope.Session = session;
-                    scope.InputVersions = versions.ToHashSet();
-                });
-            }
-        }
-
-        /// <summary>
         /// Captures state before and after a change and writes one packet on Dispose. Nothing is
         /// written unless Confirm was called while the tag was enabled and Cancel was not called
         /// afterwards. An unconfirmed scope is therefore silent.

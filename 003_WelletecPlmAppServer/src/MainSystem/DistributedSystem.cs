@@ -7,7 +7,6 @@ using Welletec.Plm.AppServer.Audit;
 using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Audit.Model.SharedObjects;
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.DTO;
 using Welletec.Plm.AppServer.Service;
 using Microsoft.AspNetCore.Http;
 

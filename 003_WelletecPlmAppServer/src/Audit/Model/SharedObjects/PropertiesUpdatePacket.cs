@@ -514,7 +514,7 @@ internal class PropertiesUpdatePacket : AuditPacket
             this.VersionErrors = null;
         }
 
-        public override void Failure(Exception fault)
+        public void Failure(Exception fault)
         {
             this.Fault = fault;
         }

@@ -117,6 +117,7 @@ public interface IDistributedContract
     /// <param name="packageId"></param>
     /// <param name="messsage"></param>
     /// <param name="userName"></param>
+    /// <param name="syncLogId">Запись журнала синхронизации (0 — нет).</param>
     [OperationContract]
-    void SetPackageLog(int status, int operation, int publicationId, int packageId, string messsage, string userName);
+    void SetPackageLog(int status, int operation, int publicationId, int packageId, string messsage, string userName, int syncLogId);
 }
