@@ -163,6 +163,9 @@ services.AddSingleton<JsonDataSourceConnectionsPool>();
 // The notification server's transport API (TRANSPORT_API_URL).
 services.AddHttpClient<Welletec.Plm.AppServer.HttpClients.NotificationSystem.ITransportApiHttpClient, Welletec.Plm.AppServer.HttpClients.NotificationSystem.TransportApiHttpClient>(
    (sp, client) => client.BaseAddress = new Uri(sp.GetRequiredService<IConfiguration>()["TRANSPORT_API_URL"] ?? "http://localhost:8095/"));
+// The notifications delivery through it, on its schedule (NotificationsDelivery:Period) for each database.
+services.AddSingleton<Welletec.Plm.AppServer.Notification.INotificationsDeliveryService, Welletec.Plm.AppServer.Notification.NotificationsDeliveryService>();
+services.AddHostedService<Welletec.Plm.AppServer.Notification.NotificationsDeliveryJob>();
 // SSO synchronisation through RabbitMQ (MessageQueueSettings): the queue agents, their commands and queries.
 services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings.SECTION_NAME)
    .Get<Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings>() ?? new Welletec.Plm.AppServer.SSO.Options.MessageQueueSettings());
@@ -175,6 +178,17 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
+// The SSO model over the org structure: its unit of work, the AccessSSO checks, the migration package; the user
+// repository is built on call (it takes ConfigServer's IOrgStructureContract).
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Utils.UnitOfWork>();
+services.AddScoped(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserRepository>(sp));
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUser, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUserSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IMainAccessSSO, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.MainAccessSSOSystem>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationDataProvider, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationDataProvider>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.Migration.ISSOMigrationService, Welletec.Plm.AppServer.SSO.Migration.SSOMigrationService>();
 // The import of packages (api/DataImport): each import runs in the background in its own database session and transaction.
 services.AddSingleton<AppServer.Import.ImportService>();
 services.AddSingleton<AppServer.Import.IImportService>(sp => sp.GetRequiredService<AppServer.Import.ImportService>());
