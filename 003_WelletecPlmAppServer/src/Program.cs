@@ -60,6 +60,9 @@ services.AddSingleton<DbSessionProvider>();
 // The client's connection: the login into a database of LoodsmanCommon.ini, the session's settings, the server's status.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>());
+// The metadata the client reads (the logged-in user, the users); the event handlers of processes and stages.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IMetaDataContract, Welletec.Plm.AppServer.MainSystem.MetaDataSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IEventHandlerContract, Welletec.Plm.AppServer.WorkFlow.EventHandlerSystem>();
 // Uploads: a client announces a file (api/uploads) and then sends its content.
 services.AddSingleton<Welletec.Plm.AppServer.Service.Files.UploadsService>();
 
