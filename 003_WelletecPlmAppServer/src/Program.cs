@@ -200,6 +200,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IAutoOperationContract>(sp => new Welletec.Plm.AppServer.WorkFlow.AutoOperationSystem(
    sp.GetRequiredService<DbSessionProvider>(), sp.GetService<GSSFacade>(), sp.GetService<Microsoft.AspNetCore.Http.IHttpContextAccessor>()));
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.AutoOperationDescriptionsRepository>();
+// The org structure: the configuration's, the supervision's id list, and the workflow's built on them.
+services.AddScoped<Welletec.Plm.AppServer.ConfigServer.OrgStructureSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

@@ -16,7 +16,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
     /// <summary>
     /// Методы "Структура организации и участники процессов"
     /// </summary>
-    internal class OrgStructureSystem : ServiceComponentBase, IOrgStructureContract
+    internal partial class OrgStructureSystem : ServiceComponentBase, IOrgStructureContract
     {
         public OrgStructureSystem(DbSessionProvider dbSessionProvider, ConfigServer.OrgStructureSystem configOrgStructureSystem, SuprSystem suprSystem, IHttpContextAccessor httpContextAccessor) : base(dbSessionProvider, httpContextAccessor)
         {
