@@ -79,6 +79,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplates
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IExternalObjectsContract, Welletec.Plm.AppServer.ConfigServer.ExternalObjectSystem>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();

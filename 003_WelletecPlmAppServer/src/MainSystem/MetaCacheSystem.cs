@@ -30,6 +30,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 		public LinksStorage Links => GetStorage(x => x.Links);
 		public SpecCharactersStorage SpecCharacters => GetStorage(x => x.SpecCharacters);
 		public EventHandlersStorage EventHandlers => GetStorage(x => x.EventHandlers);
+		public TypeAssociationsStorage TypeAssociations => GetStorage(x => x.TypeAssociations);
 
 		public void UpdateCache()
 		{

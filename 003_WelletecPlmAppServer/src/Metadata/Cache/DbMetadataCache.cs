@@ -75,6 +75,8 @@ namespace Welletec.Plm.AppServer.Metadata.Cache
             EventOrder = x._EVENT_ORDER
          })));
 
+      public StorageInitializer<TypeAssociationsStorage> TypeAssociations { get; } = new(TypeAssociationsLoader.Load);
+
       public long GetActualVersion(DbSession db) => DbLoodsmanSession.MD_GetMetadataVersion(db);
 
       private static TypesStorage LoadTypes(DbSession db)

@@ -16,6 +16,7 @@ namespace Welletec.Plm.AppServer.Metadata.Cache
         StorageInitializer<LinksStorage> Links { get; }
         StorageInitializer<SpecCharactersStorage> SpecCharacters { get; }
         StorageInitializer<EventHandlersStorage> EventHandlers { get; }
+        StorageInitializer<TypeAssociationsStorage> TypeAssociations { get; }
         /// <summary>
         /// Returns the current metadata version from the database session given.
         /// </summary>
