@@ -132,20 +132,20 @@ end $$;
 
 -- Integration, independent attributes and classification of a type
 create or replace function md_bo.prIntegrateTypeWithPolynomEx(p_typeName text, p_associationType integer,
-   p_allowNonBOObjects boolean, out p_result integer) language sql as $$
+   p_allowNonBOObjects smallint, out p_result integer) language sql as $$
    insert into md_bo.type_polynom (id_type, server, is_integrated, association_type, allow_non_bo_objects)
    values (md_integration.type_id(p_typeName), (select name from md_bo.servers order by id limit 1), true, p_associationType,
-      p_allowNonBOObjects)
+      (p_allowNonBOObjects <> 0))
    on conflict (id_type) do update set server = excluded.server, is_integrated = true,
       association_type = excluded.association_type, allow_non_bo_objects = excluded.allow_non_bo_objects
    returning id
 $$;
 create or replace function md_bo.prIntegrateTypeWithPolynom(p_typeName text, out p_result integer) language sql as $$
-   select md_bo.prIntegrateTypeWithPolynomEx(p_typeName, 1, false)
+   select md_bo.prIntegrateTypeWithPolynomEx(p_typeName, 1, 0::smallint)
 $$;
-create or replace function md_bo.prUpdateTypeWithPolynom(p_typeName text, p_associationType integer, p_allowNonBOObjects boolean)
+create or replace function md_bo.prUpdateTypeWithPolynom(p_typeName text, p_associationType integer, p_allowNonBOObjects smallint)
 returns void language sql as $$
-   update md_bo.type_polynom set association_type = p_associationType, allow_non_bo_objects = p_allowNonBOObjects
+   update md_bo.type_polynom set association_type = p_associationType, allow_non_bo_objects = (p_allowNonBOObjects <> 0)
    where id_type = md_integration.type_id(p_typeName) and is_integrated
 $$;
 create or replace function md_bo.prDisableIntegrationTypeWithPolynom(p_typeName text) returns void language sql as $$
@@ -183,9 +183,9 @@ $$;
 create or replace function md_bo.prDisableClassificationTypeInPolynom(p_typeName text) returns void language sql as $$
    update md_bo.type_polynom set is_classified = false where id_type = md_integration.type_id(p_typeName)
 $$;
-create or replace function md_bo.prUpdateClassificationTypeInPolynom(p_typeName text, p_onCreateVersion boolean,
-   p_onCreateCopy boolean) returns void language sql as $$
-   update md_bo.type_polynom set on_create_version = p_onCreateVersion, on_create_copy = p_onCreateCopy
+create or replace function md_bo.prUpdateClassificationTypeInPolynom(p_typeName text, p_onCreateVersion smallint,
+   p_onCreateCopy smallint) returns void language sql as $$
+   update md_bo.type_polynom set on_create_version = (p_onCreateVersion <> 0), on_create_copy = (p_onCreateCopy <> 0)
    where id_type = md_integration.type_id(p_typeName) and is_classified
 $$;
 create or replace function md_bo.prGetClassificationTypeInPolynom(p_typeName text, cr refcursor) returns refcursor
@@ -419,9 +419,9 @@ end $$;
 
 -- Dependent attribute rules (of the bound type, or of a link from a parent type to it)
 create or replace function md_bo.prSetBODependentAttributeBindingRule(p_typeName text, p_groupName text, p_conceptName text,
-   p_attributeName text, p_allowEdit boolean, p_bindingRule text) returns void language sql as $$
+   p_attributeName text, p_allowEdit smallint, p_bindingRule text) returns void language sql as $$
    insert into md_bo.dependent_rules (id_type_bo, id_type_link, id_attr, allow_edit, binding_rule)
-   values (md_bo.type_bo_id(p_typeName, p_groupName, p_conceptName), null, md_bo.attr_id(p_attributeName), p_allowEdit, p_bindingRule)
+   values (md_bo.type_bo_id(p_typeName, p_groupName, p_conceptName), null, md_bo.attr_id(p_attributeName), (p_allowEdit <> 0), p_bindingRule)
    on conflict (id_type_bo, id_type_link, id_attr) do update set allow_edit = excluded.allow_edit, binding_rule = excluded.binding_rule
 $$;
 create or replace function md_bo.prDelBODependentAttributeBindingRule(p_typeName text, p_groupName text, p_conceptName text,
@@ -430,11 +430,11 @@ create or replace function md_bo.prDelBODependentAttributeBindingRule(p_typeName
      and id_type_link is null and id_attr = md_bo.attr_id(p_attributeName)
 $$;
 create or replace function md_bo.prSetBODependentLinkAttrBindingRule(p_typeName text, p_groupName text, p_conceptName text,
-   p_parentTypeName text, p_linkName text, p_attributeName text, p_allowEdit boolean, p_bindingRule text)
+   p_parentTypeName text, p_linkName text, p_attributeName text, p_allowEdit smallint, p_bindingRule text)
 returns void language sql as $$
    insert into md_bo.dependent_rules (id_type_bo, id_type_link, id_attr, allow_edit, binding_rule)
    values (md_bo.type_bo_id(p_typeName, p_groupName, p_conceptName), md_bo.type_link_id(p_parentTypeName, p_typeName, p_linkName),
-      md_bo.attr_id(p_attributeName), p_allowEdit, p_bindingRule)
+      md_bo.attr_id(p_attributeName), (p_allowEdit <> 0), p_bindingRule)
    on conflict (id_type_bo, id_type_link, id_attr) do update set allow_edit = excluded.allow_edit, binding_rule = excluded.binding_rule
 $$;
 create or replace function md_bo.prDelBODependentLinkAttrBindingRule(p_typeName text, p_groupName text, p_conceptName text,
@@ -496,9 +496,9 @@ create or replace function md_bo.prAddBOIndependentAttribute(p_typeName text, p_
    insert into md_bo.independent_attrs (id_type, id_type_link, id_attr)
    values (md_integration.type_id(p_typeName), null, md_bo.attr_id(p_attributeName)) on conflict do nothing
 $$;
-create or replace function md_bo.prUpdateBOIndependentAttribute(p_typeName text, p_attributeName text, p_allowEdit boolean)
+create or replace function md_bo.prUpdateBOIndependentAttribute(p_typeName text, p_attributeName text, p_allowEdit smallint)
 returns void language sql as $$
-   update md_bo.independent_attrs set allow_edit = p_allowEdit
+   update md_bo.independent_attrs set allow_edit = (p_allowEdit <> 0)
    where id = md_bo.independent_id(p_typeName, null, null, p_attributeName)
 $$;
 create or replace function md_bo.prDelBOIndependentAttribute(p_typeName text, p_attributeName text) returns void language sql as $$
@@ -511,8 +511,8 @@ create or replace function md_bo.prAddBOIndependentLinkAttr(p_typeName text, p_p
       md_bo.attr_id(p_attributeName)) on conflict do nothing
 $$;
 create or replace function md_bo.prUpdateBOIndependentLinkAttr(p_typeName text, p_parentTypeName text, p_linkName text,
-   p_attributeName text, p_allowEdit boolean) returns void language sql as $$
-   update md_bo.independent_attrs set allow_edit = p_allowEdit
+   p_attributeName text, p_allowEdit smallint) returns void language sql as $$
+   update md_bo.independent_attrs set allow_edit = (p_allowEdit <> 0)
    where id = md_bo.independent_id(p_typeName, p_parentTypeName, p_linkName, p_attributeName)
 $$;
 create or replace function md_bo.prDelBOIndependentLinkAttr(p_typeName text, p_parentTypeName text, p_linkName text,
