@@ -163,8 +163,9 @@ end $$;
 create or replace function md_bo.prGetBOIntegratedTypes(cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select t.id as "_TYPE_ID", t.name as "_TYPE_NAME"
-      from md_bo.type_polynom p join md_types.types t on t.id = p.id_type where p.is_integrated order by t.name;
+      select t.id as "_TYPE_ID", t.name as "_TYPE_NAME", p.is_integrated as "_IS_INTEGRATED", p.has_independent as "_IS_INDEPENDENT"
+      from md_bo.type_polynom p join md_types.types t on t.id = p.id_type
+      where p.is_integrated or p.has_independent order by t.name;
    return cr;
 end $$;
 create or replace function md_bo.prEnableIndependentIntegrationWithPolynom(p_typeName text) returns void language sql as $$
@@ -204,7 +205,7 @@ begin
    open cr for
       select t.id as "_TYPE_ID", t.name as "_TYPE_NAME", p.id as "_TYPE_AND_POLYNOM_ID", p.server as "_SERVER",
              p.is_integrated as "_IS_INTEGRATED", p.association_type as "_ASSOCIATION_TYPE",
-             p.allow_non_bo_objects as "_ALLOW_NON_BO_OBJECTS", p.has_independent as "_HAS_INDEPENDENT_ATTRIBUTES",
+             p.allow_non_bo_objects as "_ALLOW_NON_BO_OBJECTS", p.has_independent as "_IS_INDEPENDENT",
              p.is_classified as "_IS_CLASSIFIED", p.on_create_version as "_ON_CREATE_VERSION",
              p.on_create_copy as "_ON_CREATE_COPY"
       from md_bo.type_polynom p join md_types.types t on t.id = p.id_type
@@ -327,7 +328,7 @@ create or replace function md_bo.prGetBOStateAndTypeStatesAll(p_typeName text, p
    cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select s.id as "_STATE_ID", s.name as "_STATE_NAME", m.bo_state_value as "_BO_STATE_VALUE"
+      select s.id as "_TYPE_STATE_ID", s.id as "_STATE_ID", s.name as "_STATE_NAME", m.bo_state_value as "_BO_STATE_VALUE"
       from md_bo.state_map m join md_types.states s on s.id = m.id_state
       where m.id_type_bo = md_bo.type_bo_id(p_typeName, p_groupName, p_conceptName)
       order by s.name, m.bo_state_value;
@@ -357,8 +358,8 @@ create or replace function md_bo.prGetBOLinkAndQuantityBindingRules(p_typeName t
    cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select r.type_and_type_id as "_TYPE_AND_TYPE_ID", c.name as "_CHILD_NAME", l.name as "_LINK_NAME",
-             r.binding_rule as "_LINK_BINDING_RULE", q.id as "_ID", q.bo_property_name as "_BO_PROPERTY_NAME",
+      select r.type_and_type_id as "_TYPE_AND_TYPE_ID", c.id as "_CHILD_ID", c.name as "_CHILD_NAME", l.id as "_LINK_ID",
+             l.name as "_LINK_NAME", r.is_quantity as "_IS_QUANTITY", r.binding_rule as "_LINK_BINDING_RULE", q.id as "_ID", q.bo_property_name as "_BO_PROPERTY_NAME",
              q.ord as "_ORDER", q.binding_rule as "_QUANTITY_BINDING_RULE"
       from md_types.bo_link_rules r
       join md_types.types c on c.id = r.child_id
@@ -446,7 +447,7 @@ create or replace function md_bo.prGetBODependentAttributeBindingRules(p_typeNam
    cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select case when d.id_type_link is null then d.id end as "_TYPE_AND_ATTRIBUTE_ID", tl.id as "_TYPE_AND_TYPE_ID",
+      select d.id as "_ID", case when d.id_type_link is null then d.id end as "_TYPE_AND_ATTRIBUTE_ID", tl.id as "_TYPE_AND_TYPE_ID",
              case when d.id_type_link is not null then d.id end as "_TYPE_AND_LINK_ATTR_ID", p.id as "_PARENT_ID",
              p.name as "_PARENT_NAME", l.id as "_LINK_ID", l.name as "_LINK_NAME", a.id as "_ATTRIBUTE_ID",
              a.name as "_ATTRIBUTE_NAME", d.allow_edit as "_ALLOW_EDIT", d.binding_rule as "_BINDING_RULE"
@@ -671,3 +672,15 @@ returns void language sql as $$
    where id_type = md_integration.type_id(p_typeName) and group_name is not distinct from p_groupName
      and concept_name is not distinct from p_conceptName
 $$;
+
+-- A change of the associations of types counts as a change of the metadata (md_types.metadata_version).
+do $$
+declare t text;
+begin
+   foreach t in array array['type_polynom', 'state_map', 'link_quantity_rules', 'dependent_rules', 'independent_attrs',
+      'independent_rules'] loop
+      execute format('drop trigger if exists bump_version on md_bo.%I', t);
+      execute format('create trigger bump_version after insert or update or delete on md_bo.%I
+         for each statement execute function md_types.bump_metadata_version()', t);
+   end loop;
+end $$;

@@ -12,7 +12,7 @@ namespace Welletec.Plm.AppServer
       [Column] public bool _IS_INTEGRATED { get; set; }
       [Column] public int _ASSOCIATION_TYPE { get; set; }
       [Column] public bool _ALLOW_NON_BO_OBJECTS { get; set; }
-      [Column] public bool _HAS_INDEPENDENT_ATTRIBUTES { get; set; }
+      [Column] public bool _IS_INDEPENDENT { get; set; }
       [Column] public bool _IS_CLASSIFIED { get; set; }
       [Column] public bool _ON_CREATE_VERSION { get; set; }
       [Column] public bool _ON_CREATE_COPY { get; set; }

@@ -22,7 +22,7 @@ namespace Welletec.Plm.AppServer.Metadata.Cache
                Id = x._TYPE_ID,
                Name = x._TYPE_NAME,
                IsIntegrated = x._IS_INTEGRATED,
-               HasIndependentAttributes = x._HAS_INDEPENDENT_ATTRIBUTES,
+               HasIndependentAttributes = x._IS_INDEPENDENT,
                AllowNonBoObjects = x._ALLOW_NON_BO_OBJECTS,
                AssociationType = (AssociationTypeWithPolynomEnum)x._ASSOCIATION_TYPE,
                Server = x._SERVER,
