@@ -79,6 +79,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IInputTemplates
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptionsContract, Welletec.Plm.AppServer.ConfigServer.DisplayOptionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
+services.AddSingleton<IFileTransferService, Welletec.Plm.AppServer.WebApi.Controllers.FilesTransfer.FileTransferService>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDistributedContract, Welletec.Plm.AppServer.MainSystem.DistributedSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectivityContract, Welletec.Plm.AppServer.ConfigServer.ConfigEffectivitySystem>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
@@ -193,6 +195,11 @@ services.AddSingleton<AppServer.Import.IImportService>(sp => sp.GetRequiredServi
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDataImportContract, Welletec.Plm.AppServer.Import.DataImportSystem>();
 // The legacy workflow methods (each answers "not supported").
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotSupportedContract, Welletec.Plm.AppServer.WorkFlow.NotSupported>();
+// The workflow systems: auto-operations (the script service's facade, which checks a handler, once it is registered)
+// and the repository of their descriptions.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IAutoOperationContract>(sp => new Welletec.Plm.AppServer.WorkFlow.AutoOperationSystem(
+   sp.GetRequiredService<DbSessionProvider>(), sp.GetService<GSSFacade>(), sp.GetService<Microsoft.AspNetCore.Http.IHttpContextAccessor>()));
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.AutoOperationDescriptionsRepository>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
