@@ -38,9 +38,18 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary>
       /// The logged-in user: id, name, full name, profile, its id, and the user's folders.
       /// </summary>
-      public DataTable GetUserInfo() => DbLoodsmanSession.MD_GetUserInfo(db, CurrentUserId, Result.Table);
+      public DataTable GetUserInfo()
+      {
+         // The user first: a session without one fails with 100300 before its database session is asked for.
+         var userId = CurrentUserId;
+         return DbLoodsmanSession.MD_GetUserInfo(db, userId, Result.Table);
+      }
 
-      public TableResult GetInfoAboutCurrentUser() => DbLoodsmanSession.MD_GetUserInfo(db, CurrentUserId, MethodResult);
+      public TableResult GetInfoAboutCurrentUser()
+      {
+         var userId = CurrentUserId;
+         return DbLoodsmanSession.MD_GetUserInfo(db, userId, MethodResult);
+      }
 
       public TableResult GetUserList() => DbLoodsmanSession.MD_GetUserList(db, MethodResult);
 
