@@ -176,10 +176,15 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.IQueryHandler<W
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SaveOrUpdateSyncVersionCommand>>(
    sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.SyncVersionHandlers>());
 services.AddSingleton<Welletec.Plm.AppServer.SSO.Utils.RabbitMQInfrastructureService>();
-// The SSO model over the org structure: its unit of work, the AccessSSO checks, the migration package; the user
-// repository is built on call (it takes ConfigServer's IOrgStructureContract).
+// The org structure and the SSO model over it: its unit of work and user repository, the AccessSSO checks, the
+// migration package.
+services.AddScoped<Welletec.Plm.AppServer.ConfigServer.OrgStructureSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IOrgStructureContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.ConfigServer.OrgStructureSystem>());
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Utils.UnitOfWork>();
-services.AddScoped(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserRepository>(sp));
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserRepository>();
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers>();
+foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers).GetInterfaces())
+   services.AddScoped(handler, sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers>());
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();

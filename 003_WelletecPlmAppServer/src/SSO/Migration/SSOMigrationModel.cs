@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
 using Welletec.Plm.AppServer.SSO.DTO.ForcedSync;
 
 namespace Welletec.Plm.AppServer.SSO.Migration
@@ -7,10 +8,12 @@ namespace Welletec.Plm.AppServer.SSO.Migration
    /// <summary>
    /// The package that moves a database's org structure to the SSO service: the user attributes it declares, the
    /// users, roles, units and posts. Each entry carries its SSO guid where it has one and its database id as
-   /// ExternalId; references between entries are made by ExternalId (the data of a forced sync, in reverse).
+   /// ExternalId; references between entries are made by ExternalId (the data of a forced sync, in reverse, and
+   /// named as it is).
    /// </summary>
    public sealed class SSOMigrationModel
    {
+      [JsonPropertyName("attributes")]
       public List<AttributeInfo> AttributesInfo { get; set; }
       public List<User> Users { get; set; }
       public List<Role> Roles { get; set; }
@@ -46,7 +49,9 @@ namespace Welletec.Plm.AppServer.SSO.Migration
          public string Phone { get; set; }
          public string Photo { get; set; }
          public int Status { get; set; }
+         [JsonPropertyName("roles")]
          public List<string> RolesIds { get; set; }
+         [JsonPropertyName("posts")]
          public List<string> PostsIds { get; set; }
          public List<Attribute> Attributes { get; set; }
       }
@@ -85,7 +90,9 @@ namespace Welletec.Plm.AppServer.SSO.Migration
          public string Code { get; set; }
          public bool IsManagerial { get; set; }
          public bool CanHaveDeputies { get; set; }
+         [JsonPropertyName("roles")]
          public List<string> RolesIds { get; set; }
+         [JsonPropertyName("deputies")]
          public List<string> DeputiesPostsIds { get; set; }
          public List<Attribute> Attributes { get; set; }
       }

@@ -475,7 +475,7 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
             // and 58 - 4 - 22 gives the 32 back.
             var superLoodsmanPasswordPrefixLength = 4;
             var ascoPasswordSuffixLength = 22;
-            var passwordHash = dtoCOMM_GetUserAuthData?._AUTH_DATA
+            var passwordHash = dtoCOMM_GetUserAuthData?._AUTH_DATA?
                 .Skip(superLoodsmanPasswordPrefixLength)
                 .SkipLast(ascoPasswordSuffixLength)
                 .ToArray();
