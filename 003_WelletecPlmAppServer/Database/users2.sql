@@ -191,31 +191,31 @@ create or replace function md_types.prDropUser(p_name text) returns void languag
    delete from md_types.users where id = md_types.user_id(p_name);
 $$;
 
-create or replace function md_types.prSetUserFields(p_idActor integer, p_status integer, p_mainPosition integer, p_photo bytea,
-   p_facsimile bytea, p_set text) returns void language plpgsql as $$
+create or replace function md_types.prSetUserFields(p_idActor integer, p_mainPosition integer, p_facsimile bytea, p_set text)
+returns void language plpgsql as $$
 begin
    update md_types.users set
-      status = case when p_set = 'status' then p_status else status end,
       mainposition_id = case when p_set = 'main' then p_mainPosition else mainposition_id end,
-      photo = case when p_set = 'photo' then p_photo else photo end,
       facsimile = case when p_set = 'facsimile' then p_facsimile else facsimile end
    where id = p_idActor;
    if not found then
       raise exception 'Пользователь с Id = % не существует', p_idActor;
    end if;
 end $$;
-
 create or replace function md_types.prUpdateUserAuthData(p_name text, p_osUser integer, p_authData bytea) returns void language sql as $$
    update md_types.users set winuser = p_osUser, auth_data = p_authData, has_password = (p_authData is not null)::integer
    where id = md_types.user_id(p_name);
 $$;
 
-create or replace function md_types.prGetUserFields(p_idActor integer, cr refcursor) returns refcursor language plpgsql as $$
+create or replace function md_types.prGetUserFacsimile(p_idActor integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
-   open cr for select status as "_STATUS", facsimile as "_FACSIMILE" from md_types.users where id = p_idActor;
+   open cr for select facsimile as "_FACSIMILE" from md_types.users where id = p_idActor;
    return cr;
 end $$;
 
+create or replace function md_types.prSetCanCreateRepl(p_idPosition integer, p_canCreateRepl integer) returns void language sql as $$
+   update md_types.org_units set can_create_repl = p_canCreateRepl where id = p_idPosition and type = 1;
+$$;
 create or replace function md_types.prNewGroup(p_name text, p_fullName text, p_isAdmin integer, out p_result integer) language sql as $$
    insert into md_types.groups (name, fullname, is_admin) values (p_name, coalesce(p_fullName, ''), p_isAdmin <> 0) returning id;
 $$;
@@ -248,15 +248,6 @@ begin
    end if;
 end $$;
 
-create or replace function md_types.prSetPositionUser(p_idUser integer, p_idPosition integer, p_add integer) returns void language plpgsql as $$
-begin
-   if p_add = 1 then
-      insert into md_types.position_users (id_position, id_user) values (p_idPosition, p_idUser) on conflict do nothing;
-   else
-      delete from md_types.position_users where id_position = p_idPosition and id_user = p_idUser;
-      update md_types.users set mainposition_id = null where id = p_idUser and mainposition_id = p_idPosition;
-   end if;
-end $$;
 
 create or replace function md_types.prSetReplPosition(p_idPosition integer, p_idReplPosition integer, p_add integer) returns void language plpgsql as $$
 begin
@@ -267,47 +258,8 @@ begin
    end if;
 end $$;
 
--- A unit (p_type 2) or a post (1): a new one when p_id is null, else the one of that id changed.
-create or replace function md_types.prInsUpdOrgUnit(p_type integer, p_name text, p_idParent integer, p_description text, p_code text,
-   p_phone text, p_webPage text, p_leader integer, p_canCreateRepl integer, p_id integer, out p_result integer) language plpgsql as $$
-begin
-   if p_id is null then
-      insert into md_types.org_units (id_parent, type, name, description, code, phone, webpage, leader, can_create_repl)
-      values (coalesce(p_idParent, 0), p_type, p_name, p_description, p_code, p_phone, p_webPage, p_leader, coalesce(p_canCreateRepl, 0))
-      returning id into p_result;
-   else
-      update md_types.org_units set id_parent = coalesce(p_idParent, 0), name = p_name, description = p_description, code = p_code,
-         phone = coalesce(p_phone, phone), webpage = coalesce(p_webPage, webpage), leader = coalesce(p_leader, leader),
-         can_create_repl = coalesce(p_canCreateRepl, can_create_repl)
-      where id = p_id and (type = 1) = (p_type = 1)
-      returning id into p_result;
-      if p_result is null then
-         raise exception 'Элемент оргструктуры с Id = % не существует', p_id;
-      end if;
-   end if;
-end $$;
 
--- A unit (p_isPost 0) or a post (1) without units and posts under it.
-create or replace function md_types.prDelOrgUnit(p_id integer, p_isPost integer) returns void language plpgsql as $$
-begin
-   if exists (select 1 from md_types.org_units where id_parent = p_id) then
-      raise exception 'Элемент оргструктуры с Id = % содержит подчинённые элементы', p_id;
-   end if;
-   delete from md_types.org_units where id = p_id and (type = 1) = (p_isPost = 1);
-   if not found then
-      raise exception 'Элемент оргструктуры с Id = % не существует', p_id;
-   end if;
-end $$;
 
-create or replace function md_types.prGetOrgUnit(p_id integer, cr refcursor) returns refcursor language plpgsql as $$
-begin
-   open cr for
-      select id_parent as "_PARENT", id as "_ID", name as "_NAME", type::integer as "_TYPE", phone as "_PHONE",
-             webpage as "_WEBPAGE", code as "_CODE", description as "_DESCRIPTION", leader as "_LEADER",
-             can_create_repl as "_CAN_CREATE_REPL", sso_guid as "_SSO_GUID"
-      from md_types.org_units where id = p_id;
-   return cr;
-end $$;
 
 -- The actors that have a role: users (_TYPE 0) and, unless p_usersOnly is 1, posts (1).
 create or replace function md_types.prGetRoleActors(p_idGroup integer, p_usersOnly integer, cr refcursor) returns refcursor language plpgsql as $$

@@ -91,17 +91,15 @@ namespace Welletec.Plm.AppServer
             db.ExecuteCommand(nameof(CED_DropUser), MSSQL, PGSQL, new QueryParameters { { "name", DbType.String, name } });
         }
 
-        /// <summary> Sets one field of a user, named by field: status, main (the main post), photo or facsimile. </summary>
-        public static void CED_SetUserField(this DbSession db, int idActor, string field, int? status = null, int? mainPosition = null, byte[] photo = null, byte[] facsimile = null)
+        /// <summary> Sets one field of a user, named by field: main (the main post) or facsimile. </summary>
+        public static void CED_SetUserField(this DbSession db, int idActor, string field, int? mainPosition = null, byte[] facsimile = null)
         {
-            const string MSSQL = "exec dbo.prSetUserFields @p_idActor = :idActor:, @p_status = :status:, @p_mainPosition = :mainPosition:, @p_photo = :photo:, @p_facsimile = :facsimile:, @p_set = :set:";
-            const string PGSQL = "exec md_types.prSetUserFields(p_idActor => :idActor:, p_status => :status:, p_mainPosition => :mainPosition:, p_photo => :photo:, p_facsimile => :facsimile:, p_set => :set:);";
+            const string MSSQL = "exec dbo.prSetUserFields @p_idActor = :idActor:, @p_mainPosition = :mainPosition:, @p_facsimile = :facsimile:, @p_set = :set:";
+            const string PGSQL = "exec md_types.prSetUserFields(p_idActor => :idActor:, p_mainPosition => :mainPosition:, p_facsimile => :facsimile:, p_set => :set:);";
             var parameters = new QueryParameters
             {
                 { "idActor", DbType.Int32, idActor },
-                { "status", DbType.Int32, status },
                 { "mainPosition", DbType.Int32, mainPosition },
-                { "photo", DbType.Binary, photo },
                 { "facsimile", DbType.Binary, facsimile },
                 { "set", DbType.String, field }
             };
@@ -121,12 +119,23 @@ namespace Welletec.Plm.AppServer
             db.ExecuteCommand(nameof(CED_UpdateUserAuthData), MSSQL, PGSQL, parameters);
         }
 
-        /// <summary> A user's status (_STATUS) and facsimile (_FACSIMILE). </summary>
-        public static T CVI_GetUserFields<T>(this DbSession db, int idActor, Func<IDbQuery, T> result)
+        public static T CVI_GetUserFacsimile<T>(this DbSession db, int idActor, Func<IDbQuery, T> result)
         {
-            const string MSSQL = "exec dbo.prGetUserFields @p_idActor = :idActor:";
-            const string PGSQL = "exec md_types.prGetUserFields(p_idActor => :idActor:, cr => :pCr:);";
-            return result(db.CreateQuery(nameof(CVI_GetUserFields), MSSQL, PGSQL, new QueryParameters { { "idActor", DbType.Int32, idActor } }));
+            const string MSSQL = "exec dbo.prGetUserFacsimile @p_idActor = :idActor:";
+            const string PGSQL = "exec md_types.prGetUserFacsimile(p_idActor => :idActor:, cr => :pCr:);";
+            return result(db.CreateQuery(nameof(CVI_GetUserFacsimile), MSSQL, PGSQL, new QueryParameters { { "idActor", DbType.Int32, idActor } }));
+        }
+
+        public static void CED_SetCanCreateRepl(this DbSession db, int idPosition, bool canCreateRepl)
+        {
+            const string MSSQL = "exec dbo.prSetCanCreateRepl @p_idPosition = :idPosition:, @p_canCreateRepl = :canCreateRepl:";
+            const string PGSQL = "exec md_types.prSetCanCreateRepl(p_idPosition => :idPosition:, p_canCreateRepl => :canCreateRepl:);";
+            var parameters = new QueryParameters
+            {
+                { "idPosition", DbType.Int32, idPosition },
+                { "canCreateRepl", DbType.Int32, canCreateRepl ? 1 : 0 }
+            };
+            db.ExecuteCommand(nameof(CED_SetCanCreateRepl), MSSQL, PGSQL, parameters);
         }
 
         public static int CED_NewGroup(this DbSession db, string name, string fullName, bool isAdmin)
@@ -192,20 +201,6 @@ namespace Welletec.Plm.AppServer
             db.ExecuteCommand(nameof(CED_SetPositionGroup), MSSQL, PGSQL, parameters);
         }
 
-        /// <summary> Makes a user a member of a post (add) or takes the post from the user. </summary>
-        public static void CED_SetPositionUser(this DbSession db, int idUser, int idPosition, bool add)
-        {
-            const string MSSQL = "exec dbo.prSetPositionUser @p_idUser = :idUser:, @p_idPosition = :idPosition:, @p_add = :add:";
-            const string PGSQL = "exec md_types.prSetPositionUser(p_idUser => :idUser:, p_idPosition => :idPosition:, p_add => :add:);";
-            var parameters = new QueryParameters
-            {
-                { "idUser", DbType.Int32, idUser },
-                { "idPosition", DbType.Int32, idPosition },
-                { "add", DbType.Int32, add ? 1 : 0 }
-            };
-            db.ExecuteCommand(nameof(CED_SetPositionUser), MSSQL, PGSQL, parameters);
-        }
-
         /// <summary> Makes a post a deputy of another (add) or no longer. </summary>
         public static void CED_SetReplPosition(this DbSession db, int idPosition, int idReplPosition, bool add)
         {
@@ -218,48 +213,6 @@ namespace Welletec.Plm.AppServer
                 { "add", DbType.Int32, add ? 1 : 0 }
             };
             db.ExecuteCommand(nameof(CED_SetReplPosition), MSSQL, PGSQL, parameters);
-        }
-
-        /// <summary> A unit (type 2) or a post (1): a new one when id is null (its id returned), else the one of that id changed. </summary>
-        public static int CED_InsUpdOrgUnit(this DbSession db, int type, string name, int? idParent, string description, string code, string phone, string webPage,
-            int? leader, int? canCreateRepl, int? id)
-        {
-            const string MSSQL = "exec dbo.prInsUpdOrgUnit @p_type = :type:, @p_name = :name:, @p_idParent = :idParent:, @p_description = :description:, @p_code = :code:, @p_phone = :phone:, @p_webPage = :webPage:, @p_leader = :leader:, @p_canCreateRepl = :canCreateRepl:, @p_id = :id:, @p_result = :pResult: out";
-            const string PGSQL = "exec md_types.prInsUpdOrgUnit(p_type => :type:, p_name => :name:, p_idParent => :idParent:, p_description => :description:, p_code => :code:, p_phone => :phone:, p_webPage => :webPage:, p_leader => :leader:, p_canCreateRepl => :canCreateRepl:, p_id => :id:, p_result => :pResult:);";
-            var parameters = new QueryParameters
-            {
-                { "type", DbType.Int32, type },
-                { "name", DbType.String, name },
-                { "idParent", DbType.Int32, idParent },
-                { "description", DbType.String, description },
-                { "code", DbType.String, code },
-                { "phone", DbType.String, phone },
-                { "webPage", DbType.String, webPage },
-                { "leader", DbType.Int32, leader },
-                { "canCreateRepl", DbType.Int32, canCreateRepl },
-                { "id", DbType.Int32, id },
-                { "pResult", ParameterDirection.Output, DbType.Int32 }
-            };
-            return db.ExecuteCommand(nameof(CED_InsUpdOrgUnit), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
-        }
-
-        public static void CED_DelOrgUnit(this DbSession db, int id, bool isPost)
-        {
-            const string MSSQL = "exec dbo.prDelOrgUnit @p_id = :id:, @p_isPost = :isPost:";
-            const string PGSQL = "exec md_types.prDelOrgUnit(p_id => :id:, p_isPost => :isPost:);";
-            var parameters = new QueryParameters
-            {
-                { "id", DbType.Int32, id },
-                { "isPost", DbType.Int32, isPost ? 1 : 0 }
-            };
-            db.ExecuteCommand(nameof(CED_DelOrgUnit), MSSQL, PGSQL, parameters);
-        }
-
-        public static T CVI_GetOrgUnit<T>(this DbSession db, int id, Func<IDbQuery, T> result)
-        {
-            const string MSSQL = "exec dbo.prGetOrgUnit @p_id = :id:";
-            const string PGSQL = "exec md_types.prGetOrgUnit(p_id => :id:, cr => :pCr:);";
-            return result(db.CreateQuery(nameof(CVI_GetOrgUnit), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, id } }));
         }
 
         /// <summary> The users (and, unless usersOnly, the posts) that have a role. </summary>

@@ -17,13 +17,11 @@ namespace Welletec.Plm.AppServer.ConfigServer
    /// <summary>
    /// The organisation structure: users, roles (user groups), units and posts, their members and deputies. While
    /// the database or the app server follows the SSO service, the SSO service owns the structure and a change made
-   /// here is refused, unless the SSO synchronisation itself makes it (DisableSSOCheck).
+   /// here is refused, unless the SSO synchronisation itself makes it (DisableSSOCheck). The workflow's
+   /// OrgStructureSystem hands its changes on to it.
    /// </summary>
    internal class OrgStructureSystem : ServiceComponentBase, IOrgStructureContract
    {
-      private const int UNIT = 2;
-      private const int POST = 1;
-
       private readonly IMainAccessSSO _mainAccessSSO;
       private readonly ISSOMigrationService _migrationService;
       private readonly SSOServiceOptions _ssoServiceOptions;
@@ -109,12 +107,12 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       public DataTable GetUser(object id) => db.CVI_GetUsers(ConvertEx.CheckNullableIntParameter(id, nameof(id)), Result.Table);
 
-      public TableResult GetUserStatus(int ACTOR_ID) => db.CVI_GetUserFields(ACTOR_ID, MethodResult);
+      public TableResult GetUserStatus(int ACTOR_ID) => db.CVI_GetUserStatus(ACTOR_ID, MethodResult);
 
       public void SetUserStatus(int ACTOR_ID, int status)
       {
          CheckDoNotSyncSSO();
-         db.CED_SetUserField(ACTOR_ID, "status", status: status);
+         db.CVI_SetUserStatus(ACTOR_ID, status);
       }
 
       public void SetUserMainPosition(int ACTOR_ID, int position)
@@ -128,10 +126,10 @@ namespace Welletec.Plm.AppServer.ConfigServer
       public void SetUserAvatar(int ACTOR_ID, byte[] photo)
       {
          CheckDoNotSyncSSO();
-         db.CED_SetUserField(ACTOR_ID, "photo", photo: photo);
+         db.CVI_SetUserAvatar(ACTOR_ID, photo);
       }
 
-      public TableResult GetUserFacsimile(int actorId) => db.CVI_GetUserFields(actorId, MethodResult);
+      public TableResult GetUserFacsimile(int actorId) => db.CVI_GetUserFacsimile(actorId, MethodResult);
 
       public void SetUserFacsimile(int actorId, byte[] facsimile) => db.CED_SetUserField(actorId, "facsimile", facsimile: facsimile);
 
@@ -203,55 +201,87 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       #region Units and posts
 
-      public TableResult GetDepartmentTree(int ret_mode) => db.WFV_GetRoleTree(ret_mode, MethodResultLongColumns("_DESCRIPTION"));
-
-      public TableResult GetInfoAboutDepartment(int id_dep) => db.CVI_GetOrgUnit(id_dep, MethodResultLongColumns("_DESCRIPTION"));
-
-      public TableResult GetInfoAboutPosition(int role_id) => db.CVI_GetOrgUnit(role_id, MethodResultLongColumns("_DESCRIPTION"));
-
-      public void InsUpdDepartment(string name, object parentdep_id, string stDescription, string Code, string Phone, string WebPage, ref object dep_id)
+      /// <summary>
+      /// The tree of units, posts and users; each bit of ret_mode sets what it holds (see md_types.prGetDepartmentTree).
+      /// </summary>
+      public TableResult GetDepartmentTree(int ret_mode)
       {
-         CheckDoNotSyncSSO();
-         dep_id = db.CED_InsUpdOrgUnit(UNIT, name, ConvertEx.CheckNullableIntParameter(parentdep_id, nameof(parentdep_id)), stDescription, Code,
-            Phone, WebPage, null, null, ConvertEx.CheckNullableIntParameter(dep_id, nameof(dep_id)));
+         return db.CVI_GetDepartmentTree(ret_mode, MethodResult);
       }
 
-      public void InsUpdPosition(string name, string descr, object dep_id, string Code, int Leader, ref object role_id)
+      public TableResult GetInfoAboutDepartment(int id_dep)
       {
-         CheckDoNotSyncSSO();
-         role_id = db.CED_InsUpdOrgUnit(POST, name, ConvertEx.CheckNullableIntParameter(dep_id, nameof(dep_id)), descr, Code, null, null,
-            Leader, null, ConvertEx.CheckNullableIntParameter(role_id, nameof(role_id)));
+         return db.WFV_GetUnitProperties_0(id_dep).ExecuteReader(MethodResultSerializer.SerializeReader);
       }
 
+      public TableResult GetInfoAboutPosition(int role_id)
+      {
+         return db.WFV_GetUnitProperties_1(role_id).ExecuteReader(MethodResultSerializer.SerializeReader);
+      }
+
+      /// <summary>
+      /// Creates a unit (dep_id null) or updates it; dep_id then holds its id. A unit without a parent is a head unit.
+      /// </summary>
+      public void InsUpdDepartment(string name, int? parentdep_id, string stDescription, string Code, string Phone, string WebPage, ref object dep_id)
+      {
+         CheckDoNotSyncSSO();
+         dep_id = db.CVI_InsUpdOrgUnit(dep_id == null ? null : ConvertEx.CheckIntParameter(dep_id, nameof(dep_id)),
+            parentdep_id == null ? 3 : 2, name, parentdep_id ?? 0, stDescription, Code, Phone, WebPage, null);
+      }
+
+      void IOrgStructureContract.InsUpdDepartment(string name, object parentdep_id, string stDescription, string Code, string Phone, string WebPage, ref object dep_id) =>
+         InsUpdDepartment(name, ConvertEx.CheckNullableIntParameter(parentdep_id, nameof(parentdep_id)), stDescription, Code, Phone, WebPage, ref dep_id);
+
+      /// <summary>
+      /// Creates a post of the unit (role_id null) or updates it; role_id then holds its id.
+      /// </summary>
+      public void InsUpdPosition(string name, string descr, int dep_id, string Code, int Leader, ref object role_id)
+      {
+         CheckDoNotSyncSSO();
+         role_id = db.CVI_InsUpdOrgUnit(role_id == null ? null : ConvertEx.CheckIntParameter(role_id, nameof(role_id)),
+            1, name, dep_id, descr, Code, null, null, Leader);
+      }
+
+      void IOrgStructureContract.InsUpdPosition(string name, string descr, object dep_id, string Code, int Leader, ref object role_id) =>
+         InsUpdPosition(name, descr, ConvertEx.CheckIntParameter(dep_id, nameof(dep_id)), Code, Leader, ref role_id);
+
+      /// <summary> As InsUpdPosition, and whether the post may have deputy posts. </summary>
       public void InsUpdPosition2(string name, string descr, object dep_id, string Code, int Leader, bool canCreateRepl, ref object role_id)
       {
-         CheckDoNotSyncSSO();
-         role_id = db.CED_InsUpdOrgUnit(POST, name, ConvertEx.CheckNullableIntParameter(dep_id, nameof(dep_id)), descr, Code, null, null,
-            Leader, canCreateRepl ? 1 : 0, ConvertEx.CheckNullableIntParameter(role_id, nameof(role_id)));
+         InsUpdPosition(name, descr, ConvertEx.CheckIntParameter(dep_id, nameof(dep_id)), Code, Leader, ref role_id);
+         db.CED_SetCanCreateRepl((int)role_id, canCreateRepl);
       }
 
+      /// <summary>
+      /// Deletes the unit with its posts and sub-units.
+      /// </summary>
       public void DelDepartment(int inId_Dep)
       {
          CheckDoNotSyncSSO();
-         db.CED_DelOrgUnit(inId_Dep, false);
+         db.CVI_DelOrgUnit(inId_Dep);
       }
 
       public void DelRole(int inIdRole)
       {
          CheckDoNotSyncSSO();
-         db.CED_DelOrgUnit(inIdRole, true);
+         db.CVI_DelOrgUnit(inIdRole);
       }
 
-      public void AddPostMember(int UID, int role_id)
+      /// <summary>
+      /// Makes the user a member of the post, for the given period (open when a date is null).
+      /// </summary>
+      public void AddPostMember(int UID, int role_id, DateTime? dateStart, DateTime? dateEnd)
       {
          CheckDoNotSyncSSO();
-         db.CED_SetPositionUser(UID, role_id, true);
+         db.CVI_AddPostMember(UID, role_id, dateStart, dateEnd);
       }
+
+      public void AddPostMember(int UID, int role_id) => AddPostMember(UID, role_id, null, null);
 
       public void DropPostMember(int UID, int role_id)
       {
          CheckDoNotSyncSSO();
-         db.CED_SetPositionUser(UID, role_id, false);
+         db.CVI_DropPostMember(UID, role_id);
       }
 
       public TableResult GetUserPositions(int ACTOR_ID) => db.CVI_GetUserPositions(ACTOR_ID, MethodResult);
