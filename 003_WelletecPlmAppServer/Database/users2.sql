@@ -293,3 +293,13 @@ create or replace function md_types.prDetachFromSSO() returns void language sql 
    update md_types.org_units set sso_guid = null;
    update dt_sso.properties set value = '0' where name = 'SSOSync';
 $$;
+
+-- The SSO guid of a role (p_kind 'role') or of a unit or post ('unit'), as the SSO synchronisation gives it.
+create or replace function md_types.prSetOrgSSOGuid(p_kind text, p_id integer, p_ssoGuid text) returns void language plpgsql as $$
+begin
+   if p_kind = 'role' then
+      update md_types.groups set sso_guid = p_ssoGuid::uuid where id = p_id;
+   else
+      update md_types.org_units set sso_guid = p_ssoGuid::uuid where id = p_id;
+   end if;
+end $$;

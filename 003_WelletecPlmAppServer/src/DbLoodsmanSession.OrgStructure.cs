@@ -240,6 +240,20 @@ namespace Welletec.Plm.AppServer
             return result(db.CreateQuery(nameof(CVI_GetUserGroups), MSSQL, PGSQL, parameters));
         }
 
+        /// <summary> Sets the SSO guid of a role (kind "role") or of a unit or post ("unit"). </summary>
+        public static void CED_SetOrgSSOGuid(this DbSession db, string kind, int id, Guid? ssoGuid)
+        {
+            const string MSSQL = "exec dbo.prSetOrgSSOGuid @p_kind = :kind:, @p_id = :id:, @p_ssoGuid = :ssoGuid:";
+            const string PGSQL = "exec md_types.prSetOrgSSOGuid(p_kind => :kind:, p_id => :id:, p_ssoGuid => :ssoGuid:);";
+            var parameters = new QueryParameters
+            {
+                { "kind", DbType.String, kind },
+                { "id", DbType.Int32, id },
+                { "ssoGuid", DbType.String, ssoGuid?.ToString() }
+            };
+            db.ExecuteCommand(nameof(CED_SetOrgSSOGuid), MSSQL, PGSQL, parameters);
+        }
+
         public static void CED_DetachFromSSO(this DbSession db)
         {
             const string MSSQL = "exec dbo.prDetachFromSSO";

@@ -188,6 +188,9 @@ services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserRepository>(
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers>();
 foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers).GetInterfaces())
    services.AddScoped(handler, sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.Users.UserCommandHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>();
+foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers).GetInterfaces())
+   services.AddScoped(handler, sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>());
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();

@@ -7,6 +7,8 @@ using Welletec.Plm.AppServer.SSO.DomainModel.Common;
 using Welletec.Plm.AppServer.SSO.DomainModel.Utils;
 using Welletec.Plm.AppServer.SSO.DTO;
 using Welletec.Plm.AppServer.SSO.Utils;
+using Welletec.Plm.AppServer.WebApi.AccessSSO;
+using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerStart;
 using Xunit;
@@ -74,5 +76,42 @@ public class SsoUserCommandTests
          }
          session.Reset();
       }
+   }
+
+   [Fact]
+   public void OrgStructureMessagesBuildTheUnitsPostsAndTheirRoles()
+   {
+      const string Unit = "11111111-2222-4333-8444-555555555555", Post = "66666666-7777-4888-9999-aaaaaaaaaaaa";
+      using var database = new AppServerDatabase();
+      database.Execute("update dt_sso.properties set value = '1' where name = 'SSOSync'");
+      using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)) };
+      CommandManager.Init();
+      using var scope = factory.Services.CreateScope();
+      var session = new ClientSession("sso-agent");
+      var messages = new Messages(scope.ServiceProvider, session, database.Name);
+      CSharpFunctionalExtensions.Result Dispatch(MQEventTypes type, string data) =>
+         messages.Dispatch(CommandManager.CreateCommand(new MessageBodyDto { Type = type, Data = data }).Value, default);
+
+      Assert.True(Dispatch(MQEventTypes.RegisterRole, $$"""{ "id": "{{Role}}", "name": "Конструкторы" }""").IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.RegisterUnit, $$"""{ "id": "{{Unit}}", "name": "Отдел главного конструктора" }""").IsSuccess);
+      // A post of a unit the database does not have is refused.
+      Assert.EndsWith("не существует", Dispatch(MQEventTypes.RegisterPost, $$"""{ "id": "{{Post}}", "name": "Инженер", "orgUnitId": "{{User}}" }""").Error);
+      Assert.True(Dispatch(MQEventTypes.RegisterPost,
+         $$"""{ "id": "{{Post}}", "name": "Главный конструктор", "orgUnitId": "{{Unit}}", "isManagerial": true, "canHaveDeputies": true }""").IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.AssignRoleToPost, $$"""{ "roleId": "{{Role}}", "postId": "{{Post}}" }""").IsSuccess);
+
+      using (ServiceOperationContext.Enter(new ServiceOperationContext(session)))
+      {
+         var unitOfWork = scope.ServiceProvider.GetRequiredService<UnitOfWork>();
+         var unit = Assert.Single(unitOfWork.Units);
+         var post = Assert.Single(unitOfWork.Posts);
+         Assert.Equal((3, 0), (unit.Type, unit.DepartmentParentId));
+         Assert.Equal((unit.Id, 1, 1), (post.DepartmentParentId, post.PostIsManager, post.PostCanHaveDeputies));
+         Assert.Equal("Должность с Id = " + post.Id + " синхронизирована с ОСА",
+            scope.ServiceProvider.GetRequiredService<IAccessSSOPost>().CheckDoNotSyncSSOByPost(post.Id).Error);
+         Assert.Equal("Конструкторы", Assert.Single(scope.ServiceProvider.GetRequiredService<IOrgStructureContract>()
+            .GetActorRoles(post.Id, 1).ReadToEnumerable<Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO.RoleDaoFromUser>()).Name);
+      }
+      session.Reset();
    }
 }
