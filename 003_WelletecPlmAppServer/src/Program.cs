@@ -84,6 +84,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectiv
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomInfo>();
+services.AddSingleton<Welletec.Plm.AppServer.Measurements.MeasurementService>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IMeasuresContract, Welletec.Plm.AppServer.ConfigServer.MeasureSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,

@@ -5,5 +5,8 @@ namespace Welletec.Polynom.Api
    {
       /// <summary> Whether the session still reaches its server. </summary>
       bool IsValid();
+
+      /// <summary> The MDM classifier of units: the kinds of physical quantity, each with its units. </summary>
+      IReadOnlyList<Quantity> GetQuantities();
    }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the MDM client library's session factory (Welletec.Polynom.Api.SessionFactory), which is not
 // served. It speaks no MDM protocol: a session is a TCP connection to the server the connection string names
-// ("Server=host:port" or "Server=host;Port=port"), so an unreachable server fails as the library would.
+// ("Server=host:port" or "Server=host;Port=port"), so an unreachable server fails as the library would. Its
+// classifier of units is the local file polynom-units.json beside the program (stubs/PolynomApi/polynom-units.json).
 using System.Data.Common;
+using System.Text.Json;
 using System.Net.Sockets;
 
 namespace Welletec.Polynom.Api
@@ -40,6 +42,10 @@ namespace Welletec.Polynom.Api
          return new TcpSession(client);
       }
 
+      private static readonly Lazy<IReadOnlyList<Quantity>> Quantities = new(() =>
+         JsonSerializer.Deserialize<Quantity[]>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "polynom-units.json")),
+            new JsonSerializerOptions(JsonSerializerDefaults.Web)));
+
       private sealed class TcpSession : ISession
       {
          private readonly TcpClient _client;
@@ -51,6 +57,8 @@ namespace Welletec.Polynom.Api
             var socket = _client.Client;
             return socket is { Connected: true } && !(socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0);
          }
+
+         public IReadOnlyList<Quantity> GetQuantities() => Quantities.Value;
 
          public void Dispose() => _client.Dispose();
       }

@@ -1,5 +1,4 @@
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
-using Welletec.Plm.AppServer.IoC;
 using Welletec.Plm.AppServer.Measurements;
 using Welletec.Plm.AppServer.Polynom;
 using Welletec.Plm.AppServer.Service;
@@ -252,7 +251,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
             return DbLoodsmanSession.CVI_GetMeasures<TableResult>(db, MethodResult);
         }
 
-        public object CheckPolynomHealth()
+        public ConfServerCommands.PolynomCommands.Status CheckPolynomHealth()
         {
             return _polynomInfo.CheckPolynomHealth();
         }
