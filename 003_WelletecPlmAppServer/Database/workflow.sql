@@ -74,7 +74,7 @@ begin
 end $$;
 
 -- The org structure as the workflow and the configuration read and edit it: the units and posts (md_types.org_units,
--- sso_users.sql; type 1 post, 2 unit, 3 head unit), the period of a post's member, the notes of a unit, the sign
+-- users2.sql; type 1 post, 2 unit, 3 head unit), the period of a post's member, the notes of a unit, the sign
 -- roles a post may sign in, and the session's list of ids the supervision loads (temporary table supr_ids).
 alter table md_types.position_users add column if not exists date_start timestamp;
 alter table md_types.position_users add column if not exists date_end timestamp;
