@@ -1,7 +1,9 @@
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.AppServer.SSO.DomainModel.Units;
 using Welletec.Plm.AppServer.SSO.Migration;
+using Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO;
 using Welletec.Plm.AppServer.WebApi.AccessSSO;
 using Welletec.Plm.Common;
 using Welletec.Plm.Tests.AppServerData;
@@ -94,5 +96,20 @@ public class SsoOrgStructureTests
       Assert.True(chief.IsManagerial);
       Assert.Equal(["1"], chief.RolesIds);
       Assert.Equal(["3"], chief.DeputiesPostsIds);
+   }
+
+   [Fact]
+   public void UnitsCompareByNameTrimmedAndTheOtherFieldsExactly()
+   {
+      var comparer = new UnitDaoComparer();
+      var unit = new UnitOrPostDao { Name = "Отдел ", DepartmentParentId = 1, Code = "ОГК" };
+
+      Assert.True(comparer.Equals(unit, new UnitOrPostDao { Name = " Отдел", DepartmentParentId = 1, Code = "ОГК", Id = 7 }));
+      Assert.Equal(comparer.GetHashCode(unit), comparer.GetHashCode(new UnitOrPostDao { Name = "Отдел", DepartmentParentId = 1, Code = "ОГК" }));
+      Assert.False(comparer.Equals(unit, new UnitOrPostDao { Name = "Отдел", DepartmentParentId = 1, Code = "ОГК " }));
+      Assert.False(comparer.Equals(unit, new UnitOrPostDao { Name = "Отдел", DepartmentParentId = 2, Code = "ОГК" }));
+      // A missing description is an empty one.
+      Assert.True(comparer.Equals(new UnitOrPostDao { Description = "" }, new UnitOrPostDao()));
+      Assert.False(comparer.Equals(unit, null));
    }
 }
