@@ -1,4 +1,5 @@
 using System.Text;
+using System.Xml.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Authentication;
 using Welletec.Plm.AppServer.Common;
@@ -16,13 +17,20 @@ internal static class ProgramSession
       db.Execute($"insert into md_types.users (name, status, auth_data) values ('ivanov', 0, '\\x{hash}') on conflict do nothing");
       var client = factory.CreateClient();
       client.DefaultRequestHeaders.Add("web-loodsman-session", session);
-      const string soap = "http://www.w3.org/2003/05/soap-envelope", ns = "http://tempuri.org/";
-      var login = await client.PostAsync("/AppServer.svc", new StringContent(
-         $"<s:Envelope xmlns:s=\"{soap}\" xmlns:a=\"http://www.w3.org/2005/08/addressing\"><s:Header><a:Action s:mustUnderstand=\"1\">" +
-         $"{ns}IMainSystemConnectionContract/ConnectToDBEx</a:Action></s:Header><s:Body><ConnectToDBEx xmlns=\"{ns}\"><stDBName>{db.Name}" +
-         "</stDBName><stUser>ivanov</stUser><stPassword>secret</stPassword></ConnectToDBEx></s:Body></s:Envelope>", Encoding.UTF8, "application/soap+xml"));
-      login.EnsureSuccessStatusCode();
+      await SoapAsync(client, "IMainSystemConnectionContract", "ConnectToDBEx", ("stDBName", db.Name), ("stUser", "ivanov"), ("stPassword", "secret"));
       return client;
+   }
+
+   /// <summary> A contract's method called over the SOAP endpoint; its result element's text. </summary>
+   public static async Task<string> SoapAsync(HttpClient client, string contract, string method, params (string Name, object Value)[] args)
+   {
+      const string soap = "http://www.w3.org/2003/05/soap-envelope", ns = "http://tempuri.org/";
+      var body = string.Concat(args.Select(a => $"<{a.Name}>{a.Value}</{a.Name}>"));
+      var response = await client.PostAsync("/AppServer.svc", new StringContent(
+         $"<s:Envelope xmlns:s=\"{soap}\" xmlns:a=\"http://www.w3.org/2005/08/addressing\"><s:Header><a:Action s:mustUnderstand=\"1\">" +
+         $"{ns}{contract}/{method}</a:Action></s:Header><s:Body><{method} xmlns=\"{ns}\">{body}</{method}></s:Body></s:Envelope>", Encoding.UTF8, "application/soap+xml"));
+      response.EnsureSuccessStatusCode();
+      return XDocument.Parse(await response.Content.ReadAsStringAsync()).Descendants(XName.Get(method + "Result", ns)).SingleOrDefault()?.Value;
    }
 
    public static AppServerFactory Factory(AppServerDatabase db, Action<IServiceCollection> services = null) =>
