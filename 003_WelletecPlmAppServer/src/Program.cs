@@ -191,6 +191,8 @@ foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.Users.User
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>();
 foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers).GetInterfaces())
    services.AddScoped(handler, sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.Commands.ForcedSyncAllDataFromSSOCommand>,
+   Welletec.Plm.AppServer.SSO.DomainModel.AppServices.ForcedSyncHandler>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();

@@ -114,4 +114,42 @@ public class SsoUserCommandTests
       }
       session.Reset();
    }
+
+   [Fact]
+   public void ForcedSyncMakesTheSSOServicesStructureTheDatabases()
+   {
+      const string Head = "a0000000-0000-4000-8000-000000000001", Sub = "a0000000-0000-4000-8000-000000000002",
+         Post = "a0000000-0000-4000-8000-000000000003", Gone = "a0000000-0000-4000-8000-000000000004";
+      using var database = new AppServerDatabase();
+      database.Execute("insert into md_display.profiles (name, is_system) values ('<Системный>', 1);" +
+         $"insert into md_types.org_units (id_parent, type, name, sso_guid) values (0, 3, 'Упразднённый отдел', '{Gone}')");
+      using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)) };
+      CommandManager.Init();
+      using var scope = factory.Services.CreateScope();
+      var session = new ClientSession("sso-agent");
+      var messages = new Messages(scope.ServiceProvider, session, database.Name);
+
+      // The sub-unit comes before its parent in the data; the unit of the SSO service that the data no longer name goes.
+      var sync = CommandManager.CreateCommand(new MessageBodyDto { Type = MQEventTypes.ForcedSyncAllDataFromSSO, Data = $$"""
+         { "roles": [ { "id": "{{Role}}", "name": "Конструкторы" } ],
+           "units": [ { "id": "{{Sub}}", "name": "Бюро", "parentId": "{{Head}}" }, { "id": "{{Head}}", "name": "Отдел" } ],
+           "posts": [ { "id": "{{Post}}", "name": "Инженер", "orgUnitId": "{{Sub}}", "roles": [ "{{Role}}" ] } ],
+           "users": [ { "id": "{{User}}", "login": "sidorov", "lastName": "Сидоров", "status": 0, "posts": [ "{{Post}}" ], "roles": [ "{{Role}}" ],
+                        "attributes": [ { "name": "Адрес Skype", "value": "sidorov.kb" } ] } ] }
+         """ }).Value;
+      Assert.True(messages.Dispatch(sync, default).IsSuccess);
+      Assert.True(messages.Dispatch(sync, default).IsSuccess);
+
+      using (ServiceOperationContext.Enter(new ServiceOperationContext(session)))
+      {
+         var unitOfWork = scope.ServiceProvider.GetRequiredService<UnitOfWork>();
+         var units = unitOfWork.Units;
+         Assert.Equal(["Отдел", "Бюро"], units.Select(x => x.Name));
+         Assert.Equal(units[0].Id, units[1].DepartmentParentId);
+         Assert.Equal(units[1].Id, Assert.Single(unitOfWork.Posts).DepartmentParentId);
+         var user = Assert.Single(unitOfWork.Users);
+         Assert.Equal(("Сидоров", "sidorov.kb"), (user.FullName, user.Skype));
+      }
+      session.Reset();
+   }
 }
