@@ -154,8 +154,8 @@ begin
 end $$;
 
 -- What the workflow notifications read (WFNotifyDataProvider): a process (route) with its owner and auditors, its
--- stages with their executors (a user, or a role: dt_wf.roles with its users), and the object versions attached
--- to the process or to a stage. The process's columns include those Database/workflow.sql names.
+-- stages with their executors (a user, or a role: a post of md_types.org_units with its users, sso_users.sql), and
+-- the object versions attached to the process or to a stage. The process's columns include those workflow.sql names.
 create schema if not exists dt_wf;
 create table if not exists dt_wf.routes (
    id          serial primary key,
@@ -166,15 +166,6 @@ create table if not exists dt_wf.routes (
    date_create timestamp default localtimestamp,
    pdm_id      integer,
    date_start  timestamp
-);
-create table if not exists dt_wf.roles (
-   id   serial primary key,
-   name text not null
-);
-create table if not exists dt_wf.role_users (
-   id_role integer not null references dt_wf.roles (id) on delete cascade,
-   id_user integer not null,
-   primary key (id_role, id_user)
 );
 create table if not exists dt_wf.stages (
    id                  serial primary key,
@@ -191,7 +182,7 @@ create table if not exists dt_wf.stages (
 create table if not exists dt_wf.stage_executors (
    id_stage  integer not null references dt_wf.stages (id) on delete cascade,
    id_user   integer,
-   id_role   integer references dt_wf.roles (id),
+   id_role   integer,
    sign_role text
 );
 create table if not exists dt_wf.auditors (
@@ -232,7 +223,7 @@ begin
              s.from_bp_start as "_FROM_BPSTART", e.sign_role as "_SIGNROLE_NAME"
       from dt_wf.stages s
          left join dt_wf.stage_executors e on e.id_stage = s.id
-         left join dt_wf.roles r on r.id = e.id_role
+         left join md_types.org_units r on r.id = e.id_role
          left join md_types.users u on u.id = e.id_user
       where s.id = p_inIdStage;
    return cr;
@@ -247,7 +238,7 @@ begin
              s.date_send as "_DATE_SEND", s.date_start as "_DATE_START", s.time_plan as "_TIME_PLAN"
       from dt_wf.stages s
          left join dt_wf.stage_executors e on e.id_stage = s.id
-         left join dt_wf.roles r on r.id = e.id_role
+         left join md_types.org_units r on r.id = e.id_role
          left join md_types.users u on u.id = e.id_user
       where s.id_route = p_inIdBProc
       order by s.id;
@@ -267,8 +258,8 @@ create or replace function dt_wf.prGetUserListForRole(p_inIdRole integer, cr ref
 begin
    open cr for
       select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", u.mail as "_MAIL", u.status as "_STATUS"
-      from dt_wf.role_users ru join md_types.users u on u.id = ru.id_user
-      where ru.id_role = p_inIdRole order by u.name;
+      from md_types.position_users pu join md_types.users u on u.id = pu.id_user
+      where pu.id_position = p_inIdRole order by u.name;
    return cr;
 end $$;
 

@@ -16,7 +16,7 @@ public class WFNotifyTests
          "(2, 'petrov', null, 'petrov@example.org', 'G-2', 0), (3, 'sidorov', null, '', 'G-3', 0), (4, 'orlov', null, '', 'G-4', 2), (5, 'belov', null, '', 'G-5', 0);" +
          "insert into md_notify.settings (code, initiator, executor, subscriber) values (1, false, true, true);" +
          "insert into md_notify.ignore_users (code, id_user, executor) values (1, 5, true);" +
-         "insert into dt_wf.roles values (7, 'Технолог'); insert into dt_wf.role_users values (7, 3), (7, 4), (7, 5);" +
+         "insert into md_types.org_units (id, type, name) values (7, 1, 'Технолог'); insert into md_types.position_users (id_position, id_user) values (7, 3), (7, 4), (7, 5);" +
          "insert into dt_wf.routes (id, name, id_owner) values (10, 'Согласование вала', 1); insert into dt_wf.auditors values (10, 2);" +
          "insert into dt_wf.stages (id, id_route, task, date_execution_plan) values (20, 10, 'Проверить чертеж', '2026-03-06 10:00');" +
          "insert into dt_wf.stage_executors (id_stage, id_user, id_role) values (20, 2, null), (20, null, 7);" +
