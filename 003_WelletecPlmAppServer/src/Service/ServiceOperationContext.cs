@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.Extensions.DependencyInjection;
+using Welletec.Plm.Common.Log;
 
 namespace Welletec.Plm.AppServer.Service
 {
@@ -49,7 +51,8 @@ namespace Welletec.Plm.AppServer.Service
    {
       /// <summary>
       /// Each request is served in the session its header names, or else in one session per
-      /// client connection; its duration counts in the calls' mean.
+      /// client connection; its duration counts in the calls' mean. A REST call's log and audit
+      /// entries name its controller and action (the SOAP endpoint names the contract's operation).
       /// </summary>
       public static IApplicationBuilder UseServiceOperationContext(this IApplicationBuilder app)
       {
@@ -63,10 +66,12 @@ namespace Welletec.Plm.AppServer.Service
                null);
             var context = new ServiceOperationContext(session);
             httpContext.Features.Set(context);
+            var action = httpContext.GetEndpoint()?.Metadata.GetMetadata<ControllerActionDescriptor>();
             var started = Stopwatch.GetTimestamp();
             try
             {
                using (ServiceOperationContext.Enter(context))
+               using (LogOperationContext.CreateNew(session.LogSessionId, session.Username, action?.ActionName ?? httpContext.Request.Path, action?.ControllerTypeInfo.Name))
                   await next(httpContext);
             }
             finally

@@ -1,3 +1,4 @@
+using System.Net.Http.Json;
 using Welletec.Plm.Common.AppServer;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerWorkflow;
@@ -5,7 +6,7 @@ using Xunit;
 
 namespace Welletec.Plm.Tests.MeasureEffectivity;
 
-/// <summary> The changes of the effectivity configuration, called over the SOAP endpoint, are audited under audit.md.effectivity (one audit log a process). </summary>
+/// <summary> The changes of the effectivity configuration, called over the SOAP endpoint or REST, are audited under audit.md.effectivity (one audit log a process). </summary>
 [Collection(nameof(AuditorStartTests))]
 public sealed class ConfigEffectivityAuditTests
 {
@@ -23,6 +24,7 @@ public sealed class ConfigEffectivityAuditTests
             var client = await ProgramSession.LoginAsync(db, factory, "eff-audit");
             var idEff = await ProgramSession.SoapAsync(client, "IConfigEffectivityContract", "NewEffectivityType", ("name", "Serial"));
             await ProgramSession.SoapAsync(client, "IConfigEffectivityContract", "RenameEffectivityType", ("idEff", idEff), ("stNewName", "Lot"));
+            (await client.PostAsJsonAsync("/api/ConfigEffectivity/new-effectivity-type", new { name = "Batch" })).EnsureSuccessStatusCode();
          }
       }
       finally
@@ -33,5 +35,6 @@ public sealed class ConfigEffectivityAuditTests
       var text = File.ReadAllText(Directory.GetFiles(folder, "SecurityLog_*.xml").Single());
       Assert.Contains("operation=\"IConfigEffectivityContract.NewEffectivityType\" access=\"create\" name=\"Serial\" />", text);
       Assert.Contains("operation=\"IConfigEffectivityContract.RenameEffectivityType\" access=\"modify\" name=\"Serial\" newName=\"Lot\" />", text);
+      Assert.Contains("operation=\"ConfigEffectivityControllerV1.NewEffectivityType\" access=\"create\" name=\"Batch\" />", text);
    }
 }
