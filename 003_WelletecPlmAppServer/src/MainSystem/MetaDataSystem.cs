@@ -10,7 +10,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
    /// The metadata of the database the client's session is connected to, as the client reads it:
-   /// the logged-in user and the users of the database.
+   /// the logged-in user, the users and user groups of the database, its attributes.
    /// </summary>
    public class MetaDataSystem : ServiceComponentBase, IMetaDataContract
    {
@@ -53,6 +53,17 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetUserList() => DbLoodsmanSession.MD_GetUserList(db, MethodResult);
 
+      public TableResult GetUserGroupList() => DbLoodsmanSession.MD_GetUserGroupList(db, MethodResult);
+
+      #endregion
+
+      #region The attributes
+
+      /// <summary>
+      /// The attributes by mode: 0 all, 1 those that are not system, 2 the system ones.
+      /// </summary>
+      public TableResult GetAttributeList2(int mode) => DbLoodsmanSession.MD_GetAttributeList2(db, mode, MethodResult);
+
       #endregion
 
       #region Not supported
@@ -78,8 +89,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkList() => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkListEx() => Error.ThrowMethodNotSupported();
-
-      public TableResult GetUserGroupList() => Error.ThrowMethodNotSupported();
 
       public TableResult GetInfoAboutCard(string stCardName, int inMode) => Error.ThrowMethodNotSupported();
 
@@ -120,8 +129,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult CheckActorInSubject(int subjectId, string departmentCheckList, string positionCheckList) => Error.ThrowMethodNotSupported();
 
       public int CheckSubjectInSubject(int Subject1Id, int Subject1Type, int Subject2Id, int Subject2Type) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetAttributeList2(int mode) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkAttrForTypes2(string parentType, string childType, string linkType, int mode) => Error.ThrowMethodNotSupported();
 

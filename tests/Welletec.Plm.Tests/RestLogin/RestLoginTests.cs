@@ -67,5 +67,22 @@ public sealed class RestLoginTests : IClassFixture<AppServerDatabase>, IDisposab
       Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("api/Auth/current-user")).StatusCode);
    }
 
+   [Fact]
+   public async Task MetaData_GivesTheAttributesOfAModeAndTheUserGroupsToTheLoggedInSession()
+   {
+      _db.Execute("insert into md_types.attributes (name, is_system, alias) values ('Mass', false, 'm'), ('Author', true, 'a') on conflict (name) do nothing;" +
+         "insert into md_types.groups (name, is_admin) values ('Admins', true) on conflict (name) do nothing");
+      var client = Client("rest-login-3");
+      (await client.PostAsJsonAsync("api/Auth/login", new { dbName = _db.Name, username = "ivanov", password = "secret" })).EnsureSuccessStatusCode();
+
+      var system = JsonDocument.Parse(await client.GetStringAsync("api/v3/MetaData/get-attribute-list-2?mode=2")).RootElement;
+      var groups = JsonDocument.Parse(await client.GetStringAsync("api/MetaData/get-user-group-list")).RootElement;
+
+      var author = Assert.Single(system.EnumerateArray());
+      Assert.Equal("Author", author.GetProperty("name").GetString());
+      Assert.Equal("a", author.GetProperty("alias").GetString());
+      Assert.Equal(1, Assert.Single(groups.EnumerateArray(), g => g.GetProperty("name").GetString() == "Admins").GetProperty("isAdmin").GetInt32());
+   }
+
    public void Dispose() => _factory.Dispose();
 }
