@@ -8,6 +8,7 @@ using Welletec.Plm.AppServer.WebApi.AccessSSO;
 using Welletec.Plm.Common;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerStart;
+using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
 
 namespace Welletec.Plm.Tests.Sso;
@@ -23,7 +24,7 @@ public class SsoOrgStructureTests
       var hash = "03000000" + string.Concat(Enumerable.Range(1, 32).Select(i => i.ToString("x2")));
       database.Execute(
          $"insert into md_types.users (id, id_actor, name, fullname, sso_guid, auth_data, mainposition_id) values " +
-         $"(10, 10, 'petrov', 'Петров П.', '{Synced}', '\\x{hash}', 3), (11, 11, 'ivanov', null, '', null, null), " +
+         $"(10, 10, 'petrov', 'Петров П.', '{Synced}', '\\x{hash}', 3), (11, 11, 'smirnov', null, '', null, null), " +
          $"(12, 12, 'SUPR_OWNER', null, '', null, null);" +
          $"insert into md_types.groups (id, name, fullname, sso_guid) values (1, 'Конструкторы', 'Отдел конструкторов', '{Synced}');" +
          $"insert into md_types.org_units (id, id_parent, type, name, sso_guid, leader) values " +
@@ -78,7 +79,7 @@ public class SsoOrgStructureTests
       var migration = scope.ServiceProvider.GetRequiredService<ISSOMigrationService>().GenerateMigration();
 
       // The system administrator stays out; a tagged password hash gives its 32 bytes, a user without one nothing.
-      Assert.Equal(["petrov", "ivanov"], migration.Users.Select(x => x.Login));
+      Assert.Equal(["petrov", "smirnov"], migration.Users.Select(x => x.Login));
       var petrov = migration.Users[0];
       Assert.Equal(Guid.Parse(Synced), petrov.Id);
       Assert.Equal(Enumerable.Range(1, 32).Select(i => (byte)i), Convert.FromBase64String(petrov.Password));
@@ -111,5 +112,25 @@ public class SsoOrgStructureTests
       // A missing description is an empty one.
       Assert.True(comparer.Equals(new UnitOrPostDao { Description = "" }, new UnitOrPostDao()));
       Assert.False(comparer.Equals(unit, null));
+   }
+
+   [Fact]
+   public async Task SSORoutesGiveTheMigrationPackageAndReportAMissingServiceAddress()
+   {
+      using var database = OrgStructure();
+      using var factory = ProgramSession.Factory(database);
+      using var client = await ProgramSession.LoginAsync(database, factory, "sso-client");
+
+      var package = await client.GetAsync("/api/SSO/generate-sso-migration");
+      Assert.StartsWith("AD4BD2291559433DBC593ED93AA68CE3-CAS-Synchronization-Loodsman-", package.Content.Headers.ContentDisposition.FileName);
+      var json = System.Text.Json.JsonDocument.Parse(await package.Content.ReadAsStringAsync()).RootElement;
+      Assert.Contains(json.GetProperty("users").EnumerateArray(), x => x.GetProperty("login").GetString() == "petrov");
+      Assert.Equal("Начальник", json.GetProperty("posts")[0].GetProperty("name").GetString());
+      Assert.Equal(["3"], json.GetProperty("posts")[0].GetProperty("deputies").EnumerateArray().Select(x => x.GetString()));
+
+      // The test host names no SSO service.
+      var url = await client.GetAsync("/api/SSO/get-sso-service-url");
+      Assert.Equal(System.Net.HttpStatusCode.NotFound, url.StatusCode);
+      Assert.Contains("SSO_SERVICE_URL", await url.Content.ReadAsStringAsync());
    }
 }
