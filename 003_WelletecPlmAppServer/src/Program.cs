@@ -153,7 +153,20 @@ services.AddSingleton<TokenCacheManager>();
 services.AddSingleton<ProductKitCacheManager>();
 // Server report templates and their processors; the systems of scripts, server reports and report templates.
 services.AddServerReportProcessors();
-// Built on call: their facades (GSSFacade, ServerReportsFacade, GlobalReportServiceFacade) resolve once what they take is registered.
+// The report systems (the catalogue, templates and parameters of reports in the database) and, over them, the
+// report gateway, repositories and the facades of scripts, report templates and server reports. Async server
+// report tasks go through the session's database (DatabaseAsyncTaskGateway, which cannot start one).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IReportContract, Welletec.Plm.AppServer.MainSystem.ReportSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IReportContract, Welletec.Plm.AppServer.ConfigServer.ReportSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.IReportGateway, Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.ContractReportGateway>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.ReportRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.ReportTemplateRepository>();
+services.AddScoped<GSSFacade>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.GlobalReportService.GlobalReportServiceFacade>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.IAsyncTaskGateway>(sp => new Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.DatabaseAsyncTaskGateway(
+   sp.GetRequiredService<IDatabaseConnectionService>(), sp.GetRequiredService<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>().CurrentBase));
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.AsyncTaskRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.ServerReports.ServerReportsFacade>();
 services.AddScoped<IGlobalReportServiceContract>(sp => ActivatorUtilities.CreateInstance<GlobalReportServiceSystem>(sp));
 services.AddScoped<IServerReportsContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.ServerReports.ServerReportsSystem>(sp));
 services.AddScoped<IGlobalScriptServiceContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.GlobalScriptService.GlobalScriptServiceSystem>(sp));
