@@ -231,6 +231,7 @@ services.AddSingleton<Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView.Se
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.IDisplayOptionsGateway, Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.InternalDisplayOptionsGateway>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.UserProfileRepository>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.SortRules.SortRuleRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Users.CurrentUserRepository>();
 services.AddHttpClient<C3DClient>(c => c.BaseAddress = new Uri(builder.Configuration[$"{C3DServiceConfigFactory.SECTION_NAME}:Url"] ?? "http://127.0.0.1:9"));
 services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
    .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])

@@ -1,11 +1,10 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
-using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Authentication;
-using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerStart;
+using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
 
 namespace Welletec.Plm.Tests.RestLogin;
@@ -23,9 +22,9 @@ public sealed class RestLoginTests : IClassFixture<AppServerDatabase>, IDisposab
    {
       _db = db;
       var hash = Convert.ToHexString(PasswordHash.CreateFromPassword("secret").ComputeHash());
-      db.Execute("insert into md_types.users (name, fullname, profile, userdir, auth_data) values " +
-         $"('ivanov', 'Ivan Ivanov', 'Designer', '/home/ivanov', '\\x{hash}') on conflict (name) do nothing");
-      _factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(db.Name)) };
+      db.Execute("insert into md_types.users (name, fullname, profile, profile_id, userdir, auth_data) values " +
+         $"('ivanov', 'Ivan Ivanov', 'Designer', 7, '/home/ivanov', '\\x{hash}') on conflict (name) do nothing");
+      _factory = ProgramSession.Factory(db);
    }
 
    private HttpClient Client(string session)
@@ -53,6 +52,9 @@ public sealed class RestLoginTests : IClassFixture<AppServerDatabase>, IDisposab
       Assert.Equal("/home/ivanov", user.GetProperty("userDir").GetString());
       Assert.Equal(_db.Name, user.GetProperty("dbName").GetString());
       Assert.Equal(JsonValueKind.Array, JsonDocument.Parse(await client.GetStringAsync("api/Auth/department-tree")).RootElement.ValueKind);
+      var settings = await client.GetAsync("api/DisplayOptions/get-profile-meta-file-content?key=grid");
+      Assert.Equal(HttpStatusCode.NotFound, settings.StatusCode);
+      Assert.Contains("\"7\" не существует", await settings.Content.ReadAsStringAsync());
    }
 
    [Fact]
