@@ -205,6 +205,8 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Auto
 services.AddScoped<Welletec.Plm.AppServer.ConfigServer.OrgStructureSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
+// The business processes' attributes.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

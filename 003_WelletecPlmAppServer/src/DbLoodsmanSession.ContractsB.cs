@@ -1,0 +1,61 @@
+namespace Welletec.Plm.AppServer
+{
+   using System;
+   using System.Data;
+   using Welletec.Plm.DbAccess;
+
+   /// <summary>
+   /// Wrappers of ConfigServer/BProcAttributeMetaDataSystem (the definitions of the business processes' attributes),
+   /// WorkFlow/NavigatorSystem, WorkFlow/NotificationSystem, MainSystem/UserReplacementSystem and MainSystem/NoteSystem.
+   /// </summary>
+   internal static partial class DbLoodsmanSession
+   {
+      public static int WFV_NewBProcAttribute(this DbSession db, string name, int attrType, string list, bool onlyListItems)
+      {
+         const string MSSQL = "exec dbo.prNewBProcAttribute @p_name = :name:, @p_attrType = :attrType:, @p_list = :list:, @p_onlyListItems = :onlyListItems:, @p_result = :pResult: out";
+         const string PGSQL = "exec dt_wf.prNewBProcAttribute(p_name => :name:, p_attrType => :attrType:, p_list => :list:, p_onlyListItems => :onlyListItems:, p_result => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "name", DbType.String, name },
+            { "attrType", DbType.Int32, attrType },
+            { "list", DbType.String, list },
+            { "onlyListItems", DbType.Boolean, onlyListItems },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(WFV_NewBProcAttribute), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static void WFV_UpdateBProcAttribute(this DbSession db, int id, string name, int attrType, string list, bool onlyListItems)
+      {
+         const string MSSQL = "exec dbo.prUpdateBProcAttribute @p_id = :id:, @p_name = :name:, @p_attrType = :attrType:, @p_list = :list:, @p_onlyListItems = :onlyListItems:";
+         const string PGSQL = "exec dt_wf.prUpdateBProcAttribute(p_id => :id:, p_name => :name:, p_attrType => :attrType:, p_list => :list:, p_onlyListItems => :onlyListItems:);";
+         var parameters = new QueryParameters
+         {
+            { "id", DbType.Int32, id },
+            { "name", DbType.String, name },
+            { "attrType", DbType.Int32, attrType },
+            { "list", DbType.String, list },
+            { "onlyListItems", DbType.Boolean, onlyListItems }
+         };
+         db.ExecuteCommand(nameof(WFV_UpdateBProcAttribute), MSSQL, PGSQL, parameters);
+      }
+
+      public static void WFV_DeleteBProcAttribute(this DbSession db, int id)
+      {
+         const string MSSQL = "exec dbo.prDeleteBProcAttribute @p_id = :id:";
+         const string PGSQL = "exec dt_wf.prDeleteBProcAttribute(p_id => :id:);";
+         var parameters = new QueryParameters
+         {
+            { "id", DbType.Int32, id }
+         };
+         db.ExecuteCommand(nameof(WFV_DeleteBProcAttribute), MSSQL, PGSQL, parameters);
+      }
+
+      public static T WFV_GetBProcAttributes<T>(this DbSession db, Func<IDbQuery<DtoWFV_GetBProcAttributes>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetBProcAttributes";
+         const string PGSQL = "exec dt_wf.prGetBProcAttributes(cr => :pCr:);";
+         return executor(db.CreateQuery<DtoWFV_GetBProcAttributes>(nameof(WFV_GetBProcAttributes), MSSQL, PGSQL, new QueryParameters()));
+      }
+   }
+}
