@@ -57,5 +57,30 @@ namespace Welletec.Plm.AppServer
          const string PGSQL = "exec dt_wf.prGetBProcAttributes(cr => :pCr:);";
          return executor(db.CreateQuery<DtoWFV_GetBProcAttributes>(nameof(WFV_GetBProcAttributes), MSSQL, PGSQL, new QueryParameters()));
       }
+
+      /// <summary> The stages given to the session's user (or to a role of his) not yet marked received: one row of type 2 for modes 0 and 2. </summary>
+      public static T WFV_GetUnreceivedTasksQuant<T>(this DbSession db, int mode, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetUnreceivedTasksQuant @p_inMode = :mode:";
+         const string PGSQL = "exec dt_wf.prGetUnreceivedTasksQuant(p_inMode => :mode:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "mode", DbType.Int32, mode }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetUnreceivedTasksQuant), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> stageIds: four big-endian bytes each; mode is the mark the session's user sets on them. </summary>
+      public static void WFV_SetReceivedStages(this DbSession db, byte[] stageIds, int mode)
+      {
+         const string MSSQL = "exec dbo.prSetReceivedStages @p_binIds = :ids:, @p_inMode = :mode:";
+         const string PGSQL = "exec dt_wf.prSetReceivedStages(p_binIds => :ids:, p_inMode => :mode:);";
+         var parameters = new QueryParameters
+         {
+            { "ids", DbType.Binary, stageIds },
+            { "mode", DbType.Int32, mode }
+         };
+         db.ExecuteCommand(nameof(WFV_SetReceivedStages), MSSQL, PGSQL, parameters);
+      }
    }
 }

@@ -207,6 +207,8 @@ services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
 // The business processes' attributes.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
+// The navigator's counters of the tasks not yet received.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
