@@ -69,3 +69,56 @@ begin
       having p_inMode in (0, 2);
    return cr;
 end $$;
+
+-- The letters of a business process (its correspondence): the author (the session's user, in a role of the process or
+-- in none), the stage they concern (0: none), the kind the sender names, and the recipients (a user or a role of the
+-- process), each with the date he read it.
+create table if not exists dt_wf.letters (
+   id             serial primary key,
+   id_route       integer not null references dt_wf.routes (id) on delete cascade,
+   id_stage       integer not null default 0,
+   id_author      integer,
+   id_author_role integer,
+   date_send      timestamp not null default localtimestamp,
+   subject        text,
+   body           text,
+   letter_type    text
+);
+create table if not exists dt_wf.letter_recipients (
+   id_letter integer not null references dt_wf.letters (id) on delete cascade,
+   id_user   integer,
+   id_role   integer,
+   date_read timestamp
+);
+
+-- p_inTo: 0 the role p_inIdRecRole or the user p_inIdRecUser, 1 the process's owner, 2 its auditors, 3 the executors of
+-- the stage p_inIdStage (0: of the process's stages in work, -1: of those done). No recipient: no letter (id 0).
+create or replace function dt_wf.prSendLetter(p_inIdRoute integer, p_inIdStage integer, p_inIdAuthorRole integer, p_inTo integer,
+   p_inIdRecRole integer, p_inIdRecUser integer, p_stSubject text, p_stBody text, p_stType text, out p_inIdLetter integer)
+   language plpgsql as $$
+declare
+   v_users integer[];
+   v_roles integer[];
+begin
+   select array_agg(q.id_user), array_agg(q.id_role) into v_users, v_roles
+   from (
+      select p_inIdRecUser as id_user, p_inIdRecRole as id_role
+      where p_inTo = 0 and (p_inIdRecUser is not null or p_inIdRecRole is not null)
+      union select r.id_owner, null from dt_wf.routes r where p_inTo = 1 and r.id = p_inIdRoute and r.id_owner is not null
+      union select a.id_user, null from dt_wf.auditors a where p_inTo = 2 and a.id_route = p_inIdRoute
+      union select e.id_user, case when e.id_user is null then e.id_role end
+      from dt_wf.stage_executors e join dt_wf.stages s on s.id = e.id_stage
+      where p_inTo = 3 and s.id_route = p_inIdRoute
+        and (p_inIdStage > 0 and s.id = p_inIdStage or p_inIdStage = 0 and s.state in (2, 3) or p_inIdStage = -1 and s.state = 4)
+   ) q;
+   p_inIdLetter := 0;
+   if v_users is null then
+      return;
+   end if;
+   insert into dt_wf.letters (id_route, id_stage, id_author, id_author_role, subject, body, letter_type)
+   values (p_inIdRoute, greatest(p_inIdStage, 0), nullif(current_setting('dt_id.lv_current_uid', true), '')::integer, p_inIdAuthorRole,
+           p_stSubject, p_stBody, p_stType)
+   returning id into p_inIdLetter;
+   insert into dt_wf.letter_recipients (id_letter, id_user, id_role)
+   select p_inIdLetter, u, r from unnest(v_users, v_roles) as t(u, r);
+end $$;

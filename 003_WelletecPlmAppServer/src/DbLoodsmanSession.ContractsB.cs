@@ -82,5 +82,31 @@ namespace Welletec.Plm.AppServer
          };
          db.ExecuteCommand(nameof(WFV_SetReceivedStages), MSSQL, PGSQL, parameters);
       }
+
+      /// <summary>
+      /// A letter of the process from the session's user: to (0) the role recRole or the user recUser, (1) the process's
+      /// owner, (2) its auditors, (3) the executors of the stage (0: of the stages in work, -1: of those done). The new
+      /// letter's id; 0 when there is no recipient.
+      /// </summary>
+      public static int WFV_SendLetter(this DbSession db, int routeId, int stageId, int? authorRoleId, int to, int? recRoleId, int? recUserId,
+         string subject, string body, string letterType)
+      {
+         const string MSSQL = "exec dbo.prSendLetter @p_inIdRoute = :route:, @p_inIdStage = :stage:, @p_inIdAuthorRole = :authorRole:, @p_inTo = :to:, @p_inIdRecRole = :recRole:, @p_inIdRecUser = :recUser:, @p_stSubject = :subject:, @p_stBody = :body:, @p_stType = :type:, @p_inIdLetter = :pResult: out";
+         const string PGSQL = "exec dt_wf.prSendLetter(p_inIdRoute => :route:, p_inIdStage => :stage:, p_inIdAuthorRole => :authorRole:, p_inTo => :to:, p_inIdRecRole => :recRole:, p_inIdRecUser => :recUser:, p_stSubject => :subject:, p_stBody => :body:, p_stType => :type:, p_inIdLetter => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "route", DbType.Int32, routeId },
+            { "stage", DbType.Int32, stageId },
+            { "authorRole", DbType.Int32, authorRoleId },
+            { "to", DbType.Int32, to },
+            { "recRole", DbType.Int32, recRoleId },
+            { "recUser", DbType.Int32, recUserId },
+            { "subject", DbType.String, subject },
+            { "body", DbType.String, body },
+            { "type", DbType.String, letterType },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(WFV_SendLetter), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
    }
 }

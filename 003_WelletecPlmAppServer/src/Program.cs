@@ -216,6 +216,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
 // The navigator's counters of the tasks not yet received.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
+// The business processes' letters and notifications.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
