@@ -60,6 +60,9 @@ services.AddSingleton<DbSessionProvider>();
 // The client's connection: the login into a database of LoodsmanCommon.ini, the session's settings, the server's status.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.ConnectionSystem>());
+// The metadata the client reads (the logged-in user, the users); the event handlers of processes and stages.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IMetaDataContract, Welletec.Plm.AppServer.MainSystem.MetaDataSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IEventHandlerContract, Welletec.Plm.AppServer.WorkFlow.EventHandlerSystem>();
 // Uploads: a client announces a file (api/uploads) and then sends its content.
 services.AddSingleton<Welletec.Plm.AppServer.Service.Files.UploadsService>();
 
@@ -193,6 +196,8 @@ foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.Users.User
 services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>();
 foreach (var handler in typeof(Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers).GetInterfaces())
    services.AddScoped(handler, sp => sp.GetRequiredService<Welletec.Plm.AppServer.SSO.DomainModel.AppServices.OrgStructureCommandHandlers>());
+services.AddScoped<Welletec.Plm.AppServer.SSO.DomainModel.Common.ICommandHandler<Welletec.Plm.AppServer.SSO.DomainModel.Commands.ForcedSyncAllDataFromSSOCommand>,
+   Welletec.Plm.AppServer.SSO.DomainModel.AppServices.ForcedSyncHandler>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOPost, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOPostSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSORole, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSORoleSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.AccessSSO.IAccessSSOUnit, Welletec.Plm.AppServer.ConfigServer.AccessSSOSystems.AccessSSOUnitSystem>();
