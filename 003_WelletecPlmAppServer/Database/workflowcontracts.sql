@@ -35,7 +35,7 @@ begin
    return cr;
 end $$;
 
--- Navigator: the mark a user sets on a stage given to him (or to a role of his) once he has received it (0: none).
+-- Navigator: the mark a user sets on a stage given to him (or to a post of his) once he has received it (0: none).
 create table if not exists dt_wf.stage_received (
    id_stage integer not null references dt_wf.stages (id) on delete cascade,
    id_user  integer not null,
@@ -53,7 +53,7 @@ create or replace function dt_wf.prSetReceivedStages(p_binIds bytea, p_inMode in
    on conflict (id_stage, id_user) do update set received = excluded.received
 $$;
 
--- The stages given (2) or in progress (3) to the session's user, himself or through a role of the process, that he has
+-- The stages given (2) or in progress (3) to the session's user, himself or through a post he holds, that he has
 -- not marked received: one row of type 2 (the business processes' stages) for modes 0 (all) and 2.
 create or replace function dt_wf.prGetUnreceivedTasksQuant(p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
 declare
@@ -63,16 +63,15 @@ begin
       select 2 as "_TASK_TYPE", count(distinct s.id)::integer as "_QUANTITY"
       from dt_wf.stages s
          join dt_wf.stage_executors e on e.id_stage = s.id
-         left join dt_wf.role_users ru on ru.id_role = e.id_role
+         left join md_types.position_users ru on ru.id_position = e.id_role
       where s.state in (2, 3) and (e.id_user = v_uid or ru.id_user = v_uid)
         and not exists (select 1 from dt_wf.stage_received r where r.id_stage = s.id and r.id_user = v_uid and r.received <> 0)
       having p_inMode in (0, 2);
    return cr;
 end $$;
 
--- The letters of a business process (its correspondence): the author (the session's user, in a role of the process or
--- in none), the stage they concern (0: none), the kind the sender names, and the recipients (a user or a role of the
--- process), each with the date he read it.
+-- The letters of a business process (its correspondence): the author (the session's user, in a post or
+-- in none), the stage they concern (0: none), the kind the sender names, and the recipients (a user or a post), each with the date he read it.
 create table if not exists dt_wf.letters (
    id             serial primary key,
    id_route       integer not null references dt_wf.routes (id) on delete cascade,
@@ -91,7 +90,7 @@ create table if not exists dt_wf.letter_recipients (
    date_read timestamp
 );
 
--- p_inTo: 0 the role p_inIdRecRole or the user p_inIdRecUser, 1 the process's owner, 2 its auditors, 3 the executors of
+-- p_inTo: 0 the post p_inIdRecRole or the user p_inIdRecUser, 1 the process's owner, 2 its auditors, 3 the executors of
 -- the stage p_inIdStage (0: of the process's stages in work, -1: of those done). No recipient: no letter (id 0).
 create or replace function dt_wf.prSendLetter(p_inIdRoute integer, p_inIdStage integer, p_inIdAuthorRole integer, p_inTo integer,
    p_inIdRecRole integer, p_inIdRecUser integer, p_stSubject text, p_stBody text, p_stType text, out p_inIdLetter integer)
@@ -121,4 +120,138 @@ begin
    returning id into p_inIdLetter;
    insert into dt_wf.letter_recipients (id_letter, id_user, id_role)
    select p_inIdLetter, u, r from unnest(v_users, v_roles) as t(u, r);
+end $$;
+
+-- Replacements of missing users: the deputy (alt) user takes over the stages and business processes chosen of the
+-- missing user until the end date (null: until the replacement is dropped); items lists what went over (kind 3 a
+-- stage, 4 a process) so that a drop gives back what the deputy still holds.
+create table if not exists dt_wf.replacements (
+   id              serial primary key,
+   id_missing_user integer not null references md_types.users (id),
+   id_alt_user     integer not null references md_types.users (id),
+   date_begin      timestamp not null default localtimestamp,
+   date_end        timestamp
+);
+create table if not exists dt_wf.replacement_items (
+   id_repl integer not null references dt_wf.replacements (id) on delete cascade,
+   kind    integer not null,
+   id_item integer not null,
+   primary key (id_repl, kind, id_item)
+);
+
+create or replace function dt_wf.fnIdsOf(p_binIds bytea) returns setof integer language sql immutable as $$
+   select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
+   from generate_series(0, coalesce(length(p_binIds), 0) - 4, 4) i
+$$;
+
+create or replace function dt_wf.fnReplacements() returns table ("_ID" integer, "_MISSING_USER_NAME" text, "_ALT_USER_NAME" text,
+   "_DATE_BEGIN" timestamp, "_DATE_END" timestamp, id_missing integer, id_alt integer) language sql stable as $$
+   select r.id, m.name, a.name, r.date_begin, r.date_end, r.id_missing_user, r.id_alt_user
+   from dt_wf.replacements r join md_types.users m on m.id = r.id_missing_user join md_types.users a on a.id = r.id_alt_user
+$$;
+
+-- The users who may stand in for the missing user: the others not blocked (status 2).
+create or replace function dt_wf.prGetAltUsersForMissingUser(p_stMissingUser text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select u.id as "_ALT_USER_ID", u.name as "_ALT_USER_NAME" from md_types.users u
+      where lower(u.name) <> lower(p_stMissingUser) and u.status <> 2 order by u.name;
+   return cr;
+end $$;
+
+-- The replacements of the users who hold a post of the unit.
+create or replace function dt_wf.prGetReplListForDepartment(p_inIdDep integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select "_ID", "_MISSING_USER_NAME", "_ALT_USER_NAME", "_DATE_BEGIN", "_DATE_END" from dt_wf.fnReplacements() r
+      where exists (select 1 from md_types.position_users pu join md_types.org_units p on p.id = pu.id_position
+                    where pu.id_user = r.id_missing and p.id_parent = p_inIdDep)
+      order by "_ID";
+   return cr;
+end $$;
+
+-- The replacements of the user as the missing one (p_biIsMissing 1) or as the deputy.
+create or replace function dt_wf.prGetReplListForUser(p_stUserName text, p_biIsMissing smallint, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select "_ID", "_MISSING_USER_NAME", "_ALT_USER_NAME", "_DATE_BEGIN", "_DATE_END" from dt_wf.fnReplacements() r
+      where lower(case when p_biIsMissing <> 0 then r."_MISSING_USER_NAME" else r."_ALT_USER_NAME" end) = lower(p_stUserName)
+      order by "_ID";
+   return cr;
+end $$;
+
+create or replace function dt_wf.prGetReplacementInfo(p_inIdRepl integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select "_MISSING_USER_NAME", "_ALT_USER_NAME", "_DATE_BEGIN", "_DATE_END" from dt_wf.fnReplacements() where "_ID" = p_inIdRepl;
+   return cr;
+end $$;
+
+-- The stages given to the user himself that are not done (new, given, in progress), with their process and its object;
+-- p_stFilter (empty: all) is looked for in the stage's and the process's names.
+create or replace function dt_wf.prGetWFTasksOfUser(p_stUserName text, p_stFilter text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID", s.task as "_NAME", r.id as "_ID_ROUTE", r.name as "_ROUTENAME", r.wf_state as "_WF_STATE",
+             coalesce(r.id_owner, 0) as "_OWNER_ID", o.name as "_OWNER_NAME", o.fullname as "_OWNER_FULLNAME",
+             coalesce(r.pdm_id, 0) as "_PDM_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
+             s.state as "_EXEC_STATE"
+      from dt_wf.stages s
+         join dt_wf.stage_executors e on e.id_stage = s.id
+         join md_types.users u on u.id = e.id_user
+         join dt_wf.routes r on r.id = s.id_route
+         left join md_types.users o on o.id = r.id_owner
+         left join dt_objects.versions v on v.id = r.pdm_id
+      where lower(u.name) = lower(p_stUserName) and s.state in (0, 2, 3)
+        and (coalesce(p_stFilter, '') = '' or s.task ilike '%' || p_stFilter || '%' or r.name ilike '%' || p_stFilter || '%')
+      order by s.id;
+   return cr;
+end $$;
+
+-- The processes the user owns (not the typical ones), with their object; p_stFilter as above on the process's name.
+create or replace function dt_wf.prGetBProcOfUser(p_stUserName text, p_stFilter text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select r.id as "_ID", r.name as "_NAME", r.wf_state as "_WF_STATE", r.id_owner as "_OWNER_ID", o.name as "_OWNER_NAME",
+             o.fullname as "_OWNER_FULLNAME", coalesce(r.pdm_id, 0) as "_PDM_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT",
+             v.version as "_PDM_VERSION"
+      from dt_wf.routes r
+         join md_types.users o on o.id = r.id_owner
+         left join dt_objects.versions v on v.id = r.pdm_id
+      where lower(o.name) = lower(p_stUserName) and r.is_typical = 0
+        and (coalesce(p_stFilter, '') = '' or r.name ilike '%' || p_stFilter || '%')
+      order by r.id;
+   return cr;
+end $$;
+
+-- A replacement: the chosen stages (given to the missing user himself) and processes (he owns) go to the deputy.
+create or replace function dt_wf.prCreateUserReplacement(p_stMissingUser text, p_stAltUser text, p_dtEnd timestamp,
+   p_binStageIds bytea, p_binBProcIds bytea, out p_inIdRepl integer) language plpgsql as $$
+declare
+   v_missing integer := (select id from md_types.users where lower(name) = lower(p_stMissingUser));
+   v_alt integer := (select id from md_types.users where lower(name) = lower(p_stAltUser));
+begin
+   insert into dt_wf.replacements (id_missing_user, id_alt_user, date_end) values (v_missing, v_alt, p_dtEnd) returning id into p_inIdRepl;
+   insert into dt_wf.replacement_items (id_repl, kind, id_item)
+   select p_inIdRepl, 3, e.id_stage from dt_wf.stage_executors e
+   where e.id_user = v_missing and e.id_stage in (select dt_wf.fnIdsOf(p_binStageIds))
+   union select p_inIdRepl, 4, r.id from dt_wf.routes r where r.id_owner = v_missing and r.id in (select dt_wf.fnIdsOf(p_binBProcIds));
+   update dt_wf.stage_executors e set id_user = v_alt
+   where e.id_user = v_missing and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
+   update dt_wf.routes r set id_owner = v_alt
+   where r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 4);
+end $$;
+
+-- The drop gives back to the missing user what the deputy still holds of the replacement's items.
+create or replace function dt_wf.prDropUserReplacement(p_inIdRepl integer) returns void language plpgsql as $$
+declare
+   v_missing integer;
+   v_alt integer;
+begin
+   select id_missing_user, id_alt_user into v_missing, v_alt from dt_wf.replacements where id = p_inIdRepl;
+   update dt_wf.stage_executors e set id_user = v_missing
+   where e.id_user = v_alt and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
+   update dt_wf.routes r set id_owner = v_missing
+   where r.id_owner = v_alt and r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 4);
+   delete from dt_wf.replacements where id = p_inIdRepl;
 end $$;

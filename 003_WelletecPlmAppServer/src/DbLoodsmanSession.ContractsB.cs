@@ -108,5 +108,77 @@ namespace Welletec.Plm.AppServer
          };
          return db.ExecuteCommand(nameof(WFV_SendLetter), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
       }
+
+      public static T WFV_GetAltUsersForMissingUser<T>(this DbSession db, string missingUser, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetAltUsersForMissingUser @p_stMissingUser = :user:";
+         const string PGSQL = "exec dt_wf.prGetAltUsersForMissingUser(p_stMissingUser => :user:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, missingUser } };
+         return executor(db.CreateQuery(nameof(WFV_GetAltUsersForMissingUser), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetReplListForDepartment<T>(this DbSession db, int depId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetReplListForDepartment @p_inIdDep = :dep:";
+         const string PGSQL = "exec dt_wf.prGetReplListForDepartment(p_inIdDep => :dep:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "dep", DbType.Int32, depId } };
+         return executor(db.CreateQuery(nameof(WFV_GetReplListForDepartment), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetReplListForUser<T>(this DbSession db, string userName, bool isMissing, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetReplListForUser @p_stUserName = :user:, @p_biIsMissing = :isMissing:";
+         const string PGSQL = "exec dt_wf.prGetReplListForUser(p_stUserName => :user:, p_biIsMissing => :isMissing:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, userName }, { "isMissing", DbType.Boolean, isMissing } };
+         return executor(db.CreateQuery(nameof(WFV_GetReplListForUser), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetReplacementInfo<T>(this DbSession db, int replId, Func<IDbQuery<DtoGetReplacementInfo>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetReplacementInfo @p_inIdRepl = :repl:";
+         const string PGSQL = "exec dt_wf.prGetReplacementInfo(p_inIdRepl => :repl:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "repl", DbType.Int32, replId } };
+         return executor(db.CreateQuery<DtoGetReplacementInfo>(nameof(WFV_GetReplacementInfo), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetWFTasksOfUser<T>(this DbSession db, string userName, string filter, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetWFTasksOfUser @p_stUserName = :user:, @p_stFilter = :filter:";
+         const string PGSQL = "exec dt_wf.prGetWFTasksOfUser(p_stUserName => :user:, p_stFilter => :filter:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, userName }, { "filter", DbType.String, filter } };
+         return executor(db.CreateQuery(nameof(WFV_GetWFTasksOfUser), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetBProcOfUser<T>(this DbSession db, string userName, string filter, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetBProcOfUser @p_stUserName = :user:, @p_stFilter = :filter:";
+         const string PGSQL = "exec dt_wf.prGetBProcOfUser(p_stUserName => :user:, p_stFilter => :filter:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, userName }, { "filter", DbType.String, filter } };
+         return executor(db.CreateQuery(nameof(WFV_GetBProcOfUser), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> stageIds, bprocIds: four big-endian bytes each. The new replacement's id. </summary>
+      public static int WFV_CreateUserReplacement(this DbSession db, string missingUser, string altUser, DateTime? dateEnd, byte[] stageIds, byte[] bprocIds)
+      {
+         const string MSSQL = "exec dbo.prCreateUserReplacement @p_stMissingUser = :missing:, @p_stAltUser = :alt:, @p_dtEnd = :dateEnd:, @p_binStageIds = :stages:, @p_binBProcIds = :bprocs:, @p_inIdRepl = :pResult: out";
+         const string PGSQL = "exec dt_wf.prCreateUserReplacement(p_stMissingUser => :missing:, p_stAltUser => :alt:, p_dtEnd => :dateEnd:, p_binStageIds => :stages:, p_binBProcIds => :bprocs:, p_inIdRepl => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "missing", DbType.String, missingUser },
+            { "alt", DbType.String, altUser },
+            { "dateEnd", DbType.DateTime2, dateEnd },
+            { "stages", DbType.Binary, stageIds },
+            { "bprocs", DbType.Binary, bprocIds },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(WFV_CreateUserReplacement), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static void WFV_DropUserReplacement(this DbSession db, int replId)
+      {
+         const string MSSQL = "exec dbo.prDropUserReplacement @p_inIdRepl = :repl:";
+         const string PGSQL = "exec dt_wf.prDropUserReplacement(p_inIdRepl => :repl:);";
+         db.ExecuteCommand(nameof(WFV_DropUserReplacement), MSSQL, PGSQL, new QueryParameters { { "repl", DbType.Int32, replId } });
+      }
    }
 }

@@ -225,6 +225,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttribute
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 // The business processes' letters and notifications.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The replacements of missing users.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

@@ -14,11 +14,12 @@ public sealed class NavigatorSystemTests(WorkflowSystemsFixture fixture) : IClas
    [Fact]
    public void StagesGivenToTheUserOrHisRoleCountUntilHeMarksThemReceived()
    {
-      // Stage 1 given to user 1, stage 2 to his role, stage 3 done, stage 4 given to user 2.
+      // Stage 1 given to user 1, stage 2 to his post, stage 3 done, stage 4 given to user 2.
       fixture.Database.Execute("""
          insert into dt_wf.routes (id, name) values (1, 'Согласование');
-         insert into dt_wf.roles (id, name) values (1, 'Проверяющий');
-         insert into dt_wf.role_users values (1, 1);
+         insert into md_types.users (id, id_actor, name) values (1, 1, 'ivanov'), (2, 2, 'petrov');
+         insert into md_types.org_units (id, type, name) values (1, 1, 'Проверяющий');
+         insert into md_types.position_users (id_position, id_user) values (1, 1);
          insert into dt_wf.stages (id, id_route, state) values (1, 1, 2), (2, 1, 3), (3, 1, 4), (4, 1, 2);
          insert into dt_wf.stage_executors (id_stage, id_user, id_role) values (1, 1, null), (2, null, 1), (3, 1, null), (4, 2, null);
          """);

@@ -13,11 +13,11 @@ public sealed class NotificationSystemTests(WorkflowSystemsFixture fixture) : IC
    [Fact]
    public void LettersGoToTheOwnerTheAuditorsAndTheExecutorsOfTheStagesNamed()
    {
-      // Owner 2, auditor 3; stage 1 in work given to role 1, stage 2 done by user 5, stage 3 new for user 6.
+      // Owner 2, auditor 3; stage 1 in work given to post 1, stage 2 done by user 5, stage 3 new for user 6.
       fixture.Database.Execute("""
          insert into dt_wf.routes (id, name, id_owner) values (1, 'Согласование', 2);
          insert into dt_wf.auditors values (1, 3);
-         insert into dt_wf.roles (id, name) values (1, 'Проверяющий');
+         insert into md_types.org_units (id, type, name) values (1, 1, 'Проверяющий');
          insert into dt_wf.stages (id, id_route, state) values (1, 1, 3), (2, 1, 4), (3, 1, 0);
          insert into dt_wf.stage_executors (id_stage, id_user, id_role) values (1, null, 1), (2, 5, null), (3, 6, null);
          """);
