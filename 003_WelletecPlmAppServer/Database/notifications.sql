@@ -94,10 +94,11 @@ create table if not exists dt_notes.notes (
    state              integer not null default 0,
    notify_subscribers boolean not null default false
 );
--- The users who follow a note's course.
+-- The users who follow a note's course, and who subscribed each.
 create table if not exists dt_notes.subscribers (
-   id_note integer not null references dt_notes.notes (id) on delete cascade,
-   id_user integer not null,
+   id_note       integer not null references dt_notes.notes (id) on delete cascade,
+   id_user       integer not null,
+   id_added_user integer,
    primary key (id_note, id_user)
 );
 
@@ -122,7 +123,11 @@ end $$;
 
 create or replace function dt_notes.prGetNoteSubscribers(p_inIdNote integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
-   open cr for select s.id_user as "_ID_USER" from dt_notes.subscribers s where s.id_note = p_inIdNote order by s.id_user;
+   open cr for
+      select s.id_user as "_ID_USER", u.name as "_NAME", u.fullname as "_FULLNAME", coalesce(s.id_added_user, 0) as "_ADDED_USER_ID",
+             u.mail as "_MAIL", u.guid as "_GUID"
+      from dt_notes.subscribers s left join md_types.users u on u.id = s.id_user
+      where s.id_note = p_inIdNote order by s.id_user;
    return cr;
 end $$;
 

@@ -255,3 +255,117 @@ begin
    where r.id_owner = v_alt and r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 4);
    delete from dt_wf.replacements where id = p_inIdRepl;
 end $$;
+
+-- Notes (MainSystem/NoteSystem, on notifications.sql's dt_notes): the image of a note on an alternate view of the
+-- object, the note's guid, and the files attached to notes.
+alter table dt_notes.notes add column if not exists image bytea;
+alter table dt_notes.notes add column if not exists id_altview integer not null default 0;
+alter table dt_notes.notes add column if not exists guid uuid not null default gen_random_uuid();
+create table if not exists dt_notes.attachments (
+   id        serial primary key,
+   id_note   integer not null references dt_notes.notes (id) on delete cascade,
+   name      text not null,
+   extension text not null default '',
+   body      bytea,
+   date      timestamp not null default localtimestamp,
+   id_author integer
+);
+
+-- A note of the session's user; its subscribers (p_binSubscribers: four big-endian bytes each) follow it.
+create or replace function dt_notes.prCreateNote(p_inObjectCode integer, p_inIdObject integer, p_inIdParent integer, p_stAttachments text,
+   p_stText text, p_biNotify smallint, p_binSubscribers bytea, out p_inIdNote integer) language plpgsql as $$
+begin
+   insert into dt_notes.notes (id_parent, object_type, id_object, id_user, text, attachments, notify_subscribers)
+   values (p_inIdParent, p_inObjectCode, p_inIdObject, nullif(current_setting('dt_id.lv_current_uid', true), '')::integer,
+           coalesce(p_stText, ''), coalesce(p_stAttachments, ''), p_biNotify <> 0)
+   returning id into p_inIdNote;
+   insert into dt_notes.subscribers (id_note, id_user, id_added_user)
+   select distinct p_inIdNote, i, nullif(current_setting('dt_id.lv_current_uid', true), '')::integer from dt_wf.fnIdsOf(p_binSubscribers) i;
+end $$;
+
+-- The notes of an object. Dates not reached come as 1899-12-30, the zero date.
+create or replace function dt_notes.prGetNotes(p_inObjectCode integer, p_inIdObject integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select n.id as "_ID_NOTE", n.id_parent as "_ID_PARENT", n.id_user as "_ID_USER", n.date_create as "_DATE_CREATE", n.text as "_TEXT",
+             timestamp '1899-12-30' as "_DATE_DELETED", n.date_changed as "_DATE_CHANGED",
+             coalesce(n.date_decision, timestamp '1899-12-30') as "_DATE_DECISION", n.attachments as "_ATTACHMENTS",
+             a.name as "_AUTHOR_NAME", a.fullname as "_AUTHOR_FULLNAME", coalesce(n.date_closed, timestamp '1899-12-30') as "_DATE_CLOSED",
+             n.image as "_IMAGE", n.id_altview as "_ALTVIEW_ID", n.id_altview::text as "_ALTVIEW_NUMBER", n.state as "_STATE",
+             coalesce(n.id_user_worked, 0) as "_ID_USER_WORKED", w.name as "_WORKED_USER_NAME", w.fullname as "_WORKED_USER_FULLNAME",
+             n.notify_subscribers::integer as "_NOTIFY_SUBSCRIBERS", 0 as "_IS_REPLACEMENT", n.guid::text as "_GUID"
+      from dt_notes.notes n
+         left join md_types.users a on a.id = n.id_user
+         left join md_types.users w on w.id = n.id_user_worked
+      where n.object_type = p_inObjectCode and n.id_object = p_inIdObject
+      order by n.id;
+   return cr;
+end $$;
+
+create or replace function dt_notes.prUpdateNote(p_inIdNote integer, p_stText text, p_stAttachments text) returns void language sql as $$
+   update dt_notes.notes set text = coalesce(p_stText, ''), attachments = coalesce(p_stAttachments, ''), date_changed = localtimestamp
+   where id = p_inIdNote
+$$;
+
+-- A note goes with its replies.
+create or replace function dt_notes.prDeleteNote(p_inIdNote integer) returns void language sql as $$
+   with recursive tree(id) as (select p_inIdNote union select n.id from dt_notes.notes n join tree t on n.id_parent = t.id)
+   delete from dt_notes.notes where id in (select id from tree)
+$$;
+
+-- Closing dates the note; a new state dates the decision and names the session's user as the one who worked it.
+create or replace function dt_notes.prCloseNote(p_inIdNote integer) returns void language sql as $$
+   update dt_notes.notes set date_closed = localtimestamp, date_changed = localtimestamp where id = p_inIdNote
+$$;
+
+create or replace function dt_notes.prUpdateNoteState(p_inIdNote integer, p_inState integer) returns void language sql as $$
+   update dt_notes.notes set state = p_inState, date_decision = localtimestamp, date_changed = localtimestamp,
+      id_user_worked = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer
+   where id = p_inIdNote
+$$;
+
+create or replace function dt_notes.prSetNoteNotifySetting(p_inIdNote integer, p_biNotify smallint) returns void language sql as $$
+   update dt_notes.notes set notify_subscribers = p_biNotify <> 0 where id = p_inIdNote
+$$;
+
+create or replace function dt_notes.prAddNoteSubscriber(p_inIdNote integer, p_inIdUser integer) returns void language sql as $$
+   insert into dt_notes.subscribers (id_note, id_user, id_added_user)
+   values (p_inIdNote, p_inIdUser, nullif(current_setting('dt_id.lv_current_uid', true), '')::integer) on conflict do nothing
+$$;
+
+create or replace function dt_notes.prDeleteNoteSubscriber(p_inIdNote integer, p_inIdUser integer) returns void language sql as $$
+   delete from dt_notes.subscribers where id_note = p_inIdNote and id_user = p_inIdUser
+$$;
+
+create or replace function dt_notes.prSetNoteImage(p_inIdNote integer, p_inIdAltView integer, p_imImage bytea) returns void language sql as $$
+   update dt_notes.notes set image = p_imImage, id_altview = p_inIdAltView, date_changed = localtimestamp where id = p_inIdNote
+$$;
+
+create or replace function dt_notes.prUploadNoteAttachment(p_inIdNote integer, p_imBody bytea, p_stName text, p_stExtension text,
+   out p_inId integer) language sql as $$
+   insert into dt_notes.attachments (id_note, body, name, extension, id_author)
+   values (p_inIdNote, p_imBody, p_stName, coalesce(p_stExtension, ''), nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
+   returning id
+$$;
+
+create or replace function dt_notes.prDeleteNoteAttachment(p_inId integer) returns void language sql as $$
+   delete from dt_notes.attachments where id = p_inId
+$$;
+
+-- The attachments of the notes (p_binIds: four big-endian bytes each), without their bodies.
+create or replace function dt_notes.prGetNotesAttachmentsList(p_binIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select a.id as "_ATTACHMENT_ID", a.id_note as "_NOTE_ID", a.name as "_FILE_NAME", a.extension as "_FILE_EXTENSION",
+             coalesce(length(a.body), 0)::bigint as "_SIZE", a.date as "_ATTACH_DATE", a.id_author as "_AUTHOR_ID",
+             u.name as "_AUTHOR_NAME", u.fullname as "_AUTHOR_FULLNAME"
+      from dt_notes.attachments a left join md_types.users u on u.id = a.id_author
+      where a.id_note in (select dt_wf.fnIdsOf(p_binIds)) order by a.id;
+   return cr;
+end $$;
+
+create or replace function dt_notes.prGetNoteAttachmentBody(p_inId integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select a.body as "_BODY" from dt_notes.attachments a where a.id = p_inId;
+   return cr;
+end $$;

@@ -180,5 +180,129 @@ namespace Welletec.Plm.AppServer
          const string PGSQL = "exec dt_wf.prDropUserReplacement(p_inIdRepl => :repl:);";
          db.ExecuteCommand(nameof(WFV_DropUserReplacement), MSSQL, PGSQL, new QueryParameters { { "repl", DbType.Int32, replId } });
       }
+
+      /// <summary> subscribers: four big-endian bytes each. The new note's id; its author is the session's user. </summary>
+      public static int PROC_CreateNote(this DbSession db, int objectCode, int objectId, int parentId, string attachments, string text, bool notify, byte[] subscribers)
+      {
+         const string MSSQL = "exec dbo.prCreateNote @p_inObjectCode = :code:, @p_inIdObject = :object:, @p_inIdParent = :parent:, @p_stAttachments = :attachments:, @p_stText = :text:, @p_biNotify = :notify:, @p_binSubscribers = :subscribers:, @p_inIdNote = :pResult: out";
+         const string PGSQL = "exec dt_notes.prCreateNote(p_inObjectCode => :code:, p_inIdObject => :object:, p_inIdParent => :parent:, p_stAttachments => :attachments:, p_stText => :text:, p_biNotify => :notify:, p_binSubscribers => :subscribers:, p_inIdNote => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "code", DbType.Int32, objectCode },
+            { "object", DbType.Int32, objectId },
+            { "parent", DbType.Int32, parentId },
+            { "attachments", DbType.String, attachments },
+            { "text", DbType.String, text },
+            { "notify", DbType.Boolean, notify },
+            { "subscribers", DbType.Binary, subscribers },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(PROC_CreateNote), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static T PROC_GetNotes<T>(this DbSession db, int objectCode, int objectId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetNotes @p_inObjectCode = :code:, @p_inIdObject = :object:";
+         const string PGSQL = "exec dt_notes.prGetNotes(p_inObjectCode => :code:, p_inIdObject => :object:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "code", DbType.Int32, objectCode }, { "object", DbType.Int32, objectId } };
+         return executor(db.CreateQuery(nameof(PROC_GetNotes), MSSQL, PGSQL, parameters));
+      }
+
+      public static void PROC_UpdateNote(this DbSession db, int idNote, string text, string attachments)
+      {
+         const string MSSQL = "exec dbo.prUpdateNote @p_inIdNote = :note:, @p_stText = :text:, @p_stAttachments = :attachments:";
+         const string PGSQL = "exec dt_notes.prUpdateNote(p_inIdNote => :note:, p_stText => :text:, p_stAttachments => :attachments:);";
+         var parameters = new QueryParameters { { "note", DbType.Int32, idNote }, { "text", DbType.String, text }, { "attachments", DbType.String, attachments } };
+         db.ExecuteCommand(nameof(PROC_UpdateNote), MSSQL, PGSQL, parameters);
+      }
+
+      /// <summary> The note goes with its replies. </summary>
+      public static void PROC_DeleteNote(this DbSession db, int idNote)
+      {
+         const string MSSQL = "exec dbo.prDeleteNote @p_inIdNote = :note:";
+         const string PGSQL = "exec dt_notes.prDeleteNote(p_inIdNote => :note:);";
+         db.ExecuteCommand(nameof(PROC_DeleteNote), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote } });
+      }
+
+      public static void PROC_CloseNote(this DbSession db, int idNote)
+      {
+         const string MSSQL = "exec dbo.prCloseNote @p_inIdNote = :note:";
+         const string PGSQL = "exec dt_notes.prCloseNote(p_inIdNote => :note:);";
+         db.ExecuteCommand(nameof(PROC_CloseNote), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote } });
+      }
+
+      public static void PROC_UpdateNoteState(this DbSession db, int idNote, int state)
+      {
+         const string MSSQL = "exec dbo.prUpdateNoteState @p_inIdNote = :note:, @p_inState = :state:";
+         const string PGSQL = "exec dt_notes.prUpdateNoteState(p_inIdNote => :note:, p_inState => :state:);";
+         db.ExecuteCommand(nameof(PROC_UpdateNoteState), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote }, { "state", DbType.Int32, state } });
+      }
+
+      public static void PROC_SetNoteNotifySetting(this DbSession db, int idNote, bool notify)
+      {
+         const string MSSQL = "exec dbo.prSetNoteNotifySetting @p_inIdNote = :note:, @p_biNotify = :notify:";
+         const string PGSQL = "exec dt_notes.prSetNoteNotifySetting(p_inIdNote => :note:, p_biNotify => :notify:);";
+         db.ExecuteCommand(nameof(PROC_SetNoteNotifySetting), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote }, { "notify", DbType.Boolean, notify } });
+      }
+
+      public static void PROC_AddNoteSubscriber(this DbSession db, int idNote, int idUser)
+      {
+         const string MSSQL = "exec dbo.prAddNoteSubscriber @p_inIdNote = :note:, @p_inIdUser = :user:";
+         const string PGSQL = "exec dt_notes.prAddNoteSubscriber(p_inIdNote => :note:, p_inIdUser => :user:);";
+         db.ExecuteCommand(nameof(PROC_AddNoteSubscriber), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote }, { "user", DbType.Int32, idUser } });
+      }
+
+      public static void PROC_DeleteNoteSubscriber(this DbSession db, int idNote, int idUser)
+      {
+         const string MSSQL = "exec dbo.prDeleteNoteSubscriber @p_inIdNote = :note:, @p_inIdUser = :user:";
+         const string PGSQL = "exec dt_notes.prDeleteNoteSubscriber(p_inIdNote => :note:, p_inIdUser => :user:);";
+         db.ExecuteCommand(nameof(PROC_DeleteNoteSubscriber), MSSQL, PGSQL, new QueryParameters { { "note", DbType.Int32, idNote }, { "user", DbType.Int32, idUser } });
+      }
+
+      public static void PROC_SetNoteImage(this DbSession db, int idNote, int idAltView, byte[] image)
+      {
+         const string MSSQL = "exec dbo.prSetNoteImage @p_inIdNote = :note:, @p_inIdAltView = :altView:, @p_imImage = :image:";
+         const string PGSQL = "exec dt_notes.prSetNoteImage(p_inIdNote => :note:, p_inIdAltView => :altView:, p_imImage => :image:);";
+         var parameters = new QueryParameters { { "note", DbType.Int32, idNote }, { "altView", DbType.Int32, idAltView }, { "image", DbType.Binary, image } };
+         db.ExecuteCommand(nameof(PROC_SetNoteImage), MSSQL, PGSQL, parameters);
+      }
+
+      public static int PROC_UploadNoteAttachment(this DbSession db, int idNote, byte[] body, string name, string extension)
+      {
+         const string MSSQL = "exec dbo.prUploadNoteAttachment @p_inIdNote = :note:, @p_imBody = :body:, @p_stName = :name:, @p_stExtension = :extension:, @p_inId = :pResult: out";
+         const string PGSQL = "exec dt_notes.prUploadNoteAttachment(p_inIdNote => :note:, p_imBody => :body:, p_stName => :name:, p_stExtension => :extension:, p_inId => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "note", DbType.Int32, idNote },
+            { "body", DbType.Binary, body },
+            { "name", DbType.String, name },
+            { "extension", DbType.String, extension },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(PROC_UploadNoteAttachment), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static void PROC_DeleteNoteAttachment(this DbSession db, int id)
+      {
+         const string MSSQL = "exec dbo.prDeleteNoteAttachment @p_inId = :id:";
+         const string PGSQL = "exec dt_notes.prDeleteNoteAttachment(p_inId => :id:);";
+         db.ExecuteCommand(nameof(PROC_DeleteNoteAttachment), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, id } });
+      }
+
+      /// <summary> noteIds: four big-endian bytes each; the attachments without their bodies. </summary>
+      public static T PROC_GetNotesAttachmentsList<T>(this DbSession db, byte[] noteIds, Func<IDbQuery<DtosuGetNotesAttachmentsList>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetNotesAttachmentsList @p_binIds = :ids:";
+         const string PGSQL = "exec dt_notes.prGetNotesAttachmentsList(p_binIds => :ids:, cr => :pCr:);";
+         return executor(db.CreateQuery<DtosuGetNotesAttachmentsList>(nameof(PROC_GetNotesAttachmentsList), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.Binary, noteIds } }));
+      }
+
+      public static byte[] PROC_GetNoteAttachmentBody(this DbSession db, int id)
+      {
+         const string MSSQL = "exec dbo.prGetNoteAttachmentBody @p_inId = :id:";
+         const string PGSQL = "exec dt_notes.prGetNoteAttachmentBody(p_inId => :id:, cr => :pCr:);";
+         return db.CreateQuery(nameof(PROC_GetNoteAttachmentBody), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, id } })
+            .ExecuteReader(reader => reader.Read() && !reader.IsDBNull(0) ? (byte[])reader.GetValue(0) : null);
+      }
    }
 }

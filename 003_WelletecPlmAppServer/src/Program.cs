@@ -227,6 +227,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract,
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
+// The notes on objects.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
