@@ -232,6 +232,16 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Auto
 // The org structure: the supervision's id list, and the workflow's built on them and on the configuration's (above).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
+// The business processes' attributes.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
+// The navigator's counters of the tasks not yet received.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
+// The business processes' letters and notifications.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The replacements of missing users.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
+// The notes on objects.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
