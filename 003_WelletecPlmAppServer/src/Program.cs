@@ -83,6 +83,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IExternalObject
 services.AddSingleton<IFileTransferService, Welletec.Plm.AppServer.WebApi.Controllers.FilesTransfer.FileTransferService>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDistributedContract, Welletec.Plm.AppServer.MainSystem.DistributedSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectivityContract, Welletec.Plm.AppServer.ConfigServer.ConfigEffectivitySystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserPropertyContract, Welletec.Plm.AppServer.MainSystem.UserPropertySystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISystemSettingsContract, Welletec.Plm.AppServer.MainSystem.SystemSettingsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ISystemSettingsGateway, Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ContractSystemSettingsGateway>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.SystemSettingRepository>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
 services.Configure<Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions>(builder.Configuration.GetSection(Welletec.Plm.AppServer.Configuration.CustomPolynomServerOptions.SECTION_NAME));
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
