@@ -90,5 +90,99 @@ namespace Welletec.Plm.AppServer
             };
             db.ExecuteCommand(nameof(PROC_SetSystemSettingName), MSSQL, PGSQL, parameters);
         }
+
+        /// <summary>
+        /// All numbering sequences, or the one of numeratorId.
+        /// </summary>
+        public static T CVI_GetSequences<T>(this DbSession db, int? numeratorId, Func<IDbQuery<DtoCVI_GetSequences>, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetSequences @p_id = :id:";
+            const string PGSQL = "exec md_types.prGetSequences(p_id => :id:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "id", DbType.Int32, numeratorId.DbNull() }
+            };
+            return executor(db.CreateQuery<DtoCVI_GetSequences>(nameof(CVI_GetSequences), MSSQL, PGSQL, parameters));
+        }
+
+        /// <summary>
+        /// The sequence of that name, with the columns _FORMAT, _CURRVAL and _INC.
+        /// </summary>
+        public static T PROC_GetSequencesByName<T>(this DbSession db, string name, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetSequencesByName @p_name = :name:";
+            const string PGSQL = "exec md_types.prGetSequencesByName(p_name => :name:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "name", DbType.String, name }
+            };
+            return executor(db.CreateQuery(nameof(PROC_GetSequencesByName), MSSQL, PGSQL, parameters));
+        }
+
+        public static int CED_InsSequence(this DbSession db, string name, string format, int increment, long minValue, long maxValue, int isCycled)
+        {
+            const string MSSQL = "exec dbo.prInsSequence @p_name = :name:, @p_format = :format:, @p_increment = :increment:, @p_minValue = :minValue:, @p_maxValue = :maxValue:, @p_isCycled = :isCycled:, @p_newId = :pNewId: out";
+            const string PGSQL = "exec md_types.prInsSequence(p_name => :name:, p_format => :format:, p_increment => :increment:, p_minValue => :minValue:, p_maxValue => :maxValue:, p_isCycled => :isCycled:, p_newId => :pNewId:);";
+            var parameters = new QueryParameters
+            {
+                { "name", DbType.String, name },
+                { "format", DbType.String, format },
+                { "increment", DbType.Int32, increment },
+                { "minValue", DbType.Int64, minValue },
+                { "maxValue", DbType.Int64, maxValue },
+                { "isCycled", DbType.Int32, isCycled },
+                { "pNewId", ParameterDirection.Output, DbType.Int32 }
+            };
+            return db.ExecuteCommand(nameof(CED_InsSequence), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pNewId");
+        }
+
+        public static void CED_UpdateSequence(this DbSession db, int id, string name, string format, int increment, long minValue, long maxValue, int isCycled)
+        {
+            const string MSSQL = "exec dbo.prUpdateSequence @p_id = :id:, @p_name = :name:, @p_format = :format:, @p_increment = :increment:, @p_minValue = :minValue:, @p_maxValue = :maxValue:, @p_isCycled = :isCycled:";
+            const string PGSQL = "exec md_types.prUpdateSequence(p_id => :id:, p_name => :name:, p_format => :format:, p_increment => :increment:, p_minValue => :minValue:, p_maxValue => :maxValue:, p_isCycled => :isCycled:);";
+            var parameters = new QueryParameters
+            {
+                { "id", DbType.Int32, id },
+                { "name", DbType.String, name },
+                { "format", DbType.String, format },
+                { "increment", DbType.Int32, increment },
+                { "minValue", DbType.Int64, minValue },
+                { "maxValue", DbType.Int64, maxValue },
+                { "isCycled", DbType.Int32, isCycled }
+            };
+            db.ExecuteCommand(nameof(CED_UpdateSequence), MSSQL, PGSQL, parameters);
+        }
+
+        public static void CED_DropSequence(this DbSession db, int id)
+        {
+            const string MSSQL = "exec dbo.prDropSequence @p_id = :id:";
+            const string PGSQL = "exec md_types.prDropSequence(p_id => :id:);";
+            db.ExecuteCommand(nameof(CED_DropSequence), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, id } });
+        }
+
+        /// <summary>
+        /// The sequence's current value goes back to its minimum.
+        /// </summary>
+        public static void CED_ResetSequence(this DbSession db, int id)
+        {
+            const string MSSQL = "exec dbo.prResetSequence @p_id = :id:";
+            const string PGSQL = "exec md_types.prResetSequence(p_id => :id:);";
+            db.ExecuteCommand(nameof(CED_ResetSequence), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, id } });
+        }
+
+        /// <summary>
+        /// The sequence's next value, 0 when it has none.
+        /// </summary>
+        public static long PROC_GetNextNumeratorValue(this DbSession db, int id)
+        {
+            const string MSSQL = "exec dbo.prGetNextNumeratorValue @p_id = :id:, @p_value = :pValue: out";
+            const string PGSQL = "exec md_types.prGetNextNumeratorValue(p_id => :id:, p_value => :pValue:);";
+            var parameters = new QueryParameters
+            {
+                { "id", DbType.Int32, id },
+                { "pValue", ParameterDirection.Output, DbType.Int64 }
+            };
+            return db.ExecuteCommand(nameof(PROC_GetNextNumeratorValue), MSSQL, PGSQL, parameters).GetOutputParameter<long>("pValue");
+        }
     }
 }
