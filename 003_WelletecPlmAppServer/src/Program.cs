@@ -238,6 +238,16 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.Auto
 // The org structure: the supervision's id list, and the workflow's built on them and on the configuration's (above).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
+// The business processes' attributes.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
+// The navigator's counters of the tasks not yet received.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
+// The business processes' letters and notifications.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The replacements of missing users.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
+// The notes on objects.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
@@ -250,6 +260,7 @@ services.AddSingleton<Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView.Se
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.IDisplayOptionsGateway, Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.InternalDisplayOptionsGateway>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Profiles.UserProfileRepository>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.SortRules.SortRuleRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.DisplayOptions.Logic.Users.CurrentUserRepository>();
 services.AddHttpClient<C3DClient>(c => c.BaseAddress = new Uri(builder.Configuration[$"{C3DServiceConfigFactory.SECTION_NAME}:Url"] ?? "http://127.0.0.1:9"));
 services.AddCors(o => o.AddPolicy(Constants.C3D_CORS_POLICY_NAME, p => p
    .WithOrigins(builder.Configuration.GetSection(CorsSettings.SECTION_NAME).Get<CorsSettings>()?.AllowedOrigins ?? [])
