@@ -184,5 +184,109 @@ namespace Welletec.Plm.AppServer
             };
             return db.ExecuteCommand(nameof(PROC_GetNextNumeratorValue), MSSQL, PGSQL, parameters).GetOutputParameter<long>("pValue");
         }
+
+        public static int CED_CreateCalendar(this DbSession db, int userId)
+        {
+            const string MSSQL = "exec dbo.prCreateCalendar @p_idUser = :userId:, @p_result = :pResult: out";
+            const string PGSQL = "exec md_types.prCreateCalendar(p_idUser => :userId:, p_result => :pResult:);";
+            var parameters = new QueryParameters
+            {
+                { "userId", DbType.Int32, userId },
+                { "pResult", ParameterDirection.Output, DbType.Int32 }
+            };
+            return db.ExecuteCommand(nameof(CED_CreateCalendar), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+        }
+
+        public static void CED_UpdateCalendar(this DbSession db, int calendarId, sbyte weekTable, bool useBase)
+        {
+            const string MSSQL = "exec dbo.prUpdateCalendar @p_idCalendar = :calendarId:, @p_weekTable = :weekTable:, @p_useBase = :useBase:";
+            const string PGSQL = "exec md_types.prUpdateCalendar(p_idCalendar => :calendarId:, p_weekTable => :weekTable:, p_useBase => :useBase:);";
+            var parameters = new QueryParameters
+            {
+                { "calendarId", DbType.Int32, calendarId },
+                { "weekTable", DbType.Int16, (short)weekTable },
+                { "useBase", DbType.Int32, useBase ? 1 : 0 }
+            };
+            db.ExecuteCommand(nameof(CED_UpdateCalendar), MSSQL, PGSQL, parameters);
+        }
+
+        public static void CED_DeleteCalendar(this DbSession db, int calendarId)
+        {
+            const string MSSQL = "exec dbo.prDeleteCalendar @p_idCalendar = :calendarId:";
+            const string PGSQL = "exec md_types.prDeleteCalendar(p_idCalendar => :calendarId:);";
+            db.ExecuteCommand(nameof(CED_DeleteCalendar), MSSQL, PGSQL, new QueryParameters { { "calendarId", DbType.Int32, calendarId } });
+        }
+
+        /// <summary>
+        /// The user's calendar, 0 when the user has none.
+        /// </summary>
+        public static int CVI_GetUserCalendar(this DbSession db, int userId)
+        {
+            const string MSSQL = "exec dbo.prGetUserCalendar @p_idUser = :userId:, @p_result = :pResult: out";
+            const string PGSQL = "exec md_types.prGetUserCalendar(p_idUser => :userId:, p_result => :pResult:);";
+            var parameters = new QueryParameters
+            {
+                { "userId", DbType.Int32, userId },
+                { "pResult", ParameterDirection.Output, DbType.Int32 }
+            };
+            return db.ExecuteCommand(nameof(CVI_GetUserCalendar), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+        }
+
+        public static T CVI_GetInfoAboutCalendar<T>(this DbSession db, int calendarId, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetInfoAboutCalendar @p_idCalendar = :calendarId:";
+            const string PGSQL = "exec md_types.prGetInfoAboutCalendar(p_idCalendar => :calendarId:, cr => :pCr:);";
+            return executor(db.CreateQuery(nameof(CVI_GetInfoAboutCalendar), MSSQL, PGSQL, new QueryParameters { { "calendarId", DbType.Int32, calendarId } }));
+        }
+
+        public static T CVI_GetCalendarLog<T>(this DbSession db, int calendarId, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetCalendarLog @p_idCalendar = :calendarId:";
+            const string PGSQL = "exec md_types.prGetCalendarLog(p_idCalendar => :calendarId:, cr => :pCr:);";
+            return executor(db.CreateQuery(nameof(CVI_GetCalendarLog), MSSQL, PGSQL, new QueryParameters { { "calendarId", DbType.Int32, calendarId } }));
+        }
+
+        public static int CED_InsExceptionDay(this DbSession db, int calendarId, int day, int month, int year, int isWorking)
+        {
+            const string MSSQL = "exec dbo.prInsExceptionDay @p_idCalendar = :calendarId:, @p_day = :day:, @p_month = :month:, @p_year = :year:, @p_isWorking = :isWorking:, @p_result = :pResult: out";
+            const string PGSQL = "exec md_types.prInsExceptionDay(p_idCalendar => :calendarId:, p_day => :day:, p_month => :month:, p_year => :year:, p_isWorking => :isWorking:, p_result => :pResult:);";
+            var parameters = new QueryParameters
+            {
+                { "calendarId", DbType.Int32, calendarId },
+                { "day", DbType.Int32, day },
+                { "month", DbType.Int32, month },
+                { "year", DbType.Int32, year },
+                { "isWorking", DbType.Int32, isWorking },
+                { "pResult", ParameterDirection.Output, DbType.Int32 }
+            };
+            return db.ExecuteCommand(nameof(CED_InsExceptionDay), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+        }
+
+        public static void CED_UpdExceptionDay(this DbSession db, int exceptionId, int isWorking, int year)
+        {
+            const string MSSQL = "exec dbo.prUpdExceptionDay @p_idException = :exceptionId:, @p_isWorking = :isWorking:, @p_year = :year:";
+            const string PGSQL = "exec md_types.prUpdExceptionDay(p_idException => :exceptionId:, p_isWorking => :isWorking:, p_year => :year:);";
+            var parameters = new QueryParameters
+            {
+                { "exceptionId", DbType.Int32, exceptionId },
+                { "isWorking", DbType.Int32, isWorking },
+                { "year", DbType.Int32, year }
+            };
+            db.ExecuteCommand(nameof(CED_UpdExceptionDay), MSSQL, PGSQL, parameters);
+        }
+
+        public static void CED_DeleteExceptionDay(this DbSession db, int exceptionId)
+        {
+            const string MSSQL = "exec dbo.prDeleteExceptionDay @p_idException = :exceptionId:";
+            const string PGSQL = "exec md_types.prDeleteExceptionDay(p_idException => :exceptionId:);";
+            db.ExecuteCommand(nameof(CED_DeleteExceptionDay), MSSQL, PGSQL, new QueryParameters { { "exceptionId", DbType.Int32, exceptionId } });
+        }
+
+        public static T CVI_GetExceptionList<T>(this DbSession db, int calendarId, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetExceptionList @p_idCalendar = :calendarId:";
+            const string PGSQL = "exec md_types.prGetExceptionList(p_idCalendar => :calendarId:, cr => :pCr:);";
+            return executor(db.CreateQuery(nameof(CVI_GetExceptionList), MSSQL, PGSQL, new QueryParameters { { "calendarId", DbType.Int32, calendarId } }));
+        }
     }
 }

@@ -90,6 +90,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserPropertyContract, Welle
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ISystemSettingsContract, Welletec.Plm.AppServer.MainSystem.SystemSettingsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INumeratorContract, Welletec.Plm.AppServer.MainSystem.NumeratorSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ISequenceContract, Welletec.Plm.AppServer.ConfigServer.SequenceSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICalendarContract, Welletec.Plm.AppServer.ConfigServer.CalendarSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ISystemSettingsGateway, Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ContractSystemSettingsGateway>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.SystemSettingRepository>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
