@@ -123,8 +123,8 @@ begin
 end $$;
 
 -- Replacements of missing users: the deputy (alt) user takes over the stages and business processes chosen of the
--- missing user until the end date (null: until the replacement is dropped); items lists what went over (kind 3 a
--- stage, 4 a process) so that a drop gives back what the deputy still holds.
+-- missing user until the end date (null: until the replacement is dropped); items lists what went over (kind 2 a
+-- stage, 3 a process, as the rights' types number them) so that a drop gives back what the deputy still holds.
 create table if not exists dt_wf.replacements (
    id              serial primary key,
    id_missing_user integer not null references md_types.users (id),
@@ -233,13 +233,13 @@ declare
 begin
    insert into dt_wf.replacements (id_missing_user, id_alt_user, date_end) values (v_missing, v_alt, p_dtEnd) returning id into p_inIdRepl;
    insert into dt_wf.replacement_items (id_repl, kind, id_item)
-   select p_inIdRepl, 3, e.id_stage from dt_wf.stage_executors e
+   select p_inIdRepl, 2, e.id_stage from dt_wf.stage_executors e
    where e.id_user = v_missing and e.id_stage in (select dt_wf.fnIdsOf(p_binStageIds))
-   union select p_inIdRepl, 4, r.id from dt_wf.routes r where r.id_owner = v_missing and r.id in (select dt_wf.fnIdsOf(p_binBProcIds));
+   union select p_inIdRepl, 3, r.id from dt_wf.routes r where r.id_owner = v_missing and r.id in (select dt_wf.fnIdsOf(p_binBProcIds));
    update dt_wf.stage_executors e set id_user = v_alt
-   where e.id_user = v_missing and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
+   where e.id_user = v_missing and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 2);
    update dt_wf.routes r set id_owner = v_alt
-   where r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 4);
+   where r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
 end $$;
 
 -- The drop gives back to the missing user what the deputy still holds of the replacement's items.
@@ -250,9 +250,9 @@ declare
 begin
    select id_missing_user, id_alt_user into v_missing, v_alt from dt_wf.replacements where id = p_inIdRepl;
    update dt_wf.stage_executors e set id_user = v_missing
-   where e.id_user = v_alt and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
+   where e.id_user = v_alt and e.id_stage in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 2);
    update dt_wf.routes r set id_owner = v_missing
-   where r.id_owner = v_alt and r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 4);
+   where r.id_owner = v_alt and r.id in (select id_item from dt_wf.replacement_items where id_repl = p_inIdRepl and kind = 3);
    delete from dt_wf.replacements where id = p_inIdRepl;
 end $$;
 
@@ -367,5 +367,36 @@ end $$;
 create or replace function dt_notes.prGetNoteAttachmentBody(p_inId integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select a.body as "_BODY" from dt_notes.attachments a where a.id = p_inId;
+   return cr;
+end $$;
+
+-- What the missing user holds that a replacement may hand over (_TYPE 2 a stage given to him, 3 a process he owns,
+-- _STATE the stage's or the process's state); the program keeps no check-outs (0) or supr tasks (1).
+create or replace function dt_wf.prGetRightListOfMissingUser(p_stMissingUser text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID", s.task as "_NAME", 2 as "_TYPE", s.state as "_STATE"
+      from dt_wf.stages s join dt_wf.stage_executors e on e.id_stage = s.id join md_types.users u on u.id = e.id_user
+      where lower(u.name) = lower(p_stMissingUser) and s.state in (0, 2, 3)
+      union all
+      select r.id, r.name, 3, r.wf_state from dt_wf.routes r join md_types.users u on u.id = r.id_owner
+      where lower(u.name) = lower(p_stMissingUser) and r.is_typical = 0
+      order by 3, 1;
+   return cr;
+end $$;
+
+-- What the replacement handed over; p_stFilter (empty: all) is looked for in the names.
+create or replace function dt_wf.prGetRightListOfReplacement(p_inIdRepl integer, p_stFilter text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select q.* from (
+         select s.id as "_ID", s.task as "_NAME", 2 as "_TYPE", s.state as "_STATE"
+         from dt_wf.replacement_items i join dt_wf.stages s on s.id = i.id_item where i.id_repl = p_inIdRepl and i.kind = 2
+         union all
+         select r.id, r.name, 3, r.wf_state
+         from dt_wf.replacement_items i join dt_wf.routes r on r.id = i.id_item where i.id_repl = p_inIdRepl and i.kind = 3
+      ) q
+      where coalesce(p_stFilter, '') = '' or q."_NAME" ilike '%' || p_stFilter || '%'
+      order by 3, 1;
    return cr;
 end $$;

@@ -181,6 +181,22 @@ namespace Welletec.Plm.AppServer
          db.ExecuteCommand(nameof(WFV_DropUserReplacement), MSSQL, PGSQL, new QueryParameters { { "repl", DbType.Int32, replId } });
       }
 
+      public static T WFV_GetRightListOfMissingUser<T>(this DbSession db, string missingUser, Func<IDbQuery<DtoGetRightListOfMissingUser>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetRightListOfMissingUser @p_stMissingUser = :user:";
+         const string PGSQL = "exec dt_wf.prGetRightListOfMissingUser(p_stMissingUser => :user:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, missingUser } };
+         return executor(db.CreateQuery<DtoGetRightListOfMissingUser>(nameof(WFV_GetRightListOfMissingUser), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetRightListOfReplacement<T>(this DbSession db, int replId, string filter, Func<IDbQuery<DtoGetRightListOfReplacement>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetRightListOfReplacement @p_inIdRepl = :repl:, @p_stFilter = :filter:";
+         const string PGSQL = "exec dt_wf.prGetRightListOfReplacement(p_inIdRepl => :repl:, p_stFilter => :filter:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "repl", DbType.Int32, replId }, { "filter", DbType.String, filter } };
+         return executor(db.CreateQuery<DtoGetRightListOfReplacement>(nameof(WFV_GetRightListOfReplacement), MSSQL, PGSQL, parameters));
+      }
+
       /// <summary> subscribers: four big-endian bytes each. The new note's id; its author is the session's user. </summary>
       public static int PROC_CreateNote(this DbSession db, int objectCode, int objectId, int parentId, string attachments, string text, bool notify, byte[] subscribers)
       {

@@ -12,7 +12,7 @@ namespace Welletec.Plm.AppServer.MainSystem
    /// <summary>
    /// Замещение отсутствующего пользователя: заместителю передаются выбранные этапы (заданные самому отсутствующему) и
    /// бизнес-процессы (которыми он владеет) до даты окончания; удаление замещения возвращает то, что заместитель ещё
-   /// держит. Блокировок (check-out), поручений и прав на объекты замещение программы не передаёт: их хранения в ней нет.
+   /// держит. Блокировок (check-out) и поручений замещение программы не передаёт: их хранения в ней нет.
    /// </summary>
    internal class UserReplacementSystem : ServiceComponentBase, IUserReplacementContract
    {
@@ -60,7 +60,9 @@ namespace Welletec.Plm.AppServer.MainSystem
          return check;
       }
 
-      public TableResult GetRightListOfMissingUser( string missingUser ) => Error.ThrowMethodNotSupported( "GetRightListOfMissingUser" );
+      /// <summary> Этапы и бизнес-процессы пользователя, которые замещение может передать. </summary>
+      public TableResult GetRightListOfMissingUser( string missingUser ) =>
+         DbLoodsmanSession.WFV_GetRightListOfMissingUser<TableResult>( db, missingUser, MethodResult );
 
       public TableResult GetReplListForDepartment( int depId ) =>
          DbLoodsmanSession.WFV_GetReplListForDepartment<TableResult>( db, depId, MethodResult );
@@ -73,7 +75,9 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetReplacementInfo( int replId ) =>
          DbLoodsmanSession.WFV_GetReplacementInfo<TableResult>( db, replId, MethodResult );
 
-      public TableResult GetRightListOfReplacement( int replId, string filter ) => Error.ThrowMethodNotSupported( "GetRightListOfReplacement" );
+      /// <summary> Что замещение передало заместителю. </summary>
+      public TableResult GetRightListOfReplacement( int replId, string filter ) =>
+         DbLoodsmanSession.WFV_GetRightListOfReplacement<TableResult>( db, replId, filter, MethodResult );
 
       public TableResult GetTasksOfUser( string missingUser, string filter ) => Error.ThrowMethodNotSupported( "GetTasksOfUser" );
 

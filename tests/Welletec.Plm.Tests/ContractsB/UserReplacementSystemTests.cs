@@ -1,6 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.WebApi.DTO.UserReplacement;
+using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.Tests.WorkflowSystems;
 using Xunit;
@@ -26,8 +27,12 @@ public sealed class UserReplacementSystemTests(WorkflowSystemsFixture fixture) :
          var deputies = system.GetAltUsersForMissingUser("ivanov").ReadToEnumerable<GetAltUsersForMissingUserOutputDto>().Select(u => u.UserLogin).ToList();
          Assert.Contains("petrov", deputies);
          Assert.DoesNotContain("ivanov", deputies);
+         Assert.Equal([(1, UserReplacementRightObjectTypes.RouteTask), (2, UserReplacementRightObjectTypes.RouteTask), (1, UserReplacementRightObjectTypes.Route)],
+            system.GetRightListOfMissingUser("ivanov").ReadToEnumerable<UserReplacementRightOutputDto>().Select(r => (r.Id, r.Type)));
          var created = system.CreateUserReplacement("ivanov", "petrov", DateTime.FromOADate(0), null, null, [1], [1]);
          Assert.True(created.Success);
+         Assert.Equal(["Проверить", "Согласование"],
+            system.GetRightListOfReplacement(created.ReplacementId, null).ReadToEnumerable<UserReplacementRightOutputDto>().Select(r => r.Description));
 
          Assert.Equal([2], system.GetWFTasksOfUser("ivanov", null).ReadToEnumerable<GetWFTasksOfUserOutputDto>().Select(t => t.Id));
          Assert.Equal([1], system.GetWFTasksOfUser("petrov", "").ReadToEnumerable<GetWFTasksOfUserOutputDto>().Select(t => t.Id));
