@@ -10,6 +10,6 @@ namespace Welletec.Plm.AppServer.Polynom.BindingRule
         /// <summary>
         /// Сериализация модели правила привязки в JSON
         /// </summary>
-        public static string ToJson(this BindingRule self) => JsonSerializer.Serialize(self);
+        public static string ToJson(this Integration.Models.BindingRule self) => JsonSerializer.Serialize(self);
     }
 }
