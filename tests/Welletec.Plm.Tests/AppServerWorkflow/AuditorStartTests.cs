@@ -30,7 +30,8 @@ public class AuditorStartTests
                Auditor.StartSession("plm", "petrov");
          }
 
-         Assert.False(Auditor.IsSessionAuditEnabled);
+         // The host's own run loop fires ApplicationStopped, which may come just after the factory's disposal returns.
+         Assert.True(SpinWait.SpinUntil(() => !Auditor.IsSessionAuditEnabled, TimeSpan.FromSeconds(10)));
          var text = File.ReadAllText(Directory.GetFiles(folder, "SecurityLog_*.xml").Single());
          Assert.Contains("session=\"s-7\"", text);
          Assert.Contains("<SessionStart db=\"plm\" user=\"petrov\" operation=\"IMainContract.Connect\" successful=\"true\" />", text);
