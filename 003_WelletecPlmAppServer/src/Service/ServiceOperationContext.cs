@@ -71,7 +71,7 @@ namespace Welletec.Plm.AppServer.Service
             try
             {
                using (ServiceOperationContext.Enter(context))
-               using (LogOperationContext.CreateNew(session.LogSessionId, session.Username, action?.ActionName ?? httpContext.Request.Path, action?.ControllerTypeInfo.Name))
+               using (action == null ? null : LogOperationContext.CreateNew(session.LogSessionId, session.Username, action.ActionName, action.ControllerTypeInfo.Name))
                   await next(httpContext);
             }
             finally
