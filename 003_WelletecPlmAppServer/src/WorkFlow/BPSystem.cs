@@ -1,0 +1,16 @@
+using Welletec.Plm.AppServer.Core;
+using Welletec.Plm.AppServer.Service;
+
+namespace Welletec.Plm.AppServer.WorkFlow
+{
+   /// <summary>
+   /// Бизнес-процессы (маршруты): их создание, сведения о них, документы, участники и запуск.
+   /// </summary>
+   internal partial class BPSystem : ServiceComponentBase
+   {
+      public BPSystem( DbSessionProvider dbSessionProvider, IHttpContextAccessor httpContextAccessor )
+         : base( dbSessionProvider, httpContextAccessor )
+      {
+      }
+   }
+}
