@@ -39,5 +39,7 @@ namespace Welletec.Plm.AppServer
         public DateTime? _DECISION_DATE { get; set; }
         [Column]
         public string _RESOLUTION { get; set; }
+        [ColumnNullable]
+        public int? _USER_GROUP_ID { get; set; }
     }
 }

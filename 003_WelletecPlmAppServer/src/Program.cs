@@ -245,6 +245,9 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttribute
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 // The business processes' letters and notifications.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The items of the business processes: stages, sub-processes, multitasks, their executors and the arrows between them.
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.

@@ -19,6 +19,7 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         // IsValidationStage (every worker decided, the stage is to be completed) has no code above.
         Agreed = Complete,
         Completed = Complete,
+        Performed = Complete,
         Return = Rejected,
         IsValidationStage
     }

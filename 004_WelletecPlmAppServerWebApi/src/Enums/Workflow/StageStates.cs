@@ -31,5 +31,8 @@ namespace Welletec.Plm.AppServer.WebApi.Enums.Workflow
         /// </summary>
         [Display(Name = "Отложен и остановил процесс")]
         SuspendedAndProcessStopped = 10,
+
+        // The name RouteItemsSystem gives a performed multitask's state.
+        Performed = Complete,
     }
 }

@@ -6,4 +6,6 @@ namespace AppServer.Contracts.DTO.Workflow;
 public class AddMultitaskExecutor
 {
     public RouteExecutorDto? Executor { get; set; }
+
+    public MultitaskSignRoleDto? SignRole { get; set; }
 }

@@ -8,15 +8,17 @@ public class UpdateRouteMultitaskDto
     /// <summary>
     /// Секция "Исполнители": добавление и изменение.
     /// </summary>
-    public MultitaskExecutorsSectionDto? ExecutorsSection { get; set; }
+    public UpdateMultitaskExecutorsSection? ExecutorsSection { get; set; }
 }
 
 /// <summary>
-/// Исполнители мультизадания: добавляемые и изменяемые.
+/// Исполнители мультизадания: добавляемые, изменяемые и удаляемые (по id исполнителя).
 /// </summary>
-public class MultitaskExecutorsSectionDto
+public class UpdateMultitaskExecutorsSection
 {
     public AddMultitaskExecutor[]? AddExecutors { get; set; }
 
     public UpdateMultitaskExecutor[]? UpdateExecutors { get; set; }
+
+    public int[]? DeleteExecutorsIds { get; set; }
 }
