@@ -206,16 +206,7 @@ create table if not exists dt_wf.stage_docs (
    primary key (id_stage, id_version)
 );
 
-create or replace function dt_wf.prGetBPInfo(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
-begin
-   open cr for
-      select r.id as "_ID_ROUTE", r.name as "_ROUTENAME", r.id_owner as "_ID_OWNER", u.name as "_OWNERNAME",
-             u.fullname as "_OWNER_FULLNAME", r.date_create as "_DATE_CREATE", r.pdm_id as "_PDM_ID",
-             r.wf_state as "_WF_STATE", r.is_typical as "_IS_TYPICAL", r.date_start as "_DATE_START"
-      from dt_wf.routes r left join md_types.users u on u.id = r.id_owner
-      where r.id = p_inIdBProc;
-   return cr;
-end $$;
+-- dt_wf.prGetBPInfo, the process with all its columns: workflow_bp.sql.
 
 -- One row per executor of the stage (a stage without executors gives one row with none).
 create or replace function dt_wf.prGetInfoAboutStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
