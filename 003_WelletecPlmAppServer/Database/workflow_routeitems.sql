@@ -173,7 +173,7 @@ end $$;
 -- Sets the item's state and its dates (sent: 2, started: 3, stopped: 4 and over); the text, when given, becomes the
 -- item's resolution. A sub-process (2) that starts (3) with a typical route and no process of its own gets one, a new
 -- process named after the template and owned by its executor, and its id is the result; otherwise 1, or 0 when the
--- item already has the state.
+-- item already has the state. The new process's parent is the sub-process (workflow_bp.sql's columns).
 create or replace function dt_wf.prSetItemState(p_inIdItem integer, p_inState integer, p_stComment text, out p_result integer)
 language plpgsql as $$
 declare
@@ -192,8 +192,8 @@ begin
    where id = p_inIdItem;
    p_result := 1;
    if v_item.item_type = 2 and p_inState = 3 and v_item.id_tbp is not null and v_item.id_child_route is null then
-      insert into dt_wf.routes (name, is_typical, wf_state, id_owner)
-      select t.name, 0, 0, (select e.id_user from dt_wf.stage_executors e where e.id_stage = p_inIdItem limit 1)
+      insert into dt_wf.routes (name, is_typical, wf_state, id_owner, id_baseproc, parent_id_route, parent_id_stage)
+      select t.name, 0, 0, (select e.id_user from dt_wf.stage_executors e where e.id_stage = p_inIdItem limit 1), t.id, v_item.id_route, p_inIdItem
       from dt_wf.routes t where t.id = v_item.id_tbp
       returning id into p_result;
       update dt_wf.stages set id_child_route = p_result where id = p_inIdItem;
