@@ -91,6 +91,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ISystemSettingsContract, Wel
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INumeratorContract, Welletec.Plm.AppServer.MainSystem.NumeratorSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ISequenceContract, Welletec.Plm.AppServer.ConfigServer.SequenceSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.ICalendarContract, Welletec.Plm.AppServer.ConfigServer.CalendarSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ICalendarContract, Welletec.Plm.AppServer.ConfigServer.CalendarSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ISystemSettingsGateway, Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.ContractSystemSettingsGateway>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.SystemSettings.Logic.SystemSettingRepository>();
 // The MDM sessions (one per server and login) and the MDM server of each database.
@@ -245,6 +246,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttribute
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 // The business processes' letters and notifications.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The workflow's view of the client's connection (its database and user); the HTTPS settings (section HttpsOptions), which the workflow's auto-operation executor takes.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IConnectionContract, Welletec.Plm.AppServer.WorkFlow.ConnectionSystem>();
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.Configuration.Https.HttpsOptions.SECTION_NAME)
+   .Get<Welletec.Plm.AppServer.Configuration.Https.HttpsOptions>() ?? new Welletec.Plm.AppServer.Configuration.Https.HttpsOptions());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.

@@ -1,3 +1,4 @@
+using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Core;
@@ -9,8 +10,9 @@ namespace Welletec.Plm.AppServer.ConfigServer;
 
 /// <summary>
 /// Персональные календари пользователей: рабочие дни недели, дни-исключения и журнал изменений.
+/// The workflow's calendar contract has the same members (the workflow reads the users' calendars through it).
 /// </summary>
-internal class CalendarSystem : ServiceComponentBase, ICalendarContract
+internal class CalendarSystem : ServiceComponentBase, ICalendarContract, Contracts.WorkFlow.ICalendarContract
 {
    public CalendarSystem(DbSessionProvider dbSessionProvider, IHttpContextAccessor httpContextAccessor)
       : base(dbSessionProvider, httpContextAccessor)
@@ -62,4 +64,9 @@ internal class CalendarSystem : ServiceComponentBase, ICalendarContract
    /// <inheritdoc/>
    public TableResult GetExceptionList(int inIdCalendar) =>
       DbLoodsmanSession.CVI_GetExceptionList(db, inIdCalendar, MethodResult);
+
+   /// <summary>
+   /// Which personal calendars a user may see is not shown anywhere in the code, and nothing calls it.
+   /// </summary>
+   public TableResult GetPersonalCalendars() => Error.ThrowMethodNotSupported();
 }
