@@ -250,6 +250,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IConnectionContract, Welletec.Plm.AppServer.WorkFlow.ConnectionSystem>();
 services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.Configuration.Https.HttpsOptions.SECTION_NAME)
    .Get<Welletec.Plm.AppServer.Configuration.Https.HttpsOptions>() ?? new Welletec.Plm.AppServer.Configuration.Https.HttpsOptions());
+// The business processes (routes).
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
