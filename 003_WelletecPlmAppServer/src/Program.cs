@@ -245,6 +245,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttribute
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 // The business processes' letters and notifications.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The correspondence: letters between users.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ICorrespondenceContract, Welletec.Plm.AppServer.WorkFlow.CorrespondenceSystem>();
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
