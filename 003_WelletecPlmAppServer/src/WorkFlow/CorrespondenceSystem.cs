@@ -90,6 +90,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public TableResult GetGroupLetterRecipients2( int[] arrLettersID ) =>
          DbLoodsmanSession.WFV_GetLetterRecipients<TableResult>( db, Ids( arrLettersID ), 2, MethodResult );
 
+      /// <summary> Письма по id, как GetLetter; mode не меняет ответа (его значения в коде не названы). </summary>
       public TableResult GetGroupLetters( int[] letterIds, int mode ) =>
          DbLoodsmanSession.WFV_GetLetterRows<TableResult>( db, Ids( letterIds ), null, 0, null, null, null, 0, MethodResult );
 

@@ -95,6 +95,8 @@ public sealed class CorrespondenceSystemTests : IClassFixture<WorkflowSystemsFix
       // Drafts only with mode 1.
       Assert.Empty(Call(1, s => s.GetLettersByObject(1, 42, 0, 0).ReadToEnumerable<GetLetterByObjectOutputDto>()));
       Assert.Equal(new[] { b }, Call(1, s => s.GetLettersByObject(1, 42, 0, 1).ReadToEnumerable<GetLetterByObjectOutputDto>().Select(l => l.LetterId).ToList()));
+      var attachment = Assert.Single(Call(1, s => s.GetLetterAttachments(b).ReadToEnumerable<GetLetterAttachmentsOutputDto>().ToList()));
+      Assert.Equal(("Вал", 42, 1, (byte[])null), (attachment.AttachmentName, attachment.ObjectId, (int)attachment.AttachmentEntityType, attachment.Icon));
    }
 
    [Fact]
