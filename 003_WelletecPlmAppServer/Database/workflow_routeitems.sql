@@ -118,8 +118,8 @@ begin
 end $$;
 
 -- The items the arrows of the item lead to (p_inNext 1) or come from (0); the route's first items for p_inIdItem
--- null (p_inIdRoute given).
-create or replace function dt_wf.prGetNextPrevItems(p_inIdItem integer, p_inIdRoute integer, p_inNext smallint, cr refcursor)
+-- null (p_inIdRoute given); p_inSeqType: the arrows of that type only (null: all).
+create or replace function dt_wf.prGetNextPrevItems(p_inIdItem integer, p_inIdRoute integer, p_inNext smallint, p_inSeqType smallint, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -127,9 +127,10 @@ begin
              s.task as "_TASK", s.actuated::smallint as "_ACTIVE"
       from dt_wf.route_item_seq q
          join dt_wf.stages s on s.id = case when p_inNext <> 0 then q.id_second else q.id_first end
-      where (p_inIdItem is null and q.id_route = p_inIdRoute and q.id_first is null)
+      where ((p_inIdItem is null and q.id_route = p_inIdRoute and q.id_first is null)
          or (p_inIdItem is not null and p_inNext <> 0 and q.id_first = p_inIdItem)
-         or (p_inIdItem is not null and p_inNext = 0 and q.id_second = p_inIdItem)
+         or (p_inIdItem is not null and p_inNext = 0 and q.id_second = p_inIdItem))
+        and (p_inSeqType is null or q.seq_type = p_inSeqType)
       order by s.id, q.seq_type;
    return cr;
 end $$;
@@ -466,3 +467,197 @@ create or replace function dt_wf.prGetMultiTaskDecisionResult(p_inIdStage intege
                else 0 end
    from q
 $$;
+
+-- Step 2: what the task lists, the route's scheme, the stages' attribute values and the auto-operations read.
+-- An auto-operation item (4 condition, 5 auto-operation, 6 wait) runs the description id_oper_descr
+-- (workflow.sql's dt_wf.oper_descr) with its own variables.
+alter table dt_wf.stages add column if not exists id_oper_descr integer;
+alter table dt_wf.stages add column if not exists variables text;
+
+create table if not exists dt_wf.stage_attr_values (
+   id_stage integer not null references dt_wf.stages (id) on delete cascade,
+   id_attr  integer not null references md_tasks.attributes (id) on delete cascade,
+   value    text,
+   primary key (id_stage, id_attr)
+);
+
+-- The arrows of a route (_PREV_ITEM_ID 0: from its start).
+create or replace function dt_wf.prGetItemSequenceOnBP(p_inIdRoute integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select coalesce(id_first, 0) as "_PREV_ITEM_ID", id_second as "_ITEM_ID", seq_type as "_TYPE"
+      from dt_wf.route_item_seq where id_route = p_inIdRoute
+      order by 1, 2, 3;
+   return cr;
+end $$;
+
+-- The items of a route in the order they were added (p_inMode 1: the active ones only), numbered; each under the
+-- route itself (container 0), as the program makes no containers.
+create or replace function dt_wf.prGetRouteItems(p_inIdRoute integer, p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID_ELEM", s.item_type as "_ELEM_TYPE", (row_number() over (order by s.id))::integer as "_NUMB",
+             0 as "_ELEM_SUBTYPE", s.id as "_ID_ITEM", s.item_type as "_ITEM_TYPE", s.state as "_STATE", s.id as "_CHILD_ID",
+             s.item_type as "_CHILD_TYPE", (row_number() over (order by s.id))::integer as "_CHILD_NUMB", 0 as "_PARENT_CONTAINER_ID"
+      from dt_wf.stages s
+      where s.id_route = p_inIdRoute and (p_inMode = 0 or s.actuated <> 0)
+      order by s.id;
+   return cr;
+end $$;
+
+-- The stages a user has (p_inRoleMask: 1 in the processes he owns, 2 as executor: himself, a post he holds or a user
+-- group he is in; a multitask through his worker row), in processes whose state is in p_inProcessMask (1 new, 2 active,
+-- 4 suspended, 8 completed); p_inStageMode 0 those not done (given, in progress; a multitask worker who has not
+-- decided), 1 those done, 2 all.
+create or replace function dt_wf.prGetTaskListForUser(p_inIdUser integer, p_inRoleMask integer, p_inProcessMask integer,
+   p_inStageMode integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      with x as (
+         select s.id, e.id_user, e.id_role, e.id_group, null::integer as decision
+         from dt_wf.stages s left join dt_wf.stage_executors e on e.id_stage = s.id
+         where s.item_type <> 7
+         union all
+         select w.id_stage, w.id_user, w.id_role, w.id_group, w.decision from dt_wf.multitask_workers w)
+      select s.id as "_ID_OPERATION", s.state as "_STATE", x.id_role as "_ID_ROLE", p.name as "_ROLENAME", x.id_user as "_ID_USER",
+             u.name as "_USERNAME", u.fullname as "_USER_FULLNAME", s.task as "_TASK", s.date_send as "_DATE_SEND",
+             s.date_start as "_DATE_START", s.critical_term as "_TIME_LIMIT", s.time_plan as "_TIME_PLAN",
+             s.date_execution_plan as "_DATE_CRITICAL", s.date_stop as "_DATE_STOP", r.id as "_ID_ROUTE", r.name as "_ROUTENAME",
+             r.is_typical as "_IS_TYPICAL", r.task as "_TASK_BP", r.wf_state as "_WF_STATE", r.id_baseproc as "_ID_BASEPROC",
+             r.parent_id_route as "_PARENT_ID_ROUTE", o.name as "_OWNERNAME", r.id_owner as "_ID_OWNER", o.fullname as "_OWNER_FULLNAME",
+             r.pdm_id as "_PDM_ID", r.date_create as "_DATE_CREATE_BP", r.date_start as "_DATE_START_BP", r.date_stop as "_DATE_STOP_BP",
+             (x.id_user is not distinct from p_inIdUser)::integer as "_YOU", s.item_type as "_TYPE", s.stop_parent as "_STOP",
+             s.can_transform as "_CANTRANSFORM", s.from_bp_start as "_FROM_BPSTART", x.id_group as "_USER_GROUP_ID", g.name as "_USER_GROUP_NAME",
+             c.wf_state as "_CHILD_STATE", (r.locked_by is not null)::integer as "_LOCKED"
+      from x
+         join dt_wf.stages s on s.id = x.id
+         join dt_wf.routes r on r.id = s.id_route
+         left join md_types.users o on o.id = r.id_owner
+         left join md_types.users u on u.id = x.id_user
+         left join md_types.org_units p on p.id = x.id_role
+         left join md_types.groups g on g.id = x.id_group
+         left join dt_wf.routes c on c.id = s.id_child_route
+      where r.is_typical = 0 and s.state >= 2
+        and (1 << least(r.wf_state, 3)) & p_inProcessMask <> 0
+        and ((p_inRoleMask & 1 <> 0 and r.id_owner = p_inIdUser)
+          or (p_inRoleMask & 2 <> 0 and (x.id_user = p_inIdUser
+              or x.id_role in (select id_position from md_types.position_users where id_user = p_inIdUser)
+              or x.id_group in (select id_group from md_types.group_users where id_user = p_inIdUser))))
+        and case p_inStageMode
+               when 0 then s.state in (2, 3) and coalesce(x.decision, 0) = 0
+               when 1 then s.state >= 4 or coalesce(x.decision, 0) <> 0
+               else true end
+      order by s.id;
+   return cr;
+end $$;
+
+-- Who decided on the items before p_inIdItem (those its forward arrows come from, at any distance) that are done:
+-- a row per executor of a stage, a row per worker of a multitask who decided.
+create or replace function dt_wf.prGetPreviousVisas(p_inIdItem integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      with recursive back(id) as (
+         select q.id_first from dt_wf.route_item_seq q where q.id_second = p_inIdItem and q.seq_type <> 1 and q.id_first is not null
+         union
+         select q.id_first from dt_wf.route_item_seq q join back on q.id_second = back.id where q.seq_type <> 1 and q.id_first is not null),
+      v as (
+         select s.state, s.date_stop as date_change, e.id_user, e.id_role, s.resolution
+         from back join dt_wf.stages s on s.id = back.id left join dt_wf.stage_executors e on e.id_stage = s.id
+         where s.item_type <> 7 and s.state >= 4
+         union all
+         select case w.decision when 1 then 4 else 6 end, w.decision_date, w.id_user, w.id_role, w.resolution
+         from back join dt_wf.multitask_workers w on w.id_stage = back.id
+         where w.decision <> 0)
+      select v.state as "_STATE", v.date_change as "_DATE_CHANGE", v.id_user as "_ID_USER", u.name as "_USERNAME",
+             u.fullname as "_USER_FULLNAME", v.id_role as "_ID_ROLE", p.name as "_ROLENAME", 1 as "_EXECUTOR", 0 as "_CREATOR",
+             0 as "_AUDITOR", v.resolution as "_RESOLUTION"
+      from v left join md_types.users u on u.id = v.id_user left join md_types.org_units p on p.id = v.id_role
+      order by v.date_change;
+   return cr;
+end $$;
+
+-- The value of a stage's attribute, named (md_tasks.attributes); a null value removes it.
+create or replace function dt_wf.prSetStageAttrValue(p_inIdStage integer, p_stAttrName text, p_stValue text) returns void language plpgsql as $$
+declare
+   v_attr integer := (select id from md_tasks.attributes where name = p_stAttrName);
+begin
+   if v_attr is null then
+      raise exception 'Атрибут задания "%" не найден', p_stAttrName;
+   end if;
+   if p_stValue is null then
+      delete from dt_wf.stage_attr_values where id_stage = p_inIdStage and id_attr = v_attr;
+   else
+      insert into dt_wf.stage_attr_values (id_stage, id_attr, value) values (p_inIdStage, v_attr, p_stValue)
+      on conflict (id_stage, id_attr) do update set value = excluded.value;
+   end if;
+end $$;
+
+-- The attribute values of the stages p_binIds, of the attributes p_binAttrIds (null: all); ids four big-endian bytes each.
+create or replace function dt_wf.prGetStagesAttrValues(p_binIds bytea, p_binAttrIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select v.id_attr as "_ID_ATTR", v.id_stage as "_ID_STAGE", a.name as "_ATTRNAME", a.attr_type as "_ATTRTYPE", v.value as "_ATTRVALUE"
+      from dt_wf.stage_attr_values v join md_tasks.attributes a on a.id = v.id_attr
+      where v.id_stage in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
+                           from generate_series(0, length(p_binIds) - 4, 4) i)
+        and (p_binAttrIds is null or v.id_attr in (
+                select (get_byte(p_binAttrIds, i) << 24) | (get_byte(p_binAttrIds, i + 1) << 16) | (get_byte(p_binAttrIds, i + 2) << 8) | get_byte(p_binAttrIds, i + 3)
+                from generate_series(0, length(p_binAttrIds) - 4, 4) i))
+      order by v.id_stage, a.name;
+   return cr;
+end $$;
+
+-- Inserts (p_inIdItem null) an auto-operation item of a route running the description p_inIdOperDescr (a wait when
+-- p_inIsWait is not 0), or updates one.
+create or replace function dt_wf.prInsUpdOpInstance(p_inIdOperDescr integer, p_inIsWait integer, p_stVariables text, p_inIdRoute integer,
+   p_inIdItem integer, out p_result integer) language plpgsql as $$
+declare
+   v_type integer := case when p_inIsWait <> 0 then 6
+                          when (select type from dt_wf.oper_descr where id = p_inIdOperDescr) = 0 then 4 else 5 end;
+begin
+   if p_inIdItem is null then
+      insert into dt_wf.stages (id_route, item_type, id_oper_descr, variables) values (p_inIdRoute, v_type, p_inIdOperDescr, p_stVariables)
+      returning id into p_result;
+   else
+      update dt_wf.stages set item_type = v_type, id_oper_descr = p_inIdOperDescr, variables = p_stVariables
+      where id = p_inIdItem and item_type in (4, 5, 6)
+      returning id into p_result;
+   end if;
+end $$;
+
+-- An auto-operation item with its description (p_inIdItem), or a description alone (p_inIdOperDescr).
+create or replace function dt_wf.prGetInfoAboutOperation(p_inIdItem integer, p_inIdOperDescr integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select d.id as "_ID_OPER_DESCR", d.id as "_ID_DESCR", d.name as "_NAME", d.name as "_OP_NAME", d.type as "_TYPE", d.type as "_OP_TYPE",
+             d.is_access::integer as "_IS_ACCESSIBLE", d.is_system as "_IS_SYSTEM", (s.item_type = 6)::integer as "_IS_WAIT",
+             d.action as "_ACTION", d.action as "_SCRIPT", coalesce(s.variables, d.variables) as "_VARIABLE",
+             coalesce(s.variables, d.variables) as "_VARIABLES", d.is_finish::integer as "_IS_FINISH", d.handler_id as "_SCRIPT_GUID",
+             s.id as "_ID_ITEM", s.id_route as "_ID_ROUTE"
+      from dt_wf.oper_descr d left join dt_wf.stages s on s.id = p_inIdItem and s.id_oper_descr = d.id
+      where (p_inIdItem is not null and s.id is not null) or d.id = p_inIdOperDescr;
+   return cr;
+end $$;
+
+-- The waits in progress (3) of the running processes.
+create or replace function dt_wf.prGetActiveOperWaitList(cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID_ITEM", s.id_route as "_ID_ROUTE"
+      from dt_wf.stages s join dt_wf.routes r on r.id = s.id_route
+      where s.item_type = 6 and s.state = 3 and r.wf_state = 1
+      order by s.id;
+   return cr;
+end $$;
+
+-- The containers of a route: items of type 8, which the program does not make.
+create or replace function dt_wf.prGetInfoAboutContainers(p_inIdRoute integer, p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_CONTAINER_ID", s.task as "_TASK", null::integer as "_MIN_STAGE_NUMB", null::integer as "_MAX_STAGE_NUMB",
+             s.state as "_CONTAINER_STATE"
+      from dt_wf.stages s
+      where s.id_route = p_inIdRoute and s.item_type = 8 and (p_inMode = 0 or s.actuated <> 0)
+      order by s.id;
+   return cr;
+end $$;

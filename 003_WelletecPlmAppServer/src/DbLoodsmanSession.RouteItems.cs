@@ -47,16 +47,17 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(WFV_GetInfoAboutChildProcess), MSSQL, PGSQL, parameters));
       }
 
-      /// <summary> The items the item's arrows lead to (next) or come from; the route's first items for no item. </summary>
-      public static T WFV_GetNextPrevItems<T>(this DbSession db, int? idItem, int? idRoute, bool next, Func<IDbQuery, T> executor)
+      /// <summary> The items the item's arrows (of one type, or all) lead to (next) or come from; the route's first items for no item. </summary>
+      public static T WFV_GetNextPrevItems<T>(this DbSession db, int? idItem, int? idRoute, bool next, short? seqType, Func<IDbQuery, T> executor)
       {
-         const string MSSQL = "exec dbo.prGetNextPrevItems @p_inIdItem = :idItem:, @p_inIdRoute = :idRoute:, @p_inNext = :next:";
-         const string PGSQL = "exec dt_wf.prGetNextPrevItems(p_inIdItem => :idItem:, p_inIdRoute => :idRoute:, p_inNext => :next:, cr => :pCr:);";
+         const string MSSQL = "exec dbo.prGetNextPrevItems @p_inIdItem = :idItem:, @p_inIdRoute = :idRoute:, @p_inNext = :next:, @p_inSeqType = :seqType:";
+         const string PGSQL = "exec dt_wf.prGetNextPrevItems(p_inIdItem => :idItem:, p_inIdRoute => :idRoute:, p_inNext => :next:, p_inSeqType => :seqType:, cr => :pCr:);";
          var parameters = new QueryParameters
          {
             { "idItem", DbType.Int32, idItem },
             { "idRoute", DbType.Int32, idRoute },
-            { "next", DbType.Boolean, next }
+            { "next", DbType.Boolean, next },
+            { "seqType", DbType.Int16, seqType }
          };
          return executor(db.CreateQuery(nameof(WFV_GetNextPrevItems), MSSQL, PGSQL, parameters));
       }
@@ -450,6 +451,133 @@ namespace Welletec.Plm.AppServer
             { "pResult", ParameterDirection.Output, DbType.Int32 }
          };
          return db.ExecuteCommand(nameof(WFV_GetMultiTaskDecisionResult), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      /// <summary> The arrows of a route. </summary>
+      public static T WFV_GetItemSequenceOnBP<T>(this DbSession db, int idRoute, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetItemSequenceOnBP @p_inIdRoute = :idRoute:";
+         const string PGSQL = "exec dt_wf.prGetItemSequenceOnBP(p_inIdRoute => :idRoute:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetItemSequenceOnBP), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> The items of a route, numbered (mode 1: the active ones). </summary>
+      public static T WFV_GetRouteItems<T>(this DbSession db, int idRoute, int mode, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetRouteItems @p_inIdRoute = :idRoute:, @p_inMode = :mode:";
+         const string PGSQL = "exec dt_wf.prGetRouteItems(p_inIdRoute => :idRoute:, p_inMode => :mode:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute },
+            { "mode", DbType.Int32, mode }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetRouteItems), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetInfoAboutContainers<T>(this DbSession db, int idRoute, int mode, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetInfoAboutContainers @p_inIdRoute = :idRoute:, @p_inMode = :mode:";
+         const string PGSQL = "exec dt_wf.prGetInfoAboutContainers(p_inIdRoute => :idRoute:, p_inMode => :mode:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute },
+            { "mode", DbType.Int32, mode }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetInfoAboutContainers), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> The stages of a user: as owner (role mask 1) or executor (2), in processes of the states of the mask, done or not (stage mode). </summary>
+      public static T WFV_GetTaskListForUser<T>(this DbSession db, int idUser, int roleMask, int processMask, int stageMode, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetTaskListForUser @p_inIdUser = :idUser:, @p_inRoleMask = :roleMask:, @p_inProcessMask = :processMask:, @p_inStageMode = :stageMode:";
+         const string PGSQL = "exec dt_wf.prGetTaskListForUser(p_inIdUser => :idUser:, p_inRoleMask => :roleMask:, p_inProcessMask => :processMask:, p_inStageMode => :stageMode:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idUser", DbType.Int32, idUser },
+            { "roleMask", DbType.Int32, roleMask },
+            { "processMask", DbType.Int32, processMask },
+            { "stageMode", DbType.Int32, stageMode }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetTaskListForUser), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetPreviousVisas<T>(this DbSession db, int idItem, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetPreviousVisas @p_inIdItem = :idItem:";
+         const string PGSQL = "exec dt_wf.prGetPreviousVisas(p_inIdItem => :idItem:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idItem", DbType.Int32, idItem }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetPreviousVisas), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> A null value removes the attribute's value. </summary>
+      public static void WFV_SetStageAttrValue(this DbSession db, int idStage, string attrName, string value)
+      {
+         const string MSSQL = "exec dbo.prSetStageAttrValue @p_inIdStage = :idStage:, @p_stAttrName = :attrName:, @p_stValue = :value:";
+         const string PGSQL = "exec dt_wf.prSetStageAttrValue(p_inIdStage => :idStage:, p_stAttrName => :attrName:, p_stValue => :value:);";
+         var parameters = new QueryParameters
+         {
+            { "idStage", DbType.Int32, idStage },
+            { "attrName", DbType.String, attrName },
+            { "value", DbType.String, value }
+         };
+         db.ExecuteCommand(nameof(WFV_SetStageAttrValue), MSSQL, PGSQL, parameters);
+      }
+
+      /// <summary> ids and attrIds (null: all): four big-endian bytes each. </summary>
+      public static T WFV_GetStagesAttrValues<T>(this DbSession db, byte[] ids, byte[] attrIds, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetStagesAttrValues @p_binIds = :ids:, @p_binAttrIds = :attrIds:";
+         const string PGSQL = "exec dt_wf.prGetStagesAttrValues(p_binIds => :ids:, p_binAttrIds => :attrIds:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "ids", DbType.Binary, ids },
+            { "attrIds", DbType.Binary, attrIds }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetStagesAttrValues), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> Inserts (no item id) or updates an auto-operation item; returns its id. </summary>
+      public static int WFV_InsUpdOpInstance(this DbSession db, int idOperDescr, int isWait, string variables, int idRoute, int? idItem)
+      {
+         const string MSSQL = "exec dbo.prInsUpdOpInstance @p_inIdOperDescr = :idOperDescr:, @p_inIsWait = :isWait:, @p_stVariables = :variables:, @p_inIdRoute = :idRoute:, @p_inIdItem = :idItem:, @p_result = :pResult: out";
+         const string PGSQL = "exec dt_wf.prInsUpdOpInstance(p_inIdOperDescr => :idOperDescr:, p_inIsWait => :isWait:, p_stVariables => :variables:, p_inIdRoute => :idRoute:, p_inIdItem => :idItem:, p_result => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "idOperDescr", DbType.Int32, idOperDescr },
+            { "isWait", DbType.Int32, isWait },
+            { "variables", DbType.String, variables },
+            { "idRoute", DbType.Int32, idRoute },
+            { "idItem", DbType.Int32, idItem },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(WFV_InsUpdOpInstance), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      /// <summary> An auto-operation item with its description, or a description alone. </summary>
+      public static T WFV_GetInfoAboutOperation<T>(this DbSession db, int? idItem, int? idOperDescr, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetInfoAboutOperation @p_inIdItem = :idItem:, @p_inIdOperDescr = :idOperDescr:";
+         const string PGSQL = "exec dt_wf.prGetInfoAboutOperation(p_inIdItem => :idItem:, p_inIdOperDescr => :idOperDescr:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idItem", DbType.Int32, idItem },
+            { "idOperDescr", DbType.Int32, idOperDescr }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetInfoAboutOperation), MSSQL, PGSQL, parameters));
+      }
+
+      public static T WFV_GetActiveOperWaitList<T>(this DbSession db, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetActiveOperWaitList";
+         const string PGSQL = "exec dt_wf.prGetActiveOperWaitList(cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(WFV_GetActiveOperWaitList), MSSQL, PGSQL, new QueryParameters()));
       }
    }
 }

@@ -43,12 +43,12 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public TableResult GetRouteTasks( int routeId, int mode ) =>
          mode == 0 ? DbLoodsmanSession.WFV_GetRouteTasks( db, routeId, MethodResult ) : throw new NotSupportedModeException( mode );
 
-      public TableResult GetNextItems( int inIdItem ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, inIdItem, null, true, MethodResult );
+      public TableResult GetNextItems( int inIdItem ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, inIdItem, null, true, null, MethodResult );
 
-      public TableResult GetPrevItems( int inIdItem ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, inIdItem, null, false, MethodResult );
+      public TableResult GetPrevItems( int inIdItem ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, inIdItem, null, false, null, MethodResult );
 
       /// <summary> Элементы, к которым ведут стрелки от начала процесса. </summary>
-      public TableResult GetFirstItems( int inIdRoute ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, null, inIdRoute, true, MethodResult );
+      public TableResult GetFirstItems( int inIdRoute ) => DbLoodsmanSession.WFV_GetNextPrevItems( db, null, inIdRoute, true, null, MethodResult );
 
       /// <summary> Стрелка из первой вершины (null — из начала процесса) во вторую; inType — вид стрелки (0 прямая, 1 обратная ...). </summary>
       public void AddRouteItemsSeq( object inIdFirst, int inIdSecond, int inType ) =>

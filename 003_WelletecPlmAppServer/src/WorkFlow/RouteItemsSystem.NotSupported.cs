@@ -6,15 +6,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
    /// <summary> Члены контракта, которых программа не вызывает и смысл которых её код не раскрывает. </summary>
    internal partial class RouteItemsSystem
    {
-      public TableResult GetTaskListForActor(int inIdActor, int inRetMode) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetCompletedTaskListForActor(int inIdActor) => Error.ThrowMethodNotSupported();
-
       public TableResult GetRoleListIntoProcess(int inID_Route) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetRouteTree(int inID_Route, int inMode) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetInfoAboutContainers(int inID_Route, int inMode) => Error.ThrowMethodNotSupported();
 
       public TableResult GetRoleListForUserIntoProcess(int inID_Route, int inIdUser) => Error.ThrowMethodNotSupported();
 
@@ -28,23 +20,11 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult GetTaskListEx() => Error.ThrowMethodNotSupported();
 
-      public TableResult GetPreviousVisas(int inID_Operation) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetListStageToWhichPossibleReturn(int inID_Operation) => Error.ThrowMethodNotSupported();
-
       public TableResult rep_ExecutedJobs(int inID_Parent) => Error.ThrowMethodNotSupported();
 
       public TableResult rep_CarriedOutJobs(int inID_Parent) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetRouteItems(int inIdRoute) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetInfoAboutOperation(int inIdOper) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetItemSequenceOnBP(int inIdRoute) => Error.ThrowMethodNotSupported();
-
       public void DelBPItem(int inIdItem) => Error.ThrowMethodNotSupported();
-
-      public void InsUpdOpInstance(int inIdOperDescr, int inIsWait, object stVariables, int inIdProc, ref object inIdOperInst) => Error.ThrowMethodNotSupported();
 
       public TableResult GetSeqBetweenItems(int inIdFirst, int inIdSecond) => Error.ThrowMethodNotSupported();
 
@@ -52,15 +32,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public object SetItemStateInternal(int inIdItem, int inState) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetOperInstDescr(int inIdAutoOp) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetTaskListForUser(int inIdUser, sbyte inUserRoleMask, sbyte inProcessStateMask, int inStageStateMode) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetActiveOperWaitList() => Error.ThrowMethodNotSupported();
-
       public TableResult GetSubProcsOfBP(int inIdRoute) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetStagesOfBP(int inIdRoute) => Error.ThrowMethodNotSupported();
 
       public TableResult GetTaskListForObject(int inIdVersion, int inProcessStateMask, int inStageStateMode) => Error.ThrowMethodNotSupported();
 
@@ -71,14 +43,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public void SetRouteItemBlobVariable(int itemId, byte[] value) => Error.ThrowMethodNotSupported();
 
       public TableResult GetRouteItemBlobVariable(int itemId) => Error.ThrowMethodNotSupported();
-
-      public void SetStageAttrValue(int stageId, string attrName, string attrValue, int checkAccess) => Error.ThrowMethodNotSupported();
-
-      public void DelStageAttrValue(int stageId, string attrName, int checkAccess) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetStageAttrValues(int stageId) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetStagesAttrValues(int[] stageIds, int[] attrIds = null) => Error.ThrowMethodNotSupported();
 
       public TableResult GetConditionOperations(int condId) => Error.ThrowMethodNotSupported();
 

@@ -183,4 +183,104 @@ public sealed class RouteItemsSystemTests(WorkflowSystemsFixture fixture) : ICla
          return 0;
       });
    }
+
+   [Fact]
+   public void AUserSeesTheStagesGivenToHimOrHisPostAndTheStagesOfHisProcesses()
+   {
+      var (route, other) = (Route(108), Route(109));
+      fixture.Database.Execute("insert into md_types.org_units (id, type, name) values (801, 1, 'Технолог') on conflict do nothing; " +
+         "insert into md_types.position_users (id_position, id_user) values (801, 2) on conflict do nothing; update dt_wf.routes set id_owner = 2 where id = 109");
+      fixture.Call(1, sp =>
+      {
+         var system = sp.GetRequiredService<IRouteItemsContract>();
+         var (own, post, done, ownerOnly) = (Stage(system, route, "Сам", 2), Stage(system, route, "Должность", null), Stage(system, route, "Сделано", 2), Stage(system, other, "Чужой", 1));
+         system.SetStageExecutor(post, null, 801);
+         var task = system.CreateMultiTask(route, "Согласовать", null, null, 0, 1, null, 0, 0, 0, false, 0);
+         var worker = system.AddMultiTaskWorker(task, 2, null, null);
+         foreach (var (item, state) in new[] { (own, 2), (post, 3), (done, 4), (ownerOnly, 2), (task, 3) })
+            system.SetItemStateSimple(item, state, 0, 0, "");
+         // The tests share one database: only this test's two processes count.
+         List<int> Mine(TableResult list) =>
+            list.ToDataTable().Rows.Cast<DataRow>().Where(r => (int)r["_ID_ROUTE"] is 108 or 109).Select(r => (int)r["_ID_OPERATION"]).ToList();
+         List<int> Tasks(sbyte roles, sbyte processes, int mode) =>
+            Mine(system.GetTaskListForUser(2, roles, processes, mode));
+
+         Assert.Equal(new[] { own, post, task }, Tasks(2, 15, 0));
+         Assert.Equal(new[] { done }, Tasks(2, 15, 1));
+         Assert.Equal(new[] { ownerOnly }, Tasks(1, 15, 2));
+         // Route 108 is active (2), 109 too: a mask of new processes only finds nothing.
+         Assert.Empty(Tasks(3, 1, 2));
+         system.SetMultiTaskWorkerDecision(worker, 1, "да");
+         Assert.Equal(new[] { own, post }, Mine(system.GetTaskListForActor(2, 0)));
+         return 0;
+      });
+   }
+
+   [Fact]
+   public void TheSchemeOfARouteItsReturnTargetsAndThePreviousVisas()
+   {
+      var route = Route(110);
+      fixture.Call(1, sp =>
+      {
+         var system = sp.GetRequiredService<IRouteItemsContract>();
+         var (first, inactive, last) = (Stage(system, route, "1", 1), Stage(system, route, "2", 2), Stage(system, route, "3", 2));
+         system.SetStageActuated(inactive, 0);
+         system.AddRouteItemsSeq(null, first, 0);
+         system.AddRouteItemsSeq(first, inactive, 0);
+         system.AddRouteItemsSeq(inactive, last, 0);
+         system.AddRouteItemsRetSeq(last, first);
+         Assert.Equal(new[] { (0, first, 0), (first, inactive, 0), (inactive, last, 0), (last, first, 1) },
+            system.GetItemSequenceOnBP(route).ToDataTable().Rows.Cast<DataRow>().Select(r => ((int)r["_PREV_ITEM_ID"], (int)r["_ITEM_ID"], (int)(short)r["_TYPE"])));
+         Assert.Equal(new[] { (first, 1), (last, 2) }, system.GetRouteTree(route, 1).ToDataTable().Rows.Cast<DataRow>().Select(r => ((int)r["_CHILD_ID"], (int)r["_CHILD_NUMB"])));
+         Assert.Equal(first, Row(system.GetListStageToWhichPossibleReturn(last))["_ID_ITEM"]);
+
+         system.SetItemStateSimple(first, 4, 0, 0, "принято");
+         var visa = Row(system.GetPreviousVisas(last));
+         Assert.Equal((4, "ivanov", "принято"), ((int)visa["_STATE"], (string)visa["_USERNAME"], (string)visa["_RESOLUTION"]));
+         return 0;
+      });
+   }
+
+   [Fact]
+   public void TheAttributeValuesOfStagesAreSetByNameAndReadByIds()
+   {
+      var route = Route(111);
+      fixture.Database.Execute("insert into md_tasks.attributes (id, name, attr_type) values (901, 'Цех', 0), (902, 'Срочно', 1) on conflict do nothing");
+      fixture.Call(1, sp =>
+      {
+         var system = sp.GetRequiredService<IRouteItemsContract>();
+         var (a, b) = (Stage(system, route, "a", 1), Stage(system, route, "b", 1));
+         system.SetStageAttrValue(a, "Цех", "12", 1);
+         system.SetStageAttrValue(a, "Цех", "14", 1);
+         system.SetStageAttrValue(a, "Срочно", "1", 1);
+         system.SetStageAttrValue(b, "Цех", "3", 1);
+         system.DelStageAttrValue(a, "Срочно", 1);
+         Assert.Equal(new[] { (a, "Цех", "14"), (b, "Цех", "3") }, system.GetStagesAttrValues([a, b], [901, 902]).ToDataTable().Rows.Cast<DataRow>()
+            .Select(r => ((int)r["_ID_STAGE"], (string)r["_ATTRNAME"], (string)r["_ATTRVALUE"])));
+         Assert.ThrowsAny<Exception>(() => system.SetStageAttrValue(a, "Нет такого", "1", 1));
+         return 0;
+      });
+   }
+
+   [Fact]
+   public void AWaitOfARunningProcessIsActiveWhileInProgress()
+   {
+      var route = Route(112);
+      fixture.Database.Execute("insert into dt_wf.oper_descr (id, name, type, action, variables) values (701, 'Ждать подписи', 1, 'wait()', '<vars/>') on conflict do nothing");
+      fixture.Call(1, sp =>
+      {
+         var system = sp.GetRequiredService<IRouteItemsContract>();
+         object wait = null;
+         system.InsUpdOpInstance(701, 1, "<vars a=\"1\"/>", route, ref wait);
+         var info = Row(system.GetInfoAboutOperation((int)wait));
+         Assert.Equal(("Ждать подписи", 1, "<vars a=\"1\"/>", 6), ((string)info["_NAME"], (int)info["_IS_WAIT"], (string)info["_VARIABLE"], (int)Row(system.GetInfoAboutItem((int)wait))["_ITEM_TYPE"]));
+         Assert.Equal("<vars/>", Row(system.GetOperInstDescr(701))["_VARIABLES"]);
+
+         bool Active() => system.GetActiveOperWaitList().ToDataTable().Rows.Cast<DataRow>().Any(r => (int)r["_ID_ITEM"] == (int)wait);
+         Assert.False(Active());
+         system.SetItemStateSimple((int)wait, 3, 0, 0, "");
+         Assert.True(Active());
+         return 0;
+      });
+   }
 }
