@@ -249,6 +249,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The typical routes, their groups and the rights on them.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
