@@ -2,13 +2,12 @@
 -- is_typical 1 (notifications.sql), wf_state its state of use (1 allowed), kept in a tree of groups (id 0: the top).
 -- right_drv 1: the item takes the rights of its group (a group: of its parent group); 0: its own. A right is given
 -- to an actor: a post (type 1) or a unit (2) of md_types.org_units, or a role (3), md_types.groups; its level 1 use,
--- 2 use and edit. The session's user is dt_id.lv_current_uid. Booleans come as smallint (0 or 1).
+-- 2 use and edit. The session's user is dt_id.lv_current_uid. Booleans come as smallint (0 or 1). When it changed and
+-- who locked it: date_change, locked_by (workflow_bp.sql).
 alter table dt_wf.routes add column if not exists id_tbp_group integer not null default 0;
 alter table dt_wf.routes add column if not exists right_drv integer not null default 1;
 alter table dt_wf.routes add column if not exists autonamed integer not null default 0;
 alter table dt_wf.routes add column if not exists description text not null default '';
-alter table dt_wf.routes add column if not exists date_change timestamp;
-alter table dt_wf.routes add column if not exists locked_by integer;
 
 create table if not exists dt_wf.tbp_groups (
    id          serial primary key,
