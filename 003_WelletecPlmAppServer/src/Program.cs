@@ -249,6 +249,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The information about object versions, their links, attributes and files.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

@@ -1,0 +1,207 @@
+-- The information about object versions, their links, attributes and files that MainSystem/ObjectInfoSystem reads
+-- (DbLoodsmanSession.ObjectInfo.cs). A version is seen by the session's user with the access level he holds on it
+-- (dt_access.version_rights, given to him or to a role of his; an administrator holds full access, 3); versions he
+-- holds no access on (0) are left out. The database keeps no labels and no revisions: those columns are 0 and ''.
+alter table dt_objects.versions add column if not exists date_of_create timestamp not null default localtimestamp;
+alter table dt_objects.versions add column if not exists date_modify timestamp not null default localtimestamp;
+alter table dt_objects.versions add column if not exists owner_id integer default nullif(current_setting('dt_id.lv_current_uid', true), '')::integer;
+alter table dt_objects.files add column if not exists size bigint not null default 0;
+alter table dt_objects.files add column if not exists date_of_create timestamp not null default localtimestamp;
+alter table dt_objects.files add column if not exists modified timestamp not null default localtimestamp;
+
+create or replace function dt_objects.fnAccessLevel(p_inIdVersion integer) returns integer language sql stable as $$
+   select case when md_types.current_user_is_admin() <> 0 then 3 else coalesce(
+      (select max(r.privileges) from dt_access.version_rights r
+       where r.id_version = p_inIdVersion
+         and ((r.subject_type = 0 and r.id_subject = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
+              or (r.subject_type = 3 and r.id_subject in (select gu.id_group from md_types.group_users gu
+                                                           where gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)))), 0) end
+$$;
+
+-- A version by its id, or when the id is 0 by type, product and version (an empty version: the last one); 0 if none.
+create or replace function dt_objects.fnVersionId(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer)
+returns integer language sql stable as $$
+   select coalesce(case when coalesce(p_inIdVersion, 0) <> 0 then (select v.id from dt_objects.versions v where v.id = p_inIdVersion)
+                        else (select max(v.id) from dt_objects.versions v
+                              where v.type_name = p_stType and v.product = p_stProduct
+                                and (v.version = p_stVersion or coalesce(p_stVersion, '') = '')) end, 0)
+$$;
+
+-- A version with its type, state, main object (the first version of its type and product) and access level.
+create or replace view dt_objects.version_info as
+   select v.id, (select min(w.id) from dt_objects.versions w where w.type_name = v.type_name and w.product = v.product) as id_main,
+          v.type_name, coalesce(t.id, 0) as id_type, v.product, v.version, v.state, coalesce(s.id, 0) as id_state,
+          coalesce(t.is_document, 0)::integer as is_document, v.guid::text as guid, v.date_of_create, v.date_modify, v.owner_id,
+          (exists (select 1 from dt_objects.links l where l.parent_id = v.id))::integer as has_link,
+          dt_objects.fnAccessLevel(v.id) as access_level
+   from dt_objects.versions v
+   left join md_types.types t on t.name = v.type_name
+   left join md_types.states s on s.name = v.state;
+
+-- The link types of a list (names or ids, separated by chr(1)); an empty list names every link type.
+create or replace function dt_objects.fnLinkTypeIn(p_inIdLinkType integer, p_stLinkTypes text) returns boolean language sql stable as $$
+   select coalesce(p_stLinkTypes, '') = ''
+       or exists (select 1 from md_types.link_types t, unnest(string_to_array(p_stLinkTypes, chr(1))) n
+                  where t.id = p_inIdLinkType and (t.name = n or t.id::text = n))
+$$;
+
+-- Mode 15 of GetInfoAboutVersion: the version itself.
+create or replace function dt_objects.prGetVersionFullInfo(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
+   cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.type_name as "_TYPE", i.product as "_PRODUCT", i.version as "_VERSION",
+                      i.state as "_STATE", 0 as "_REVISION", 0 as "_LOCKED", null::integer as "_ID_LOCK",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", i.is_document as "_DOCUMENT",
+                      i.has_link as "_HAS_LINK", i.date_of_create as "_DATEOFCREATE", i.date_modify as "_VERSION_DATE_MODIFITY",
+                      i.owner_id as "_OWNER_ID", i.guid as "_GUID", '' as "_OBJECT_LOCATION"
+               from dt_objects.version_info i
+               where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0;
+   return cr;
+end $$;
+
+-- Modes 2 and 3 of GetInfoAboutVersion: the attribute values of the version, with the system attributes or without.
+create or replace function dt_objects.prGetVersionAttributes(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
+   p_biWithSystem smallint, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select a.id as "_ID", a.name as "_NAME", a.attr_type as "_ATTRTYPE", av.value as "_VALUE",
+                      null::text as "_ID_MEASURE", null::text as "_MEASURE", null::text as "_ID_UNIT", null::text as "_UNIT",
+                      i.access_level as "_ACCESSLEVEL", a.is_system::integer as "_SYSTEM", av.value as "_BASE_VALUE",
+                      a.name as "_ALIAS", '' as "_OBJECT_LOCATION"
+               from dt_objects.version_info i
+               join dt_objects.attr_values av on av.id_version = i.id
+               join md_types.attributes a on a.id = av.id_attr
+               where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0
+                 and (p_biWithSystem <> 0 or not a.is_system)
+               order by a.name;
+   return cr;
+end $$;
+
+-- Mode 7 of GetInfoAboutVersion: the files of the version; _LOCALNAME is the folder of the file.
+create or replace function dt_objects.prGetVersionFiles(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
+   cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select f.id as "_ID_FILE", f.name as "_NAME", coalesce(f.path, '') as "_LOCALNAME", f.date_of_create as "_DATEOFCREATE",
+                      f.size as "_SIZE", case when i.access_level < 2 then 1 else 0 end as "_READONLY", coalesce(f.crc, 0) as "_CRC",
+                      f.modified as "_MODIFIED", f.modified at time zone current_setting('TimeZone') at time zone 'UTC' as "_MODIFIED_UTC"
+               from dt_objects.version_info i
+               join dt_objects.files f on f.id_version = i.id
+               where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0
+               order by f.path, f.name;
+   return cr;
+end $$;
+
+-- GetLinkedFast, GetLinkedFast2: the versions linked to a version by the link type (its children, or its parents when
+-- p_biInverse is not 0).
+create or replace function dt_objects.prGetLinked(p_inIdVersion integer, p_stLinkType text, p_biInverse smallint, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select l.id as "_ID_LINK", i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE",
+                      i.product as "_PRODUCT", i.version as "_VERSION", i.id_state as "_ID_STATE", i.state as "_STATE",
+                      i.is_document as "_DOCUMENT", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", 0 as "_LOCKED", 0 as "_ID_LOCK",
+                      l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
+                      (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
+                      l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
+                      null::integer as "_LINK_ORDER"
+               from dt_objects.links l
+               join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end
+               where (case when p_biInverse <> 0 then l.child_id else l.parent_id end) = p_inIdVersion
+                 and dt_objects.fnLinkTypeIn(l.id_link_type, p_stLinkType) and i.access_level > 0
+               order by i.type_name, i.product, i.version;
+   return cr;
+end $$;
+
+-- GetInfoAboutLink(s) mode 1: the links (p_binIds: four big-endian bytes each) with their type and quantities.
+create or replace function dt_objects.prGetLinksInfo(p_binIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select l.id as "_ID", t.name as "_NAME", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
+                      l.measure as "_ID_MEASURE", (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
+                      l.unit as "_ID_UNIT", l.unit as "_UNIT", null::integer as "_LINK_ORDER"
+               from dt_objects.links l left join md_types.link_types t on t.id = l.id_link_type
+               where l.id in (select dt_wf.fnIdsOf(p_binIds))
+               order by l.id;
+   return cr;
+end $$;
+
+-- GetInfoAboutLink(s) mode 2: the two versions of each link.
+create or replace function dt_objects.prGetLinksEnds(p_binIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select t.name as "_NAME", l.id as "_ID_LINK",
+                      p.id as "_ID_PARENT", p.type_name as "_PARENT_TYPE", p.product as "_PARENT_PRODUCT", p.version as "_PARENT_VERSION",
+                      c.id as "_ID_CHILD", c.type_name as "_CHILD_TYPE", c.product as "_CHILD_PRODUCT", c.version as "_CHILD_VERSION",
+                      null::integer as "_LINK_ORDER"
+               from dt_objects.links l
+               left join md_types.link_types t on t.id = l.id_link_type
+               join dt_objects.versions p on p.id = l.parent_id
+               join dt_objects.versions c on c.id = l.child_id
+               where l.id in (select dt_wf.fnIdsOf(p_binIds))
+               order by l.id;
+   return cr;
+end $$;
+
+-- GetLinkAttributes: the attribute values of a link.
+create or replace function dt_objects.prGetLinkAttributes(p_inIdLink integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select a.id as "_ID", a.name as "_NAME", av.value as "_VALUE", a.attr_type as "_ATTRTYPE",
+                      null::text as "_ID_MEASURE", null::text as "_MEASURE", av.unit as "_ID_UNIT", av.unit as "_UNIT",
+                      dt_objects.fnAccessLevel(l.parent_id) as "_ACCESSLEVEL", av.value as "_BASE_VALUE", '' as "_OBJECT_LOCATION",
+                      null::integer as "_DEPENDENT_LINK_ATTR_BR_ID", null::integer as "_INDEPENDENT_LINK_ATTR_BR_ID"
+               from dt_objects.link_attr_values av
+               join dt_objects.links l on l.id = av.id_link
+               join md_types.attributes a on a.id = av.id_attr
+               where av.id_link = p_inIdLink
+               order by a.name;
+   return cr;
+end $$;
+
+-- GetTree (every level below the version) and GetTree2 (p_biOneLevel: the first level): the versions linked below it by
+-- the link types (chr(1)-separated names or ids; none: all), each with the version above it (_ID_MAIN) and its link.
+create or replace function dt_objects.prGetTree(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
+   p_stLinkTypes text, p_biOneLevel smallint, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      with recursive tree(id_main, id_link, id_version, depth, path) as (
+         select l.parent_id, l.id, l.child_id, 1, array[l.parent_id, l.child_id]
+         from dt_objects.links l
+         where l.parent_id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion)
+           and dt_objects.fnLinkTypeIn(l.id_link_type, p_stLinkTypes)
+         union all
+         select l.parent_id, l.id, l.child_id, tree.depth + 1, tree.path || l.child_id
+         from tree join dt_objects.links l on l.parent_id = tree.id_version
+         where p_biOneLevel = 0 and dt_objects.fnLinkTypeIn(l.id_link_type, p_stLinkTypes) and not l.child_id = any(tree.path))
+      select tree.id_main as "_ID_MAIN", tree.id_link as "_ID_LINK", i.id as "_ID_VERSION", i.id_type as "_ID_TYPE",
+             i.type_name as "_TYPE", i.is_document as "_DOCUMENT", i.product as "_PRODUCT", i.version as "_VERSION",
+             i.id_state as "_ID_STATE", i.state as "_STATE", t.id as "_ID_LINKTYPE", t.name as "_LINKTYPE",
+             i.has_link as "_HAS_LINK", 0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
+             '' as "_LABEL_NAME", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
+             l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT", l.unit as "_UNIT",
+             (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
+             i.guid as "_GUID", '' as "_OBJECT_LOCATION", null::integer as "_LINK_ORDER"
+      from tree
+      join dt_objects.links l on l.id = tree.id_link
+      left join md_types.link_types t on t.id = l.id_link_type
+      join dt_objects.version_info i on i.id = tree.id_version
+      where i.access_level > 0
+      order by tree.depth, i.type_name, i.product, i.version;
+   return cr;
+end $$;
+
+-- GetProjectListEx, GetProjectList2 (and GetTree, GetTree2 without a version): the versions of the project types
+-- (md_types.types.can_project); p_biAll 0 keeps those the session's user owns.
+create or replace function dt_objects.prGetProjectList(p_biAll smallint, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.id_main as "_ID_MAIN", i.id_type as "_ID_TYPE", i.type_name as "_TYPE",
+                      i.product as "_PRODUCT", i.version as "_VERSION", 0 as "_REVISION", i.id_state as "_ID_STATE",
+                      i.state as "_STATE", i.is_document as "_DOCUMENT", i.has_link as "_HAS_LINK", 0 as "_LOCKED", 0 as "_ID_LOCK",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", i.guid as "_GUID", '' as "_OBJECT_LOCATION"
+               from dt_objects.version_info i
+               join md_types.types t on t.id = i.id_type
+               where t.can_project <> 0 and i.access_level > 0
+                 and (p_biAll <> 0 or i.owner_id = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
+               order by i.type_name, i.product, i.version;
+   return cr;
+end $$;
+
+-- GetVersionId, ExistsObject: the version by its id, or by type, product and version (an empty version: the last one); 0 if none.
+create or replace function dt_objects.prGetVersionId(p_stType text, p_stProduct text, p_stVersion text, p_inId integer,
+   out p_inIdVersion integer) language sql stable as $$ select dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inId) $$;

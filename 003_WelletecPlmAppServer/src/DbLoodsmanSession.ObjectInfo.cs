@@ -1,0 +1,101 @@
+namespace Welletec.Plm.AppServer
+{
+   using System;
+   using System.Data;
+   using Welletec.Plm.DbAccess;
+
+   /// <summary>
+   /// Wrappers of MainSystem/ObjectInfoSystem: object versions, their attributes, files and links (Database/objectinfo.sql).
+   /// </summary>
+   internal static partial class DbLoodsmanSession
+   {
+      private static QueryParameters VersionParameters(string type, string product, string version, int versionId) => new QueryParameters
+      {
+         { "type", DbType.String, type ?? "" },
+         { "product", DbType.String, product ?? "" },
+         { "version", DbType.String, version ?? "" },
+         { "id", DbType.Int32, versionId }
+      };
+
+      public static int PROC_GetVersionId(this DbSession db, string type, string product, string version, int versionId)
+      {
+         const string MSSQL = "exec dbo.prGetVersionId @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inId = :id:, @p_inIdVersion = :pResult: out";
+         const string PGSQL = "exec dt_objects.prGetVersionId(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inId => :id:, p_inIdVersion => :pResult:);";
+         var parameters = VersionParameters(type, product, version, versionId);
+         parameters.Add("pResult", ParameterDirection.Output, DbType.Int32);
+         return db.ExecuteCommand(nameof(PROC_GetVersionId), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static T PROC_GetVersionFullInfo<T>(this DbSession db, string type, string product, string version, int versionId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionFullInfo @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:";
+         const string PGSQL = "exec dt_objects.prGetVersionFullInfo(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetVersionFullInfo), MSSQL, PGSQL, VersionParameters(type, product, version, versionId)));
+      }
+
+      public static T PROC_GetVersionAttributes<T>(this DbSession db, string type, string product, string version, int versionId, bool withSystem, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionAttributes @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:, @p_biWithSystem = :system:";
+         const string PGSQL = "exec dt_objects.prGetVersionAttributes(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, p_biWithSystem => :system:, cr => :pCr:);";
+         var parameters = VersionParameters(type, product, version, versionId);
+         parameters.Add("system", DbType.Boolean, withSystem);
+         return executor(db.CreateQuery(nameof(PROC_GetVersionAttributes), MSSQL, PGSQL, parameters));
+      }
+
+      public static T PROC_GetVersionFiles<T>(this DbSession db, string type, string product, string version, int versionId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionFiles @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:";
+         const string PGSQL = "exec dt_objects.prGetVersionFiles(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetVersionFiles), MSSQL, PGSQL, VersionParameters(type, product, version, versionId)));
+      }
+
+      public static T PROC_GetLinked<T>(this DbSession db, int versionId, string linkType, bool inverse, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinked @p_inIdVersion = :id:, @p_stLinkType = :linkType:, @p_biInverse = :inverse:";
+         const string PGSQL = "exec dt_objects.prGetLinked(p_inIdVersion => :id:, p_stLinkType => :linkType:, p_biInverse => :inverse:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "id", DbType.Int32, versionId }, { "linkType", DbType.String, linkType ?? "" }, { "inverse", DbType.Boolean, inverse } };
+         return executor(db.CreateQuery(nameof(PROC_GetLinked), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> linkIds: four big-endian bytes each. </summary>
+      public static T PROC_GetLinksInfo<T>(this DbSession db, byte[] linkIds, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinksInfo @p_binIds = :ids:";
+         const string PGSQL = "exec dt_objects.prGetLinksInfo(p_binIds => :ids:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetLinksInfo), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.Binary, linkIds } }));
+      }
+
+      /// <summary> linkIds: four big-endian bytes each. </summary>
+      public static T PROC_GetLinksEnds<T>(this DbSession db, byte[] linkIds, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinksEnds @p_binIds = :ids:";
+         const string PGSQL = "exec dt_objects.prGetLinksEnds(p_binIds => :ids:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetLinksEnds), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.Binary, linkIds } }));
+      }
+
+      public static T PROC_GetLinkAttributes<T>(this DbSession db, int linkId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinkAttributes @p_inIdLink = :link:";
+         const string PGSQL = "exec dt_objects.prGetLinkAttributes(p_inIdLink => :link:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetLinkAttributes), MSSQL, PGSQL, new QueryParameters { { "link", DbType.Int32, linkId } }));
+      }
+
+      /// <summary> linkTypes: names or ids separated by chr(1); oneLevel: only the first level below the version. </summary>
+      public static T PROC_GetTree<T>(this DbSession db, string type, string product, string version, int versionId, string linkTypes, bool oneLevel, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetTree @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:, @p_stLinkTypes = :linkTypes:, @p_biOneLevel = :oneLevel:";
+         const string PGSQL = "exec dt_objects.prGetTree(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, p_stLinkTypes => :linkTypes:, p_biOneLevel => :oneLevel:, cr => :pCr:);";
+         var parameters = VersionParameters(type, product, version, versionId);
+         parameters.Add("linkTypes", DbType.String, linkTypes ?? "");
+         parameters.Add("oneLevel", DbType.Boolean, oneLevel);
+         return executor(db.CreateQuery(nameof(PROC_GetTree), MSSQL, PGSQL, parameters));
+      }
+
+      public static T PROC_GetProjectList<T>(this DbSession db, bool all, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetProjectList @p_biAll = :all:";
+         const string PGSQL = "exec dt_objects.prGetProjectList(p_biAll => :all:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetProjectList), MSSQL, PGSQL, new QueryParameters { { "all", DbType.Boolean, all } }));
+      }
+   }
+}

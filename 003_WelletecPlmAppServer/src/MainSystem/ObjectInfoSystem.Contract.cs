@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Data;
+using Welletec.Plm.AppServer.Common;
+using Welletec.Plm.AppServer.Contracts;
+using Welletec.Plm.AppServer.Contracts.Models;
+using Welletec.Plm.AppServer.Core;
+using Welletec.Plm.AppServer.Service;
+
+namespace Welletec.Plm.AppServer.MainSystem
+{
+   /// <summary>
+   /// The information about object versions as the session's user sees them: a version, its attributes and files, the
+   /// versions linked to it, its tree, the links and their attributes. Versions the user holds no access on are left out.
+   /// The database keeps no check-outs, labels or revisions yet: a version is never locked, and no file is locked.
+   /// </summary>
+   internal partial class ObjectInfoSystem : ServiceComponentBase, IObjectInfoContract
+   {
+      public ObjectInfoSystem( DbSessionProvider dbSessionProvider )
+         : base( dbSessionProvider )
+      {
+      }
+
+      #region Versions
+
+      /// <summary> inMode: 2 the attributes without the system ones, 3 all attributes, 7 the files, 15 the version itself. </summary>
+      public TableResult GetInfoAboutVersion( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, int inMode ) =>
+         inMode switch
+         {
+            2 or 3 => DbLoodsmanSession.PROC_GetVersionAttributes( db, stTypeName, stProductName, stVersionNumber, inIdVersion, inMode == 3, MethodResult ),
+            7 => DbLoodsmanSession.PROC_GetVersionFiles( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
+            15 => DbLoodsmanSession.PROC_GetVersionFullInfo( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
+            _ => Error.ThrowNotSupportedMode( inMode )
+         };
+
+      /// <summary> The files of the version (mode 7); lockedFiles is empty, the database keeps no check-outs. </summary>
+      public DataTable GetInfoAboutVersion7AsDataTable( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion,
+         out Dictionary<int, PdmProjectFile> lockedFiles )
+      {
+         lockedFiles = new Dictionary<int, PdmProjectFile>();
+         return DbLoodsmanSession.PROC_GetVersionFiles( db, stTypeName, stProductName, stVersionNumber, inIdVersion, Welletec.Plm.DbAccess.Result.Table );
+      }
+
+      /// <summary> 1 when the version exists, else 0. </summary>
+      public object ExistsObject( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion ) =>
+         DbLoodsmanSession.PROC_GetVersionId( db, stTypeName, stProductName, stVersionNumber, inIdVersion ) != 0 ? 1 : 0;
+
+      /// <summary> The version's id, 0 when there is none; an empty version number names the last version. </summary>
+      public int GetVersionId( string typeName, string productName, string versionNumber ) =>
+         DbLoodsmanSession.PROC_GetVersionId( db, typeName, productName, versionNumber, 0 );
+
+      #endregion
+
+      #region Links
+
+      public TableResult GetLinkedFast( int inIdVersion, string stLinkType, bool boInverse ) =>
+         DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
+
+      public TableResult GetLinkedFast2( int inIdVersion, string stLinkType, bool boInverse ) =>
+         DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
+
+      /// <summary> inMode: 1 the link with its type and quantities, 2 the two versions it links. </summary>
+      public TableResult GetInfoAboutLink( int inIdLink, int inMode ) => GetInfoAboutLinks( [inIdLink], inMode );
+
+      public TableResult GetInfoAboutLinks( int[] linkIds, int mode ) =>
+         mode switch
+         {
+            1 => DbLoodsmanSession.PROC_GetLinksInfo( db, ConvertEx.ToBigEndian( linkIds ?? [] ), MethodResult ),
+            2 => DbLoodsmanSession.PROC_GetLinksEnds( db, ConvertEx.ToBigEndian( linkIds ?? [] ), MethodResult ),
+            _ => Error.ThrowNotSupportedMode( mode )
+         };
+
+      public TableResult GetLinkAttributes( int inIdNAU ) => DbLoodsmanSession.PROC_GetLinkAttributes( db, inIdNAU, MethodResult );
+
+      #endregion
+
+      #region Trees and projects
+
+      /// <summary>
+      /// Every version below the given one by the link types (chr(1)-separated); without a version, the project list.
+      /// The attributes (boWithAttrs) are not supported.
+      /// </summary>
+      public TableResult GetTree( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stLinkTypes, bool boWithAttrs )
+      {
+         if ( boWithAttrs )
+            return Error.ThrowMethodNotSupported();
+         if ( string.IsNullOrEmpty( stTypeName ) && string.IsNullOrEmpty( stProductName ) && string.IsNullOrEmpty( stVersionNumber ) && inIdVersion == 0 )
+            return GetProjectListEx( false );
+         return DbLoodsmanSession.PROC_GetTree( db, stTypeName, stProductName, stVersionNumber, inIdVersion, stLinkTypes, false, MethodResult );
+      }
+
+      /// <summary> The first level below the version; without a version, the project list (inParams as GetProjectList2's). </summary>
+      public TableResult GetTree2( int inIdVersion, string stLinkTypes, int inParams ) =>
+         inIdVersion == 0
+            ? GetProjectList2( inParams )
+            : DbLoodsmanSession.PROC_GetTree( db, null, null, null, inIdVersion, stLinkTypes, true, MethodResult );
+
+      /// <summary> The versions of the project types; the attributes (boWithAttrs) are not supported. </summary>
+      public TableResult GetProjectListEx( bool boWithAttrs ) =>
+         boWithAttrs ? Error.ThrowMethodNotSupported() : DbLoodsmanSession.PROC_GetProjectList( db, true, MethodResult );
+
+      /// <summary> inParams: 0 the project versions the session's user owns, 1 all. </summary>
+      public TableResult GetProjectList2( int inParams ) => DbLoodsmanSession.PROC_GetProjectList( db, inParams != 0, MethodResult );
+
+      #endregion
+   }
+}
