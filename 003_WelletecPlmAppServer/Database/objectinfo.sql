@@ -6,8 +6,9 @@ alter table dt_objects.versions add column if not exists date_of_create timestam
 alter table dt_objects.versions add column if not exists date_modify timestamp not null default localtimestamp;
 alter table dt_objects.versions add column if not exists owner_id integer default nullif(current_setting('dt_id.lv_current_uid', true), '')::integer;
 alter table dt_objects.files add column if not exists size bigint not null default 0;
-alter table dt_objects.files add column if not exists date_of_create timestamp not null default localtimestamp;
-alter table dt_objects.files add column if not exists modified timestamp not null default localtimestamp;
+alter table dt_objects.files add column if not exists created timestamp;
+alter table dt_objects.files add column if not exists modified timestamp;
+alter table dt_objects.files add column if not exists modified_utc timestamp;
 
 create or replace function dt_objects.fnAccessLevel(p_inIdVersion integer) returns integer language sql stable as $$
    select case when md_types.current_user_is_admin() <> 0 then 3 else coalesce(
@@ -80,9 +81,9 @@ end $$;
 create or replace function dt_objects.prGetVersionFiles(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
    cr refcursor) returns refcursor language plpgsql as $$
 begin
-   open cr for select f.id as "_ID_FILE", f.name as "_NAME", coalesce(f.path, '') as "_LOCALNAME", f.date_of_create as "_DATEOFCREATE",
+   open cr for select f.id as "_ID_FILE", f.name as "_NAME", coalesce(f.path, '') as "_LOCALNAME", f.created as "_DATEOFCREATE",
                       f.size as "_SIZE", case when i.access_level < 2 then 1 else 0 end as "_READONLY", coalesce(f.crc, 0) as "_CRC",
-                      f.modified as "_MODIFIED", f.modified at time zone current_setting('TimeZone') at time zone 'UTC' as "_MODIFIED_UTC"
+                      f.modified as "_MODIFIED", f.modified_utc as "_MODIFIED_UTC"
                from dt_objects.version_info i
                join dt_objects.files f on f.id_version = i.id
                where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0
@@ -205,3 +206,78 @@ end $$;
 -- GetVersionId, ExistsObject: the version by its id, or by type, product and version (an empty version: the last one); 0 if none.
 create or replace function dt_objects.prGetVersionId(p_stType text, p_stProduct text, p_stVersion text, p_inId integer,
    out p_inIdVersion integer) language sql stable as $$ select dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inId) $$;
+
+-- Mode 13 of GetInfoAboutVersion: the user who owns the version, with its dates.
+create or replace function dt_objects.prGetVersionOwner(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
+   cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select u.id as "_ID_USER", u.name as "_NAME", u.fullname as "_FULLNAME", i.date_modify as "_DATEMODIFITY",
+                      i.date_of_create as "_DATEOFCREATE"
+               from dt_objects.version_info i join md_types.users u on u.id = i.owner_id
+               where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0;
+   return cr;
+end $$;
+
+-- GetPropObjects(2), GetInfoAboutVersionByGuid: the versions of a comma-separated id list and of a comma-separated guid list.
+create or replace function dt_objects.prGetVersions(p_stIds text, p_stGuids text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.is_document as "_DOCUMENT",
+                      i.product as "_PRODUCT", i.version as "_VERSION", 0 as "_REVISION", i.id_state as "_ID_STATE", i.state as "_STATE",
+                      0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME",
+                      i.has_link as "_HAS_LINK", i.guid as "_GUID", i.id_main as "_ID_MAIN", '' as "_OBJECT_LOCATION", '' as "_LOCATION"
+               from dt_objects.version_info i
+               where (i.id::text in (select trim(s) from unnest(string_to_array(p_stIds, ',')) s)
+                      or lower(i.guid) in (select lower(trim(s)) from unnest(string_to_array(p_stGuids, ',')) s))
+                 and i.access_level > 0
+               order by i.id;
+   return cr;
+end $$;
+
+-- GetVersionList, GetVersionList2, GetVersionListByMainId: the versions of one object, named by type name and product, by
+-- type id and product, or by its main version (p_inIdMain, when not 0).
+create or replace function dt_objects.prGetVersionList(p_stType text, p_inIdType integer, p_stProduct text, p_inIdMain integer,
+   cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.product as "_PRODUCT",
+                      i.version as "_VERSION", i.date_of_create as "_DATEOFCREATE", i.id_state as "_ID_STATE", i.state as "_STATE",
+                      0 as "_REVISION", 0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
+                      '' as "_LABEL_NAME", 0 as "_ID_PARENTVERSION", u.name as "_OWNER", u.fullname as "_OWNER_FULLNAME",
+                      i.date_modify as "_DATEMODIFITY", '' as "_SOURCE", i.date_modify as "_VERSION_DATE_MODIFITY", i.owner_id as "_OWNER_ID"
+               from dt_objects.version_info i left join md_types.users u on u.id = i.owner_id
+               where i.access_level > 0
+                 and case when coalesce(p_inIdMain, 0) <> 0 then i.id_main = p_inIdMain
+                          else i.product = p_stProduct and (i.type_name = p_stType or i.id_type = p_inIdType) end
+               order by i.id;
+   return cr;
+end $$;
+
+-- GetFullTree: every link below the versions of a comma-separated id list, with the guids of its two versions.
+create or replace function dt_objects.prGetFullTree(p_stIds text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      with recursive tree(id_link, id_parent, id_child, path) as (
+         select l.id, l.parent_id, l.child_id, array[l.parent_id, l.child_id]
+         from dt_objects.links l where l.parent_id::text in (select trim(s) from unnest(string_to_array(p_stIds, ',')) s)
+         union all
+         select l.id, l.parent_id, l.child_id, tree.path || l.child_id
+         from tree join dt_objects.links l on l.parent_id = tree.id_child where not l.child_id = any(tree.path))
+      select distinct tree.id_link as "_ID_LINK", tree.id_parent as "_ID_PARENT", tree.id_child as "_ID_CHILD",
+             p.guid::text as "_PARENT_GUID", c.guid::text as "_CHILD_GUID"
+      from tree join dt_objects.versions p on p.id = tree.id_parent join dt_objects.versions c on c.id = tree.id_child
+      where dt_objects.fnAccessLevel(tree.id_child) > 0
+      order by 1;
+   return cr;
+end $$;
+
+-- GetLinks: the links between two versions; _FLAG 0 when the first is the parent, 1 when the second is.
+create or replace function dt_objects.prGetLinksBetween(p_inIdVersion1 integer, p_inIdVersion2 integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select l.id as "_ID_LINK", t.name as "_LINKTYPE", coalesce(t.link_kind, 0) as "_LINKKIND",
+                      case when l.parent_id = p_inIdVersion1 then 0 else 1 end as "_FLAG", null::integer as "_LINK_ORDER"
+               from dt_objects.links l left join md_types.link_types t on t.id = l.id_link_type
+               where (l.parent_id = p_inIdVersion1 and l.child_id = p_inIdVersion2)
+                  or (l.parent_id = p_inIdVersion2 and l.child_id = p_inIdVersion1)
+               order by l.id;
+   return cr;
+end $$;

@@ -97,5 +97,49 @@ namespace Welletec.Plm.AppServer
          const string PGSQL = "exec dt_objects.prGetProjectList(p_biAll => :all:, cr => :pCr:);";
          return executor(db.CreateQuery(nameof(PROC_GetProjectList), MSSQL, PGSQL, new QueryParameters { { "all", DbType.Boolean, all } }));
       }
+
+      public static T PROC_GetVersionOwner<T>(this DbSession db, string type, string product, string version, int versionId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionOwner @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:";
+         const string PGSQL = "exec dt_objects.prGetVersionOwner(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetVersionOwner), MSSQL, PGSQL, VersionParameters(type, product, version, versionId)));
+      }
+
+      /// <summary> ids and guids: comma-separated lists. </summary>
+      public static T PROC_GetVersions<T>(this DbSession db, string ids, string guids, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersions @p_stIds = :ids:, @p_stGuids = :guids:";
+         const string PGSQL = "exec dt_objects.prGetVersions(p_stIds => :ids:, p_stGuids => :guids:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "ids", DbType.String, ids ?? "" }, { "guids", DbType.String, guids ?? "" } };
+         return executor(db.CreateQuery(nameof(PROC_GetVersions), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> The object by its main version (mainId not 0), or by type name or id and product. </summary>
+      public static T PROC_GetVersionList<T>(this DbSession db, string type, int typeId, string product, int mainId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionList @p_stType = :type:, @p_inIdType = :typeId:, @p_stProduct = :product:, @p_inIdMain = :main:";
+         const string PGSQL = "exec dt_objects.prGetVersionList(p_stType => :type:, p_inIdType => :typeId:, p_stProduct => :product:, p_inIdMain => :main:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "type", DbType.String, type ?? "" }, { "typeId", DbType.Int32, typeId }, { "product", DbType.String, product ?? "" }, { "main", DbType.Int32, mainId }
+         };
+         return executor(db.CreateQuery(nameof(PROC_GetVersionList), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> ids: a comma-separated list. </summary>
+      public static T PROC_GetFullTree<T>(this DbSession db, string ids, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetFullTree @p_stIds = :ids:";
+         const string PGSQL = "exec dt_objects.prGetFullTree(p_stIds => :ids:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetFullTree), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.String, ids ?? "" } }));
+      }
+
+      public static T PROC_GetLinksBetween<T>(this DbSession db, int versionId1, int versionId2, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinksBetween @p_inIdVersion1 = :v1:, @p_inIdVersion2 = :v2:";
+         const string PGSQL = "exec dt_objects.prGetLinksBetween(p_inIdVersion1 => :v1:, p_inIdVersion2 => :v2:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "v1", DbType.Int32, versionId1 }, { "v2", DbType.Int32, versionId2 } };
+         return executor(db.CreateQuery(nameof(PROC_GetLinksBetween), MSSQL, PGSQL, parameters));
+      }
    }
 }

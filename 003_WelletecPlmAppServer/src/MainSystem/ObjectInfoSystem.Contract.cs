@@ -22,12 +22,15 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       #region Versions
 
-      /// <summary> inMode: 2 the attributes without the system ones, 3 all attributes, 7 the files, 15 the version itself. </summary>
+      /// <summary>
+      /// inMode: 2 the attributes without the system ones, 3 all attributes, 7 the files, 13 the owner, 15 the version itself.
+      /// </summary>
       public TableResult GetInfoAboutVersion( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, int inMode ) =>
          inMode switch
          {
             2 or 3 => DbLoodsmanSession.PROC_GetVersionAttributes( db, stTypeName, stProductName, stVersionNumber, inIdVersion, inMode == 3, MethodResult ),
             7 => DbLoodsmanSession.PROC_GetVersionFiles( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
+            13 => DbLoodsmanSession.PROC_GetVersionOwner( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
             15 => DbLoodsmanSession.PROC_GetVersionFullInfo( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
             _ => Error.ThrowNotSupportedMode( inMode )
          };
@@ -48,9 +51,32 @@ namespace Welletec.Plm.AppServer.MainSystem
       public int GetVersionId( string typeName, string productName, string versionNumber ) =>
          DbLoodsmanSession.PROC_GetVersionId( db, typeName, productName, versionNumber, 0 );
 
+      /// <summary> The versions of a comma-separated id list; inParams is not used. </summary>
+      public TableResult GetPropObjects( string stObjectList, int inParams ) => DbLoodsmanSession.PROC_GetVersions( db, stObjectList, null, MethodResult );
+
+      /// <summary> The versions of a comma-separated id list, with type and state ids; inParams is not used. </summary>
+      public TableResult GetPropObjects2( string stObjectList, int inParams ) => DbLoodsmanSession.PROC_GetVersions( db, stObjectList, null, MethodResult );
+
+      public TableResult GetInfoAboutVersionByGuid( string[] guids ) =>
+         DbLoodsmanSession.PROC_GetVersions( db, null, string.Join( ',', guids ?? [] ), MethodResult );
+
+      /// <summary> The versions of the object. </summary>
+      public TableResult GetVersionList( string stTypeName, string stProductName ) =>
+         DbLoodsmanSession.PROC_GetVersionList( db, stTypeName, 0, stProductName, 0, MethodResult );
+
+      public TableResult GetVersionList2( int inIdType, string stProduct ) =>
+         DbLoodsmanSession.PROC_GetVersionList( db, null, inIdType, stProduct, 0, MethodResult );
+
+      /// <summary> The versions of the object whose main version (its first) is mainId. </summary>
+      public TableResult GetVersionListByMainId( int mainId ) => DbLoodsmanSession.PROC_GetVersionList( db, null, 0, null, mainId, MethodResult );
+
       #endregion
 
       #region Links
+
+      /// <summary> The links between the two versions, in either direction (_FLAG 1: the second is the parent). </summary>
+      public TableResult GetLinks( int inIdVersion1, int inIdVersion2 ) =>
+         DbLoodsmanSession.PROC_GetLinksBetween( db, inIdVersion1, inIdVersion2, MethodResult );
 
       public TableResult GetLinkedFast( int inIdVersion, string stLinkType, bool boInverse ) =>
          DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
@@ -93,6 +119,9 @@ namespace Welletec.Plm.AppServer.MainSystem
          inIdVersion == 0
             ? GetProjectList2( inParams )
             : DbLoodsmanSession.PROC_GetTree( db, null, null, null, inIdVersion, stLinkTypes, true, MethodResult );
+
+      /// <summary> Every link below the versions of a comma-separated id list; inParams is not used. </summary>
+      public TableResult GetFullTree( string stIds, int inParams ) => DbLoodsmanSession.PROC_GetFullTree( db, stIds, MethodResult );
 
       /// <summary> The versions of the project types; the attributes (boWithAttrs) are not supported. </summary>
       public TableResult GetProjectListEx( bool boWithAttrs ) =>

@@ -17,8 +17,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetProjectList(  ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetVersionList( string stTypeName, string stProductName ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetAttrImageValue( string stTypeName, string stProductName, string stVersionNumber, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttrImageValues( short mode, string attrName, int[] ids ) => Error.ThrowMethodNotSupported();
@@ -26,12 +24,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult FindPath( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stContext ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttrImageValueById( int inIdVersion, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetPropObjects( string stObjectList, int inParams ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetVersionList2( int inIdType, string stProduct ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetPropObjects2( string stObjectList, int inParams ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttributesValues( string stAttributes, int inMode, int inParams ) => Error.ThrowMethodNotSupported();
 
@@ -61,8 +53,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetLinkedObjectsEx( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetLinks( int inIdVersion1, int inIdVersion2 ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAllLinkedObjects( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
@@ -76,8 +66,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkedObjectsForObjectsFast( int[] ids ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLObjs( int inIdVersion, bool boInverse ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetFullTree( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetPropObjects4( string objectIds ) => Error.ThrowMethodNotSupported();
 
@@ -101,8 +89,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public string GetAbsEntryPlacement( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetInfoAboutVersionByGuid( string[] guids ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetLinkEntriesAttributes( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinksEntries( int[] linkIds ) => Error.ThrowMethodNotSupported();
@@ -110,8 +96,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetRightsToDeleteVersions( int[] versionIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetVersionBOLocation( int versionId ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetVersionListByMainId( int mainId ) => Error.ThrowMethodNotSupported();
 
       public Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi( string location ) => Error.ThrowMethodNotSupported();
 

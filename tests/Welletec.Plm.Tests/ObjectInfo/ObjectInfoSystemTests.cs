@@ -105,4 +105,33 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          return 0;
       });
    }
+   [Fact]
+   public void TheVersionsOfAnObjectOfAnIdListOrOfAGuidAreListed()
+   {
+      fixture.Call(1, system =>
+      {
+         Assert.Equal(new[] { 11, 12 }, system.GetVersionList("Деталь", "Д-1").ReadToEnumerable<GetVersionListOutputDto>().Select(v => v.IdVersion));
+         Assert.Equal(new[] { 11, 12 }, system.GetVersionList2(2, "Д-1").ReadToEnumerable<GetVersionListOutputDto>().Select(v => v.IdVersion));
+         Assert.Equal(new[] { (11, 1), (12, 1) },
+            system.GetVersionListByMainId(11).ReadToEnumerable<GetVersionListByMainIdOutputDto>().Select(v => (v.Id, v.OwnerUserId ?? 0)));
+         Assert.Equal("ivanov", Assert.Single(system.GetInfoAboutVersion(null, null, null, 12, 13).ReadToEnumerable<V3_GetInfoAboutVersionMode13OutputDto>()).Name);
+         var found = system.GetPropObjects2("10, 14,13", 0).ReadToEnumerable<V4_GET_GetPropObjects2OutputDto>().ToList();
+         Assert.Equal(new[] { 10, 13 }, found.Select(v => v.IdVersion));
+         Assert.Equal(13, Assert.Single(system.GetInfoAboutVersionByGuid([found[1].Guid.ToUpperInvariant()]).ReadToEnumerable<GetInfoAboutVersionByGuidOutputDto>()).VersionId);
+         return 0;
+      });
+   }
+
+   [Fact]
+   public void TheLinksBelowAVersionAndBetweenTwoAreListed()
+   {
+      fixture.Call(1, system =>
+      {
+         Assert.Equal(new[] { (100, 10, 11), (101, 11, 13) },
+            system.GetFullTree("10", 0).ReadToEnumerable<V3_GetFullTreeOutputDto>().Select(l => (l.IdLink, l.IdParent, l.IdChild)));
+         var link = Assert.Single(system.GetLinks(11, 10).ReadToEnumerable<GetLinksOutputDto_V4>());
+         Assert.Equal((100, 1), (link.LinkId, link.WhoParent));
+         return 0;
+      });
+   }
 }
