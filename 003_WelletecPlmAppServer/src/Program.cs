@@ -261,8 +261,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
-// The typical routes, their groups and the rights on them.
+// The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRoutesGroupRepository>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

@@ -1,10 +1,13 @@
+using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
+using Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes;
 using Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Models;
 using Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.AppServer.WebApi.Extensions;
+using Welletec.Plm.AppServer.WebApi.QueryFilters.Filters;
 using Welletec.Plm.Tests.WorkflowSystems;
 using Xunit;
 
@@ -109,6 +112,31 @@ public sealed class TBPSystemTests(WorkflowSystemsFixture fixture) : IClassFixtu
       });
       Assert.Equal((40, "Техпроцесс", true), (Assert.Single(byPost).Id, byPost[0].Name, byPost[0].CanUse));
       Assert.Equal(40, Assert.Single(byRole).Id);
+   }
+
+   [Fact]
+   public void TheRepositoriesReadTheGroupTreeAndFilterTypicalRoutesByTheirActors()
+   {
+      fixture.Database.Execute("insert into md_types.org_units (id, id_parent, type, name) values (50, 0, 1, 'Архивариус')");
+      var (tree, filtered) = fixture.Call(1, sp =>
+      {
+         var s = sp.GetRequiredService<ITBPContract>();
+         var top = (int)s.AddTBPGroup(0, "Архив", 1);
+         var nested = (int)s.AddTBPGroup(top, "Архив: списание", 1);
+         var tp = Convert.ToInt32(s.CreateTypicalProcess("Списание", 1, nested, false, true));
+         s.CreateTypicalProcess("Выдача", 1, nested, false, true);
+         s.SetTBPAccessLevel(tp, 1, 50, (int)SetTBPAccessLevelElementTypes.Post, (int)TypicalRouteRights.Use);
+         s.SetTBPItemRightDrv(tp, 1, 0);
+         var filter = JsonSerializer.Deserialize<QueryFilter>("""
+            {"$type":"property","name":"actors","filter":{"$type":"collection","operator":0,
+               "filter":{"$type":"property","name":"actorId","filter":{"$type":"int","value":50,"operator":0}}}}
+            """, new JsonSerializerOptions(JsonSerializerDefaults.Web));
+         return (sp.GetRequiredService<TypicalRoutesGroupRepository>().GetAllGroups().Single(g => g.Id == top),
+            sp.GetRequiredService<TypicalRouteRepository>().FilterTypicalProcesses(filter));
+      });
+      var nestedGroup = Assert.Single(tree.NestedGroups);
+      Assert.Equal(["Выдача", "Списание"], nestedGroup.NestedGroups.Select(i => i.Name));
+      Assert.Equal("Списание", Assert.Single(filtered).Name);
    }
 
    [Fact]
