@@ -261,6 +261,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The information about object versions, their links, attributes and files.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
