@@ -263,8 +263,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, We
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
-// The typical routes, their groups and the rights on them.
+// The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRoutesGroupRepository>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
