@@ -140,17 +140,19 @@ begin
    return cr;
 end $$;
 
--- GetLinkAttributes: the attribute values of a link.
-create or replace function dt_objects.prGetLinkAttributes(p_inIdLink integer, cr refcursor) returns refcursor language plpgsql as $$
+-- GetLinkAttributes, GetLinkAttributes2: the attribute values of a link, with the system attributes or without.
+create or replace function dt_objects.prGetLinkAttributes(p_inIdLink integer, p_biWithSystem smallint, cr refcursor)
+returns refcursor language plpgsql as $$
 begin
    open cr for select a.id as "_ID", a.name as "_NAME", av.value as "_VALUE", a.attr_type as "_ATTRTYPE",
                       null::text as "_ID_MEASURE", null::text as "_MEASURE", av.unit as "_ID_UNIT", av.unit as "_UNIT",
-                      dt_objects.fnAccessLevel(l.parent_id) as "_ACCESSLEVEL", av.value as "_BASE_VALUE", '' as "_OBJECT_LOCATION",
+                      dt_objects.fnAccessLevel(l.parent_id) as "_ACCESSLEVEL", a.is_system::integer as "_SYSTEM",
+                      av.value as "_BASE_VALUE", '' as "_OBJECT_LOCATION",
                       null::integer as "_DEPENDENT_LINK_ATTR_BR_ID", null::integer as "_INDEPENDENT_LINK_ATTR_BR_ID"
                from dt_objects.link_attr_values av
                join dt_objects.links l on l.id = av.id_link
                join md_types.attributes a on a.id = av.id_attr
-               where av.id_link = p_inIdLink
+               where av.id_link = p_inIdLink and (p_biWithSystem <> 0 or not a.is_system)
                order by a.name;
    return cr;
 end $$;
@@ -279,5 +281,43 @@ begin
                where (l.parent_id = p_inIdVersion1 and l.child_id = p_inIdVersion2)
                   or (l.parent_id = p_inIdVersion2 and l.child_id = p_inIdVersion1)
                order by l.id;
+   return cr;
+end $$;
+
+-- GetLinkedObjectsForObjects: the versions linked to each version of a list (its children, or its parents when p_biInverse
+-- is not 0) by the link types of a list (none: all); the lists are of ids, separated by commas or chr(1).
+create or replace function dt_objects.prGetLinkedForObjects(p_stIds text, p_stLinkTypeIds text, p_biInverse smallint, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select l.id as "_ID_LINK", l.parent_id as "_ID_PARENT", l.child_id as "_ID_CHILD", t.id as "_ID_LINK_TYPE",
+                      t.name as "_LINK_TYPE_NAME", i.id_type as "_ID_TYPE", i.product as "_PRODUCT", i.version as "_VERSION",
+                      i.id_state as "_ID_STATE", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", 0 as "_ID_LOCK", i.is_document as "_DOCUMENT",
+                      l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
+                      (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
+                      l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
+                      null::integer as "_LINK_ORDER"
+               from dt_objects.links l
+               left join md_types.link_types t on t.id = l.id_link_type
+               join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end
+               where (case when p_biInverse <> 0 then l.child_id else l.parent_id end)::text
+                        in (select trim(x) from regexp_split_to_table(p_stIds, '[,' || chr(1) || ']') x)
+                 and (coalesce(p_stLinkTypeIds, '') = ''
+                      or l.id_link_type::text in (select trim(x) from regexp_split_to_table(p_stLinkTypeIds, '[,' || chr(1) || ']') x))
+                 and i.access_level > 0
+               order by l.id;
+   return cr;
+end $$;
+
+-- GetRightsToDeleteVersions: whether the session's user may delete each version of a list (four big-endian bytes an id):
+-- with full access (3).
+create or replace function dt_objects.prGetRightsToDelete(p_binIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE_NAME", i.product as "_PRODUCT",
+                      i.version as "_VERSION", i.id_state as "_ID_STATE", i.state as "_STATE_NAME",
+                      (i.access_level >= 3)::integer as "_ALLOW_DELETE", i.access_level as "_ACCESSLEVEL", 0 as "_ID_LOCK"
+               from dt_objects.version_info i
+               where i.id in (select dt_wf.fnIdsOf(p_binIds))
+               order by i.id;
    return cr;
 end $$;

@@ -73,11 +73,29 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(PROC_GetLinksEnds), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.Binary, linkIds } }));
       }
 
-      public static T PROC_GetLinkAttributes<T>(this DbSession db, int linkId, Func<IDbQuery, T> executor)
+      public static T PROC_GetLinkAttributes<T>(this DbSession db, int linkId, bool withSystem, Func<IDbQuery, T> executor)
       {
-         const string MSSQL = "exec dbo.prGetLinkAttributes @p_inIdLink = :link:";
-         const string PGSQL = "exec dt_objects.prGetLinkAttributes(p_inIdLink => :link:, cr => :pCr:);";
-         return executor(db.CreateQuery(nameof(PROC_GetLinkAttributes), MSSQL, PGSQL, new QueryParameters { { "link", DbType.Int32, linkId } }));
+         const string MSSQL = "exec dbo.prGetLinkAttributes @p_inIdLink = :link:, @p_biWithSystem = :system:";
+         const string PGSQL = "exec dt_objects.prGetLinkAttributes(p_inIdLink => :link:, p_biWithSystem => :system:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "link", DbType.Int32, linkId }, { "system", DbType.Boolean, withSystem } };
+         return executor(db.CreateQuery(nameof(PROC_GetLinkAttributes), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> ids, linkTypeIds: lists of ids separated by commas or chr(1). </summary>
+      public static T PROC_GetLinkedForObjects<T>(this DbSession db, string ids, string linkTypeIds, bool inverse, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetLinkedForObjects @p_stIds = :ids:, @p_stLinkTypeIds = :linkTypes:, @p_biInverse = :inverse:";
+         const string PGSQL = "exec dt_objects.prGetLinkedForObjects(p_stIds => :ids:, p_stLinkTypeIds => :linkTypes:, p_biInverse => :inverse:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "ids", DbType.String, ids ?? "" }, { "linkTypes", DbType.String, linkTypeIds ?? "" }, { "inverse", DbType.Boolean, inverse } };
+         return executor(db.CreateQuery(nameof(PROC_GetLinkedForObjects), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> versionIds: four big-endian bytes each. </summary>
+      public static T PROC_GetRightsToDelete<T>(this DbSession db, byte[] versionIds, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetRightsToDelete @p_binIds = :ids:";
+         const string PGSQL = "exec dt_objects.prGetRightsToDelete(p_binIds => :ids:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetRightsToDelete), MSSQL, PGSQL, new QueryParameters { { "ids", DbType.Binary, versionIds } }));
       }
 
       /// <summary> linkTypes: names or ids separated by chr(1); oneLevel: only the first level below the version. </summary>

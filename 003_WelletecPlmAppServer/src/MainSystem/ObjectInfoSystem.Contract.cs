@@ -70,6 +70,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary> The versions of the object whose main version (its first) is mainId. </summary>
       public TableResult GetVersionListByMainId( int mainId ) => DbLoodsmanSession.PROC_GetVersionList( db, null, 0, null, mainId, MethodResult );
 
+      /// <summary> Whether the session's user may delete each version: with full access. </summary>
+      public TableResult GetRightsToDeleteVersions( int[] versionIds ) =>
+         DbLoodsmanSession.PROC_GetRightsToDelete( db, ConvertEx.ToBigEndian( versionIds ?? [] ), MethodResult );
+
       #endregion
 
       #region Links
@@ -95,7 +99,15 @@ namespace Welletec.Plm.AppServer.MainSystem
             _ => Error.ThrowNotSupportedMode( mode )
          };
 
-      public TableResult GetLinkAttributes( int inIdNAU ) => DbLoodsmanSession.PROC_GetLinkAttributes( db, inIdNAU, MethodResult );
+      public TableResult GetLinkAttributes( int inIdNAU ) => DbLoodsmanSession.PROC_GetLinkAttributes( db, inIdNAU, true, MethodResult );
+
+      /// <summary> mode: 0 all attributes of the link, 1 without the system ones. </summary>
+      public TableResult GetLinkAttributes2( int linkId, int mode ) =>
+         mode is 0 or 1 ? DbLoodsmanSession.PROC_GetLinkAttributes( db, linkId, mode == 0, MethodResult ) : Error.ThrowNotSupportedMode( mode );
+
+      /// <summary> The versions linked to each version of the list (their parents when boInverse) by the link types (ids). </summary>
+      public TableResult GetLinkedObjectsForObjects( string stObjectsIds, string stLinksTypesIds, bool boInverse ) =>
+         DbLoodsmanSession.PROC_GetLinkedForObjects( db, stObjectsIds, stLinksTypesIds, boInverse, MethodResult );
 
       #endregion
 

@@ -57,11 +57,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetAllLinkedObjects( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetLinkedObjectsForObjects( string stObjectsIds, string stLinksTypesIds, bool boInverse ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetLinkedObjectsAttrsForObjects( string stIds, string stLinksTypesIds, string stAttrsIds, bool boInverse ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLinkAttributes2( int linkId, int mode ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkedObjectsForObjectsFast( int[] ids ) => Error.ThrowMethodNotSupported();
 
@@ -92,8 +88,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkEntriesAttributes( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinksEntries( int[] linkIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetRightsToDeleteVersions( int[] versionIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetVersionBOLocation( int versionId ) => Error.ThrowMethodNotSupported();
 

@@ -34,7 +34,7 @@ public sealed class ObjectInfoFixture : IDisposable
          (10, 0, 1, 2), (11, 0, 1, 2), (12, 0, 1, 2), (13, 0, 1, 2), (14, 3, 1, 1), (13, 3, 1, 1);
       insert into dt_objects.attr_values (id_version, id_attr, value) values (10, 1, '5'), (10, 2, 'ivanov');
       insert into dt_objects.files (id_version, name, path, crc, size) values (13, 'ч1.pdf', 'docs\', 7, 100);
-      insert into dt_objects.link_attr_values (id_link, id_attr, value) values (100, 1, '0.5');
+      insert into dt_objects.link_attr_values (id_link, id_attr, value) values (100, 1, '0.5'), (100, 2, 'ivanov');
       """);
 
    public T Call<T>(int userId, Func<IObjectInfoContract, T> call) =>
@@ -65,7 +65,10 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          Assert.Equal(("Состав", 2.0), (link.LinkTypeName, link.MaxQuantity));
          var ends = Assert.Single(system.GetInfoAboutLinks([100], 2).ReadToEnumerable<GetInfoAboutLinkMode2OutputDto_V4>());
          Assert.Equal((10, "СБ-1", 11, "Д-1"), (ends.ParentId, ends.ParentProduct, ends.ChildId, ends.ChildProduct));
-         Assert.Equal("0.5", Assert.Single(system.GetLinkAttributes(100).ReadToEnumerable<V4_GetLinkAttributesOutputDto>()).Value);
+         Assert.Equal(2, system.GetLinkAttributes(100).ReadToEnumerable<V4_GetLinkAttributesOutputDto>().Count());
+         Assert.Equal("0.5", Assert.Single(system.GetLinkAttributes2(100, 1).ReadToEnumerable<V4_GetLinkAttributes2OutputDto>()).Value);
+         Assert.Equal(new[] { (100, 11) },
+            system.GetLinkedObjectsForObjects("10,11", "1", false).ReadToEnumerable<GetLinkedObjectsForObjectsOutputDto_V4>().Select(l => (l.IdLink, l.IdChild)));
 
          Assert.Equal(new[] { (10, 11, "Состав"), (11, 13, "Документация") },
             system.GetTree(null, null, null, 10, "", false).ReadToEnumerable<GetTreeOutputDto_V4>().Select(t => (t.MainId, t.VersionId, t.LinkTypeName)));
@@ -84,10 +87,12 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          Assert.Equal(1, Assert.Single(system.GetInfoAboutVersion(null, null, null, 13, 7).ReadToEnumerable<V3_GetInfoAboutVersionMode7OutputDto>()).ReadOnly);
          Assert.Equal(new[] { 14 }, system.GetLinkedFast(10, "Состав", false).ReadToEnumerable<GetLinkedFastOutputDto_V4>().Select(l => l.IdVersion));
          Assert.Empty(system.GetProjectList2(1).ReadToEnumerable<GetProjectList2OutputDto_V4>());
+         Assert.Equal(new[] { 0, 0 }, system.GetRightsToDeleteVersions([10, 14]).ReadToEnumerable<V4_GetRightsToDeleteVersionsOutputDto>().Select(r => r.AllowDelete));
          return 0;
       });
       fixture.Call(3, system =>
       {
+         Assert.Equal(new[] { 1, 1 }, system.GetRightsToDeleteVersions([10, 14]).ReadToEnumerable<V4_GetRightsToDeleteVersionsOutputDto>().Select(r => r.AllowDelete));
          Assert.Equal(new[] { (11, 3), (14, 3) }, system.GetTree2(10, "1", 0).ReadToEnumerable<GetTree2OutputDto_V4>().Select(t => (t.VersionId, (int)t.AccessLevel)));
          return 0;
       });
