@@ -254,6 +254,9 @@ services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(W
    .Get<Welletec.Plm.AppServer.Configuration.Https.HttpsOptions>() ?? new Welletec.Plm.AppServer.Configuration.Https.HttpsOptions());
 // The business processes (routes).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
+// The items of the business processes: stages, sub-processes, multitasks, their executors and the arrows between them.
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
