@@ -198,6 +198,12 @@ create or replace function dt_wf.prSetTBPItemRightDrv(p_inIdItem integer, p_inIt
    update dt_wf.routes set right_drv = p_inRightDrv where p_inItemType = 1 and id = p_inIdItem and is_typical = 1;
 $$;
 
+-- The description of a typical route (item type 1) or of a group (0): RouteItemsSystem's.
+create or replace function dt_wf.prUpdTBPStructItemDescription(p_inIdItem integer, p_inItemType integer, p_stDescription text) returns void language sql as $$
+   update dt_wf.tbp_groups set description = coalesce(p_stDescription, '') where p_inItemType = 0 and id = p_inIdItem;
+   update dt_wf.routes set description = coalesce(p_stDescription, '') where p_inItemType = 1 and id = p_inIdItem and is_typical = 1;
+$$;
+
 -- An item's own right for an actor; level 0 takes it away.
 create or replace function dt_wf.prSetTBPAccessLevel(p_inIdItem integer, p_inItemType integer, p_inIdActor integer, p_inActorType integer,
    p_inAccessLevel integer) returns void language sql as $$

@@ -163,6 +163,20 @@ namespace Welletec.Plm.AppServer
          db.ExecuteCommand(nameof(WFV_SetTBPItemRightDrv), MSSQL, PGSQL, parameters);
       }
 
+      /// <summary> The description of a typical route (itemType 1) or of a group (0); null is stored as ''. </summary>
+      public static void WFV_UpdTBPStructItemDescription(this DbSession db, int idItem, int itemType, string description)
+      {
+         const string MSSQL = "exec dbo.prUpdTBPStructItemDescription @p_inIdItem = :idItem:, @p_inItemType = :itemType:, @p_stDescription = :description:";
+         const string PGSQL = "exec dt_wf.prUpdTBPStructItemDescription(p_inIdItem => :idItem:, p_inItemType => :itemType:, p_stDescription => :description:);";
+         var parameters = new QueryParameters
+         {
+            { "idItem", DbType.Int32, idItem },
+            { "itemType", DbType.Int32, itemType },
+            { "description", DbType.String, description }
+         };
+         db.ExecuteCommand(nameof(WFV_UpdTBPStructItemDescription), MSSQL, PGSQL, parameters);
+      }
+
       /// <summary> actorType: 1 a post, 2 a unit, 3 a role; accessLevel 0 takes the item's own right away. </summary>
       public static void WFV_SetTBPAccessLevel(this DbSession db, int idItem, int itemType, int idActor, int actorType, int accessLevel)
       {

@@ -94,8 +94,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult GetStageAttachedObjectKinds(int[] stageIds) => Error.ThrowMethodNotSupported();
 
-      public void UpdTBPStructItemDescription(int itemId, int itemType, string description) => Error.ThrowMethodNotSupported();
-
       public TableResult GetInfoAboutStages(int[] stageIds) => Error.ThrowMethodNotSupported();
 
       public TableResult GetTaskList(int[] stageIds, object dateBegin, object dateEnd, string stageStates, string bpStates, string workers) => Error.ThrowMethodNotSupported();

@@ -115,25 +115,29 @@ public sealed class TBPSystemTests(WorkflowSystemsFixture fixture) : IClassFixtu
    }
 
    [Fact]
-   public void TheRepositoriesReadTheGroupTreeAndFilterTypicalRoutesByTheirActors()
+   public void TheRepositoriesKeepDescriptionsReadTheGroupTreeAndFilterTypicalRoutesByTheirActors()
    {
       fixture.Database.Execute("insert into md_types.org_units (id, id_parent, type, name) values (50, 0, 1, 'Архивариус')");
-      var (tree, filtered) = fixture.Call(1, sp =>
+      var (group, route, tree, filtered) = fixture.Call(1, sp =>
       {
          var s = sp.GetRequiredService<ITBPContract>();
-         var top = (int)s.AddTBPGroup(0, "Архив", 1);
-         var nested = (int)s.AddTBPGroup(top, "Архив: списание", 1);
-         var tp = Convert.ToInt32(s.CreateTypicalProcess("Списание", 1, nested, false, true));
-         s.CreateTypicalProcess("Выдача", 1, nested, false, true);
-         s.SetTBPAccessLevel(tp, 1, 50, (int)SetTBPAccessLevelElementTypes.Post, (int)TypicalRouteRights.Use);
-         s.SetTBPItemRightDrv(tp, 1, 0);
+         var groups = sp.GetRequiredService<TypicalRoutesGroupRepository>();
+         var routes = sp.GetRequiredService<TypicalRouteRepository>();
+         var top = groups.Create("Архив", "Хранение", null).Value.Id;
+         var nested = groups.Create("Архив: списание", null, top).Value.Id;
+         var tp = routes.Create(new CreateTypicalProcessInputDto { Name = "Списание", ParentGroupId = nested, Description = "Акт", IsEnabled = true }).Value;
+         routes.Create(new CreateTypicalProcessInputDto { Name = "Выдача", ParentGroupId = nested });
+         groups.Update(top, new UpdateGroupOfTypicalProcessInputDto { NewDescription = "Архив предприятия" });
+         s.SetTBPAccessLevel(tp.Id, 1, 50, (int)SetTBPAccessLevelElementTypes.Post, (int)TypicalRouteRights.Use);
+         s.SetTBPItemRightDrv(tp.Id, 1, 0);
          var filter = JsonSerializer.Deserialize<QueryFilter>("""
             {"$type":"property","name":"actors","filter":{"$type":"collection","operator":0,
                "filter":{"$type":"property","name":"actorId","filter":{"$type":"int","value":50,"operator":0}}}}
             """, new JsonSerializerOptions(JsonSerializerDefaults.Web));
-         return (sp.GetRequiredService<TypicalRoutesGroupRepository>().GetAllGroups().Single(g => g.Id == top),
-            sp.GetRequiredService<TypicalRouteRepository>().FilterTypicalProcesses(filter));
+         return (groups.GetById(top).Value, tp, groups.GetAllGroups().Single(g => g.Id == top), routes.FilterTypicalProcesses(filter));
       });
+      Assert.Equal(("Архив", "Архив предприятия"), (group.Name, group.Description));
+      Assert.Equal(("Списание", "Акт", true), (route.Name, route.Description, route.CanUse));
       var nestedGroup = Assert.Single(tree.NestedGroups);
       Assert.Equal(["Выдача", "Списание"], nestedGroup.NestedGroups.Select(i => i.Name));
       Assert.Equal("Списание", Assert.Single(filtered).Name);
