@@ -88,6 +88,17 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkedFast2( int inIdVersion, string stLinkType, bool boInverse ) =>
          DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
 
+      /// <summary>
+      /// The versions linked to the version by the link type (its parents when boInverse), as GetLinkedFast2; without a
+      /// version, the project list. The whole depth with the quantities multiplied through it (boFullLink) is not supported.
+      /// </summary>
+      public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct )
+      {
+         if ( inIdVersion == 0 )
+            return GetProjectList2( 1 );
+         return boFullLink ? Error.ThrowMethodNotSupported() : DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
+      }
+
       /// <summary> inMode: 1 the link with its type and quantities, 2 the two versions it links. </summary>
       public TableResult GetInfoAboutLink( int inIdLink, int inMode ) => GetInfoAboutLinks( [inIdLink], inMode );
 

@@ -53,8 +53,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetLinkedObjectsEx( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetAllLinkedObjects( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkedObjectsAttrsForObjects( string stIds, string stLinksTypesIds, string stAttrsIds, bool boInverse ) => Error.ThrowMethodNotSupported();

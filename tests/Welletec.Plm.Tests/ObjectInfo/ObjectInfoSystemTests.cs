@@ -61,6 +61,7 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
 
          Assert.Equal(new[] { 11 }, system.GetLinkedFast(10, "Состав", false).ReadToEnumerable<GetLinkedFastOutputDto_V4>().Select(l => l.IdVersion));
          Assert.Equal(new[] { 11 }, system.GetLinkedFast2(13, "Документация", true).ReadToEnumerable<GetLinkedFast2OutputDto_V4>().Select(l => l.VersionId));
+         Assert.Equal(new[] { 11 }, system.GetLinkedObjects2(10, "Состав", false, false, false).ReadToEnumerable<GetLinkedObjects2Mode1OutputDto_V4>().Select(l => l.VersionId));
          var link = Assert.Single(system.GetInfoAboutLink(100, 1).ReadToEnumerable<GetInfoAboutLinkMode1OutputDto_V4>());
          Assert.Equal(("Состав", 2.0), (link.LinkTypeName, link.MaxQuantity));
          var ends = Assert.Single(system.GetInfoAboutLinks([100], 2).ReadToEnumerable<GetInfoAboutLinkMode2OutputDto_V4>());
@@ -105,7 +106,7 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
       {
          Assert.Equal(209, Assert.Throws<PdmException>(() => system.GetInfoAboutVersion(null, null, null, 10, 20)).ErrorCode);
          Assert.Equal(209, Assert.Throws<PdmException>(() => system.GetInfoAboutLink(100, 3)).ErrorCode);
-         Assert.Equal(9000, Assert.Throws<PdmException>(() => system.GetNextStates("10")).ErrorCode);
+         Assert.Equal(9000, Assert.Throws<PdmException>(() => system.GetLinkedObjects2(10, "Состав", false, true, false)).ErrorCode);
          Assert.Equal(0, system.GetVersionId("Деталь", "Д-9", ""));
          return 0;
       });
