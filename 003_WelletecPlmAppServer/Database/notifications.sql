@@ -268,17 +268,8 @@ begin
    return cr;
 end $$;
 
--- The versions attached to a process, and to a stage, with their type and state.
-create or replace function dt_wf.prGetAttachDocListIntoBP(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
-begin
-   open cr for
-      select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
-             v.state as "_PDM_STATE"
-      from dt_wf.route_docs d join dt_objects.versions v on v.id = d.id_version
-      where d.id_route = p_inIdBProc order by v.id;
-   return cr;
-end $$;
-
+-- The versions attached to a stage, with their type and state (those of a process: dt_wf.prGetAttachDocListIntoBP,
+-- workflow_bp.sql).
 create or replace function dt_wf.prGetAttachDocListIntoStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for

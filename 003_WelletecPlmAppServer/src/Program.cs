@@ -247,6 +247,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract,
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
 // The business processes (routes).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IBPContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.BPSystem>());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.

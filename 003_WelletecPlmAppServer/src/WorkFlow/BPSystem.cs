@@ -1,3 +1,4 @@
+using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
 
@@ -6,7 +7,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
    /// <summary>
    /// Бизнес-процессы (маршруты): их создание, сведения о них, документы, участники и запуск.
    /// </summary>
-   internal partial class BPSystem : ServiceComponentBase
+   internal partial class BPSystem : ServiceComponentBase, IBPContract
    {
       public BPSystem( DbSessionProvider dbSessionProvider, IHttpContextAccessor httpContextAccessor )
          : base( dbSessionProvider, httpContextAccessor )
