@@ -1,6 +1,6 @@
 -- The business processes (routes) of BPSystem (DbLoodsmanSession.BPSystem.cs) over the dt_wf tables of notifications.sql.
--- The session's user is dt_id.lv_current_uid. Functions that read tables of files sorting after this one are plpgsql
--- (their bodies are bound when called).
+-- The session's user is dt_id.lv_current_uid (dt_wf.fnCurrentUser, workflowcorrespondence.sql). Functions that read
+-- tables or functions of files sorting after this one are plpgsql (their bodies are bound when called).
 
 -- What a process keeps besides notifications.sql's columns: the database of its object (basename), the typical route
 -- it was made from (id_baseproc), its task, when it changed and stopped, who locked it, the process and stage that
@@ -69,10 +69,6 @@ language sql immutable as $$
    select i / 8, (get_byte(p_binDocs, i) << 24) | (get_byte(p_binDocs, i + 1) << 16) | (get_byte(p_binDocs, i + 2) << 8) | get_byte(p_binDocs, i + 3),
           (get_byte(p_binDocs, i + 4) << 24) | (get_byte(p_binDocs, i + 5) << 16) | (get_byte(p_binDocs, i + 6) << 8) | get_byte(p_binDocs, i + 7)
    from generate_series(0, coalesce(length(p_binDocs), 0) - 8, 8) i
-$$;
-
-create or replace function dt_wf.fnCurrentUser() returns integer language sql stable as $$
-   select nullif(current_setting('dt_id.lv_current_uid', true), '')::integer
 $$;
 
 -- The findings of a process's check: 1 it has no stage, 2 a stage has no executor (both errors, _ERR_TYPE 0).
@@ -184,11 +180,13 @@ begin
    end if;
 end $$;
 
--- The process's stages (with their executors) give way to copies of the typical route's, not started; its task and
--- scheme become the typical route's.
+-- The process's items (stages with all their columns, executors and variables, and the arrows between them,
+-- workflow_routeitems.sql) give way to copies of the typical route's, not started; its task and scheme become the
+-- typical route's.
 create or replace function dt_wf.prDropAndLoadBProc(p_inIdTBP integer, p_inIdBP integer) returns void language plpgsql as $$
 declare
    s record;
+   v_map jsonb := '{}';
    v_new integer;
 begin
    if not exists (select 1 from dt_wf.routes where id = p_inIdTBP and is_typical = 1) then
@@ -196,11 +194,18 @@ begin
    end if;
    delete from dt_wf.stages where id_route = p_inIdBP;
    for s in select * from dt_wf.stages where id_route = p_inIdTBP order by id loop
-      insert into dt_wf.stages (id_route, task, critical_term, time_plan, from_bp_start)
-      values (p_inIdBP, s.task, s.critical_term, s.time_plan, s.from_bp_start) returning id into v_new;
-      insert into dt_wf.stage_executors (id_stage, id_user, id_role, sign_role)
-      select v_new, e.id_user, e.id_role, e.sign_role from dt_wf.stage_executors e where e.id_stage = s.id;
+      v_new := nextval(pg_get_serial_sequence('dt_wf.stages', 'id'));
+      v_map := v_map || jsonb_build_object(s.id::text, v_new);
+      insert into dt_wf.stages select * from jsonb_populate_record(null::dt_wf.stages,
+         to_jsonb(s) || jsonb_build_object('id', v_new, 'id_route', p_inIdBP, 'state', 0));
+      insert into dt_wf.stage_executors select r.* from dt_wf.stage_executors e,
+         jsonb_populate_record(null::dt_wf.stage_executors, to_jsonb(e) || jsonb_build_object('id_stage', v_new)) r
+      where e.id_stage = s.id;
+      insert into dt_wf.route_item_vars (id_item, name, value) select v_new, v.name, v.value from dt_wf.route_item_vars v where v.id_item = s.id;
    end loop;
+   insert into dt_wf.route_item_seq (id_route, id_first, id_second, seq_type)
+      select p_inIdBP, (v_map ->> q.id_first::text)::integer, (v_map ->> q.id_second::text)::integer, q.seq_type
+      from dt_wf.route_item_seq q where q.id_route = p_inIdTBP;
    update dt_wf.routes r set task = t.task, xml_image = t.xml_image, id_baseproc = t.id, date_change = localtimestamp
    from dt_wf.routes t where t.id = p_inIdTBP and r.id = p_inIdBP;
 end $$;
@@ -313,7 +318,7 @@ begin
 end $$;
 
 -- The objects of processes (p_binIds, four big-endian bytes each): its main object (_ATTACHED_TO 0), those attached to
--- it (1) and to its stages (2; p_inIdStage > 0: that stage's only). _ACTUATED: the stage is under way.
+-- it (1) and to its stages (2; p_inIdStage > 0: that stage's only), with the stage's task and actuated flag.
 create or replace function dt_wf.prGetBPAttachedObjects(p_binIds bytea, p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -326,7 +331,7 @@ begin
          select s.id_route, 2, s.id, d.id_version, d.id_user from dt_wf.stage_docs d join dt_wf.stages s on s.id = d.id_stage
          where s.id_route in (select dt_wf.fnIdsOf(p_binIds)) and (p_inIdStage <= 0 or s.id = p_inIdStage))
       select o.id_route as "_ID_ROUTE", o.attached_to as "_ATTACHED_TO", o.id_stage as "_STAGE_ID", s.task as "_TASK",
-             case when s.id is not null then s.state in (2, 3) end as "_ACTUATED", o.id_version as "_OBJECT_ID",
+             case when s.id is not null then s.actuated <> 0 end as "_ACTUATED", o.id_version as "_OBJECT_ID",
              st.id as "_OBJECT_STATE_ID", t.id as "_OBJECT_TYPE_ID", v.product as "_PRODUCT", v.version as "_VERSION",
              o.id_user as "_USER_ID", u.name as "_USER_NAME", u.fullname as "_USER_FULLNAME"
       from objs o

@@ -1,3 +1,4 @@
+using System.Data;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
@@ -15,20 +16,22 @@ public sealed class BPSystemProcessTests(WorkflowSystemsFixture fixture) : IClas
    [Fact]
    public void ProcessMadeFromTypicalRouteTakesItsStagesTaskAndScheme()
    {
-      // Typical route 20: stage 201 with an executor, stage 202 without.
+      // Typical route 20: stage 201 with an executor, stage 202 without, and the arrows start → 201 → 202.
       fixture.Database.Execute("""
          insert into md_types.users (id, id_actor, name) values (21, 21, 'sidorov');
          insert into dt_wf.routes (id, name, is_typical, wf_state, task, xml_image) values (20, 'Типовой', 1, 1, 'Проверить', '<route/>');
          insert into dt_wf.stages (id, id_route, task) values (201, 20, 'Проверка'), (202, 20, 'Утверждение');
          insert into dt_wf.stage_executors (id_stage, id_user) values (201, 21);
+         insert into dt_wf.route_item_seq (id_route, id_first, id_second, seq_type) values (20, null, 201, 0), (20, 201, 202, 0);
          """);
-      var (route, errors, xml, state) = fixture.Call(21, sp =>
+      var (route, errors, before, xml, state) = fixture.Call(21, sp =>
       {
          var bp = sp.GetRequiredService<IBPContract>();
          var id = (int)bp.CreateNewProcessBy("main", 0, "Проверка вала", 20);
          bp.SetStateOfProcess(id, (int)ProcessStates.Active);
-         return (bp.GetInfoAboutRoute(id).ReadToEnumerable<GetInfoAboutRouteOutputDto>().Single(),
-            bp.CheckCorrectnessProcessEx(id).ReadToEnumerable<CheckCorrectnessProcessExOutputDto>().ToList(),
+         var errors = bp.CheckCorrectnessProcessEx(id).ReadToEnumerable<CheckCorrectnessProcessExOutputDto>().ToList();
+         return (bp.GetInfoAboutRoute(id).ReadToEnumerable<GetInfoAboutRouteOutputDto>().Single(), errors,
+            sp.GetRequiredService<IRouteItemsContract>().GetPrevItems(errors[0].ItemId).ToDataTable().AsEnumerable().Select(r => r.Field<string>("_TASK")).ToList(),
             (string)bp.GetXMLImageOnProcess(id, false), (ProcessStates)bp.GetStateOfProcess(id));
       });
 
@@ -39,6 +42,8 @@ public sealed class BPSystemProcessTests(WorkflowSystemsFixture fixture) : IClas
       var error = Assert.Single(errors);
       Assert.Equal((2, route.Id), (error.Code, error.RouteId));
       Assert.NotEqual(202, error.ItemId);
+      // The arrow 201 → 202 joins the copies.
+      Assert.Equal(["Проверка"], before);
    }
 
    [Fact]
