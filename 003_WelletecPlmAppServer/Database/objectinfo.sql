@@ -321,3 +321,17 @@ begin
                order by i.id;
    return cr;
 end $$;
+
+-- CheckUniqueName: the versions that already bear the product name in the type, those the session's user holds no
+-- access on included (_ACCESSLEVEL 0).
+create or replace function dt_objects.prCheckUniqueName(p_stType text, p_stProduct text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.product as "_PRODUCT",
+                      i.version as "_VERSION", i.state as "_STATE", i.id_main as "_ID_MAIN", i.date_of_create as "_DATEOFCREATE",
+                      0 as "_LOCKID", u.name as "_USERNAME", i.access_level as "_ACCESSLEVEL", i.date_modify as "_VERSION_DATE_MODIFITY",
+                      i.owner_id as "_OWNER_ID", 0 as "_DELLOCKID"
+               from dt_objects.version_info i left join md_types.users u on u.id = i.owner_id
+               where i.type_name = p_stType and i.product = p_stProduct
+               order by i.id;
+   return cr;
+end $$;

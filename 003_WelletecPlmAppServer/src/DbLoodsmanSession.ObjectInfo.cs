@@ -159,5 +159,13 @@ namespace Welletec.Plm.AppServer
          var parameters = new QueryParameters { { "v1", DbType.Int32, versionId1 }, { "v2", DbType.Int32, versionId2 } };
          return executor(db.CreateQuery(nameof(PROC_GetLinksBetween), MSSQL, PGSQL, parameters));
       }
+
+      public static T PROC_CheckUniqueName<T>(this DbSession db, string type, string product, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prCheckUniqueName @p_stType = :type:, @p_stProduct = :product:";
+         const string PGSQL = "exec dt_objects.prCheckUniqueName(p_stType => :type:, p_stProduct => :product:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "type", DbType.String, type ?? "" }, { "product", DbType.String, product ?? "" } };
+         return executor(db.CreateQuery(nameof(PROC_CheckUniqueName), MSSQL, PGSQL, parameters));
+      }
    }
 }

@@ -60,6 +60,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetInfoAboutVersionByGuid( string[] guids ) =>
          DbLoodsmanSession.PROC_GetVersions( db, null, string.Join( ',', guids ?? [] ), MethodResult );
 
+      /// <summary> The versions that bear the product name in the type, those the user may not see included. </summary>
+      public TableResult CheckUniqueName( string stTypeName, string stProductName ) =>
+         DbLoodsmanSession.PROC_CheckUniqueName( db, stTypeName, stProductName, MethodResult );
+
       /// <summary> The versions of the object. </summary>
       public TableResult GetVersionList( string stTypeName, string stProductName ) =>
          DbLoodsmanSession.PROC_GetVersionList( db, stTypeName, 0, stProductName, 0, MethodResult );

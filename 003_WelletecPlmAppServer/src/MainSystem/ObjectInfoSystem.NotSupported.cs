@@ -13,8 +13,6 @@ namespace Welletec.Plm.AppServer.MainSystem
    {
       public void LoadIds( string stIds, int inMode ) => Error.ThrowMethodNotSupported();
 
-      public TableResult CheckUniqueName( string stTypeName, string stProductName ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetProjectList(  ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttrImageValue( string stTypeName, string stProductName, string stVersionNumber, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();

@@ -88,6 +88,7 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          Assert.Equal(1, Assert.Single(system.GetInfoAboutVersion(null, null, null, 13, 7).ReadToEnumerable<V3_GetInfoAboutVersionMode7OutputDto>()).ReadOnly);
          Assert.Equal(new[] { 14 }, system.GetLinkedFast(10, "Состав", false).ReadToEnumerable<GetLinkedFastOutputDto_V4>().Select(l => l.IdVersion));
          Assert.Empty(system.GetProjectList2(1).ReadToEnumerable<GetProjectList2OutputDto_V4>());
+         Assert.Equal(0, Assert.Single(system.CheckUniqueName("Сборка", "СБ-1").ReadToEnumerable<CheckUniqueNameOutputDto>()).AccessLevel);
          Assert.Equal(new[] { 0, 0 }, system.GetRightsToDeleteVersions([10, 14]).ReadToEnumerable<V4_GetRightsToDeleteVersionsOutputDto>().Select(r => r.AllowDelete));
          return 0;
       });
