@@ -258,6 +258,12 @@ services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The user sets (the users' named sets of objects).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserSetContract, Welletec.Plm.AppServer.MainSystem.UserSetSystem>();
+// The subscriptions to objects' events and the user's notices.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISubscriptionContract, Welletec.Plm.AppServer.MainSystem.SubscriptionSystem>();
+// The rights of users, departments and roles on versions.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectPrivilegesContract, Welletec.Plm.AppServer.MainSystem.ObjectPrivilegesSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
