@@ -254,6 +254,9 @@ services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(W
    .Get<Welletec.Plm.AppServer.Configuration.Https.HttpsOptions>() ?? new Welletec.Plm.AppServer.Configuration.Https.HttpsOptions());
 // The business processes (routes).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
+// The items of the business processes: stages, sub-processes, multitasks, their executors and the arrows between them.
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
@@ -264,6 +267,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserSetContract, Welletec.P
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ISubscriptionContract, Welletec.Plm.AppServer.MainSystem.SubscriptionSystem>();
 // The rights of users, departments and roles on versions.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectPrivilegesContract, Welletec.Plm.AppServer.MainSystem.ObjectPrivilegesSystem>();
+// The typical routes, their groups and the rights on them.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
