@@ -426,3 +426,50 @@ begin
    open cr for select coalesce(xml_image, '') as "_XML" from dt_wf.routes where id = p_inIdRoute;
    return cr;
 end $$;
+
+-- The working processes on an object: its main object or attached to it (p_stBaseName, when given, their database).
+create or replace function dt_wf.prGetProcessListByObject(p_inIdPdm integer, p_stBaseName text, p_biShowWarnings smallint, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select r.* from dt_wf.fnRouteRows(p_biShowWarnings <> 0) r join dt_wf.routes b on b.id = r."_ID_ROUTE"
+      where r."_IS_TYPICAL" = 0 and (coalesce(p_stBaseName, '') = '' or b.basename = p_stBaseName)
+        and (b.pdm_id = p_inIdPdm or exists (select 1 from dt_wf.route_docs d where d.id_route = b.id and d.id_version = p_inIdPdm))
+      order by r."_ID_ROUTE";
+   return cr;
+end $$;
+
+-- The ancestor of a process p_inLevel steps up its parents (0: the process itself; null when there is none).
+create or replace function dt_wf.fnAncestor(p_inIdRoute integer, p_inLevel integer) returns integer language sql stable as $$
+   with recursive up (id, lvl) as (
+      select id, 0 from dt_wf.routes where id = p_inIdRoute
+      union all
+      select r.parent_id_route, u.lvl + 1 from up u join dt_wf.routes r on r.id = u.id where r.parent_id_route is not null and u.lvl < p_inLevel)
+   select id from up where lvl = p_inLevel
+$$;
+
+create or replace function dt_wf.prGetParentCount(p_inIdRoute integer, out p_inCount integer) language sql stable as $$
+   with recursive up (id, lvl) as (
+      select parent_id_route, 1 from dt_wf.routes where id = p_inIdRoute and parent_id_route is not null
+      union all
+      select r.parent_id_route, u.lvl + 1 from up u join dt_wf.routes r on r.id = u.id where r.parent_id_route is not null)
+   select coalesce(max(lvl), 0) from up
+$$;
+
+-- The value of a variable of the process's ancestor p_inLevel (0: of the process); null when there is none.
+create or replace function dt_wf.prGetVariable(p_inIdRoute integer, p_inLevel integer, p_stName text, out p_stValue text) language sql stable as $$
+   select v.value from dt_wf.bproc_variables v where v.id_route = dt_wf.fnAncestor(p_inIdRoute, p_inLevel) and lower(v.name) = lower(p_stName)
+$$;
+
+-- Sets a variable of the ancestor p_inLevel of the process; one the ancestor keeps read-only for its children refuses.
+create or replace function dt_wf.prSetParentVar(p_inIdRoute integer, p_inLevel integer, p_stName text, p_stValue text) returns void language plpgsql as $$
+declare
+   v_anc integer := dt_wf.fnAncestor(p_inIdRoute, p_inLevel);
+begin
+   if v_anc is null then
+      raise exception 'У бизнес-процесса % нет предка уровня %', p_inIdRoute, p_inLevel;
+   end if;
+   if exists (select 1 from dt_wf.bproc_variables where id_route = v_anc and lower(name) = lower(p_stName) and read_only) then
+      raise exception 'Переменная "%" бизнес-процесса % только для чтения', p_stName, v_anc;
+   end if;
+   perform dt_wf.prSetVariable(v_anc, p_stName, p_stValue, 0::smallint);
+end $$;

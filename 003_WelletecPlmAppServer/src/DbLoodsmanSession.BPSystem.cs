@@ -332,5 +332,61 @@ namespace Welletec.Plm.AppServer
          };
          return executor(db.CreateQuery<DtoWFV_GetXMLOfBP>(nameof(WFV_GetXMLOfBP), MSSQL, PGSQL, parameters));
       }
+
+      /// <summary> The working processes whose main object is idPdm or that have it attached; baseName (when given) their database. </summary>
+      public static T WFV_GetProcessListByObject<T>(this DbSession db, int idPdm, string baseName, bool showWarnings, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetProcessListByObject @p_inIdPdm = :idPdm:, @p_stBaseName = :baseName:, @p_biShowWarnings = :showWarnings:";
+         const string PGSQL = "exec dt_wf.prGetProcessListByObject(p_inIdPdm => :idPdm:, p_stBaseName => :baseName:, p_biShowWarnings => :showWarnings:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "idPdm", DbType.Int32, idPdm },
+            { "baseName", DbType.String, baseName },
+            { "showWarnings", DbType.Boolean, showWarnings }
+         };
+         return executor(db.CreateQuery(nameof(WFV_GetProcessListByObject), MSSQL, PGSQL, parameters));
+      }
+
+      /// <summary> How many ancestors (parent processes up the chain) the process has. </summary>
+      public static int WFV_GetParentCount(this DbSession db, int idRoute)
+      {
+         const string MSSQL = "exec dbo.prGetParentCount @p_inIdRoute = :idRoute:, @p_inCount = :pResult: out";
+         const string PGSQL = "exec dt_wf.prGetParentCount(p_inIdRoute => :idRoute:, p_inCount => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute },
+            { "pResult", ParameterDirection.Output, DbType.Int32 }
+         };
+         return db.ExecuteCommand(nameof(WFV_GetParentCount), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      /// <summary> The value of a variable of the process's ancestor level (0: the process); null when there is none. </summary>
+      public static string WFV_GetVariable(this DbSession db, int idRoute, int level, string name)
+      {
+         const string MSSQL = "exec dbo.prGetVariable @p_inIdRoute = :idRoute:, @p_inLevel = :level:, @p_stName = :name:, @p_stValue = :pResult: out";
+         const string PGSQL = "exec dt_wf.prGetVariable(p_inIdRoute => :idRoute:, p_inLevel => :level:, p_stName => :name:, p_stValue => :pResult:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute },
+            { "level", DbType.Int32, level },
+            { "name", DbType.String, name },
+            { "pResult", ParameterDirection.Output, DbType.String }
+         };
+         return db.ExecuteCommand(nameof(WFV_GetVariable), MSSQL, PGSQL, parameters).GetOutputParameter<string>("pResult");
+      }
+
+      public static void WFV_SetParentVar(this DbSession db, int idRoute, int level, string name, string value)
+      {
+         const string MSSQL = "exec dbo.prSetParentVar @p_inIdRoute = :idRoute:, @p_inLevel = :level:, @p_stName = :name:, @p_stValue = :value:";
+         const string PGSQL = "exec dt_wf.prSetParentVar(p_inIdRoute => :idRoute:, p_inLevel => :level:, p_stName => :name:, p_stValue => :value:);";
+         var parameters = new QueryParameters
+         {
+            { "idRoute", DbType.Int32, idRoute },
+            { "level", DbType.Int32, level },
+            { "name", DbType.String, name },
+            { "value", DbType.String, value }
+         };
+         db.ExecuteCommand(nameof(WFV_SetParentVar), MSSQL, PGSQL, parameters);
+      }
    }
 }

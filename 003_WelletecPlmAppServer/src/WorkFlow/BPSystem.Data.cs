@@ -45,16 +45,22 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public void SetVariable( int inID_Route, string stName, object stValue, bool ReadOnlyForChild ) =>
          DbLoodsmanSession.WFV_SetVariable( db, inID_Route, stName, Convert.ToString( stValue ), ReadOnlyForChild );
 
-      public object GetVariable( int inID_Route, string stName ) => Error.ThrowMethodNotSupported( "GetVariable" );
+      /// <summary> Значение переменной процесса; null, если её нет. </summary>
+      public object GetVariable( int inID_Route, string stName ) => DbLoodsmanSession.WFV_GetVariable( db, inID_Route, 0, stName );
 
       public TableResult GetBPVariables( int[] routeIds ) =>
          DbLoodsmanSession.WFV_GetBPVariables<TableResult>( db, ConvertEx.ToBigEndian( routeIds ?? [] ), MethodResult );
 
-      public object GetParentCount( int inIdRoute ) => Error.ThrowMethodNotSupported( "GetParentCount" );
+      /// <summary> Сколько предков (родительских процессов вверх по цепочке) у процесса. </summary>
+      public object GetParentCount( int inIdRoute ) => DbLoodsmanSession.WFV_GetParentCount( db, inIdRoute );
 
-      public object GetParentVar( int inIdRoute, int inParLevel, string stVarName ) => Error.ThrowMethodNotSupported( "GetParentVar" );
+      /// <summary> Переменная предка уровня inParLevel (1 — родитель); null, если её нет. </summary>
+      public object GetParentVar( int inIdRoute, int inParLevel, string stVarName ) =>
+         DbLoodsmanSession.WFV_GetVariable( db, inIdRoute, inParLevel, stVarName );
 
-      public void SetParentVar( int inIdRoute, int inParLevel, string stVarName, string stVarValue ) => Error.ThrowMethodNotSupported( "SetParentVar" );
+      /// <summary> Переменная, которую предок держит только для чтения дочерними, не меняется. </summary>
+      public void SetParentVar( int inIdRoute, int inParLevel, string stVarName, string stVarValue ) =>
+         DbLoodsmanSession.WFV_SetParentVar( db, inIdRoute, inParLevel, stVarName, stVarValue );
 
       /// <summary> null удаляет blob процесса. </summary>
       public void SetBPBlobVariable( int bpId, byte[] value ) => DbLoodsmanSession.WFV_SetBPBlobVariable( db, bpId, value );

@@ -41,12 +41,13 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public TableResult FindBProcesses( string bpName, int[] bpStates, int creatorId, DateTime dateStart, DateTime dateEnd ) =>
          DbLoodsmanSession.WFV_FindBProcesses<TableResult>( db, bpName, ConvertEx.ToBigEndian( bpStates ?? [] ), creatorId, dateStart, dateEnd, MethodResult );
 
-      public TableResult GetProcessListByObject( string stDBName, int inPdm_Id ) => Error.ThrowMethodNotSupported( "GetProcessListByObject" );
+      public TableResult GetProcessListByObject( string stDBName, int inPdm_Id ) => GetProcessListByObjectEx2( inPdm_Id, stDBName, false );
 
-      public TableResult GetProcessListByObjectEx( int inIdPdm, string stPdmBaseName ) => Error.ThrowMethodNotSupported( "GetProcessListByObjectEx" );
+      public TableResult GetProcessListByObjectEx( int inIdPdm, string stPdmBaseName ) => GetProcessListByObjectEx2( inIdPdm, stPdmBaseName, false );
 
+      /// <summary> Рабочие процессы, чей главный объект — inIdPdm или к которым он прикреплён (из базы stPdmBaseName, если она задана). </summary>
       public TableResult GetProcessListByObjectEx2( int inIdPdm, string stPdmBaseName, bool ShowWarnings ) =>
-         Error.ThrowMethodNotSupported( "GetProcessListByObjectEx2" );
+         DbLoodsmanSession.WFV_GetProcessListByObject<TableResult>( db, inIdPdm, stPdmBaseName, ShowWarnings, MethodResult );
 
       public TableResult GetProcessListByObjectEx3( int idObject, bool showWarnings, int roleMask, int[] states ) =>
          Error.ThrowMethodNotSupported( "GetProcessListByObjectEx3" );

@@ -83,4 +83,27 @@ public sealed class BPSystemDataTests(WorkflowSystemsFixture fixture) : IClassFi
       Assert.NotNull(unknown);
       Assert.NotNull(locked);
    }
+
+   [Fact]
+   public void ChildReachesItsAncestorsVariablesUnlessTheyAreReadOnlyForIt()
+   {
+      // 82 is the child of 81, the child of 80.
+      fixture.Database.Execute("""
+         insert into dt_wf.routes (id, name) values (80, 'Корень');
+         insert into dt_wf.routes (id, name, parent_id_route) values (81, 'Родитель', 80), (82, 'Дочерний', 81);
+         insert into dt_wf.bproc_variables (id_route, name, value, read_only) values (80, 'Итог', 'нет', false), (81, 'Срок', '3', true);
+         """);
+      var (count, root, refused, changed) = fixture.Call(1, sp =>
+      {
+         var bp = sp.GetRequiredService<IBPContract>();
+         var count = bp.GetParentCount(82);
+         var root = bp.GetParentVar(82, 2, "итог");
+         var refused = Record.Exception(() => bp.SetParentVar(82, 1, "Срок", "5"));
+         bp.SetParentVar(82, 2, "Итог", "да");
+         return (count, root, refused, bp.GetVariable(80, "Итог"));
+      });
+
+      Assert.Equal((2, "нет", "да"), ((int)count, (string)root, (string)changed));
+      Assert.NotNull(refused);
+   }
 }

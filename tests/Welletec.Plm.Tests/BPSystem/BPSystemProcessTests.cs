@@ -56,7 +56,8 @@ public sealed class BPSystemProcessTests(WorkflowSystemsFixture fixture) : IClas
             (30, 'Первый', 31, 1, 0, null), (31, 'Второй', 31, 3, 0, localtimestamp), (32, 'Третий', 32, 1, 0, null), (33, 'Типовой', 31, 1, 1, null);
          insert into dt_wf.auditors (id_route, id_user) values (32, 31);
          """);
-      var (initial, auditing, finished, found) = fixture.Call(31, sp =>
+      fixture.Database.Execute("insert into dt_wf.route_docs (id_route, id_version) values (32, 35); update dt_wf.routes set pdm_id = 35 where id in (31, 33)");
+      var (initial, auditing, finished, found, onObject) = fixture.Call(31, sp =>
       {
          var bp = sp.GetRequiredService<IBPContract>();
          return (bp.GetInitialProcessList2(true).ReadToEnumerable<GetRoutesOutputDto>().ToList(),
@@ -64,13 +65,16 @@ public sealed class BPSystemProcessTests(WorkflowSystemsFixture fixture) : IClas
             bp.GetFinishedRoutes((int)CompleteProcessesFilter.Initiator, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1))
                .ReadToEnumerable<GetCompletedRoutesOutputDto>().Select(r => r.Id).ToList(),
             bp.FindBProcesses("ТРЕТ", [(int)ProcessStates.Active], 0, DateTime.FromOADate(0), DateTime.FromOADate(0))
-               .ReadToEnumerable<GetRoutesOutputDto>().Select(r => r.Id).ToList());
+               .ReadToEnumerable<GetRoutesOutputDto>().Select(r => r.Id).ToList(),
+            bp.GetProcessListByObjectEx(35, "").ReadToEnumerable<GetRoutesOutputDto>().Select(r => r.Id).ToList());
       });
 
       Assert.Equal((30, true), (Assert.Single(initial).Id, initial[0].HasWarnings));
       Assert.Equal([32], auditing);
       Assert.Equal([31], finished);
       Assert.Equal([32], found);
+      // Object 35: the main object of 31 (and of the typical 33), attached to 32.
+      Assert.Equal([31, 32], onObject);
    }
 
    [Fact]
