@@ -335,3 +335,20 @@ begin
                order by i.id;
    return cr;
 end $$;
+
+-- GetAttributesValues2: the values of the attributes of a list (none: all) of the versions of a list; the lists are of
+-- ids, separated by commas or chr(1).
+create or replace function dt_objects.prGetAttributesValues(p_stIds text, p_stAttrIds text, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select i.id as "_ID_VERSION", a.id as "_ID", a.name as "_NAME", av.value as "_VALUE", null::text as "_ID_UNIT",
+                      null::text as "_UNIT", null::text as "_ID_MEASURE", null::text as "_MEASURE", av.value as "_BASE_VALUE"
+               from dt_objects.version_info i
+               join dt_objects.attr_values av on av.id_version = i.id
+               join md_types.attributes a on a.id = av.id_attr
+               where i.id::text in (select trim(x) from regexp_split_to_table(p_stIds, '[,' || chr(1) || ']') x)
+                 and (coalesce(p_stAttrIds, '') = ''
+                      or a.id::text in (select trim(x) from regexp_split_to_table(p_stAttrIds, '[,' || chr(1) || ']') x))
+                 and i.access_level > 0
+               order by i.id, a.name;
+   return cr;
+end $$;

@@ -167,5 +167,14 @@ namespace Welletec.Plm.AppServer
          var parameters = new QueryParameters { { "type", DbType.String, type ?? "" }, { "product", DbType.String, product ?? "" } };
          return executor(db.CreateQuery(nameof(PROC_CheckUniqueName), MSSQL, PGSQL, parameters));
       }
+
+      /// <summary> ids, attrIds: lists of ids separated by commas or chr(1). </summary>
+      public static T PROC_GetAttributesValues<T>(this DbSession db, string ids, string attrIds, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetAttributesValues @p_stIds = :ids:, @p_stAttrIds = :attrs:";
+         const string PGSQL = "exec dt_objects.prGetAttributesValues(p_stIds => :ids:, p_stAttrIds => :attrs:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "ids", DbType.String, ids ?? "" }, { "attrs", DbType.String, attrIds ?? "" } };
+         return executor(db.CreateQuery(nameof(PROC_GetAttributesValues), MSSQL, PGSQL, parameters));
+      }
    }
 }

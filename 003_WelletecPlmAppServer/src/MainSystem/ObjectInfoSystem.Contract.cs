@@ -74,6 +74,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary> The versions of the object whose main version (its first) is mainId. </summary>
       public TableResult GetVersionListByMainId( int mainId ) => DbLoodsmanSession.PROC_GetVersionList( db, null, 0, null, mainId, MethodResult );
 
+      /// <summary> The values of the attributes (ids; none: all) of the versions (ids). </summary>
+      public TableResult GetAttributesValues2( string stIds, string stAttrIds ) =>
+         DbLoodsmanSession.PROC_GetAttributesValues( db, stIds, stAttrIds, MethodResult );
+
       /// <summary> Whether the session's user may delete each version: with full access. </summary>
       public TableResult GetRightsToDeleteVersions( int[] versionIds ) =>
          DbLoodsmanSession.PROC_GetRightsToDelete( db, ConvertEx.ToBigEndian( versionIds ?? [] ), MethodResult );

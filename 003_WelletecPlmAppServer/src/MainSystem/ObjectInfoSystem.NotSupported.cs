@@ -31,8 +31,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetAttrPlainTextValue( int inIdVersion, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetAttributesValues2( string stIds, string stAttrIds ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetPropObjects3( string stIds, string stAttrIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetInfoAboutVersionsBO( string ids ) => Error.ThrowMethodNotSupported();

@@ -55,6 +55,7 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          Assert.Equal(new[] { "Автор", "Масса" },
             system.GetInfoAboutVersion("Сборка", "СБ-1", "1", 0, 3).ReadToEnumerable<V4_GetInfoAboutVersionMode3OutputDto>().Select(a => a.Name));
          Assert.Equal("5", Assert.Single(system.GetInfoAboutVersion(null, null, null, 10, 2).ReadToEnumerable<V3_GetInfoAboutVersionMode2OutputDto>()).Value);
+         Assert.Equal("ivanov", Assert.Single(system.GetAttributesValues2("10,14", "2").ReadToEnumerable<GetAttributesValues2OutputDto>()).Value);
          var file = Assert.Single(system.GetInfoAboutVersion7AsDataTable("Чертёж", "Ч-1", "1", 0, out var locked).ReadToEnumerable<V3_GetInfoAboutVersionMode7OutputDto>(true));
          Assert.Equal(("ч1.pdf", "docs\\", 100L, 7L, 0), (file.Name, file.LocalName, file.Size, file.Crc, file.ReadOnly));
          Assert.Empty(locked);
