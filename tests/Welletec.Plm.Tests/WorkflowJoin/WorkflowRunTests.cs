@@ -1,0 +1,56 @@
+using AppServer.Contracts.WorkFlow.WFBL;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Plm.AppServer.Contracts.WorkFlow;
+using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
+using Welletec.Plm.AppServer.WorkFlow.WFBL;
+using Welletec.Plm.AppServer.WorkFlow.WFBL.Enums;
+using Welletec.Plm.Tests.WorkflowSystems;
+using Xunit;
+using ProcessStates = AppServer.Contracts.Enums.Workflow.ProcessStates;
+
+namespace Welletec.Plm.Tests.WorkflowJoin;
+
+/// <summary> A process run by the program's workflow business logic (IWorkflowBusinessLogic) on its database. </summary>
+public sealed class WorkflowRunTests(WorkflowSystemsFixture fixture) : IClassFixture<WorkflowSystemsFixture>
+{
+   /// <summary> A process of ivanov (user 1) with the stages "Проверить" for petrov (user 2), then "Утвердить" for ivanov. </summary>
+   private static (int Route, int Check, int Approve) Build(IServiceProvider sp)
+   {
+      var wf = sp.GetRequiredService<IWorkflowBusinessLogic>();
+      var items = sp.GetRequiredService<IRouteItemsContract>();
+      var route = wf.CreateNewProcess("", 0, "Согласование").GetAwaiter().GetResult();
+      int Stage(string task, int user) =>
+         wf.InsUpdStageIntoBP(task, 1, null, false, true, null, user, route, false, null, 0, null, null).GetAwaiter().GetResult().Value;
+      var check = Stage("Проверить", 2);
+      var approve = Stage("Утвердить", 1);
+      items.AddRouteItemsSeq(null, check, (int)RouteItemSequenceTypes_V2.Echo);
+      items.AddRouteItemsSeq(check, approve, (int)RouteItemSequenceTypes_V2.Echo);
+      return (route, check, approve);
+   }
+
+   private void Users() =>
+      fixture.Database.Execute("insert into md_types.users (id, id_actor, name, fullname) values (1, 1, 'ivanov', 'Иванов И. И.'), (2, 2, 'petrov', 'Петров П. П.') on conflict do nothing");
+
+   [Fact]
+   public void AStartedProcessGivesItsFirstStageAndAFinishedStageGivesTheNext()
+   {
+      Users();
+      var states = fixture.Call(1, sp =>
+      {
+         var wf = sp.GetRequiredService<IWorkflowBusinessLogic>();
+         var items = sp.GetRequiredService<IRouteItemsContract>();
+         var (route, check, approve) = Build(sp);
+         RouteItemStates State(int item) => (RouteItemStates)Convert.ToInt32(items.GetItemState(item));
+
+         wf.SetStateOfProcess(route, (int)ProcessStates.Active).GetAwaiter().GetResult();
+         // The process's first items (item 0: the route's start) along the direct arrows.
+         ((WorkflowService)wf).StartNextStage(route, 0, (int)StagesTransitionTypes.Direct).GetAwaiter().GetResult();
+         var started = (State(check), State(approve));
+         wf.SetTaskState(route, check, (int)RouteItemStates.Complete, "Проверено").GetAwaiter().GetResult();
+         return (started, (State(check), State(approve)));
+      });
+
+      Assert.Equal((RouteItemStates.Given, RouteItemStates.None), states.started);
+      Assert.Equal((RouteItemStates.Complete, RouteItemStates.Given), states.Item2);
+   }
+}
