@@ -53,15 +53,9 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetLinkedObjectsEx( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetAllLinkedObjects( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetLinkedObjectsForObjects( string stObjectsIds, string stLinksTypesIds, bool boInverse ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetLinkedObjectsAttrsForObjects( string stIds, string stLinksTypesIds, string stAttrsIds, bool boInverse ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLinkAttributes2( int linkId, int mode ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkedObjectsForObjectsFast( int[] ids ) => Error.ThrowMethodNotSupported();
 
@@ -92,8 +86,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkEntriesAttributes( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinksEntries( int[] linkIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetRightsToDeleteVersions( int[] versionIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetVersionBOLocation( int versionId ) => Error.ThrowMethodNotSupported();
 
