@@ -33,6 +33,7 @@ using Welletec.Plm.AppServer.WebApi.C3d.Config;
 using Welletec.Plm.AppServer.WebApi.Configuration.ApplicationInfo;
 using Welletec.Plm.AppServer.WebApi.Controllers.C3DService;
 using Welletec.Plm.AppServer.WebApi.Controllers.Wrpc;
+using Welletec.Plm.AppServer.WorkFlow.WFBL.Extensions;
 using Welletec.Plm.AppServer.WebApi.Utilities;
 using Microsoft.AspNetCore.Authentication.Negotiate;
 using Microsoft.OpenApi.Models;
@@ -258,6 +259,13 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IBPContract>(sp => 
 // The items of the business processes: stages, sub-processes, multitasks, their executors and the arrows between them.
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>());
+// The workflow business logic (processes started and moved, with their handlers) and the repositories of the
+// Routes and RouteItems controllers.
+services.AddWorkFlowBusinessLogic();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Routes.Favorites.FavoritesXmlService>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Routes.Favorites.FavoritesFacade>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Routes.RouteRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.RouteItems.RouteItemRepository>();
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.

@@ -63,7 +63,8 @@ public sealed class SetItemStateInternalExHandler : IWorkflowAsyncHandler<SetIte
         var message = command.Message;
         int methodResult = 0;
         var currentStateValue = (RouteItemStates)_routeItemsContract.GetItemState(itemId);
-        var startBPEvent = true;
+        // Only a sub-process has a child process whose creation the route's handlers hear of.
+        var startBPEvent = itemType == RouteItemTypes.SubFlow;
         var eventCode = WorkflowStageHandlerCodes.Unknown;
 
         // Same state as stored: returns 0 at once, with no handlers and no write.
@@ -140,7 +141,7 @@ public sealed class SetItemStateInternalExHandler : IWorkflowAsyncHandler<SetIte
             }
 
             // Moving a subflow to Ready fires the route-create handlers below only for a typical
-            // child. For every other case startBPEvent stays true.
+            // child. For its other states startBPEvent stays true.
             if (newState == RouteItemStates.Ready)
             {
                 startBPEvent = childProcess.IsTypical;
