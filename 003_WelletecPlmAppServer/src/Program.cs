@@ -270,6 +270,12 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.RouteItems.RouteIte
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The user sets (the users' named sets of objects).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserSetContract, Welletec.Plm.AppServer.MainSystem.UserSetSystem>();
+// The subscriptions to objects' events and the user's notices.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISubscriptionContract, Welletec.Plm.AppServer.MainSystem.SubscriptionSystem>();
+// The rights of users, departments and roles on versions.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectPrivilegesContract, Welletec.Plm.AppServer.MainSystem.ObjectPrivilegesSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
