@@ -16,7 +16,7 @@ alter table dt_wf.routes add column if not exists parent_id_stage integer;
 alter table dt_wf.routes add column if not exists is_auto_completion integer not null default 0;
 alter table dt_wf.routes add column if not exists result_code integer;
 
--- A process with its owner, who locked it, and the object version it is about.
+-- A process with its owner, who locked it, and the object version it is about (with the session's user's access level).
 create or replace function dt_wf.prGetBPInfo(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -29,7 +29,8 @@ begin
              r.is_auto_completion as "_IS_AUTO_COMPLETION", r.result_code as "_RESULT_CODE",
              coalesce(v.type_name, '') as "_PDM_TYPE", coalesce(v.product, '') as "_PDM_PRODUCT",
              coalesce(v.version, '') as "_PDM_VERSION", coalesce(v.state, '') as "_PDM_STATE",
-             t.is_document::integer as "_PDM_ISDOCUMENT"
+             t.is_document::integer as "_PDM_ISDOCUMENT",
+             case when v.id is not null then dt_objects.fnAccessLevel(v.id) end as "_PDM_ACCESSLEVEL"
       from dt_wf.routes r
          left join md_types.users u on u.id = r.id_owner
          left join md_types.users l on l.id = r.locked_by
@@ -89,14 +90,15 @@ returns table ("_ID_ROUTE" integer, "_ROUTENAME" text, "_WF_STATE" integer, "_ID
    "_OWNERNAME" text, "_OWNER_FULLNAME" text, "_OWNER_MAIL" text, "_DATE_CREATE" timestamp, "_DATE_CHANGE" timestamp,
    "_DATE_START" timestamp, "_DATE_STOP" timestamp, "_DATE_END" timestamp, "_PARENT_ID_ROUTE" integer, "_PDM_ID" integer,
    "_TASK" text, "_LOCKED" integer, "_LOCKED_NAME" text, "_RESULT_CODE" integer, "_WARNING" integer, "_PDM_TYPE" text,
-   "_PDM_PRODUCT" text, "_PDM_VERSION" text, "_PDM_STATE" text, "_PDM_ISDOCUMENT" integer, "_IS_TYPICAL" integer)
+   "_PDM_PRODUCT" text, "_PDM_VERSION" text, "_PDM_STATE" text, "_PDM_ISDOCUMENT" integer, "_PDM_ACCESSLEVEL" integer,
+   "_IS_TYPICAL" integer)
 language sql stable as $$
    select r.id, r.name, r.wf_state, r.id_owner, r.id_owner, coalesce(u.name, ''), coalesce(u.fullname, ''), u.mail,
           r.date_create, r.date_change, r.date_start, r.date_stop, r.date_stop, r.parent_id_route, r.pdm_id, r.task,
           (r.locked_by is not null)::integer, coalesce(l.name, ''), r.result_code,
           case when p_warnings then (exists (select 1 from dt_wf.fnCheckProcess(r.id)))::integer end,
           coalesce(v.type_name, ''), coalesce(v.product, ''), coalesce(v.version, ''), coalesce(v.state, ''),
-          t.is_document::integer, r.is_typical
+          t.is_document::integer, case when v.id is not null then dt_objects.fnAccessLevel(v.id) end, r.is_typical
    from dt_wf.routes r
       left join md_types.users u on u.id = r.id_owner
       left join md_types.users l on l.id = r.locked_by
@@ -308,7 +310,7 @@ begin
    open cr for
       select r.basename as "_BASENAME", v.id as "_PDM_OBJECT_ID", d.id_link as "_PDM_LINK_ID", v.type_name as "_PDM_TYPE",
              v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION", coalesce(v.state, '') as "_PDM_STATE",
-             coalesce(t.is_document, 0)::integer as "_PDM_ISDOCUMENT"
+             coalesce(t.is_document, 0)::integer as "_PDM_ISDOCUMENT", dt_objects.fnAccessLevel(v.id) as "_PDM_ACCESSLEVEL"
       from dt_wf.route_docs d
          join dt_wf.routes r on r.id = d.id_route
          join dt_objects.versions v on v.id = d.id_version
@@ -344,13 +346,14 @@ begin
    return cr;
 end $$;
 
--- The attached versions (of the process and its stages) that are no longer in the database.
+-- The attached versions (of the process and its stages) the session's user holds no access on (objectinfo.sql's
+-- dt_objects.fnAccessLevel), or that are no longer in the database.
 create or replace function dt_wf.prGetInvisibleAttachedObjToProcess(p_inIdRoute integer, out p_inCount integer) language sql stable as $$
    select count(*)::integer from (
       select d.id_version from dt_wf.route_docs d where d.id_route = p_inIdRoute
       union all
       select d.id_version from dt_wf.stage_docs d join dt_wf.stages s on s.id = d.id_stage where s.id_route = p_inIdRoute) a
-   where not exists (select 1 from dt_objects.versions v where v.id = a.id_version)
+   where not exists (select 1 from dt_objects.versions v where v.id = a.id_version) or dt_objects.fnAccessLevel(a.id_version) = 0
 $$;
 
 -- An empty value removes the variable.

@@ -34,8 +34,11 @@ public sealed class BPSystemDataTests(WorkflowSystemsFixture fixture) : IClassFi
          attached.Select(a => (a.AttachmentType, a.Id.Value, a.UserId)));
       Assert.NotNull(refused);
 
-      // A version gone from the database is what the user no longer sees.
-      fixture.Database.Execute("delete from dt_objects.versions where id = 51");
+      // Attached 52 too: the user reads 52, holds nothing on 51.
+      fixture.Database.Execute("""
+         insert into dt_wf.route_docs (id_route, id_version) values (50, 52);
+         insert into dt_access.version_rights (id_version, subject_type, id_subject, privileges) values (52, 0, 51, 1);
+         """);
       Assert.Equal(1, fixture.Call(51, sp => sp.GetRequiredService<IBPContract>().GetInvisibleAttachedObjToProcess(50)));
    }
 
