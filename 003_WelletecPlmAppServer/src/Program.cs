@@ -249,6 +249,9 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContra
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The files of object versions and the work projects (check-outs) in which they change.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();

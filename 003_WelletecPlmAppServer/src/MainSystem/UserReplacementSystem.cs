@@ -70,7 +70,9 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetReplListForUser( string userName, bool isMissingUser ) =>
          DbLoodsmanSession.WFV_GetReplListForUser<TableResult>( db, userName, isMissingUser, MethodResult );
 
-      public TableResult GetCheckOutsOfUser( string missingUser, string filter ) => Error.ThrowMethodNotSupported( "GetCheckOutsOfUser" );
+      /// <summary> Рабочие проекты пользователя (_ID, _NAME — описание проекта). </summary>
+      public TableResult GetCheckOutsOfUser( string missingUser, string filter ) =>
+         DbLoodsmanSession.FILES_GetCheckOutsOfUser<TableResult>( db, missingUser, filter, MethodResult );
 
       public TableResult GetReplacementInfo( int replId ) =>
          DbLoodsmanSession.WFV_GetReplacementInfo<TableResult>( db, replId, MethodResult );
@@ -90,7 +92,9 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetAltUsersForMissingUser( string missingUser ) =>
          DbLoodsmanSession.WFV_GetAltUsersForMissingUser<TableResult>( db, missingUser, MethodResult );
 
-      public TableResult GetCheckOutLockedObjects( int lockId ) => Error.ThrowMethodNotSupported( "GetCheckOutLockedObjects" );
+      /// <summary> Версии, взятые в рабочий проект. </summary>
+      public TableResult GetCheckOutLockedObjects( int lockId ) =>
+         DbLoodsmanSession.FILES_GetCheckOutLockedObjects<TableResult>( db, lockId, MethodResult );
 
       private static UserReplacementResult ToResult( int replId, List<string> errors ) => new()
       {
