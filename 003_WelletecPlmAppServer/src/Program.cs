@@ -246,6 +246,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttribute
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INavigatorContract, Welletec.Plm.AppServer.WorkFlow.NavigatorSystem>();
 // The business processes' letters and notifications.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.INotificationContract, Welletec.Plm.AppServer.WorkFlow.NotificationSystem>();
+// The correspondence: letters between users.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ICorrespondenceContract, Welletec.Plm.AppServer.WorkFlow.CorrespondenceSystem>();
 // The workflow's view of the client's connection (its database and user); the HTTPS settings (section HttpsOptions), which the workflow's auto-operation executor takes.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IConnectionContract, Welletec.Plm.AppServer.WorkFlow.ConnectionSystem>();
 services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.Configuration.Https.HttpsOptions.SECTION_NAME)
