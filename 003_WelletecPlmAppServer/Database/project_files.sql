@@ -6,10 +6,7 @@
 -- versions and files are named by id without foreign keys, so that dt_objects can be emptied (truncate) on its own.
 create schema if not exists dt_checkout;
 
-alter table dt_objects.files add column if not exists size bigint not null default 0;
-alter table dt_objects.files add column if not exists created timestamp;
-alter table dt_objects.files add column if not exists modified timestamp;
-alter table dt_objects.files add column if not exists modified_utc timestamp;
+-- A file's size and times are the columns objectinfo.sql adds; its content:
 alter table dt_objects.files add column if not exists content bytea;
 
 create table if not exists dt_checkout.projects (

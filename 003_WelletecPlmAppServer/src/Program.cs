@@ -254,10 +254,19 @@ services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(W
    .Get<Welletec.Plm.AppServer.Configuration.Https.HttpsOptions>() ?? new Welletec.Plm.AppServer.Configuration.Https.HttpsOptions());
 // The business processes (routes).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.BPSystem>();
+// The items of the business processes: stages, sub-processes, multitasks, their executors and the arrows between them.
+services.AddScoped<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IRouteItemsContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.RouteItemsSystem>());
 // The replacements of missing users.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The information about object versions, their links, attributes and files.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
+// The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRoutesGroupRepository>();
 // The files of object versions and the work projects (check-outs) in which they change.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
