@@ -13,8 +13,6 @@ namespace Welletec.Plm.AppServer.MainSystem
    {
       public void LoadIds( string stIds, int inMode ) => Error.ThrowMethodNotSupported();
 
-      public TableResult CheckUniqueName( string stTypeName, string stProductName ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetProjectList(  ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttrImageValue( string stTypeName, string stProductName, string stVersionNumber, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
@@ -52,8 +50,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkedObjects( string stTypeName, string stProductName, string stVersionNumber, string stLink, bool boInverse, bool boFullNAU, bool boGroupByProduct, bool boForTree ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinkedObjectsEx( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAllLinkedObjects( string stIds, int inParams ) => Error.ThrowMethodNotSupported();
 
