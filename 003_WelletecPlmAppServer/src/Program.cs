@@ -282,6 +282,9 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Wellete
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRoutesGroupRepository>();
+// The files of object versions and the work projects (check-outs) in which they change.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
