@@ -173,8 +173,8 @@ end $$;
 
 -- Sets the item's state and its dates (sent: 2, started: 3, stopped: 4 and over); the text, when given, becomes the
 -- item's resolution. A sub-process (2) that starts (3) with a typical route and no process of its own gets one, a new
--- process named after the template and owned by its executor, and its id is the result; otherwise 1, or 0 when the
--- item already has the state. The new process's parent is the sub-process (workflow_bp.sql's columns).
+-- process named after the template, with copies of its items (workflow_bp.sql), owned by its executor, and its id is
+-- the result; otherwise 1, or 0 when the item already has the state. The new process's parent is the sub-process (workflow_bp.sql's columns).
 create or replace function dt_wf.prSetItemState(p_inIdItem integer, p_inState integer, p_stComment text, out p_result integer)
 language plpgsql as $$
 declare
@@ -197,6 +197,7 @@ begin
       select t.name, 0, 0, (select e.id_user from dt_wf.stage_executors e where e.id_stage = p_inIdItem limit 1), t.id, v_item.id_route, p_inIdItem
       from dt_wf.routes t where t.id = v_item.id_tbp
       returning id into p_result;
+      perform dt_wf.prDropAndLoadBProc(v_item.id_tbp, p_result);
       update dt_wf.stages set id_child_route = p_result where id = p_inIdItem;
    end if;
 end $$;

@@ -150,6 +150,7 @@ public sealed class RouteItemsSystemTests(WorkflowSystemsFixture fixture) : ICla
       {
          var system = sp.GetRequiredService<IRouteItemsContract>();
          var stage = Stage(system, route, "Изготовить", 2);
+         Stage(system, template, "Сварить", 2);
          system.TransformStageToSubProcessSimple(stage, template);
          Assert.Equal((template, 1), ((int)Row(system.GetInfoAboutChildProcess(stage))["_ID_ROUTE"], (int)Row(system.GetInfoAboutChildProcess(stage))["_IS_TYPICAL"]));
 
@@ -157,6 +158,7 @@ public sealed class RouteItemsSystemTests(WorkflowSystemsFixture fixture) : ICla
          var info = Row(system.GetInfoAboutChildProcess(stage));
          Assert.Equal((child, 0, "Согласование 106", route, "petrov"), ((int)info["_ID_ROUTE"], (int)info["_IS_TYPICAL"], (string)info["_ROUTENAME"], (int)info["_ID_PAR_ROUTE"], (string)info["_OWNERNAME"]));
          Assert.NotEqual(template, child);
+         Assert.Single(system.GetRouteItems(child).ToDataTable().Rows);
          system.TransformSubProcessToStage(stage);
          Assert.Equal(1, Row(system.GetInfoAboutItem(stage))["_ITEM_TYPE"]);
          return 0;
