@@ -1,7 +1,9 @@
 -- The information about object versions, their links, attributes and files that MainSystem/ObjectInfoSystem reads
 -- (DbLoodsmanSession.ObjectInfo.cs). A version is seen by the session's user with the access level he holds on it
 -- (dt_access.version_rights, given to him or to a role of his; an administrator holds full access, 3); versions he
--- holds no access on (0) are left out. The database keeps no labels and no revisions: those columns are 0 and ''.
+-- holds no access on (0) are left out. The database keeps no labels and no revisions: those columns are 0 and ''. A version
+-- taken into a work project (project_files.sql's dt_checkout) is locked (_ID_LOCK: the project; _LOCKED: 1 by the
+-- session's user, 2 by another).
 alter table dt_objects.versions add column if not exists date_of_create timestamp not null default localtimestamp;
 alter table dt_objects.versions add column if not exists date_modify timestamp not null default localtimestamp;
 alter table dt_objects.versions add column if not exists owner_id integer default nullif(current_setting('dt_id.lv_current_uid', true), '')::integer;
@@ -19,6 +21,21 @@ create or replace function dt_objects.fnAccessLevel(p_inIdVersion integer) retur
                                                            where gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)))), 0) end
 $$;
 
+-- The work project holding the version (null: none), and whether it is the session's user's (1) or another's (2); read at
+-- run time, project_files.sql sorting after this file.
+create or replace function dt_objects.fnLockId(p_inIdVersion integer) returns integer language plpgsql stable as $$
+begin
+   return (select o.id_project from dt_checkout.objects o where o.id_version = p_inIdVersion);
+end $$;
+
+create or replace function dt_objects.fnLocked(p_inIdLock integer) returns integer language plpgsql stable as $$
+begin
+   return case when p_inIdLock is null then 0
+               when (select p.id_user from dt_checkout.projects p where p.id = p_inIdLock)
+                    = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer then 1
+               else 2 end;
+end $$;
+
 -- A version by its id, or when the id is 0 by type, product and version (an empty version: the last one); 0 if none.
 create or replace function dt_objects.fnVersionId(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer)
 returns integer language sql stable as $$
@@ -34,7 +51,7 @@ create or replace view dt_objects.version_info as
           v.type_name, coalesce(t.id, 0) as id_type, v.product, v.version, v.state, coalesce(s.id, 0) as id_state,
           coalesce(t.is_document, 0)::integer as is_document, v.guid::text as guid, v.date_of_create, v.date_modify, v.owner_id,
           (exists (select 1 from dt_objects.links l where l.parent_id = v.id))::integer as has_link,
-          dt_objects.fnAccessLevel(v.id) as access_level
+          dt_objects.fnAccessLevel(v.id) as access_level, dt_objects.fnLockId(v.id) as id_lock
    from dt_objects.versions v
    left join md_types.types t on t.name = v.type_name
    left join md_types.states s on s.name = v.state;
@@ -51,7 +68,7 @@ create or replace function dt_objects.prGetVersionFullInfo(p_stType text, p_stPr
    cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select i.id as "_ID_VERSION", i.type_name as "_TYPE", i.product as "_PRODUCT", i.version as "_VERSION",
-                      i.state as "_STATE", 0 as "_REVISION", 0 as "_LOCKED", null::integer as "_ID_LOCK",
+                      i.state as "_STATE", 0 as "_REVISION", dt_objects.fnLocked(i.id_lock) as "_LOCKED", i.id_lock as "_ID_LOCK",
                       i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", i.is_document as "_DOCUMENT",
                       i.has_link as "_HAS_LINK", i.date_of_create as "_DATEOFCREATE", i.date_modify as "_VERSION_DATE_MODIFITY",
                       i.owner_id as "_OWNER_ID", i.guid as "_GUID", '' as "_OBJECT_LOCATION"
@@ -99,7 +116,7 @@ begin
    open cr for select l.id as "_ID_LINK", i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE",
                       i.product as "_PRODUCT", i.version as "_VERSION", i.id_state as "_ID_STATE", i.state as "_STATE",
                       i.is_document as "_DOCUMENT", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
-                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", 0 as "_LOCKED", 0 as "_ID_LOCK",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK",
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
@@ -175,7 +192,7 @@ begin
       select tree.id_main as "_ID_MAIN", tree.id_link as "_ID_LINK", i.id as "_ID_VERSION", i.id_type as "_ID_TYPE",
              i.type_name as "_TYPE", i.is_document as "_DOCUMENT", i.product as "_PRODUCT", i.version as "_VERSION",
              i.id_state as "_ID_STATE", i.state as "_STATE", t.id as "_ID_LINKTYPE", t.name as "_LINKTYPE",
-             i.has_link as "_HAS_LINK", 0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
+             i.has_link as "_HAS_LINK", dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
              '' as "_LABEL_NAME", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
              l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT", l.unit as "_UNIT",
              (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
@@ -195,7 +212,7 @@ create or replace function dt_objects.prGetProjectList(p_biAll smallint, cr refc
 begin
    open cr for select i.id as "_ID_VERSION", i.id_main as "_ID_MAIN", i.id_type as "_ID_TYPE", i.type_name as "_TYPE",
                       i.product as "_PRODUCT", i.version as "_VERSION", 0 as "_REVISION", i.id_state as "_ID_STATE",
-                      i.state as "_STATE", i.is_document as "_DOCUMENT", i.has_link as "_HAS_LINK", 0 as "_LOCKED", 0 as "_ID_LOCK",
+                      i.state as "_STATE", i.is_document as "_DOCUMENT", i.has_link as "_HAS_LINK", dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK",
                       i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", i.guid as "_GUID", '' as "_OBJECT_LOCATION"
                from dt_objects.version_info i
                join md_types.types t on t.id = i.id_type
@@ -225,7 +242,7 @@ create or replace function dt_objects.prGetVersions(p_stIds text, p_stGuids text
 begin
    open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.is_document as "_DOCUMENT",
                       i.product as "_PRODUCT", i.version as "_VERSION", 0 as "_REVISION", i.id_state as "_ID_STATE", i.state as "_STATE",
-                      0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME",
+                      dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME",
                       i.has_link as "_HAS_LINK", i.guid as "_GUID", i.id_main as "_ID_MAIN", '' as "_OBJECT_LOCATION", '' as "_LOCATION"
                from dt_objects.version_info i
                where (i.id::text in (select trim(s) from unnest(string_to_array(p_stIds, ',')) s)
@@ -242,7 +259,7 @@ create or replace function dt_objects.prGetVersionList(p_stType text, p_inIdType
 begin
    open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.product as "_PRODUCT",
                       i.version as "_VERSION", i.date_of_create as "_DATEOFCREATE", i.id_state as "_ID_STATE", i.state as "_STATE",
-                      0 as "_REVISION", 0 as "_LOCKED", 0 as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
+                      0 as "_REVISION", dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL",
                       '' as "_LABEL_NAME", 0 as "_ID_PARENTVERSION", u.name as "_OWNER", u.fullname as "_OWNER_FULLNAME",
                       i.date_modify as "_DATEMODIFITY", '' as "_SOURCE", i.date_modify as "_VERSION_DATE_MODIFITY", i.owner_id as "_OWNER_ID"
                from dt_objects.version_info i left join md_types.users u on u.id = i.owner_id
@@ -292,7 +309,7 @@ begin
    open cr for select l.id as "_ID_LINK", l.parent_id as "_ID_PARENT", l.child_id as "_ID_CHILD", t.id as "_ID_LINK_TYPE",
                       t.name as "_LINK_TYPE_NAME", i.id_type as "_ID_TYPE", i.product as "_PRODUCT", i.version as "_VERSION",
                       i.id_state as "_ID_STATE", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
-                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", 0 as "_ID_LOCK", i.is_document as "_DOCUMENT",
+                      i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", coalesce(i.id_lock, 0) as "_ID_LOCK", i.is_document as "_DOCUMENT",
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
@@ -315,7 +332,7 @@ create or replace function dt_objects.prGetRightsToDelete(p_binIds bytea, cr ref
 begin
    open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE_NAME", i.product as "_PRODUCT",
                       i.version as "_VERSION", i.id_state as "_ID_STATE", i.state as "_STATE_NAME",
-                      (i.access_level >= 3)::integer as "_ALLOW_DELETE", i.access_level as "_ACCESSLEVEL", 0 as "_ID_LOCK"
+                      (i.access_level >= 3)::integer as "_ALLOW_DELETE", i.access_level as "_ACCESSLEVEL", coalesce(i.id_lock, 0) as "_ID_LOCK"
                from dt_objects.version_info i
                where i.id in (select dt_wf.fnIdsOf(p_binIds))
                order by i.id;
@@ -328,7 +345,7 @@ create or replace function dt_objects.prCheckUniqueName(p_stType text, p_stProdu
 begin
    open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.product as "_PRODUCT",
                       i.version as "_VERSION", i.state as "_STATE", i.id_main as "_ID_MAIN", i.date_of_create as "_DATEOFCREATE",
-                      0 as "_LOCKID", u.name as "_USERNAME", i.access_level as "_ACCESSLEVEL", i.date_modify as "_VERSION_DATE_MODIFITY",
+                      coalesce(i.id_lock, 0) as "_LOCKID", u.name as "_USERNAME", i.access_level as "_ACCESSLEVEL", i.date_modify as "_VERSION_DATE_MODIFITY",
                       i.owner_id as "_OWNER_ID", 0 as "_DELLOCKID"
                from dt_objects.version_info i left join md_types.users u on u.id = i.owner_id
                where i.type_name = p_stType and i.product = p_stProduct

@@ -11,7 +11,7 @@ namespace Welletec.Plm.AppServer.MainSystem
    /// <summary>
    /// The information about object versions as the session's user sees them: a version, its attributes and files, the
    /// versions linked to it, its tree, the links and their attributes. Versions the user holds no access on are left out.
-   /// The database keeps no check-outs, labels or revisions yet: a version is never locked, and no file is locked.
+   /// A version in a work project shows locked; the database keeps no labels or revisions.
    /// </summary>
    internal partial class ObjectInfoSystem : ServiceComponentBase, IObjectInfoContract
    {
@@ -35,7 +35,7 @@ namespace Welletec.Plm.AppServer.MainSystem
             _ => Error.ThrowNotSupportedMode( inMode )
          };
 
-      /// <summary> The files of the version (mode 7); lockedFiles is empty, the database keeps no check-outs. </summary>
+      /// <summary> The files of the version (mode 7); lockedFiles is not filled (its callers discard it). </summary>
       public DataTable GetInfoAboutVersion7AsDataTable( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion,
          out Dictionary<int, PdmProjectFile> lockedFiles )
       {

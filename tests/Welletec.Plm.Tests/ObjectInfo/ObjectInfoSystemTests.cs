@@ -34,6 +34,8 @@ public sealed class ObjectInfoFixture : IDisposable
          (10, 0, 1, 2), (11, 0, 1, 2), (12, 0, 1, 2), (13, 0, 1, 2), (14, 3, 1, 1), (13, 3, 1, 1);
       insert into dt_objects.attr_values (id_version, id_attr, value) values (10, 1, '5'), (10, 2, 'ivanov');
       insert into dt_objects.files (id_version, name, path, crc, size) values (13, 'ч1.pdf', 'docs\', 7, 100);
+      insert into dt_checkout.projects (id, id_user) values (1, 1);
+      insert into dt_checkout.objects (id_version, id_project) values (12, 1);
       insert into dt_objects.link_attr_values (id_link, id_attr, value) values (100, 1, '0.5'), (100, 2, 'ivanov');
       """);
 
@@ -95,6 +97,7 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
       });
       fixture.Call(3, system =>
       {
+         Assert.Equal(2, (int)Assert.Single(system.GetPropObjects("12", 0).ReadToEnumerable<V4_GetPropObjectsOutputDto>()).Locked);
          Assert.Equal(new[] { 1, 1 }, system.GetRightsToDeleteVersions([10, 14]).ReadToEnumerable<V4_GetRightsToDeleteVersionsOutputDto>().Select(r => r.AllowDelete));
          Assert.Equal(new[] { (11, 3), (14, 3) }, system.GetTree2(10, "1", 0).ReadToEnumerable<GetTree2OutputDto_V4>().Select(t => (t.VersionId, (int)t.AccessLevel)));
          return 0;
@@ -122,6 +125,8 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
          Assert.Equal(new[] { 11, 12 }, system.GetVersionList2(2, "Д-1").ReadToEnumerable<GetVersionListOutputDto>().Select(v => v.IdVersion));
          Assert.Equal(new[] { (11, 1), (12, 1) },
             system.GetVersionListByMainId(11).ReadToEnumerable<GetVersionListByMainIdOutputDto>().Select(v => (v.Id, v.OwnerUserId ?? 0)));
+         var locked = Assert.Single(system.GetInfoAboutVersion(null, null, null, 12, 15).ReadToEnumerable<V4_GetInfoAboutVersionMode15OutputDto>());
+         Assert.Equal((1, 1), ((int)locked.Locked, locked.LockId));
          Assert.Equal("ivanov", Assert.Single(system.GetInfoAboutVersion(null, null, null, 12, 13).ReadToEnumerable<V3_GetInfoAboutVersionMode13OutputDto>()).Name);
          var found = system.GetPropObjects2("10, 14,13", 0).ReadToEnumerable<V4_GET_GetPropObjects2OutputDto>().ToList();
          Assert.Equal(new[] { 10, 13 }, found.Select(v => v.IdVersion));
