@@ -268,6 +268,10 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserSetContract, Welletec.P
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ISubscriptionContract, Welletec.Plm.AppServer.MainSystem.SubscriptionSystem>();
 // The rights of users, departments and roles on versions.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectPrivilegesContract, Welletec.Plm.AppServer.MainSystem.ObjectPrivilegesSystem>();
+// The integrators: their service's address (section IntegratorService) and the statuses of their files.
+services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions.SECTION_NAME)
+   .Get<Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions>() ?? new Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IIntegratorContract, Welletec.Plm.AppServer.MainSystem.IntegratorSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
