@@ -5,9 +5,9 @@
 create schema if not exists dt_integrator;
 
 create table if not exists dt_integrator.file_status (
-   id_link    integer not null references dt_objects.links (id) on delete cascade,
-   id_file    integer not null references dt_objects.files (id) on delete cascade,
-   id_usecase integer not null references md_integration.use_cases (id) on delete cascade,
+   id_link    integer not null,
+   id_file    integer not null,
+   id_usecase integer not null,
    status     integer not null,
    id_user    integer,
    primary key (id_link, id_file, id_usecase)
