@@ -1,0 +1,46 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using Welletec.Plm.Tests.AppServerData;
+using Welletec.Plm.Tests.MeasureEffectivity;
+using Xunit;
+
+namespace Welletec.Plm.Tests.FilesCheckOut;
+
+/// <summary> api/CheckOut and api/File (MainSystem/CheckOutSystem, FileSystem) of the program after a login. </summary>
+public sealed class FileCheckOutRestTests(AppServerDatabase db) : IClassFixture<AppServerDatabase>
+{
+   private static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+   private record Locked(int IdVersion);
+
+   private record Registered(int IdDocument, string OldName, string OldLocalname, int OldSize);
+
+   [Fact]
+   public async Task A_file_added_in_a_checked_out_version_is_the_versions_after_check_in()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "files-rest");
+      db.Execute("insert into dt_objects.versions (type_name, product, version) values ('Деталь', 'Вал', '1')");
+
+      var project = await client.GetStringAsync("api/CheckOut/check-out?typeName=Деталь&productName=Вал&versionNumber=1&mode=0");
+      Assert.Equal("1", await client.GetStringAsync($"api/CheckOut/connect-to-check-out?checkOutName={project}&dbName={db.Name}"));
+      var version = Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion;
+
+      using var form = new MultipartFormDataContent
+      {
+         { new StringContent(version.ToString()), "IdDocument" },
+         { new StringContent("val.txt"), "FileName" },
+         { new StringContent("docs"), "Directory" },
+         { new StringContent("2026-01-02T00:00:00"), "CreatedAt" },
+         { new StringContent("2026-01-02T00:00:00"), "ModifiedAt" },
+         { new ByteArrayContent([1, 2, 3]), "FileData", "val.txt" }
+      };
+      var added = await client.PostAsync("api/File/add", form);
+      Assert.True(added.IsSuccessStatusCode, await added.Content.ReadAsStringAsync());
+      (await client.PostAsJsonAsync("api/CheckOut/check-in", new { checkOutName = project, dbName = db.Name })).EnsureSuccessStatusCode();
+
+      Assert.Equal(string.Empty, await client.GetStringAsync("api/CheckOut/current-check-out"));
+      var file = await client.PostAsJsonAsync("api/File/check-file-name-ex", new { fileName = "val.txt", localname = "docs" });
+      Assert.Equal(new Registered(version, "val.txt", @"docs\", 3), Assert.Single(await file.Content.ReadFromJsonAsync<Registered[]>(Json)));
+   }
+}
