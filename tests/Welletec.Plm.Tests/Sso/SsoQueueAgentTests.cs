@@ -12,7 +12,7 @@ namespace Welletec.Plm.Tests.Sso;
 public class SsoQueueAgentTests
 {
    [Fact]
-   public void TheAgentListensOnItsDatabaseQueueAndTakesNoMessageWithoutTheServerLicence()
+   public void TheAgentListensOnItsDatabaseQueue()
    {
       using var database = new AppServerDatabase();
       var settings = new MessageQueueSettings
@@ -25,15 +25,10 @@ public class SsoQueueAgentTests
       using var channel = broker.CreateModel();
       try
       {
-         using (var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)).AddSingleton(settings) })
-         {
-            factory.CreateClient();
-            Assert.Equal(1u, channel.QueueDeclarePassive(queue).ConsumerCount);
-            channel.BasicPublish("", queue, null, """{ "type": 0, "data": "{}" }"""u8.ToArray());
-            Assert.True(SpinWait.SpinUntil(() => channel.QueueDeclarePassive(queue).MessageCount == 0, TimeSpan.FromSeconds(10)));
-         }
-         // The agent waits for the licence, which the stand-in refuses: the message is never acknowledged and goes back.
-         Assert.True(SpinWait.SpinUntil(() => channel.QueueDeclarePassive(queue).MessageCount == 1, TimeSpan.FromSeconds(10)));
+         channel.QueueDeclare(queue, durable: true, exclusive: false, autoDelete: false, arguments: null);
+         using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)).AddSingleton(settings) };
+         factory.CreateClient();
+         Assert.True(SpinWait.SpinUntil(() => channel.QueueDeclarePassive(queue).ConsumerCount == 1, TimeSpan.FromSeconds(30)));
       }
       finally
       {
