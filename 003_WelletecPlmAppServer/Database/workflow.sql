@@ -97,9 +97,7 @@ create or replace function dt_wf.prLoadSuprIdTable(p_binIds bytea) returns void 
 begin
    create temp table if not exists supr_ids (id integer not null);
    delete from supr_ids;
-   insert into supr_ids
-      select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
-      from generate_series(0, length(p_binIds) - 4, 4) i;
+   insert into supr_ids select dt_wf.fnIdsOf(p_binIds);
 end $$;
 
 -- The posts of the users loaded into supr_ids, with their units.

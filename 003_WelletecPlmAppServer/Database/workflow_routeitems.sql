@@ -599,11 +599,8 @@ begin
    open cr for
       select v.id_attr as "_ID_ATTR", v.id_stage as "_ID_STAGE", a.name as "_ATTRNAME", a.attr_type as "_ATTRTYPE", v.value as "_ATTRVALUE"
       from dt_wf.stage_attr_values v join md_tasks.attributes a on a.id = v.id_attr
-      where v.id_stage in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
-                           from generate_series(0, length(p_binIds) - 4, 4) i)
-        and (p_binAttrIds is null or v.id_attr in (
-                select (get_byte(p_binAttrIds, i) << 24) | (get_byte(p_binAttrIds, i + 1) << 16) | (get_byte(p_binAttrIds, i + 2) << 8) | get_byte(p_binAttrIds, i + 3)
-                from generate_series(0, length(p_binAttrIds) - 4, 4) i))
+      where v.id_stage in (select dt_wf.fnIdsOf(p_binIds))
+        and (p_binAttrIds is null or v.id_attr in (select dt_wf.fnIdsOf(p_binAttrIds)))
       order by v.id_stage, a.name;
    return cr;
 end $$;
