@@ -154,7 +154,7 @@ internal partial class EditObjectSystem : ServiceComponentBase, IEditObjectContr
   {
     public int Id { get; set; }
     public string Location { get; set; }
-    public List<BoReferenceSystem.PdmDocument> Documents { get; set; }
+    public List<object> Documents { get; set; }
   }
 
   #endregion
