@@ -101,6 +101,7 @@ services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomSessionFactory>();
 services.AddSingleton<Welletec.Plm.AppServer.Polynom.PolynomInfo>();
 services.AddSingleton<Welletec.Plm.AppServer.Measurements.MeasurementService>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IMeasuresContract, Welletec.Plm.AppServer.ConfigServer.MeasureSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IPolynomContract, Welletec.Plm.AppServer.ConfigServer.PolynomSystem>();
 
 // Scripts, server reports and async tasks: the Global Script Service client from settings (section
 // GlobalScriptService), the databases of LoodsmanCommon.ini for callbacks, the tracker of async tasks,
@@ -169,8 +170,8 @@ services.AddSingleton<ProductKitCacheManager>();
 // Server report templates and their processors; the systems of scripts, server reports and report templates.
 services.AddServerReportProcessors();
 // The report systems (the catalogue, templates and parameters of reports in the database) and, over them, the
-// report gateway, repositories and the facades of scripts, report templates and server reports. Async server
-// report tasks go through the session's database (DatabaseAsyncTaskGateway, which cannot start one).
+// report gateway, repositories and the facades of scripts, report templates and server reports. The session's async
+// tasks (its contract, and the gateway through which its repository starts and steers them) and their facade.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IReportContract, Welletec.Plm.AppServer.MainSystem.ReportSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IReportContract, Welletec.Plm.AppServer.ConfigServer.ReportSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.IReportGateway, Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.ContractReportGateway>();
@@ -178,9 +179,11 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.Repor
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.Reports.Logic.ReportTemplateRepository>();
 services.AddScoped<GSSFacade>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.GlobalReportService.GlobalReportServiceFacade>();
-services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.IAsyncTaskGateway>(sp => new Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.DatabaseAsyncTaskGateway(
-   sp.GetRequiredService<IDatabaseConnectionService>(), sp.GetRequiredService<Welletec.Plm.AppServer.Contracts.IMainSystemConnectionContract>().CurrentBase));
+services.AddScoped<Welletec.Plm.AppServer.ServerAutomation.InternalAsyncTasksSystem>();
+services.AddScoped<IInternalAsyncTasksContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.ServerAutomation.InternalAsyncTasksSystem>());
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.IAsyncTaskGateway>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.ServerAutomation.InternalAsyncTasksSystem>());
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic.AsyncTaskRepository>();
+services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.AsyncTasksFacade>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.ServerReports.ServerReportsFacade>();
 services.AddScoped<IGlobalReportServiceContract>(sp => ActivatorUtilities.CreateInstance<GlobalReportServiceSystem>(sp));
 services.AddScoped<IServerReportsContract>(sp => ActivatorUtilities.CreateInstance<Welletec.Plm.AppServer.ServerReports.ServerReportsSystem>(sp));

@@ -2,8 +2,8 @@
 // server's GSSClient calls. It keeps, in memory, script types and scripts as their clients send them, and answers
 // in the GSS envelope ({result, errorCode, fieldName, errorMessage, timeGeneratedUtc}): v1 health-check and
 // script-encodings; v1/v2 script-types (register, update, delete, list, by id); v1/v2 scripts (register from a
-// multipart form, delete, list, by id or folder guid, run). It runs no script: a run answers that the script was
-// received. Any other route answers 404 with an error envelope.
+// multipart form, delete, list, by id or folder guid, run, run-async). It runs no script: a run answers that the script
+// was received, a run in the background a new batch guid. Any other route answers 404 with an error envelope.
 // Settings (command line or environment): Port (default 8022).
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
@@ -83,6 +83,9 @@ foreach (var v in new[] { "v1", "v2" })
    });
    app.MapPost($"/{v}/scripts/{{id:int}}/run", (int id) =>
       scripts.TryGetValue(id, out var script) ? Ok($"Script {id} ({script["name"]}) received; the stand-in runs no script") : NotFound($"Script {id}"));
+   // A run in the background answers the guid of the batch it would run in; no batch runs and none calls back.
+   app.MapPost($"/{v}/scripts/{{id:int}}/run-async", (int id) =>
+      scripts.ContainsKey(id) ? Ok(Guid.NewGuid().ToString("D")) : NotFound($"Script {id}"));
 }
 
 app.MapFallback(() => Error(404, "global.script.service.not.served", "The stand-in does not serve this route"));
