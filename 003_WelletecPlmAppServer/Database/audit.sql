@@ -24,9 +24,7 @@ begin
    open cr for select v.id as "_ID_VERSION", v.type_name as "_TYPE", v.product as "_PRODUCT", v.version as "_VERSION",
                       (select min(w.id) from dt_objects.versions w where w.type_name = v.type_name and w.product = v.product) as "_ID_MAIN"
                from dt_objects.versions v
-               where v.id in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16)
-                                     | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
-                              from generate_series(0, length(p_binIds) - 4, 4) i);
+               where v.id in (select dt_wf.fnIdsOf(p_binIds));
    return cr;
 end $$;
 

@@ -43,9 +43,7 @@ create table if not exists dt_checkout.files (
 );
 
 create or replace function dt_checkout.ids(p_binIds bytea) returns integer[] language sql immutable as $$
-   select coalesce(array_agg((get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16)
-                             | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)), '{}')
-   from generate_series(0, coalesce(length(p_binIds), 0) - 4, 4) i
+   select coalesce(array_agg(i), '{}') from dt_wf.fnIdsOf(p_binIds) i
 $$;
 
 create or replace function dt_checkout.prCreateProject(p_stDescription text, out p_inIdProject integer) language sql as $$

@@ -48,8 +48,7 @@ create or replace function dt_wf.prSetReceivedStages(p_binIds bytea, p_inMode in
    insert into dt_wf.stage_received (id_stage, id_user, received)
    select s.id, nullif(current_setting('dt_id.lv_current_uid', true), '')::integer, p_inMode
    from dt_wf.stages s
-   where s.id in (select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
-                  from generate_series(0, length(p_binIds) - 4, 4) i)
+   where s.id in (select dt_wf.fnIdsOf(p_binIds))
    on conflict (id_stage, id_user) do update set received = excluded.received
 $$;
 
@@ -138,11 +137,6 @@ create table if not exists dt_wf.replacement_items (
    id_item integer not null,
    primary key (id_repl, kind, id_item)
 );
-
-create or replace function dt_wf.fnIdsOf(p_binIds bytea) returns setof integer language sql immutable as $$
-   select (get_byte(p_binIds, i) << 24) | (get_byte(p_binIds, i + 1) << 16) | (get_byte(p_binIds, i + 2) << 8) | get_byte(p_binIds, i + 3)
-   from generate_series(0, coalesce(length(p_binIds), 0) - 4, 4) i
-$$;
 
 create or replace function dt_wf.fnReplacements() returns table ("_ID" integer, "_MISSING_USER_NAME" text, "_ALT_USER_NAME" text,
    "_DATE_BEGIN" timestamp, "_DATE_END" timestamp, id_missing integer, id_alt integer) language sql stable as $$
