@@ -99,6 +99,8 @@ public class SsoUserCommandTests
       Assert.True(Dispatch(MQEventTypes.RegisterPost,
          $$"""{ "id": "{{Post}}", "name": "Главный конструктор", "orgUnitId": "{{Unit}}", "isManagerial": true, "canHaveDeputies": true }""").IsSuccess);
       Assert.True(Dispatch(MQEventTypes.AssignRoleToPost, $$"""{ "roleId": "{{Role}}", "postId": "{{Post}}" }""").IsSuccess);
+      // The post's additional data is taken (the org structure keeps none of it).
+      Assert.True(Dispatch(MQEventTypes.UpdatePostAdditionalData, $$"""{ "id": "{{Post}}", "attributes": [] }""").IsSuccess);
 
       using (ServiceOperationContext.Enter(new ServiceOperationContext(session)))
       {

@@ -12,19 +12,23 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.AppServices
    /// <summary>
    /// The handlers of the SSO commands of roles, units and posts: each is found by its SSO guid through the unit of
    /// work and changed through the org structure, which the SSO synchronisation may change (its SSO check is off).
-   /// What a command names and the database lacks gives a failed result.
+   /// What a command names and the database lacks gives a failed result. The org structure keeps no attributes of
+   /// roles, units and posts: their additional data is dropped, as the user's handler drops the attributes a user does not keep.
    /// </summary>
    public sealed class OrgStructureCommandHandlers :
       ICommandHandler<RegisterRoleCommand>,
       ICommandHandler<AbolitionRoleCommand>,
       ICommandHandler<UpdateRoleDataCommand>,
+      ICommandHandler<UpdateRoleAdditionalDataCommand>,
       ICommandHandler<RegisterUnitCommand>,
       ICommandHandler<AbolitionUnitCommand>,
       ICommandHandler<UpdateUnitDataCommand>,
+      ICommandHandler<UpdateUnitAdditionalDataCommand>,
       ICommandHandler<ChangeParentUnitFromUnitCommand>,
       ICommandHandler<RegisterPostCommand>,
       ICommandHandler<AbolitionPostCommand>,
       ICommandHandler<UpdatePostDataCommand>,
+      ICommandHandler<UpdatePostAdditionalDataCommand>,
       ICommandHandler<ChangeParentUnitFromPostCommand>,
       ICommandHandler<AssignRoleToPostCommand>,
       ICommandHandler<CancelRoleFromPostCommand>,
@@ -59,6 +63,8 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.AppServices
       public Result Handle(UpdateRoleDataCommand command) =>
          Role(command.Data.SSOGuid).Tap(role => _orgStructure.UpdateGroup(role.Name, command.Data.Name, command.Data.Description, role.IsAdmin));
 
+      public Result Handle(UpdateRoleAdditionalDataCommand command) => Role(command.Data.SSOGuid);
+
       #endregion
 
       #region Units
@@ -86,6 +92,8 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.AppServices
             _orgStructure.InsUpdDepartment(data.Name, parentId, data.Description, data.Code, data.Phone, data.WebPage, ref id);
          }));
       }
+
+      public Result Handle(UpdateUnitAdditionalDataCommand command) => Unit(command.Data.SSOGuid);
 
       /// <summary> The unit moves under another parent, with the new name and SSO guid the SSO service gives it. </summary>
       public Result Handle(ChangeParentUnitFromUnitCommand command)
@@ -127,6 +135,8 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.AppServices
             _orgStructure.InsUpdPosition2(data.Name, data.Description, unit.Id, data.Code, data.IsManager ? 1 : 0, data.CanHaveDeputies, ref id);
          }));
       }
+
+      public Result Handle(UpdatePostAdditionalDataCommand command) => Post(command.Data.SSOGuid);
 
       /// <summary> The post moves to another unit, with the new name and SSO guid the SSO service gives it. </summary>
       public Result Handle(ChangeParentUnitFromPostCommand command)
