@@ -1,12 +1,14 @@
 -- The users' work calendars (ConfigServer/CalendarSystem): the working days of the week (a bit a day, 1 Monday
--- to 64 Sunday), whether holidays count as working days by default (use_base), exception days (working or not)
--- and a log of the changes, with the user who made them.
+-- to 64 Sunday), whether the calendar takes the base calendar's exception days (use_base), exception days (working
+-- or not) and a log of the changes, with the user who made them. The base calendar is calendar 0, of no user: the
+-- calendar of a user who has none.
 create table if not exists md_types.calendars (
    id        serial primary key,
    user_id   integer references md_types.users (id) on delete cascade,
    weektable smallint not null default 31,
    use_base  integer not null default 0
 );
+insert into md_types.calendars (id, user_id) values (0, null) on conflict (id) do nothing;
 create table if not exists md_types.calendar_exceptions (
    id          serial primary key,
    id_calendar integer not null references md_types.calendars (id) on delete cascade,
@@ -43,7 +45,7 @@ create or replace function md_types.prDeleteCalendar(p_idCalendar integer) retur
    delete from md_types.calendars where id = p_idCalendar
 $$;
 
--- The user's calendar, 0 when the user has none.
+-- The user's calendar, the base calendar (0) when the user has none.
 create or replace function md_types.prGetUserCalendar(p_idUser integer, out p_result integer) language sql as $$
    select coalesce((select min(id) from md_types.calendars where user_id = p_idUser), 0)
 $$;
@@ -92,11 +94,18 @@ begin
    end if;
 end $$;
 
--- The calendar's exceptions; all of them are its own (_IS_OWN 1).
+-- The calendar's own exceptions (_IS_OWN 1) and, when it takes the base calendar's (use_base), those of the base
+-- calendar on the other days (_IS_OWN 0).
 create or replace function md_types.prGetExceptionList(p_idCalendar integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select id as "_EXCEPTION_ID", day as "_DAY", month as "_MONTH", year as "_YEAR", is_working as "_IS_WORKING", 1 as "_IS_OWN"
-      from md_types.calendar_exceptions where id_calendar = p_idCalendar order by year, month, day;
+      select e.id as "_EXCEPTION_ID", e.day as "_DAY", e.month as "_MONTH", e.year as "_YEAR", e.is_working as "_IS_WORKING",
+             (e.id_calendar = p_idCalendar)::integer as "_IS_OWN"
+      from md_types.calendar_exceptions e
+      where e.id_calendar = p_idCalendar
+         or e.id_calendar = 0 and exists (select 1 from md_types.calendars c where c.id = p_idCalendar and c.id <> 0 and c.use_base <> 0)
+            and not exists (select 1 from md_types.calendar_exceptions o where o.id_calendar = p_idCalendar
+                            and (o.day, o.month, o.year) = (e.day, e.month, e.year))
+      order by e.year, e.month, e.day;
    return cr;
 end $$;

@@ -27,6 +27,10 @@ public sealed class CalendarTests(AppServerDatabase db) : IClassFixture<AppServe
       db.Execute("insert into md_types.users (id, name) values (50, 'petrov')");
       const int userId = 50;
 
+      // A user without a calendar has the base calendar (0), whose exception days a calendar that takes it shows as not its own.
+      Assert.Equal(0, await client.GetFromJsonAsync<int>($"{api}get-user-calendar?userId={userId}"));
+      Assert.Equal(new Info(31, 0, 0), await client.GetFromJsonAsync<Info>($"{api}get-info-about-calendar?calendarId=0", Json));
+      var baseDay = await (await client.PostAsync($"{api}insert-exception-day?calendarId=0&inDay=1&inMonth=5&inYear=2026&isWorking=0", null)).Content.ReadFromJsonAsync<int>();
       var id = await (await client.PostAsync($"{api}create-calendar?userId={userId}", null)).Content.ReadFromJsonAsync<int>();
       Assert.Equal(id, await client.GetFromJsonAsync<int>($"{api}get-user-calendar?userId={userId}"));
       (await client.PutAsync($"{api}update-calendar?calendarId={id}&weekTable=63&boUseBase=true", null)).EnsureSuccessStatusCode();
@@ -34,9 +38,10 @@ public sealed class CalendarTests(AppServerDatabase db) : IClassFixture<AppServe
 
       var day = await (await client.PostAsync($"{api}insert-exception-day?calendarId={id}&inDay=9&inMonth=5&inYear=2026&isWorking=0", null)).Content.ReadFromJsonAsync<int>();
       (await client.PutAsync($"{api}update-exception-day?ExceptionId={day}&isWorking=1&year=2027", null)).EnsureSuccessStatusCode();
-      Assert.Equal(new ExceptionDay(day, 9, 5, 2027, 1, 1), Assert.Single(await client.GetFromJsonAsync<ExceptionDay[]>($"{api}get-exception-list?calendarId={id}", Json)));
+      Assert.Equal([new ExceptionDay(baseDay, 1, 5, 2026, 0, 0), new ExceptionDay(day, 9, 5, 2027, 1, 1)],
+         await client.GetFromJsonAsync<ExceptionDay[]>($"{api}get-exception-list?calendarId={id}", Json));
       (await client.DeleteAsync($"{api}delete-exception-day?exceptionId={day}")).EnsureSuccessStatusCode();
-      Assert.Empty(await client.GetFromJsonAsync<ExceptionDay[]>($"{api}get-exception-list?calendarId={id}", Json));
+      Assert.Equal(0, Assert.Single(await client.GetFromJsonAsync<ExceptionDay[]>($"{api}get-exception-list?calendarId={id}", Json)).IsOwn);
 
       var log = await client.GetFromJsonAsync<LogEntry[]>($"{api}get-calendar-log?calendarId={id}", Json);
       Assert.Equal(5, log.Length);
