@@ -289,6 +289,8 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Typic
 // The files of object versions and the work projects (check-outs) in which they change.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
+// The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
