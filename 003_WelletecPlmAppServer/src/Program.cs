@@ -294,6 +294,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
 // The editing of objects: new objects, versions and copies, links, attribute values, states, deletion.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IEditObjectContract, Welletec.Plm.AppServer.MainSystem.EditObjectSystem>();
+// The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
