@@ -23,7 +23,7 @@ $$;
 
 -- The entries between the dates (null: open), whose object matches the mask ('*' any text, '?' one character; empty:
 -- any), of the users named (comma-separated; empty: all) and of the operation codes listed (comma-separated; empty:
--- all). An entry of PROC_WriteLog names no changed entity or values.
+-- all). An entry of PROC_WriteLog names no changed entity, values, outcome (_DONE) or operation group.
 create or replace function dt_journal.prOpenJournal2(p_dtStart timestamp, p_dtEnd timestamp, p_stObjectMask text,
    p_stUsers text, p_stOperations text, cr refcursor) returns refcursor language plpgsql as $$
 begin

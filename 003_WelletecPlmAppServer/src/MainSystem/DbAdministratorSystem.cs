@@ -85,7 +85,7 @@ namespace Welletec.Plm.AppServer.MainSystem
       public void KillSessions(string[] dbSessionIds)
       {
          CheckAdmin();
-         var ids = (dbSessionIds ?? []).Select(x => Guid.TryParse(x, out var id) ? id : Guid.Empty).ToHashSet();
+         var ids = (dbSessionIds ?? []).Select(x => Guid.TryParse(x, out var id) ? id : (Guid?)null).ToHashSet();
          foreach (var session in InDatabase(ClientSession.Database).Where(s => ids.Contains(s.UserCredential.UserSession)).ToList())
             _sessionManager.RemoveSession(session);
       }
@@ -256,7 +256,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetFilesForTest(int archId) => Error.ThrowMethodNotSupported();
 
       public bool RepareArchMap(int archId, out long oldSize, out long newSize)
-      { oldSize = default; newSize = default; return Error.ThrowMethodNotSupported(); }
+      {
+         oldSize = newSize = default;
+         return Error.ThrowMethodNotSupported();
+      }
 
       public void DelFileArchive(string name) => Error.ThrowMethodNotSupported();
 
@@ -277,7 +280,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       public List<CleanupLinksOutputDto> CleanupLinks(int storageId, List<CleanupLinksInputDto> files) => Error.ThrowMethodNotSupported();
 
       public bool RepareStorageFreeSpace(int storageId, out long oldSize, out long newSize)
-      { oldSize = default; newSize = default; return Error.ThrowMethodNotSupported(); }
+      {
+         oldSize = newSize = default;
+         return Error.ThrowMethodNotSupported();
+      }
 
       public TableResult GetFileLocation(long fileSize) => Error.ThrowMethodNotSupported();
 
@@ -388,7 +394,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetFileStorageServices() => Error.ThrowMethodNotSupported();
 
       public int CreateFileStorage(string serviceId, string name, int capacity, out string guidStorage)
-      { guidStorage = default; return Error.ThrowMethodNotSupported(); }
+      {
+         guidStorage = default;
+         return Error.ThrowMethodNotSupported();
+      }
 
       public void RenameFileStorage(string id, string newName) => Error.ThrowMethodNotSupported();
 
