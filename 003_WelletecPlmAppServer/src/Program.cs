@@ -280,6 +280,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectPrivilegesContract, W
 services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions.SECTION_NAME)
    .Get<Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions>() ?? new Welletec.Plm.AppServer.Configuration.IntegratorServiceOptions());
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IIntegratorContract, Welletec.Plm.AppServer.MainSystem.IntegratorSystem>();
+// The internal operations of the clients (the current counter of a key attribute mask).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IInternalContract, Welletec.Plm.AppServer.MainSystem.InternalSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
