@@ -282,6 +282,8 @@ services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(W
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IIntegratorContract, Welletec.Plm.AppServer.MainSystem.IntegratorSystem>();
 // The internal operations of the clients (the current counter of a key attribute mask).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IInternalContract, Welletec.Plm.AppServer.MainSystem.InternalSystem>();
+// The references of versions to the business objects' catalogue and its units of measure.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IBoReferenceContract, Welletec.Plm.AppServer.MainSystem.BoReferenceSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
