@@ -289,6 +289,13 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Typic
 // The files of object versions and the work projects (check-outs) in which they change.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
+// The secondary views of documents and their annotations, their contents; the downloads of files and views.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISecondaryViewContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.ISecondaryViewSystem>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.Common.ISecondaryViewFileProvider, Welletec.Plm.AppServer.MainSystem.SecondaryViewFileProvider>();
+services.AddScoped<Welletec.Plm.AppServer.Common.IFileManager, Welletec.Plm.AppServer.Service.Files.FileManager>();
+services.AddSingleton<Welletec.Plm.AppServer.Common.IDownloadsService, Welletec.Plm.AppServer.Service.Files.DownloadsService>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
