@@ -298,6 +298,13 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
 // The editing of objects: new objects, versions and copies, links, attribute values, states, deletion.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IEditObjectContract, Welletec.Plm.AppServer.MainSystem.EditObjectSystem>();
+// The secondary views of documents and their annotations, their contents; the downloads of files and views.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISecondaryViewContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.ISecondaryViewSystem>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.Common.ISecondaryViewFileProvider, Welletec.Plm.AppServer.MainSystem.SecondaryViewFileProvider>();
+services.AddScoped<Welletec.Plm.AppServer.Common.IFileManager, Welletec.Plm.AppServer.Service.Files.FileManager>();
+services.AddSingleton<Welletec.Plm.AppServer.Common.IDownloadsService, Welletec.Plm.AppServer.Service.Files.DownloadsService>();
 // The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 
