@@ -287,6 +287,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IIntegratorContract, Wellete
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IInternalContract, Welletec.Plm.AppServer.MainSystem.InternalSystem>();
 // The references of versions to the business objects' catalogue and its units of measure.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IBoReferenceContract, Welletec.Plm.AppServer.MainSystem.BoReferenceSystem>();
+// The configurations of versions: change groups, their variants, the current and the stored configurations.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectConfigurationContract, Welletec.Plm.AppServer.MainSystem.ObjectConfigurationSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
