@@ -303,6 +303,7 @@ services.AddScoped<Welletec.Plm.AppServer.MainSystem.ISecondaryViewSystem>(sp =>
 services.AddScoped<Welletec.Plm.AppServer.Common.ISecondaryViewFileProvider, Welletec.Plm.AppServer.MainSystem.SecondaryViewFileProvider>();
 services.AddScoped<Welletec.Plm.AppServer.Common.IFileManager, Welletec.Plm.AppServer.Service.Files.FileManager>();
 services.AddSingleton<Welletec.Plm.AppServer.Common.IDownloadsService, Welletec.Plm.AppServer.Service.Files.DownloadsService>();
+services.AddScoped<Welletec.Plm.AppServer.Common.IZipFileUploadService, Welletec.Plm.AppServer.Service.Files.ZipFileUploadService>();
 // The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 

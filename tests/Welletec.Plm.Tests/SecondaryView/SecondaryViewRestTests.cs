@@ -34,6 +34,26 @@ public sealed class SecondaryViewRestTests(AppServerDatabase db) : IClassFixture
    }
 
    [Fact]
+   public async Task The_files_asked_for_are_downloaded_in_one_zip()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "sv-zip");
+      db.Execute("insert into dt_objects.versions (id, type_name, product, version) values (1003, 'Чертёж', 'Шток', '1')");
+      db.Execute(@"insert into dt_objects.files (id_version, name, path, size, content) values (1003, 'shtok.txt', 'docs\', 2, '\x0405')");
+      db.Execute("insert into dt_access.version_rights (id_version, subject_type, id_subject, privileges) select 1003, 0, id, 1 from md_types.users where name = 'ivanov'");
+
+      var zip = await client.PostAsJsonAsync("api/v2.0/downloads/download-files", new[] { new { documentId = 1003, fileName = "shtok.txt", filePath = "docs" } });
+      Assert.True(zip.IsSuccessStatusCode, await zip.Content.ReadAsStringAsync());
+      using var archive = new System.IO.Compression.ZipArchive(await zip.Content.ReadAsStreamAsync());
+      using var content = new MemoryStream();
+      await Assert.Single(archive.Entries).Open().CopyToAsync(content);
+      Assert.Equal(new byte[] { 4, 5 }, content.ToArray());
+
+      var missing = await client.PostAsJsonAsync("api/v2.0/downloads/download-files", new[] { new { documentId = 1003, fileName = "none.txt", filePath = "docs" } });
+      Assert.Equal(HttpStatusCode.NotFound, missing.StatusCode);
+   }
+
+   [Fact]
    public async Task A_saved_secondary_view_is_a_revision_of_the_document_and_is_downloaded()
    {
       using var factory = ProgramSession.Factory(db);
