@@ -84,6 +84,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptions
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IExternalObjectsContract, Welletec.Plm.AppServer.ConfigServer.ExternalObjectSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfMetaDataContract, Welletec.Plm.AppServer.ConfigServer.ConfMetaDataSystem>();
 services.AddSingleton<IFileTransferService, Welletec.Plm.AppServer.WebApi.Controllers.FilesTransfer.FileTransferService>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDistributedContract, Welletec.Plm.AppServer.MainSystem.DistributedSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectivityContract, Welletec.Plm.AppServer.ConfigServer.ConfigEffectivitySystem>();
