@@ -289,6 +289,10 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Typic
 // The files of object versions and the work projects (check-outs) in which they change.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
+// The digital signatures of versions and files, and the strong signatures the server makes with a client's certificate.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDigitalSignatureContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ICryptoSignContract, Welletec.Plm.AppServer.MainSystem.CryptoSignSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
