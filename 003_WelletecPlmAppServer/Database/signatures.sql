@@ -118,7 +118,7 @@ begin
    open cr for
       select s.id_version as "_ID_OBJECT", s.sign_type as "_SIGN_TYPE", s.sign_version as "_SIGN_VERSION"
       from dt_signs.signs s
-      where s.id_version = any (dt_checkout.ids(p_binIds))
+      where s.id_version in (select dt_wf.fnIdsOf(p_binIds))
       order by s.id_version;
    return cr;
 end $$;
