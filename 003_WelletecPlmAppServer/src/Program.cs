@@ -296,6 +296,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDigitalSignatureContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>());
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICryptoSignContract, Welletec.Plm.AppServer.MainSystem.CryptoSignSystem>();
+// The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 
 // 004 controllers of objects, files, metadata and configuration: what they take that is built.
 services.AddSingleton<ApplicationInfoProvider>();
