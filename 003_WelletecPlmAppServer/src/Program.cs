@@ -300,6 +300,13 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDigitalSignatureContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>());
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICryptoSignContract, Welletec.Plm.AppServer.MainSystem.CryptoSignSystem>();
+// The secondary views of documents and their annotations, their contents; the downloads of files and views.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ISecondaryViewContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.ISecondaryViewSystem>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
+services.AddScoped<Welletec.Plm.AppServer.Common.ISecondaryViewFileProvider, Welletec.Plm.AppServer.MainSystem.SecondaryViewFileProvider>();
+services.AddScoped<Welletec.Plm.AppServer.Common.IFileManager, Welletec.Plm.AppServer.Service.Files.FileManager>();
+services.AddSingleton<Welletec.Plm.AppServer.Common.IDownloadsService, Welletec.Plm.AppServer.Service.Files.DownloadsService>();
 // The database administrator's tools: sessions, the journal, the full backup, broken links of the file store.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDbAdministratorContract, Welletec.Plm.AppServer.MainSystem.DbAdministratorSystem>();
 
