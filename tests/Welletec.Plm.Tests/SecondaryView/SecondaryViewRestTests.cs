@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Plm.AppServer.WebApi.C3d.Config;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
@@ -54,9 +57,11 @@ public sealed class SecondaryViewRestTests(AppServerDatabase db) : IClassFixture
    }
 
    [Fact]
-   public async Task A_saved_secondary_view_is_a_revision_of_the_document_and_is_downloaded()
+   public async Task A_saved_secondary_view_is_a_revision_of_the_document_downloaded_and_annotated()
    {
-      using var factory = ProgramSession.Factory(db);
+      // The C3D settings (C3dService:LocalStoreDir) that the secondary-view controller's services take.
+      var c3d = new ConfigurationBuilder().AddInMemoryCollection([new("C3dService:LocalStoreDir", Path.GetTempPath())]).Build();
+      using var factory = ProgramSession.Factory(db, s => s.AddSingleton(new C3DServiceConfigFactory(c3d)));
       var client = await ProgramSession.LoginAsync(db, factory, "sv-view");
       db.Execute("insert into dt_objects.versions (id, type_name, product, version) values (1002, 'Чертёж', 'Ось', '1')");
 
@@ -76,5 +81,10 @@ public sealed class SecondaryViewRestTests(AppServerDatabase db) : IClassFixture
       Assert.True(created.StatusCode == HttpStatusCode.Created, created.StatusCode + await created.Content.ReadAsStringAsync());
       var download = (await created.Content.ReadFromJsonAsync<Download>(Json)).DownloadId;
       Assert.Equal(new byte[] { 7, 8 }, await client.GetByteArrayAsync($"api/v2.0/downloads/secondaryview/{download}"));
+
+      var annotated = await client.PostAsJsonAsync("api/v2.0/secondary-view/save-annotation-file", new { documentId = 1002, annotation = "note" });
+      Assert.True(annotated.IsSuccessStatusCode, await annotated.Content.ReadAsStringAsync());
+      var annotation = Assert.Single(await client.GetFromJsonAsync<Revision[]>("api/v2.0/SecondaryView/get-secondary-view-revisions?documentId=1002", Json), r => r.Id != id);
+      Assert.Equal("note", await client.GetStringAsync($"api/v2.0/secondary-view/file?revisionId={annotation.Id}&returnFile=true"));
    }
 }
