@@ -54,12 +54,19 @@ create or replace function dt_wf.prSetReceivedStages(p_binIds bytea, p_inMode in
 $$;
 
 -- The stages given (2) or in progress (3) to the session's user, himself or through a post he holds, that he has
--- not marked received: one row of type 2 (the business processes' stages) for modes 0 (all) and 2.
+-- not marked received: one row of type 2 (the business processes' stages) for modes 0 (all) and 2; before it one row
+-- of type 1 (the supr tasks he works on, assigned, in process or suspended, not marked received; workflowsupr.sql)
+-- for modes 0 and 1.
 create or replace function dt_wf.prGetUnreceivedTasksQuant(p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
 declare
    v_uid integer := nullif(current_setting('dt_id.lv_current_uid', true), '')::integer;
 begin
    open cr for
+      select 1 as "_TASK_TYPE", count(*)::integer as "_QUANTITY"
+      from dt_supr.task_workers w join dt_supr.tasks t on t.id = w.id_task
+      where w.id_user = v_uid and w.received = 0 and t.state in (1, 2, 3)
+      having p_inMode in (0, 1)
+      union all
       select 2 as "_TASK_TYPE", count(distinct s.id)::integer as "_QUANTITY"
       from dt_wf.stages s
          join dt_wf.stage_executors e on e.id_stage = s.id
@@ -371,7 +378,7 @@ begin
 end $$;
 
 -- What the missing user holds that a replacement may hand over (_TYPE 2 a stage given to him, 3 a process he owns,
--- _STATE the stage's or the process's state); the program keeps no check-outs (0) or supr tasks (1).
+-- _STATE the stage's or the process's state); the program keeps no check-outs (0); supr tasks (1) are not handed over (not yet joined).
 create or replace function dt_wf.prGetRightListOfMissingUser(p_stMissingUser text, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for

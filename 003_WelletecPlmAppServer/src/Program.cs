@@ -240,6 +240,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IAutoOperationContr
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.AutoOperationDescriptionsRepository>();
 // The org structure: the supervision's id list, and the workflow's built on them and on the configuration's (above).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
+// The supervision's tasks (supr): tasks, their workers, states, lists, projects, attachments and history.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ISuprContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.SuprSystem>());
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
 // The business processes' attributes.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();

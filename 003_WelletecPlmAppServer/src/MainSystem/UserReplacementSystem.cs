@@ -12,7 +12,7 @@ namespace Welletec.Plm.AppServer.MainSystem
    /// <summary>
    /// Замещение отсутствующего пользователя: заместителю передаются выбранные этапы (заданные самому отсутствующему) и
    /// бизнес-процессы (которыми он владеет) до даты окончания; удаление замещения возвращает то, что заместитель ещё
-   /// держит. Блокировок (check-out) и поручений замещение программы не передаёт: их хранения в ней нет.
+   /// держит. Блокировок (check-out) и поручений (Supr; их список — GetTasksOfUser) замещение программы не передаёт.
    /// </summary>
    internal class UserReplacementSystem : ServiceComponentBase, IUserReplacementContract
    {
@@ -81,7 +81,9 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetRightListOfReplacement( int replId, string filter ) =>
          DbLoodsmanSession.WFV_GetRightListOfReplacement<TableResult>( db, replId, filter, MethodResult );
 
-      public TableResult GetTasksOfUser( string missingUser, string filter ) => Error.ThrowMethodNotSupported( "GetTasksOfUser" );
+      /// <summary> Незавершённые поручения (Supr), которые исполняет отсутствующий пользователь (_ID, _NAME, _TASK_STATE). </summary>
+      public TableResult GetTasksOfUser( string missingUser, string filter ) =>
+         DbLoodsmanSession.WFV_GetTasksOfUser<TableResult>( db, missingUser, filter, MethodResult );
 
       public TableResult GetWFTasksOfUser( string missingUser, string filter ) =>
          DbLoodsmanSession.WFV_GetWFTasksOfUser<TableResult>( db, missingUser, filter, MethodResult );

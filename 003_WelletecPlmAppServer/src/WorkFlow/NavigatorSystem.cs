@@ -8,8 +8,7 @@ namespace Welletec.Plm.AppServer.WorkFlow
 {
    /// <summary>
    /// Навигатор: счётчики не полученных пользователем сессии задач. Этапы бизнес-процессов, назначенные ему
-   /// (самому или его роли процесса), считаются, пока он не отметит их полученными; поручений (Supr) программа не
-   /// хранит, их счётчика нет.
+   /// (самому или его роли процесса), и поручения (Supr), которые он исполняет, считаются, пока он не отметит их полученными.
    /// </summary>
    internal class NavigatorSystem : ServiceComponentBase, INavigatorContract
    {
@@ -18,7 +17,9 @@ namespace Welletec.Plm.AppServer.WorkFlow
       {
       }
 
-      public void SetReceivedTasks( int[] vaTaskList, int inMode ) => Error.ThrowMethodNotSupported( "SetReceivedTasks" );
+      /// <summary> Отмечает поручения (Supr), которые пользователь сессии исполняет или проверяет, полученными; inMode — значение отметки. </summary>
+      public void SetReceivedTasks( int[] vaTaskList, int inMode ) =>
+         DbLoodsmanSession.WFV_SetReceivedTasks( db, ConvertEx.ToBigEndian( vaTaskList ?? [] ), inMode );
 
       /// <summary> inMode: 0 все задачи, 1 поручения, 2 этапы бизнес-процессов; строка на вид задач (_TASK_TYPE, _QUANTITY). </summary>
       public TableResult GetUnreceivedTasksQuant( int inMode ) =>

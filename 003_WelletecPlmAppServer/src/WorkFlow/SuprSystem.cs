@@ -1,13 +1,15 @@
 using Welletec.Plm.AppServer.Common;
+using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
 
 namespace Welletec.Plm.AppServer.WorkFlow
 {
    /// <summary>
-   /// Supervision of tasks and plans: the session's list of ids that its queries read.
+   /// Supervision of tasks and plans: the session's list of ids that its queries read; the tasks (SuprSystem.*.cs,
+   /// Database/workflowsupr.sql).
    /// </summary>
-   internal class SuprSystem : ServiceComponentBase
+   internal partial class SuprSystem : ServiceComponentBase, ISuprContract
    {
       public SuprSystem(DbSessionProvider dbSessionProvider) : base(dbSessionProvider)
       {

@@ -32,11 +32,11 @@ public sealed class NavigatorSystemTests(WorkflowSystemsFixture fixture) : IClas
             system.GetUnreceivedTasksQuant((int)GetUnreceivedTasksQuantOutputModes.Supr).ReadToEnumerable<GetUnreceivedTasksQuantOutputDto>().ToList());
       });
 
-      Assert.Equal((UnreceivedTaskQuantityTypes.WorkFlow, 2), (Assert.Single(before).Type, before[0].Quantity));
+      Assert.Equal([(UnreceivedTaskQuantityTypes.Supr, 0), (UnreceivedTaskQuantityTypes.WorkFlow, 2)], before.Select(q => (q.Type, q.Quantity)));
       Assert.Equal(1, Assert.Single(after).Quantity);
-      Assert.Empty(supr);
+      Assert.Equal(0, Assert.Single(supr).Quantity);
       // The mark is the user's own: stage 4 stays unreceived for user 2.
-      Assert.Equal(1, fixture.Call(2, sp => sp.GetRequiredService<INavigatorContract>().GetUnreceivedTasksQuant(0)
+      Assert.Equal(1, fixture.Call(2, sp => sp.GetRequiredService<INavigatorContract>().GetUnreceivedTasksQuant(2)
          .ReadToEnumerable<GetUnreceivedTasksQuantOutputDto>().Single().Quantity));
    }
 }
