@@ -285,6 +285,8 @@ services.AddSingleton(sp => sp.GetRequiredService<IConfiguration>().GetSection(W
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IIntegratorContract, Welletec.Plm.AppServer.MainSystem.IntegratorSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
+// The search of object versions (by patterns, by text, by a search scheme).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectSearchContract, Welletec.Plm.AppServer.MainSystem.ObjectSearchSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
