@@ -94,6 +94,8 @@ public sealed class ObjectSearchRulesTests : IDisposable
    {
       Assert.Equal(new[] { 12 }, Scheme("<FilterStep><ObjName mask=\"Д-1\"/></FilterStep>", "<FIND findLastVersion=\"true\">"));
       Assert.Equal(new[] { 13, 12 }, Scheme("<FilterStep><Owner name=\"Конструкторы\"/></FilterStep>"));
+      Assert.Equal(new[] { 13, 11, 12, 10 }, Scheme("<FilterStep><CreatedDate startDate=\"STARTOFYEAR\" endDate=\"ENDOFYEAR\"/></FilterStep>"));
+      Assert.Empty(Scheme("<FilterStep><ChangedDate endDate=\"2000-01-01\"/></FilterStep>"));
       Assert.Equal(new[] { 11 }, Scheme("<FilterStep><StateList><State name=\"В работе\"/></StateList><AttrList><Attribute AttrName=\"Масса\"/></AttrList></FilterStep>"));
       Assert.Equal(new[] { 13 }, Scheme("<FilterStep><ObjName mask=\"СБ-1\"/><LinksStep direction=\"down\"><LinkList><LinkType name=\"Состав\"/></LinkList>" +
          "<FilterStep><AttrList><Attribute AttrName=\"Обозначение\" AttrValue=\"ВАЛ*\"/></AttrList></FilterStep></LinksStep></FilterStep>"));
