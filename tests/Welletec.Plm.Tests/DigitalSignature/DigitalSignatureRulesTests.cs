@@ -79,6 +79,32 @@ public sealed class DigitalSignatureRulesTests(WorkflowSystemsFixture fixture) :
    }
 
    [Fact]
+   public void A_file_is_signed_by_its_name_and_loaded_signatures_keep_their_body_signers_and_format()
+   {
+      Version(13, "5");
+      fixture.Database.Execute("insert into dt_objects.files (id, id_version, name, path, content) values (613, 13, 'a.txt', '', '\\x0102')");
+      fixture.Call(1, sp =>
+      {
+         var signs = sp.GetRequiredService<IDigitalSignatureContract>();
+         signs.LoadSimpleFileSign(613, 1, [9, 9], [new object[] { "petrov", "Петров П. П.", "Проверил", new DateTime(2025, 1, 2) }]);
+         var loaded = Assert.Single(signs.GetFileSigners(613).ReadToEnumerable<SignerUserDto>());
+         Assert.Equal(("petrov", "Петров П. П.", "Проверил", new DateTime(2025, 1, 2)), (loaded.Login, loaded.FullName, loaded.SignRoleName, loaded.SignedDate));
+         Assert.Equal(new byte[] { 9, 9 }, Assert.Single(signs.GetFileSigns(613).ReadToEnumerable<FileSignDto>()).Body);
+         Assert.Equal(0, signs.CheckFileSignSimple(13, "a.txt", ""));
+         signs.SignFileSimple(13, "a.txt", "", "Разработал", false);
+         Assert.Equal(1, signs.CheckFileSignSimple(13, "a.txt", ""));
+         Assert.Equal(80, Code(() => signs.SignFileSimple(13, "b.txt", "", "Разработал", false)));
+
+         var content = Assert.Single(signs.GetObject("Деталь", "Вал13", "1", 0, 0).ReadToEnumerable<GetObjectOutputDto>()).SignContent;
+         signs.LoadStrongObjectSign(13, 0, Encoding.ASCII.GetBytes(Convert.ToBase64String(TestSigner.Sign(content, "ivanov", "Утвердил"))), true);
+         var info = Assert.Single(signs.GetInfoAboutSignForObjects([13]).ReadToEnumerable<ObjectSignInfoDto>());
+         Assert.Equal((SignTypes.Strong, SignContentVersions.FirstVersion), (info.SignType, info.SignVersion));
+         Assert.True(Assert.Single(signs.CheckObjectSign(13, 0, 0, 0, 0).ReadToEnumerable<SignInfoDto>()).IsValid);
+         return 0;
+      });
+   }
+
+   [Fact]
    public void The_sign_roles_of_a_user_are_those_of_his_posts()
    {
       fixture.Database.Execute(
