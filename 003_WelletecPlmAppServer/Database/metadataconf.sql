@@ -562,3 +562,40 @@ begin
       order by x.id;
    return cr;
 end $$;
+
+-- The links between object or document types (p_parentDocument, p_childDocument) by a link type whose links have
+-- (p_has 1) or have not (0) the attribute.
+create or replace function md_conf.prGetAttrTypeTypes(p_idAttr integer, p_link text, p_parentDocument smallint, p_childDocument smallint,
+   p_has smallint, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select p.name as "_PARENT", p.id as "_ID_PARENT", c.name as "_CHILD", c.id as "_ID_CHILD", 0 as "_INHERITED"
+      from md_types.type_links tl
+      join md_types.link_types l on l.id = tl.id_link_type and l.name = p_link
+      join md_types.types p on p.id = tl.id_parent_type and p.is_document = p_parentDocument
+      join md_types.types c on c.id = tl.id_child_type and c.is_document = p_childDocument
+      where exists (select 1 from md_types.type_link_attrs x where x.id_parent_type = tl.id_parent_type
+                    and x.id_child_type = tl.id_child_type and x.id_link_type = tl.id_link_type and x.id_attr = p_idAttr) = (p_has <> 0)
+      order by tl.id;
+   return cr;
+end $$;
+
+-- The document types that an attribute of a type determines (md_integration.doc_attrs).
+create or replace function md_conf.prGetTypeAttrDocs(p_idTypeAttr integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select t.id as "_ID", t.name as "_NAME"
+      from md_integration.doc_attrs d join md_types.types t on t.id = d.id_document
+      where d.id_typeattr = p_idTypeAttr order by t.id;
+   return cr;
+end $$;
+
+-- The document types that a link between types determines (md_integration.doc_links), with their key attribute.
+create or replace function md_conf.prGetTypeTypeDocs(p_idTypeLink integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select t.id as "_ID", t.name as "_NAME", t.attribute as "_KEY_ATTR"
+      from md_integration.doc_links d join md_types.types t on t.id = d.id_document
+      where d.id_typelink = p_idTypeLink order by t.id;
+   return cr;
+end $$;

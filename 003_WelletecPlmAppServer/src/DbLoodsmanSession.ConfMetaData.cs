@@ -659,5 +659,51 @@ namespace Welletec.Plm.AppServer
             };
             return executor(db.CreateQuery(nameof(CONF_GetAttrLinks), MSSQL, PGSQL, parameters));
         }
+
+        /// <summary>
+        /// The links between types by a link type whose links have (has) or have not the attribute.
+        /// </summary>
+        public static T CONF_GetAttrTypeTypes<T>(this DbSession db, int attrId, string link, bool parentDocument, bool childDocument, bool has, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetAttrTypeTypes @p_idAttr = :attrId:, @p_link = :link:, @p_parentDocument = :parentDocument:, @p_childDocument = :childDocument:, @p_has = :has:";
+            const string PGSQL = "exec md_conf.prGetAttrTypeTypes(p_idAttr => :attrId:, p_link => :link:, p_parentDocument => :parentDocument:, p_childDocument => :childDocument:, p_has => :has:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "attrId", DbType.Int32, attrId },
+                { "link", DbType.String, link },
+                { "parentDocument", DbType.Boolean, parentDocument },
+                { "childDocument", DbType.Boolean, childDocument },
+                { "has", DbType.Boolean, has }
+            };
+            return executor(db.CreateQuery(nameof(CONF_GetAttrTypeTypes), MSSQL, PGSQL, parameters));
+        }
+
+        /// <summary>
+        /// The document types an attribute of a type determines.
+        /// </summary>
+        public static T CONF_GetTypeAttrDocs<T>(this DbSession db, int typeAttrId, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetTypeAttrDocs @p_idTypeAttr = :typeAttrId:";
+            const string PGSQL = "exec md_conf.prGetTypeAttrDocs(p_idTypeAttr => :typeAttrId:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "typeAttrId", DbType.Int32, typeAttrId }
+            };
+            return executor(db.CreateQuery(nameof(CONF_GetTypeAttrDocs), MSSQL, PGSQL, parameters));
+        }
+
+        /// <summary>
+        /// The document types a link between types determines.
+        /// </summary>
+        public static T CONF_GetTypeTypeDocs<T>(this DbSession db, int typeLinkId, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetTypeTypeDocs @p_idTypeLink = :typeLinkId:";
+            const string PGSQL = "exec md_conf.prGetTypeTypeDocs(p_idTypeLink => :typeLinkId:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "typeLinkId", DbType.Int32, typeLinkId }
+            };
+            return executor(db.CreateQuery(nameof(CONF_GetTypeTypeDocs), MSSQL, PGSQL, parameters));
+        }
     }
 }

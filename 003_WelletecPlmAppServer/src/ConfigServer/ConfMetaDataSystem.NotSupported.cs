@@ -113,27 +113,19 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       #endregion
 
-      #region Document codes, tools, the document types of type attributes and links, and the attributes per link between types of given kinds
+      #region Document codes and tools
 
-      // Their rows are not shown by the code.
+      // No table keeps them.
 
       public void AddDocCode(string stCode, string stName, string stTypeName) => Error.ThrowMethodNotSupported();
 
       public void DelDocCode(string stCode, string stName, string stTypeName) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetAttrTypeTypes(int inIdAttr, string stLinkName, bool boParentIsDoc, bool boChildIsDoc) => Error.ThrowMethodNotSupported();
-
       public TableResult GetDocCodes(int inTypeId) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetNotAttrTypeTypes(int inIdAttr, string stLinkName, bool boParentIsDoc, bool boChildIsDoc) => Error.ThrowMethodNotSupported();
 
       public TableResult GetTools() => Error.ThrowMethodNotSupported();
 
-      public TableResult GetTypeAttrDocs(int inIdTypeAttr) => Error.ThrowMethodNotSupported();
-
       public TableResult GetTypeTools(int inIdType) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetTypeTypeDocs(int inIdTypeType) => Error.ThrowMethodNotSupported();
 
       public void UpdDocCode(string stOldCode, string stOldName, string stNewCode, string stNewName, string stTypeName) => Error.ThrowMethodNotSupported();
 

@@ -273,6 +273,18 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       public TableResult GetAttrLinks(int inId) => DbLoodsmanSession.CONF_GetAttrLinks(db, inId, MethodResult);
 
+      public TableResult GetAttrTypeTypes(int inIdAttr, string stLinkName, bool boParentIsDoc, bool boChildIsDoc) =>
+         DbLoodsmanSession.CONF_GetAttrTypeTypes(db, inIdAttr, stLinkName, boParentIsDoc, boChildIsDoc, true, MethodResult);
+
+      public TableResult GetNotAttrTypeTypes(int inIdAttr, string stLinkName, bool boParentIsDoc, bool boChildIsDoc) =>
+         DbLoodsmanSession.CONF_GetAttrTypeTypes(db, inIdAttr, stLinkName, boParentIsDoc, boChildIsDoc, false, MethodResult);
+
+      /// <summary> The document types that the attribute of a type (its _ID_TYPEATTR) determines. </summary>
+      public TableResult GetTypeAttrDocs(int inIdTypeAttr) => DbLoodsmanSession.CONF_GetTypeAttrDocs(db, inIdTypeAttr, MethodResult);
+
+      /// <summary> The document types that a link between types (its _ID_TYPETYPE) determines. </summary>
+      public TableResult GetTypeTypeDocs(int inIdTypeType) => DbLoodsmanSession.CONF_GetTypeTypeDocs(db, inIdTypeType, MethodResult);
+
       public object AddLinkAttr(string stParent, string stChild, string stLink, string stAttr) =>
          Changed(DbLoodsmanSession.CONF_AddLinkAttr(db, stParent, stChild, stLink, stAttr));
 

@@ -25,6 +25,8 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
 
    private record Link(string Name, int Order);
 
+   private record TypeType(string Parent, string Child);
+
    private record Problem(string Title, int? PdmErrorCode);
 
    private static async Task<int> Post(HttpClient client, string action, object body)
@@ -120,10 +122,33 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
          client.PatchAsJsonAsync($"api/v5/ConfMetaData/link-types/{name}/order", new { newOrder = order });
 
       (await Move("Замена", 1)).EnsureSuccessStatusCode();
-      var links = await client.GetFromJsonAsync<Link[]>("api/ConfMetaData/get-links", Json);
-      Assert.Equal([new("Замена", 1), new("Состав", 2), new("Ссылка", 3)], links);
-      Assert.Equal(HttpStatusCode.BadRequest, (await Move("Ссылка", 4)).StatusCode);
+      var links = (await client.GetFromJsonAsync<Link[]>("api/ConfMetaData/get-links", Json)).Where(l => l.Name is "Замена" or "Состав" or "Ссылка");
+      Assert.Equal(1, links.Single(l => l.Name == "Замена").Order);
+      Assert.Equal(["Замена", "Состав", "Ссылка"], links.OrderBy(l => l.Order).Select(l => l.Name));
+      Assert.Equal(HttpStatusCode.BadRequest, (await Move("Ссылка", 0)).StatusCode);
       Assert.Equal(HttpStatusCode.NotFound, (await Move("Нет такой", 1)).StatusCode);
+   }
+
+   [Fact]
+   public async Task A_link_attribute_splits_the_links_between_types_and_a_link_names_the_documents_it_determines()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "cm-docs");
+      await Post(client, "new-link", new { name = "Входит", type = 0, inverseName = "Содержит", icon = "" });
+      var attrId = await Post(client, "new-attribute", new { name = "Количество", type = 2, defValue = "", source = "", method = "", list = "" });
+      foreach (var name in new[] { "Агрегат", "Вал", "Втулка" })
+         await Post(client, "new-type", new { name, state = "" });
+      var doc = await Post(client, "new-type", new { name = "Спецификация", document = true, state = "" });
+      var shaft = await Post(client, "add-type-link", new { parent = "Агрегат", child = "Вал", link = "Входит" });
+      await Post(client, "add-type-link", new { parent = "Агрегат", child = "Втулка", link = "Входит" });
+      await Post(client, "add-link-attr", new { parent = "Агрегат", child = "Вал", link = "Входит", attr = "Количество" });
+
+      async Task<TypeType[]> Links(string action) => await (await client.PostAsJsonAsync("api/ConfMetaData/" + action,
+         new { attrId, linkName = "Входит", parentIsDoc = false, childIsDoc = false })).Content.ReadFromJsonAsync<TypeType[]>(Json);
+      Assert.Equal([new TypeType("Агрегат", "Вал")], await Links("get-attr-type-types"));
+      Assert.Equal([new TypeType("Агрегат", "Втулка")], await Links("get-not-attr-type-types"));
+      db.Execute($"insert into md_integration.doc_links values ({doc}, {shaft})");
+      Assert.Equal("Спецификация", Assert.Single(await client.GetFromJsonAsync<TypeRow[]>($"api/ConfMetaData/get-type-type-docs?typeTypeId={shaft}", Json)).Name);
    }
 
    [Fact]
