@@ -244,6 +244,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IAutoOperationContr
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.AutoOperations.AutoOperationDescriptionsRepository>();
 // The org structure: the supervision's id list, and the workflow's built on them and on the configuration's (above).
 services.AddScoped<Welletec.Plm.AppServer.WorkFlow.SuprSystem>();
+// The supervision's tasks (supr): tasks, their workers, states, lists, projects, attachments and history.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ISuprContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.WorkFlow.SuprSystem>());
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.IOrgStructureContract, Welletec.Plm.AppServer.WorkFlow.OrgStructureSystem>();
 // The business processes' attributes.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IBProcAttributeMetaDataContract, Welletec.Plm.AppServer.ConfigServer.BProcAttributeMetaDataSystem>();
@@ -292,6 +294,8 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.IBoReferenceContract, Wellet
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectConfigurationContract, Welletec.Plm.AppServer.MainSystem.ObjectConfigurationSystem>();
 // The information about object versions, their links, attributes and files.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectInfoContract, Welletec.Plm.AppServer.MainSystem.ObjectInfoSystem>();
+// The search of object versions (by patterns, by text, by a search scheme).
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IObjectSearchContract, Welletec.Plm.AppServer.MainSystem.ObjectSearchSystem>();
 // The typical routes, their groups and the rights on them, and their repositories (TypicalRoutes' REST routes).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.WorkFlow.ITBPContract, Welletec.Plm.AppServer.WorkFlow.TBPSystem>();
 services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.TypicalRouteRepository>();
