@@ -92,7 +92,11 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetInfoAboutCard(string stCardName, int inMode) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetInfoAboutCurrentBase(int mode) => Error.ThrowMethodNotSupported();
+      /// <summary>
+      /// Mode 21: the work projects (check-outs) of the logged-in user (CheckOutSystem's); the other modes are not supported.
+      /// </summary>
+      public TableResult GetInfoAboutCurrentBase(int mode) =>
+         mode == 21 ? DbLoodsmanSession.FILES_GetProjects<TableResult>(db, 0, null, MethodResult) : Error.ThrowMethodNotSupported();
 
       public TableResult GetInputMasksForType(int inIdType) => Error.ThrowMethodNotSupported();
 
