@@ -248,6 +248,8 @@ begin
    end if;
    delete from md_types.type_states where id_type = md_conf.type_id(p_type) and id_state = md_conf.state_id(p_state);
    if not found then raise exception 'Состояние [%] не назначено типу [%].', p_state, p_type; end if;
+   delete from md_types.state_transitions where id_type = md_conf.type_id(p_type)
+      and md_conf.state_id(p_state) in (id_state, id_next_state);
 end $$;
 
 -- The types that have the state (p_document: document types or object types), inherited ones too.
@@ -597,5 +599,78 @@ begin
       select t.id as "_ID", t.name as "_NAME", t.attribute as "_KEY_ATTR"
       from md_integration.doc_links d join md_types.types t on t.id = d.id_document
       where d.id_typelink = p_idTypeLink order by t.id;
+   return cr;
+end $$;
+
+-- ---------------------------------------------------------------------------------------------------------------
+-- The transitions between the states of a type (both states the type's, its own or inherited).
+-- ---------------------------------------------------------------------------------------------------------------
+create table if not exists md_types.state_transitions (
+   id               serial primary key,
+   id_type          integer not null references md_types.types (id) on delete cascade,
+   id_state         integer not null references md_types.states (id),
+   id_next_state    integer not null references md_types.states (id),
+   trans_sign_roles smallint not null default 0,
+   unique (id_type, id_state, id_next_state)
+);
+drop trigger if exists bump_version on md_types.state_transitions;
+create trigger bump_version after insert or update or delete on md_types.state_transitions
+   for each statement execute function md_types.bump_metadata_version();
+
+create or replace function md_conf.type_state_id(p_type text, p_state text) returns integer language plpgsql stable as $$
+declare v_state integer := md_conf.state_id(p_state);
+begin
+   if not exists (select 1 from md_types.type_ancestors(md_conf.type_id(p_type)) a
+                  join md_types.type_states ts on ts.id_type = a.id and ts.id_state = v_state) then
+      raise exception 'Состояние [%] не назначено типу [%].', p_state, p_type;
+   end if;
+   return v_state;
+end $$;
+
+create or replace function md_conf.prAddStateState(p_type text, p_state text, p_nextState text, p_transSignRoles smallint,
+   out p_result integer) language sql as $$
+   insert into md_types.state_transitions (id_type, id_state, id_next_state, trans_sign_roles)
+   values (md_conf.type_id(p_type), md_conf.type_state_id(p_type, p_state), md_conf.type_state_id(p_type, p_nextState), p_transSignRoles)
+   returning id
+$$;
+
+create or replace function md_conf.prUpdStateTransition(p_type text, p_state text, p_nextState text, p_transSignRoles smallint)
+returns void language plpgsql as $$
+begin
+   update md_types.state_transitions set trans_sign_roles = p_transSignRoles
+   where id_type = md_conf.type_id(p_type) and id_state = md_conf.state_id(p_state) and id_next_state = md_conf.state_id(p_nextState);
+   if not found then raise exception 'Перехода типа [%] из состояния [%] в [%] нет.', p_type, p_state, p_nextState; end if;
+end $$;
+
+create or replace function md_conf.prDelStateState(p_type text, p_state text, p_nextState text) returns void language plpgsql as $$
+begin
+   delete from md_types.state_transitions
+   where id_type = md_conf.type_id(p_type) and id_state = md_conf.state_id(p_state) and id_next_state = md_conf.state_id(p_nextState);
+   if not found then raise exception 'Перехода типа [%] из состояния [%] в [%] нет.', p_type, p_state, p_nextState; end if;
+end $$;
+
+create or replace function md_conf.prGetStateTransitions(cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select x.id as "_ID", t.id as "_ID_TYPE", s.id as "_ID_STATE", n.id as "_ID_NEXTSTATE", t.name as "_TYPE", s.name as "_STATE",
+             n.name as "_NEXTSTATE", x.trans_sign_roles as "_TRANSSIGNROLES"
+      from md_types.state_transitions x
+      join md_types.types t on t.id = x.id_type
+      join md_types.states s on s.id = x.id_state
+      join md_types.states n on n.id = x.id_next_state
+      order by x.id;
+   return cr;
+end $$;
+
+-- The states a type's objects go to from a state (p_next 1), or come from to it (0).
+create or replace function md_conf.prGetStateNextStates(p_idType integer, p_idState integer, p_next smallint, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id as "_ID", s.name as "_NAME"
+      from md_types.state_transitions x
+      join md_types.states s on s.id = case when p_next <> 0 then x.id_next_state else x.id_state end
+      where x.id_type = p_idType and p_idState = case when p_next <> 0 then x.id_state else x.id_next_state end
+      order by s.id;
    return cr;
 end $$;

@@ -693,6 +693,87 @@ namespace Welletec.Plm.AppServer
         }
 
         /// <summary>
+        /// A transition of a type's objects between two of its states; its id.
+        /// </summary>
+        public static int CONF_AddStateState(this DbSession db, string type, string state, string nextState, short transSignRoles)
+        {
+            const string MSSQL = "exec dbo.prAddStateState @p_type = :type:, @p_state = :state:, @p_nextState = :nextState:, @p_transSignRoles = :transSignRoles:, @p_result = :pResult: out";
+            const string PGSQL = "exec md_conf.prAddStateState(p_type => :type:, p_state => :state:, p_nextState => :nextState:, p_transSignRoles => :transSignRoles:, p_result => :pResult:);";
+            var parameters = new QueryParameters
+            {
+                { "type", DbType.String, type },
+                { "state", DbType.String, state },
+                { "nextState", DbType.String, nextState },
+                { "transSignRoles", DbType.Int16, transSignRoles },
+                { "pResult", ParameterDirection.Output, DbType.Int32 }
+            };
+            return db.ExecuteCommand(nameof(CONF_AddStateState), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+        }
+
+        /// <summary>
+        /// The sign roles of a transition.
+        /// </summary>
+        public static void CONF_UpdStateTransition(this DbSession db, string type, string state, string nextState, short transSignRoles)
+        {
+            const string MSSQL = "exec dbo.prUpdStateTransition @p_type = :type:, @p_state = :state:, @p_nextState = :nextState:, @p_transSignRoles = :transSignRoles:";
+            const string PGSQL = "exec md_conf.prUpdStateTransition(p_type => :type:, p_state => :state:, p_nextState => :nextState:, p_transSignRoles => :transSignRoles:);";
+            var parameters = new QueryParameters
+            {
+                { "type", DbType.String, type },
+                { "state", DbType.String, state },
+                { "nextState", DbType.String, nextState },
+                { "transSignRoles", DbType.Int16, transSignRoles }
+            };
+            db.ExecuteCommand(nameof(CONF_UpdStateTransition), MSSQL, PGSQL, parameters);
+        }
+
+        /// <summary>
+        /// A transition of a type's objects.
+        /// </summary>
+        public static void CONF_DelStateState(this DbSession db, string type, string state, string nextState)
+        {
+            const string MSSQL = "exec dbo.prDelStateState @p_type = :type:, @p_state = :state:, @p_nextState = :nextState:";
+            const string PGSQL = "exec md_conf.prDelStateState(p_type => :type:, p_state => :state:, p_nextState => :nextState:);";
+            var parameters = new QueryParameters
+            {
+                { "type", DbType.String, type },
+                { "state", DbType.String, state },
+                { "nextState", DbType.String, nextState }
+            };
+            db.ExecuteCommand(nameof(CONF_DelStateState), MSSQL, PGSQL, parameters);
+        }
+
+        /// <summary>
+        /// The transitions of all types.
+        /// </summary>
+        public static T CONF_GetStateTransitions<T>(this DbSession db, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetStateTransitions";
+            const string PGSQL = "exec md_conf.prGetStateTransitions(cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+
+            };
+            return executor(db.CreateQuery(nameof(CONF_GetStateTransitions), MSSQL, PGSQL, parameters));
+        }
+
+        /// <summary>
+        /// The states a type's objects go to from a state (next), or come from to it.
+        /// </summary>
+        public static T CONF_GetStateNextStates<T>(this DbSession db, int typeId, int stateId, bool next, Func<IDbQuery, T> executor)
+        {
+            const string MSSQL = "exec dbo.prGetStateNextStates @p_idType = :typeId:, @p_idState = :stateId:, @p_next = :next:";
+            const string PGSQL = "exec md_conf.prGetStateNextStates(p_idType => :typeId:, p_idState => :stateId:, p_next => :next:, cr => :pCr:);";
+            var parameters = new QueryParameters
+            {
+                { "typeId", DbType.Int32, typeId },
+                { "stateId", DbType.Int32, stateId },
+                { "next", DbType.Boolean, next }
+            };
+            return executor(db.CreateQuery(nameof(CONF_GetStateNextStates), MSSQL, PGSQL, parameters));
+        }
+
+        /// <summary>
         /// The document types a link between types determines.
         /// </summary>
         public static T CONF_GetTypeTypeDocs<T>(this DbSession db, int typeLinkId, Func<IDbQuery, T> executor)

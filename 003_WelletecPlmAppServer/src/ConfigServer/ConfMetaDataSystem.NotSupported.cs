@@ -19,33 +19,21 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       #endregion
 
-      #region State transitions and the rights on them
+      #region The rights on state transitions and the sign roles they need
 
-      // No table keeps the transitions of a type's states.
+      // No table keeps which roles may make a transition or must sign it.
 
       public void AddObligateStateTransSignRole(int inIdTrans, string stSignRole) => Error.ThrowMethodNotSupported();
 
-      public object AddStateState(string stType, string stPrevState, string stNextState, int inTransSignRole) => Error.ThrowMethodNotSupported();
-
       public void DelObligateTypeStateSignRole(int inIdTrans, string stSignRole) => Error.ThrowMethodNotSupported();
-
-      public object DelStateState(string stType, string stPrevState, string stNextState) => Error.ThrowMethodNotSupported();
 
       public TableResult GetObligateStateTransSignRoles(int inIdStateTrans) => Error.ThrowMethodNotSupported();
 
       public TableResult GetRightsOnStateTransition(string stRoleName) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetStateNextStates(int inIdType, int inIdState) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetStatePrevStates(int inIdType, int inIdState) => Error.ThrowMethodNotSupported();
-
       public TableResult GetStateTransitionRoles(int inIdTransition) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetStateTransitions() => Error.ThrowMethodNotSupported();
-
       public object SetRightsOnStateTransition(string stRoleName, int inIdTransition, int inAllow) => Error.ThrowMethodNotSupported();
-
-      public void UpdStateTransition(string stTypeName, string stPrevState, string stNextState, int inTransSignRole) => Error.ThrowMethodNotSupported();
 
       public void CopyRoleStateTransitionsRights(int sourceRoleId, int destinationRoleId) => Error.ThrowMethodNotSupported();
 

@@ -131,6 +131,32 @@ namespace Welletec.Plm.AppServer.ConfigServer
          return Changed(1);
       }
 
+      /// <summary>
+      /// A transition of the type's objects between two states of the type (its own or inherited).
+      /// </summary>
+      public object AddStateState(string stType, string stPrevState, string stNextState, int inTransSignRole) =>
+         Changed(DbLoodsmanSession.CONF_AddStateState(db, stType, stPrevState, stNextState, (short)inTransSignRole));
+
+      public void UpdStateTransition(string stTypeName, string stPrevState, string stNextState, int inTransSignRole)
+      {
+         DbLoodsmanSession.CONF_UpdStateTransition(db, stTypeName, stPrevState, stNextState, (short)inTransSignRole);
+         Changed();
+      }
+
+      public object DelStateState(string stType, string stPrevState, string stNextState)
+      {
+         DbLoodsmanSession.CONF_DelStateState(db, stType, stPrevState, stNextState);
+         return Changed(1);
+      }
+
+      public TableResult GetStateTransitions() => DbLoodsmanSession.CONF_GetStateTransitions(db, MethodResult);
+
+      public TableResult GetStateNextStates(int inIdType, int inIdState) =>
+         DbLoodsmanSession.CONF_GetStateNextStates(db, inIdType, inIdState, true, MethodResult);
+
+      public TableResult GetStatePrevStates(int inIdType, int inIdState) =>
+         DbLoodsmanSession.CONF_GetStateNextStates(db, inIdType, inIdState, false, MethodResult);
+
       #endregion
 
       #region Attributes

@@ -27,6 +27,8 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
 
    private record TypeType(string Parent, string Child);
 
+   private record Transition(string Type, string State, string NextState);
+
    private record Problem(string Title, int? PdmErrorCode);
 
    private static async Task<int> Post(HttpClient client, string action, object body)
@@ -149,6 +151,29 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
       Assert.Equal([new TypeType("Агрегат", "Втулка")], await Links("get-not-attr-type-types"));
       db.Execute($"insert into md_integration.doc_links values ({doc}, {shaft})");
       Assert.Equal("Спецификация", Assert.Single(await client.GetFromJsonAsync<TypeRow[]>($"api/ConfMetaData/get-type-type-docs?typeTypeId={shaft}", Json)).Name);
+   }
+
+   [Fact]
+   public async Task A_transition_joins_two_states_of_its_type_and_goes_with_either_of_them()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "cm-transitions");
+      var draft = await Post(client, "new-state", new { name = "Эскиз" });
+      var approved = await Post(client, "new-state", new { name = "Согласован" });
+      await Post(client, "new-state", new { name = "Архив" });
+      var type = await Post(client, "new-type", new { name = "Схема", state = "Эскиз" });
+      await Post(client, "add-type-state", new { type = "Схема", state = "Согласован", versioning = true });
+      await Post(client, "add-state-state", new { type = "Схема", prevState = "Эскиз", nextState = "Согласован" });
+
+      async Task<TypeState[]> States(string action, int state) => await (await client.PostAsJsonAsync("api/ConfMetaData/" + action,
+         new { typeId = type, stateId = state })).Content.ReadFromJsonAsync<TypeState[]>(Json);
+      Assert.Equal("Согласован", Assert.Single(await States("get-state-next-states", draft)).Name);
+      Assert.Equal("Эскиз", Assert.Single(await States("get-state-prev-states", approved)).Name);
+      var problem = await Fails(await client.PostAsJsonAsync("api/ConfMetaData/add-state-state", new { type = "Схема", prevState = "Согласован", nextState = "Архив" }));
+      Assert.Contains("не назначено типу", problem.Title);
+
+      (await Delete(client, "del-type-state", new { type = "Схема", state = "Согласован" })).EnsureSuccessStatusCode();
+      Assert.DoesNotContain(await client.GetFromJsonAsync<Transition[]>("api/ConfMetaData/get-state-transitions", Json), t => t.Type == "Схема");
    }
 
    [Fact]
