@@ -650,3 +650,91 @@ begin
    order by t.id;
    return cr;
 end $$;
+
+-- Moves a task under p_inParentId (0: a project of its own) to position p_inChildPos among its siblings (0: the last);
+-- a task does not go under itself or a task under it.
+create or replace function dt_supr.prUpdateWBS(p_inParentId integer, p_inChildId integer, p_inChildPos integer) returns void
+   language plpgsql as $$
+declare
+   v_pos integer := p_inChildPos;
+begin
+   perform dt_supr.fnTaskExists(p_inChildId);
+   if p_inParentId in (select dt_supr.fnSubtree(p_inChildId)) then
+      raise exception 'Задание % не может быть подзадачей задания %.', p_inParentId, p_inChildId;
+   end if;
+   if coalesce(v_pos, 0) <= 0 then
+      select coalesce(max(wbs_pos), 0) + 1 into v_pos from dt_supr.tasks where id_parent = p_inParentId and id <> p_inChildId;
+   else
+      update dt_supr.tasks set wbs_pos = wbs_pos + 1 where id_parent = p_inParentId and wbs_pos >= v_pos and id <> p_inChildId;
+   end if;
+   update dt_supr.tasks set id_parent = p_inParentId, wbs_pos = v_pos where id = p_inChildId;
+   perform dt_supr.prAddHistory(p_inChildId, 2, 1, null);
+end $$;
+
+-- The plan's dates and duration (p_biActual 0), or the actual ones (1; null keeps a value).
+create or replace function dt_supr.prSetDates(p_inIdTask integer, p_biActual smallint, p_dtStart timestamp, p_dtFinish timestamp,
+   p_flDuration double precision) returns void language plpgsql as $$
+begin
+   perform dt_supr.fnTaskExists(p_inIdTask);
+   if p_biActual = 0 then
+      update dt_supr.tasks set plan_start = p_dtStart, plan_finish = p_dtFinish, plan_duration = coalesce(p_flDuration, plan_duration)
+      where id = p_inIdTask;
+   else
+      update dt_supr.tasks set start_date = coalesce(p_dtStart, start_date), finish_date = coalesce(p_dtFinish, finish_date),
+         duration = coalesce(p_flDuration, duration)
+      where id = p_inIdTask;
+   end if;
+   perform dt_supr.prAddHistory(p_inIdTask, 2, 1, null);
+end $$;
+
+-- The changes of many tasks at once (p_inKind): 1 the worker p_inActorId (null flags keep the worker's or take 0),
+-- 2 the checker p_inActorId (null: none), 3 the subscribers p_binActors with their trust p_binFlags, 4 the properties
+-- (null keeps one), 5 the value of the attribute p_stName. A row a task (and subscriber) whose change failed
+-- (_ERROR_CODE 1, _ERROR_MESSAGE why), with the task's state.
+create or replace function dt_supr.prChangeTasks(p_inKind integer, p_binIds bytea, p_inActorId integer, p_biIsTrusted smallint,
+   p_inWorkLoad integer, p_biTakeWorkLoad smallint, p_binActors bytea, p_binFlags bytea, p_stTopic text, p_stDescription text,
+   p_inPriority integer, p_inCalcDirection integer, p_inBeginRestriction integer, p_inEndRestriction integer, p_stName text,
+   p_stValue text, cr refcursor) returns refcursor language plpgsql as $$
+declare
+   v_id     integer;
+   v_actor  record;
+   v_w      dt_supr.task_workers;
+   v_errors jsonb := '[]';
+begin
+   foreach v_id in array array(select dt_wf.fnIdsOf(p_binIds)) loop
+      for v_actor in select a.id, f.flag from dt_wf.fnIdsOf(p_binActors) with ordinality a (id, n)
+                        join dt_wf.fnIdsOf(p_binFlags) with ordinality f (flag, n) using (n)
+                     where p_inKind = 3
+                     union all select null, null where p_inKind <> 3 loop
+         begin
+            perform dt_supr.fnTaskExists(v_id);
+            if p_inKind = 1 then
+               select * into v_w from dt_supr.task_workers where id_task = v_id and id_user = p_inActorId;
+               perform dt_supr.prSetWorker(v_id, p_inActorId, coalesce(p_biIsTrusted, v_w.is_trusted, 0)::smallint,
+                  coalesce(p_inWorkLoad, v_w.workload, 0), coalesce(p_biTakeWorkLoad, v_w.useload, 0));
+            elsif p_inKind = 2 and p_inActorId is null then
+               perform dt_supr.prSetChecker(v_id, (select id_checker from dt_supr.tasks where id = v_id), 1::smallint);
+            elsif p_inKind = 2 then
+               perform dt_supr.prSetChecker(v_id, p_inActorId, 0::smallint);
+            elsif p_inKind = 3 then
+               perform dt_supr.prSetSubscriber(v_id, v_actor.id, v_actor.flag::smallint);
+            elsif p_inKind = 4 then
+               update dt_supr.tasks set topic = coalesce(p_stTopic, topic), description = coalesce(p_stDescription, description),
+                  id_author = coalesce(p_inActorId, id_author), priority = coalesce(p_inPriority, priority),
+                  calc_direction = coalesce(p_inCalcDirection, calc_direction),
+                  begin_restriction = coalesce(p_inBeginRestriction, begin_restriction), end_restriction = coalesce(p_inEndRestriction, end_restriction)
+               where id = v_id;
+               perform dt_supr.prAddHistory(v_id, 2, 1, null);
+            else
+               perform dt_supr.prSetTaskAttrValue(v_id, p_stName, p_stValue);
+            end if;
+         exception when others then
+            v_errors := v_errors || jsonb_build_object('id', v_id, 'actor', v_actor.id, 'message', sqlerrm);
+         end;
+      end loop;
+   end loop;
+   open cr for select e.id as "_TASK_ID", coalesce(t.state, 0) as "_TASK_STATE", 0 as "_MILESTONE", 0::smallint as "_IS_PLAN",
+      e.actor as "_ACTOR_ID", 1 as "_ERROR_CODE", e.message as "_ERROR_MESSAGE"
+   from jsonb_to_recordset(v_errors) e (id integer, actor integer, message text) left join dt_supr.tasks t on t.id = e.id;
+   return cr;
+end $$;

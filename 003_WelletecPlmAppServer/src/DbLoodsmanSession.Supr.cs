@@ -441,6 +441,63 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(suGetDeletedTasks), MSSQL, PGSQL, parameters));
       }
 
+      /// <summary> Moves a task under another (0: a project of its own) to a position among its sub-tasks (0: the last). </summary>
+      public static void suUpdateWBS(this DbSession db, int parentId, int childId, int childPos)
+      {
+         const string MSSQL = "exec dbo.prUpdateWBS @p_inParentId = :parentId:, @p_inChildId = :childId:, @p_inChildPos = :childPos:";
+         const string PGSQL = "exec dt_supr.prUpdateWBS(p_inParentId => :parentId:, p_inChildId => :childId:, p_inChildPos => :childPos:);";
+         var parameters = new QueryParameters
+         {
+            { "parentId", DbType.Int32, parentId },
+            { "childId", DbType.Int32, childId },
+            { "childPos", DbType.Int32, childPos }
+         };
+         db.ExecuteCommand(nameof(suUpdateWBS), MSSQL, PGSQL, parameters);
+      }
+
+      /// <summary> The plan's dates and duration, or (actual) the actual ones (null keeps a value). </summary>
+      public static void suSetDates(this DbSession db, int taskId, bool actual, DateTime? start, DateTime? finish, double? duration)
+      {
+         const string MSSQL = "exec dbo.prSetDates @p_inIdTask = :taskId:, @p_biActual = :actual:, @p_dtStart = :start:, @p_dtFinish = :finish:, @p_flDuration = :duration:";
+         const string PGSQL = "exec dt_supr.prSetDates(p_inIdTask => :taskId:, p_biActual => :actual:, p_dtStart => :start:, p_dtFinish => :finish:, p_flDuration => :duration:);";
+         var parameters = new QueryParameters
+         {
+            { "taskId", DbType.Int32, taskId },
+            { "actual", DbType.Boolean, actual },
+            { "start", DbType.DateTime2, start },
+            { "finish", DbType.DateTime2, finish },
+            { "duration", DbType.Double, duration }
+         };
+         db.ExecuteCommand(nameof(suSetDates), MSSQL, PGSQL, parameters);
+      }
+
+      /// <summary> A change of many tasks (kind: 1 worker, 2 checker, 3 subscribers, 4 properties, 5 attribute value); a row a failed one. </summary>
+      public static T suChangeTasks<T>(this DbSession db, int kind, byte[] ids, int? actorId, bool? isTrusted, int? workLoad, bool? takeWorkLoad, byte[] actors, byte[] flags, string topic, string description, int? priority, int? calcDirection, int? beginRestriction, int? endRestriction, string name, string value, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prChangeTasks @p_inKind = :kind:, @p_binIds = :ids:, @p_inActorId = :actorId:, @p_biIsTrusted = :isTrusted:, @p_inWorkLoad = :workLoad:, @p_biTakeWorkLoad = :takeWorkLoad:, @p_binActors = :actors:, @p_binFlags = :flags:, @p_stTopic = :topic:, @p_stDescription = :description:, @p_inPriority = :priority:, @p_inCalcDirection = :calcDirection:, @p_inBeginRestriction = :beginRestriction:, @p_inEndRestriction = :endRestriction:, @p_stName = :name:, @p_stValue = :value:";
+         const string PGSQL = "exec dt_supr.prChangeTasks(p_inKind => :kind:, p_binIds => :ids:, p_inActorId => :actorId:, p_biIsTrusted => :isTrusted:, p_inWorkLoad => :workLoad:, p_biTakeWorkLoad => :takeWorkLoad:, p_binActors => :actors:, p_binFlags => :flags:, p_stTopic => :topic:, p_stDescription => :description:, p_inPriority => :priority:, p_inCalcDirection => :calcDirection:, p_inBeginRestriction => :beginRestriction:, p_inEndRestriction => :endRestriction:, p_stName => :name:, p_stValue => :value:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "kind", DbType.Int32, kind },
+            { "ids", DbType.Binary, ids },
+            { "actorId", DbType.Int32, actorId },
+            { "isTrusted", DbType.Boolean, isTrusted },
+            { "workLoad", DbType.Int32, workLoad },
+            { "takeWorkLoad", DbType.Boolean, takeWorkLoad },
+            { "actors", DbType.Binary, actors },
+            { "flags", DbType.Binary, flags },
+            { "topic", DbType.String, topic },
+            { "description", DbType.String, description },
+            { "priority", DbType.Int32, priority },
+            { "calcDirection", DbType.Int32, calcDirection },
+            { "beginRestriction", DbType.Int32, beginRestriction },
+            { "endRestriction", DbType.Int32, endRestriction },
+            { "name", DbType.String, name },
+            { "value", DbType.String, value }
+         };
+         return executor(db.CreateQuery(nameof(suChangeTasks), MSSQL, PGSQL, parameters));
+      }
+
       /// <summary> Navigator: the session's user marks the tasks he works on or checks received (mode 0 takes the mark off). </summary>
       public static void WFV_SetReceivedTasks(this DbSession db, byte[] ids, int mode)
       {

@@ -1,4 +1,6 @@
+using System.Linq;
 using Welletec.Plm.AppServer.Contracts;
+using Welletec.Plm.AppServer.Contracts.DTO.Workflow;
 
 namespace Welletec.Plm.AppServer.WorkFlow
 {
@@ -28,5 +30,17 @@ namespace Welletec.Plm.AppServer.WorkFlow
       public void suKickSubscriber( int taskId, int subscriberId ) => DbLoodsmanSession.suKickSubscriber( db, taskId, subscriberId );
 
       public TableResult suGetSubscribers( int taskId ) => DbLoodsmanSession.suGetSubscribers<TableResult>( db, taskId, MethodResult );
+
+      /// <summary> Исполнитель многих поручений (пустые признаки — прежние у исполнителя или 0); строка на каждое не изменённое. </summary>
+      public TableResult suSetWorkerToTasks( int[] taskIds, int actorId, bool? isTrusted, int? userWorkLoad, bool? isTakeWorkLoadUser ) =>
+         ChangeTasks( 1, taskIds, actorId, isTrusted, userWorkLoad, isTakeWorkLoadUser );
+
+      /// <summary> Проверяющий многих поручений (actorId пуст — снимается). </summary>
+      public TableResult suSetCheckerToTasks( int[] taskIds, int? actorId ) => ChangeTasks( 2, taskIds, actorId );
+
+      /// <summary> Каждый подписчик — каждому поручению; строка на каждую не удавшуюся пару (_TASK_ID, _ACTOR_ID). </summary>
+      public TableResult suSetSubscribersToTasks( int[] taskIds, Subscriber[] subscribers ) =>
+         ChangeTasks( 3, taskIds, null, actors: subscribers?.Select( s => s.SubscriberId ).ToArray(),
+            flags: subscribers?.Select( s => s.IsTrusted ? 1 : 0 ).ToArray() );
    }
 }

@@ -7,9 +7,9 @@ namespace Welletec.Plm.AppServer.WorkFlow
 {
    /// <summary>
    /// Не поддерживаются (программа их не хранит, смысл их ответов в коде не виден): планы, их версии, задачи и участники,
-   /// вехи, связи между поручениями, конфликты, вид поручения, трудозатраты и плановые даты, фиксированные свойства,
+   /// вехи, связи между поручениями, конфликты, вид поручения, трудозатраты, фиксированные свойства,
    /// шаблоны, связь с бизнес-процессами, поручения объектов, отчёты за период и загрузка, старые атрибуты (su*Attribute*),
-   /// расширенный список (suGetTasksEx) и массовые изменения, кроме состояний.
+   /// расширенный список (suGetTasksEx), массовые трудозатраты и плановые параметры.
    /// </summary>
    internal partial class SuprSystem
    {
@@ -73,8 +73,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult suGetPlanTask( int inIDPlanTask ) => Error.ThrowMethodNotSupported( "suGetPlanTask" );
 
-      public void suSetActualDates( int inIdTask, object dtStart, object dtFinish, object inDuration ) => Error.ThrowMethodNotSupported( "suSetActualDates" );
-
       public void suSetActualDatesMilestone( int inIdTask, object dtStart ) => Error.ThrowMethodNotSupported( "suSetActualDatesMilestone" );
 
       public TableResult suGetTasksByObjectID( int inIDobject, int inMode ) => Error.ThrowMethodNotSupported( "suGetTasksByObjectID" );
@@ -117,8 +115,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public object suGetAttributeValueList() => Error.ThrowMethodNotSupported( "suGetAttributeValueList" );
 
-      public void suUpdateWBS( int parentId, int childId, int childPos ) => Error.ThrowMethodNotSupported( "suUpdateWBS" );
-
       public TableResult suGetLinks( int taskId, int direction, int full, int mode, string[] attrList ) => Error.ThrowMethodNotSupported( "suGetLinks" );
 
       public TableResult suGetTasksEx( int userId, int userAspect, int[] stateList, int rangeParam, object rangeStart, object rangeEnd, int mode, string[] attrList ) => Error.ThrowMethodNotSupported( "suGetTasksEx" );
@@ -139,8 +135,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult suGetTaskWorkList( int taskId ) => Error.ThrowMethodNotSupported( "suGetTaskWorkList" );
 
-      public void suSetPlanDates( int taskId, DateTime planStartDate, DateTime planFinishDate, double planDuration ) => Error.ThrowMethodNotSupported( "suSetPlanDates" );
-
       public void suSetPlanWork( int taskId, double planWork ) => Error.ThrowMethodNotSupported( "suSetPlanWork" );
 
       public void suSetActualWork( int taskId, double work ) => Error.ThrowMethodNotSupported( "suSetActualWork" );
@@ -159,16 +153,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult suSetTaskPlanParameters( PlanParameter[] planParameters ) => Error.ThrowMethodNotSupported( "suSetTaskPlanParameters" );
 
-      public TableResult suSetWorkerToTasks( int[] taskIds, int actorId, bool? isTrusted, int? userWorkLoad, bool? isTakeWorkLoadUser ) => Error.ThrowMethodNotSupported( "suSetWorkerToTasks" );
-
-      public TableResult suSetCheckerToTasks( int[] taskIds, int? actorId ) => Error.ThrowMethodNotSupported( "suSetCheckerToTasks" );
-
       public TableResult suSetActualWorkToTasks( int[] taskIds, double work ) => Error.ThrowMethodNotSupported( "suSetActualWorkToTasks" );
-
-      public TableResult suUpdatePropsToTasks( int[] taskIds, string topic, string description, int? authorId, int? priority, int? calcDirection, int? beginRestriction, int? endRestriction ) => Error.ThrowMethodNotSupported( "suUpdatePropsToTasks" );
-
-      public TableResult suUpdateAttrValueToTasks( int[] taskIds, string attrName, string value ) => Error.ThrowMethodNotSupported( "suUpdateAttrValueToTasks" );
-
-      public TableResult suSetSubscribersToTasks( int[] taskIds, Subscriber[] subscribers ) => Error.ThrowMethodNotSupported( "suSetSubscribersToTasks" );
    }
 }

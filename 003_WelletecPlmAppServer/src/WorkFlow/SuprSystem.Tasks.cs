@@ -60,6 +60,37 @@ namespace Welletec.Plm.AppServer.WorkFlow
             ConvertEx.ToBigEndian( tasksAndStates.Select( t => (int)t.TaskState ).ToArray() ), MethodResult );
       }
 
+      /// <summary> Переносит поручение под parentId (0 — отдельным проектом) на место childPos (0 — последним); не под себя и не под свои подзадачи. </summary>
+      public void suUpdateWBS( int parentId, int childId, int childPos ) => DbLoodsmanSession.suUpdateWBS( db, parentId, childId, childPos );
+
+      public void suSetPlanDates( int taskId, DateTime planStartDate, DateTime planFinishDate, double planDuration ) =>
+         DbLoodsmanSession.suSetDates( db, taskId, false, planStartDate, planFinishDate, planDuration );
+
+      /// <summary> Фактические даты и длительность; пустое значение оставляет прежнее. </summary>
+      public void suSetActualDates( int inIdTask, object dtStart, object dtFinish, object inDuration ) =>
+         DbLoodsmanSession.suSetDates( db, inIdTask, true, dtStart.CheckNullableDateParameter( nameof( dtStart ) ),
+            dtFinish.CheckNullableDateParameter( nameof( dtFinish ) ), ConvertEx.CheckNullableDoubleParameter( inDuration, nameof( inDuration ) ) );
+
+      /// <summary> Свойства многих поручений (пустое значение оставляет прежнее); строка на каждое, которое не изменено. </summary>
+      public TableResult suUpdatePropsToTasks( int[] taskIds, string topic, string description, int? authorId, int? priority, int? calcDirection,
+         int? beginRestriction, int? endRestriction ) =>
+         ChangeTasks( 4, taskIds, authorId, topic: topic, description: description, priority: priority, calcDirection: calcDirection,
+            beginRestriction: beginRestriction, endRestriction: endRestriction );
+
+      public TableResult suUpdateAttrValueToTasks( int[] taskIds, string attrName, string value ) =>
+         ChangeTasks( 5, taskIds, null, name: attrName, value: value ?? "" );
+
+      /// <summary>
+      /// Изменение многих поручений (kind: 1 исполнитель, 2 проверяющий, 3 подписчики, 4 свойства, 5 значение атрибута);
+      /// строка на каждое поручение (и подписчика), изменение которого не удалось (_ERROR_CODE 1, _ERROR_MESSAGE).
+      /// </summary>
+      private TableResult ChangeTasks( int kind, int[] taskIds, int? actorId, bool? isTrusted = null, int? workLoad = null, bool? takeWorkLoad = null,
+         int[] actors = null, int[] flags = null, string topic = null, string description = null, int? priority = null, int? calcDirection = null,
+         int? beginRestriction = null, int? endRestriction = null, string name = null, string value = null ) =>
+         DbLoodsmanSession.suChangeTasks<TableResult>( db, kind, ConvertEx.ToBigEndian( taskIds ?? [] ), actorId, isTrusted, workLoad, takeWorkLoad,
+            ConvertEx.ToBigEndian( actors ?? [] ), ConvertEx.ToBigEndian( flags ?? [] ), topic, description, priority, calcDirection,
+            beginRestriction, endRestriction, name, value, MethodResult );
+
       /// <summary> Строки поручений (длинное поле — описание). </summary>
       private Func<Welletec.Plm.DbAccess.IDbQuery, TableResult> TaskRows => MethodResultLongColumns( "_DESCRIPTION" );
 

@@ -145,4 +145,28 @@ public sealed class SuprSystemTests(WorkflowSystemsFixture fixture) : IClassFixt
       });
       Assert.Equal([[ids.project], [ids.task], [ids.task], [ids.task], [-5]], lists);
    }
+
+   [Fact]
+   public void A_task_moves_in_the_tree_but_not_under_itself_and_bulk_changes_report_the_tasks_they_could_not_change()
+   {
+      fixture.Database.Execute("insert into md_types.users (id, name) values (51, 'w51'), (52, 'w52') on conflict do nothing");
+      var (parent, failed, workers, subscribers) = Supr(1, (supr, _) =>
+      {
+         var a = NewTask(supr, 0, "А");
+         var b = NewTask(supr, a, "Б");
+         supr.suUpdateWBS(0, b, 0);
+         supr.suUpdateWBS(b, a, 0);
+         Assert.ThrowsAny<Exception>(() => supr.suUpdateWBS(a, b, 0));
+         var failed = supr.suSetWorkerToTasks([a, -1], 51, true, null, null).ReadToEnumerable<SetWorkerToTasksOutputDto>().Select(e => e.TaskId).ToList();
+         var subscribers = supr.suSetSubscribersToTasks([a, b], [new Subscriber { SubscriberId = 52, IsTrusted = true }])
+            .ReadToEnumerable<SetSubscribersToTasksOutputDto>().Count();
+         return (supr.suGetTask(a, 1).ReadToEnumerable<GetTaskMode1OutputDto>().Single().IdParent == b, failed,
+            supr.suGetWorkers(a).ReadToEnumerable<GetWorkersOutputDto>().Select(w => (w.IdWorker, w.IsTrusted)).ToList(),
+            subscribers + supr.suGetSubscribers(b).ReadToEnumerable<GetSubscribersOutputDto>().Count());
+      });
+      Assert.True(parent);
+      Assert.Equal([-1], failed);
+      Assert.Equal([(51, 1)], workers);
+      Assert.Equal(1, subscribers);
+   }
 }
