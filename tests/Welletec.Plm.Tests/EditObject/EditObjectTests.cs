@@ -1,9 +1,7 @@
 using System.Net.Http.Json;
+using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.Service;
-using Welletec.Plm.Common;
-using Welletec.Plm.DbAccess;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.WebApi.Controllers.EditObject.InsertObjects;
@@ -34,6 +32,12 @@ internal static class EditObjectMetadata
 /// <summary> api/v2/EditObject (MainSystem/EditObjectSystem) of the program after a login, read back through api/ObjectInfo. </summary>
 public sealed class EditObjectRestTests(AppServerDatabase db) : IClassFixture<AppServerDatabase>
 {
+   private static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+   private record Linked(int IdVersion, int IdLink, double MaxQuantity);
+
+   private record AttrValue(int IdVersion, string Name, string Value);
+
    [Fact]
    public async Task An_object_made_with_an_attribute_and_a_link_is_read_back()
    {
@@ -57,25 +61,34 @@ public sealed class EditObjectRestTests(AppServerDatabase db) : IClassFixture<Ap
          childProduct = "Вал", childVersion = "1", linkType = "Состав", minQuantity = 1, maxQuantity = 4, unitId = "0"
       });
       Assert.True(link.IsSuccessStatusCode, await link.Content.ReadAsStringAsync());
-
       var linkId = await link.Content.ReadFromJsonAsync<int>();
 
-      // Read back through the program's IObjectInfoContract by an administrator (its REST controllers take IObjectSearchContract, not registered yet).
-      db.Execute("insert into md_types.users (id, name, is_admin) values (99, 'admin', 1)");
-      using var scope = factory.Services.CreateScope();
-      var session = new ClientSession("editobj-read")
-      {
-         Database = new PostgreSqlConnectionInfo(AppServerDataTests.Pg.Host, AppServerDataTests.Pg.Port, db.Name),
-         UserCredential = new DbUserCredential { UserId = 99, Username = "admin" }
-      };
-      using (ServiceOperationContext.Enter(new ServiceOperationContext(session)))
-      {
-         var info = scope.ServiceProvider.GetRequiredService<IObjectInfoContract>();
-         var linked = Assert.Single(info.GetLinkedFast(assembly, "Состав", false).ReadToEnumerable<GetLinkedFastOutputDto_V4>());
-         Assert.Equal((part, linkId, 4.0), (linked.IdVersion, linked.IdLink, linked.MaxQuantity));
-         Assert.Equal("2.5", Assert.Single(info.GetAttributesValues2(part.ToString(), "").ReadToEnumerable<GetAttributesValues2OutputDto>()).Value);
-      }
-      session.DbSession?.Dispose();
+      var linked = Assert.Single(await client.GetFromJsonAsync<Linked[]>($"api/ObjectInfo/get-linked-fast?idVersion={assembly}&linkType=Состав&inverse=false", Json));
+      Assert.Equal(new Linked(part, linkId, 4), linked);
+      Assert.Equal(new AttrValue(part, "Масса", "2.5"), Assert.Single(await client.GetFromJsonAsync<AttrValue[]>($"api/ObjectInfo/get-attributes-values-2?ids={part}&attrIds=1", Json)));
+   }
+
+   private record Inserted(bool IsSuccess, string ErrorMessage, string ProductName, string VersionNumber, int VersionId, int LinkId);
+
+   [Fact]
+   public async Task Objects_inserted_below_a_parent_in_one_batch_answer_each_row()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "editobj-insert");
+      db.Execute(EditObjectMetadata.Sql);
+      var parent = await (await client.PostAsJsonAsync("api/v2/EditObject/new-object", new { typeName = "Сборка", keyAttribute = "СБ-7", stateName = "" }))
+         .Content.ReadFromJsonAsync<int>();
+
+      object Row(string type, string product) => new { typeName = type, productName = product, stateName = "В работе", linkType = "Состав", parentId = parent, maxQuantity = 2.0, unitGuid = "шт" };
+      var response = await client.PostAsJsonAsync("api/v3/EditObject/insert-objects", new[] { Row("Деталь", "Ось"), Row("Нет", "Ось") });
+      Assert.True(response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
+      var rows = await response.Content.ReadFromJsonAsync<Inserted[]>(Json);
+      Assert.Equal((true, "Ось", "1"), (rows[0].IsSuccess, rows[0].ProductName, rows[0].VersionNumber));
+      Assert.NotEqual(0, rows[0].LinkId);
+      Assert.False(rows[1].IsSuccess);
+      Assert.StartsWith("Ошибка 26:", rows[1].ErrorMessage);
+      var linked = Assert.Single(await client.GetFromJsonAsync<Linked[]>($"api/ObjectInfo/get-linked-fast?idVersion={parent}&linkType=Состав&inverse=false", Json));
+      Assert.Equal(new Linked(rows[0].VersionId, rows[0].LinkId, 2), linked);
    }
 }
 
