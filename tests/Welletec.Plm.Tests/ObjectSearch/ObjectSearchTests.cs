@@ -38,6 +38,7 @@ public sealed class ObjectSearchApiTests(AppServerDatabase db) : IClassFixture<A
       Assert.Equal(new[] { (11, 2, "Д-1") }, (await found.Content.ReadFromJsonAsync<JsonElement>()).EnumerateArray()
          .Select(v => (v.GetProperty("idVersion").GetInt32(), v.GetProperty("accessLevel").GetInt32(), v.GetProperty("product").GetString())));
       Assert.Equal(new[] { 11, 10 }, (await simple.Content.ReadFromJsonAsync<JsonElement>()).EnumerateArray().Select(v => v.GetProperty("id").GetInt32()));
+      Assert.Equal(13, (await client.GetFromJsonAsync<JsonElement>("api/Search/find-objects-simple?searchText=ВАЛ&options=6&attributes=Обозначение")).EnumerateArray().Single().GetProperty("id").GetInt32());
       Assert.Equal("13", await client.GetStringAsync("api/ObjectInfo/get-version-id?typeName=Деталь&productName=Вал&versionNumber=1"));
    }
 }
