@@ -273,6 +273,8 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.RouteItems.RouteIte
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserReplacementContract, Welletec.Plm.AppServer.MainSystem.UserReplacementSystem>();
 // The notes on objects.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.INoteContract, Welletec.Plm.AppServer.MainSystem.NoteSystem>();
+// The effectivities of versions and links, their attribute values and the effectivity rules.
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IEffectivityContract, Welletec.Plm.AppServer.MainSystem.EffectivitySystem>();
 // The user sets (the users' named sets of objects).
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IUserSetContract, Welletec.Plm.AppServer.MainSystem.UserSetSystem>();
 // The subscriptions to objects' events and the user's notices.
