@@ -84,6 +84,7 @@ services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IDisplayOptions
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IIntegrationContract, Welletec.Plm.AppServer.ConfigServer.IntegrationSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract, Welletec.Plm.AppServer.ConfigServer.ConnectionSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IExternalObjectsContract, Welletec.Plm.AppServer.ConfigServer.ExternalObjectSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfMetaDataContract, Welletec.Plm.AppServer.ConfigServer.ConfMetaDataSystem>();
 services.AddSingleton<IFileTransferService, Welletec.Plm.AppServer.WebApi.Controllers.FilesTransfer.FileTransferService>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IDistributedContract, Welletec.Plm.AppServer.MainSystem.DistributedSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ConfigServer.IConfigEffectivityContract, Welletec.Plm.AppServer.ConfigServer.ConfigEffectivitySystem>();
@@ -300,6 +301,10 @@ services.AddScoped<Welletec.Plm.AppServer.WebApi.Controllers.TypicalRoutes.Typic
 // The files of object versions and the work projects (check-outs) in which they change.
 services.AddScoped<Welletec.Plm.AppServer.Contracts.IFileContract, Welletec.Plm.AppServer.MainSystem.FileSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ICheckOutContract, Welletec.Plm.AppServer.MainSystem.CheckOutSystem>();
+// The digital signatures of versions and files, and the strong signatures the server makes with a client's certificate.
+services.AddScoped<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>();
+services.AddScoped<Welletec.Plm.AppServer.Contracts.IDigitalSignatureContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.DigitalSignatureSystem>());
+services.AddScoped<Welletec.Plm.AppServer.Contracts.ICryptoSignContract, Welletec.Plm.AppServer.MainSystem.CryptoSignSystem>();
 // The secondary views of documents and their annotations, their contents; the downloads of files and views.
 services.AddScoped<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>();
 services.AddScoped<Welletec.Plm.AppServer.Contracts.ISecondaryViewContract>(sp => sp.GetRequiredService<Welletec.Plm.AppServer.MainSystem.SecondaryViewSystem>());
