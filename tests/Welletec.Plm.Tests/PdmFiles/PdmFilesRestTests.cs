@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using Npgsql;
@@ -88,7 +89,7 @@ public sealed class PdmFilesRestTests(AppServerDatabase db) : IClassFixture<AppS
       var connect = await client.PostAsync("api/PdmCheckout/connect-to-checkout", new FormUrlEncodedContent(new Dictionary<string, string>
          { ["checkoutId"] = project.ToString(), ["dbName"] = db.Name }));
       Assert.True(connect.IsSuccessStatusCode, await connect.Content.ReadAsStringAsync());
-      Assert.Equal(project, Assert.Single(await client.GetFromJsonAsync<Checkout[]>("api/PdmCheckout/get-checkout", Json)).CheckoutId);
+      Assert.Contains(await client.GetFromJsonAsync<Checkout[]>("api/PdmCheckout/get-checkout", Json), c => c.CheckoutId == project);
 
       using var form = new MultipartFormDataContent
       {
@@ -101,7 +102,56 @@ public sealed class PdmFilesRestTests(AppServerDatabase db) : IClassFixture<AppS
       Assert.True(uploaded.IsSuccessStatusCode, await uploaded.Content.ReadAsStringAsync());
       (await client.PostAsJsonAsync("api/CheckOut/check-in", new { checkOutName = project.ToString(), dbName = db.Name })).EnsureSuccessStatusCode();
 
-      Assert.Empty(await client.GetFromJsonAsync<Checkout[]>("api/PdmCheckout/get-checkout", Json));
+      Assert.DoesNotContain(await client.GetFromJsonAsync<Checkout[]>("api/PdmCheckout/get-checkout", Json), c => c.CheckoutId == project);
       Assert.Equal(new byte[] { 4, 2 }, await client.GetByteArrayAsync("api/Pdm/download-files?typeName=Деталь&productName=Шток&versionNumber=1&fileName=shtok.txt&filePath=docs"));
+   }
+
+   private static MultipartFormDataContent Transfer(string database, int version, string state, byte[] zip) => new()
+   {
+      { new StringContent(database), "Database" },
+      { new StringContent(version.ToString()), "VersionId" },
+      { new StringContent(state), "ObjectState" },
+      { new ByteArrayContent(zip), "FileData", "files.zip" }
+   };
+
+   [Fact]
+   public async Task A_transfer_that_fails_after_the_check_out_leaves_the_version_free_and_its_file_as_it_was()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "pdm-transfer-fail");
+      Version(3004, "Втулка", "vt.txt", @"\x01");
+      using var zip = new MemoryStream();
+      using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+      await using (var entry = archive.CreateEntry("docs/vt.txt").Open())
+         entry.Write([9]);
+
+      using var unknownState = Transfer(db.Name, 3004, "Нет такого", zip.ToArray());
+      Assert.False((await client.PostAsync("api/v3/FilesTransfer/upload-transfer-file", unknownState)).IsSuccessStatusCode);
+      Assert.Equal(0L, Scalar("select count(*) from dt_checkout.objects where id_version = 3004"));
+      Assert.Equal(new byte[] { 1 }, await client.GetByteArrayAsync("api/Pdm/download-files?typeName=Деталь&productName=Втулка&versionNumber=1&fileName=vt.txt&filePath=docs"));
+
+      db.Execute("insert into dt_checkout.projects (id, id_user) values (900, null); insert into dt_checkout.objects (id_version, id_project) values (3004, 900)");
+      using var locked = Transfer(db.Name, 3004, "Загружен", zip.ToArray());
+      Assert.Equal(HttpStatusCode.InternalServerError, (await client.PostAsync("api/v3/FilesTransfer/upload-transfer-file", locked)).StatusCode);
+      Assert.Equal(900, Scalar("select id_project from dt_checkout.objects where id_version = 3004"));
+   }
+
+   [Fact]
+   public async Task Get_checkout_lists_the_users_own_projects_and_cancel_checkout_frees_only_those()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "pdm-cancel");
+      Version(3005, "Гайка", "g.txt", @"\x01");
+      Version(3006, "Болт", "b.txt", @"\x01");
+      db.Execute("insert into dt_checkout.projects (id, id_user, description) values (901, null, 'чужой'); insert into dt_checkout.objects (id_version, id_project) values (3006, 901)");
+      var own = await client.PostAsync("api/PdmCheckout/CheckOut", new FormUrlEncodedContent(new Dictionary<string, string>
+         { ["typeName"] = "Деталь", ["productName"] = "Гайка", ["versionNumber"] = "1" }));
+      var project = await own.Content.ReadFromJsonAsync<int>();
+      Assert.Equal([project], (await client.GetFromJsonAsync<Checkout[]>("api/PdmCheckout/get-checkout", Json)).Select(c => c.CheckoutId).Where(c => c == project || c == 901));
+
+      foreach (var id in new[] { 901, project })
+         (await client.PostAsync("api/PdmCheckout/cancel-checkout", new FormUrlEncodedContent(new Dictionary<string, string>
+            { ["checkoutId"] = id.ToString(), ["dbName"] = db.Name }))).EnsureSuccessStatusCode();
+      Assert.Equal(3006, Convert.ToInt32(Scalar("select string_agg(id_version::text, ',') from dt_checkout.objects where id_version in (3005, 3006)")));
    }
 }
