@@ -6,8 +6,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
    /// The members of IObjectInfoContract whose data the database does not keep (BO objects, ABS entries, change history,
-   /// specifications, image and text attributes, state transitions) or that only the pass-through SOAP and REST
-   /// controllers name: error 9000.
+   /// specifications) or that only the pass-through SOAP and REST controllers name: error 9000.
    /// </summary>
    internal partial class ObjectInfoSystem
    {
@@ -15,29 +14,17 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetProjectList(  ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetAttrImageValue( string stTypeName, string stProductName, string stVersionNumber, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetAttrImageValues( short mode, string attrName, int[] ids ) => Error.ThrowMethodNotSupported();
-
       public TableResult FindPath( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stContext ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetAttrImageValueById( int inIdVersion, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetAttributesValues( string stAttributes, int inMode, int inParams ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetExistsAttributes( int inMode ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetNextStates( string stIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetAttrPlainTextValue( int inIdVersion, string stAttrName, int inIdLink ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetPropObjects3( string stIds, string stAttrIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetInfoAboutVersionsBO( string ids ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetExistsAttributes2( int mode, int attrMode ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetStateNextStatesEx( int objId ) => Error.ThrowMethodNotSupported();
 
       public TableResult? GetVersionParents( int versionId ) => Error.ThrowMethodNotSupported();
 
@@ -82,8 +69,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetLinkEntriesAttributes( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLinksEntries( int[] linkIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetVersionBOLocation( int versionId ) => Error.ThrowMethodNotSupported();
 
       public Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi( string location ) => Error.ThrowMethodNotSupported();
 
