@@ -360,3 +360,98 @@ create or replace function dt_effectivity.prUpdateRuleParam(p_inIdRule integer, 
    on conflict (id_rule, param_type, param_name) do update
       set is_quick_change = excluded.is_quick_change, default_value_type = excluded.default_value_type, default_value = excluded.default_value
 $$;
+
+-- Fixed contexts of a version as data: a rule, a final product (the end version), the quick parameter values, and the
+-- versions fixed for links in it. A context is the session's user's until published (with a name); the publication date
+-- is its creation's until then.
+create table if not exists dt_effectivity.fixed_contexts (
+   id               serial primary key,
+   id_version       integer not null,
+   id_rule          integer,
+   id_end_version   integer,
+   name             text,
+   is_published     smallint not null default 0,
+   publication_date timestamp not null default localtimestamp,
+   id_owner         integer default dt_effectivity.fnCurrentUser()
+);
+create table if not exists dt_effectivity.fixed_links (
+   id_context integer not null references dt_effectivity.fixed_contexts (id) on delete cascade,
+   id_link    integer not null,
+   id_version integer not null,
+   primary key (id_context, id_link)
+);
+create table if not exists dt_effectivity.fixed_quick_params (
+   id_context   integer not null references dt_effectivity.fixed_contexts (id) on delete cascade,
+   param_type   integer not null,
+   param_name   text not null,
+   param_value  text,
+   is_any_value smallint not null default 0,
+   primary key (id_context, param_type, param_name)
+);
+
+create or replace function dt_effectivity.prNewFixedContext(p_inIdVersion integer, p_inIdRule integer, p_inIdEndVersion integer, out p_result integer)
+language sql as $$
+   insert into dt_effectivity.fixed_contexts (id_version, id_rule, id_end_version) values (p_inIdVersion, p_inIdRule, p_inIdEndVersion) returning id
+$$;
+
+create or replace function dt_effectivity.prPublishFixedContext(p_inIdContext integer, p_stName text) returns void language sql as $$
+   update dt_effectivity.fixed_contexts set name = p_stName, is_published = 1, publication_date = localtimestamp where id = p_inIdContext
+$$;
+
+-- Clearing takes the fixed versions and quick parameter values away.
+create or replace function dt_effectivity.prClearFixedContext(p_inIdContext integer) returns void language plpgsql as $$
+begin
+   delete from dt_effectivity.fixed_links where id_context = p_inIdContext;
+   delete from dt_effectivity.fixed_quick_params where id_context = p_inIdContext;
+end $$;
+
+create or replace function dt_effectivity.prDelFixedContext(p_inIdContext integer) returns void language sql as $$
+   delete from dt_effectivity.fixed_contexts where id = p_inIdContext
+$$;
+
+-- The copy is the session's user's, unpublished, with the source's fixed versions and quick parameter values.
+create or replace function dt_effectivity.prCopyFixedContext(p_inIdContext integer) returns void language plpgsql as $$
+declare
+   v_copy integer;
+begin
+   insert into dt_effectivity.fixed_contexts (id_version, id_rule, id_end_version, name)
+   select id_version, id_rule, id_end_version, name from dt_effectivity.fixed_contexts where id = p_inIdContext returning id into v_copy;
+   insert into dt_effectivity.fixed_links select v_copy, id_link, id_version from dt_effectivity.fixed_links where id_context = p_inIdContext;
+   insert into dt_effectivity.fixed_quick_params
+   select v_copy, param_type, param_name, param_value, is_any_value from dt_effectivity.fixed_quick_params where id_context = p_inIdContext;
+end $$;
+
+-- The published contexts of a version and the session's user's own.
+create or replace function dt_effectivity.prGetVersionFixedContexts(p_inIdVersion integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select c.id as "_CONTEXT_ID", c.name as "_CONTEXT_NAME", c.is_published::integer as "_IS_PUBLISHED", c.publication_date as "_PUBLICATION_DATE",
+                      u.name as "_OWNER_NAME", u.fullname as "_OWNER_FULLNAME", coalesce(c.id_rule, 0) as "_EFFRULE_ID", coalesce(c.id_end_version, 0) as "_END_VERSION_ID"
+               from dt_effectivity.fixed_contexts c left join md_types.users u on u.id = c.id_owner
+               where c.id_version = p_inIdVersion and (c.is_published <> 0 or c.id_owner = dt_effectivity.fnCurrentUser())
+               order by c.id;
+   return cr;
+end $$;
+
+create or replace function dt_effectivity.prSetFixedContextQuickParam(p_inIdContext integer, p_inParamType integer, p_stParamName text,
+   p_stParamValue text, p_biAnyValue smallint) returns void language sql as $$
+   insert into dt_effectivity.fixed_quick_params values (p_inIdContext, p_inParamType, p_stParamName, p_stParamValue, p_biAnyValue)
+   on conflict (id_context, param_type, param_name) do update set param_value = excluded.param_value, is_any_value = excluded.is_any_value
+$$;
+
+create or replace function dt_effectivity.prGetFixedContextQuickParams(p_inIdContext integer, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for select p.param_type as "_PARAMTYPE", p.param_name as "_PARAMNAME", p.param_value as "_PARAMVALUE",
+                      dt_effectivity.fnParamValueType(p.param_type, p.param_name) as "_VALUETYPE", p.is_any_value::integer as "_ISANYVALUE"
+               from dt_effectivity.fixed_quick_params p where p.id_context = p_inIdContext order by p.param_type, p.param_name;
+   return cr;
+end $$;
+
+-- A link has one fixed version in a context; unfixing takes it away when it is the given version.
+create or replace function dt_effectivity.prFixLink(p_inIdContext integer, p_inIdLink integer, p_inIdVersion integer) returns void language sql as $$
+   insert into dt_effectivity.fixed_links values (p_inIdContext, p_inIdLink, p_inIdVersion)
+   on conflict (id_context, id_link) do update set id_version = excluded.id_version
+$$;
+
+create or replace function dt_effectivity.prUnfixLink(p_inIdContext integer, p_inIdLink integer, p_inIdVersion integer) returns void language sql as $$
+   delete from dt_effectivity.fixed_links where id_context = p_inIdContext and id_link = p_inIdLink and id_version = p_inIdVersion
+$$;

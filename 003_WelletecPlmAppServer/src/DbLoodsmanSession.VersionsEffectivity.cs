@@ -5,8 +5,8 @@ namespace Welletec.Plm.AppServer
    using Welletec.Plm.DbAccess;
 
    /// <summary>
-   /// Wrappers of the effectivities of versions and links, their attribute values and the effectivity rules
-   /// (Database/versions_effectivity.sql).
+   /// Wrappers of the effectivities of versions and links, their attribute values, the effectivity rules and the fixed
+   /// contexts (Database/versions_effectivity.sql).
    /// </summary>
    internal static partial class DbLoodsmanSession
    {
@@ -256,6 +256,86 @@ namespace Welletec.Plm.AppServer
          const string PGSQL = "exec dt_effectivity.prUpdateRuleParam(p_inIdRule => :ruleId:, p_inParamType => :paramType:, p_stParamName => :paramName:, p_biQuickChange => :quickChange:, p_inDefaultValueType => :defaultValueType:, p_stDefaultValue => :defaultValue:);";
          var parameters = new QueryParameters { { "ruleId", DbType.Int32, ruleId }, { "paramType", DbType.Int32, paramType }, { "paramName", DbType.String, paramName }, { "quickChange", DbType.Boolean, quickChange }, { "defaultValueType", DbType.Int32, defaultValueType }, { "defaultValue", DbType.String, defaultValue } };
          db.ExecuteCommand(nameof(PROC_UpdateRuleParam), MSSQL, PGSQL, parameters);
+      }
+
+      public static int PROC_NewFixedContext(this DbSession db, int versionId, int ruleId, int endVersionId)
+      {
+         const string MSSQL = "exec dbo.prNewFixedContext @p_inIdVersion = :versionId:, @p_inIdRule = :ruleId:, @p_inIdEndVersion = :endVersionId:, @p_result = :pResult: out";
+         const string PGSQL = "exec dt_effectivity.prNewFixedContext(p_inIdVersion => :versionId:, p_inIdRule => :ruleId:, p_inIdEndVersion => :endVersionId:, p_result => :pResult:);";
+         var parameters = new QueryParameters { { "versionId", DbType.Int32, versionId }, { "ruleId", DbType.Int32, ruleId }, { "endVersionId", DbType.Int32, endVersionId }, { "pResult", ParameterDirection.Output, DbType.Int32 } };
+         return db.ExecuteCommand(nameof(PROC_NewFixedContext), MSSQL, PGSQL, parameters).GetOutputParameter<int>("pResult");
+      }
+
+      public static void PROC_PublishFixedContext(this DbSession db, int contextId, string name)
+      {
+         const string MSSQL = "exec dbo.prPublishFixedContext @p_inIdContext = :contextId:, @p_stName = :name:";
+         const string PGSQL = "exec dt_effectivity.prPublishFixedContext(p_inIdContext => :contextId:, p_stName => :name:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId }, { "name", DbType.String, name } };
+         db.ExecuteCommand(nameof(PROC_PublishFixedContext), MSSQL, PGSQL, parameters);
+      }
+
+      public static void PROC_ClearFixedContext(this DbSession db, int contextId)
+      {
+         const string MSSQL = "exec dbo.prClearFixedContext @p_inIdContext = :contextId:";
+         const string PGSQL = "exec dt_effectivity.prClearFixedContext(p_inIdContext => :contextId:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId } };
+         db.ExecuteCommand(nameof(PROC_ClearFixedContext), MSSQL, PGSQL, parameters);
+      }
+
+      public static void PROC_DelFixedContext(this DbSession db, int contextId)
+      {
+         const string MSSQL = "exec dbo.prDelFixedContext @p_inIdContext = :contextId:";
+         const string PGSQL = "exec dt_effectivity.prDelFixedContext(p_inIdContext => :contextId:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId } };
+         db.ExecuteCommand(nameof(PROC_DelFixedContext), MSSQL, PGSQL, parameters);
+      }
+
+      public static void PROC_CopyFixedContext(this DbSession db, int contextId)
+      {
+         const string MSSQL = "exec dbo.prCopyFixedContext @p_inIdContext = :contextId:";
+         const string PGSQL = "exec dt_effectivity.prCopyFixedContext(p_inIdContext => :contextId:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId } };
+         db.ExecuteCommand(nameof(PROC_CopyFixedContext), MSSQL, PGSQL, parameters);
+      }
+
+      public static T PROC_GetVersionFixedContexts<T>(this DbSession db, int versionId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetVersionFixedContexts @p_inIdVersion = :versionId:";
+         const string PGSQL = "exec dt_effectivity.prGetVersionFixedContexts(p_inIdVersion => :versionId:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "versionId", DbType.Int32, versionId } };
+         return executor(db.CreateQuery(nameof(PROC_GetVersionFixedContexts), MSSQL, PGSQL, parameters));
+      }
+
+      public static void PROC_SetFixedContextQuickParam(this DbSession db, int contextId, int paramType, string paramName, string paramValue, bool anyValue)
+      {
+         const string MSSQL = "exec dbo.prSetFixedContextQuickParam @p_inIdContext = :contextId:, @p_inParamType = :paramType:, @p_stParamName = :paramName:, @p_stParamValue = :paramValue:, @p_biAnyValue = :anyValue:";
+         const string PGSQL = "exec dt_effectivity.prSetFixedContextQuickParam(p_inIdContext => :contextId:, p_inParamType => :paramType:, p_stParamName => :paramName:, p_stParamValue => :paramValue:, p_biAnyValue => :anyValue:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId }, { "paramType", DbType.Int32, paramType }, { "paramName", DbType.String, paramName }, { "paramValue", DbType.String, paramValue }, { "anyValue", DbType.Boolean, anyValue } };
+         db.ExecuteCommand(nameof(PROC_SetFixedContextQuickParam), MSSQL, PGSQL, parameters);
+      }
+
+      public static T PROC_GetFixedContextQuickParams<T>(this DbSession db, int contextId, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetFixedContextQuickParams @p_inIdContext = :contextId:";
+         const string PGSQL = "exec dt_effectivity.prGetFixedContextQuickParams(p_inIdContext => :contextId:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId } };
+         return executor(db.CreateQuery(nameof(PROC_GetFixedContextQuickParams), MSSQL, PGSQL, parameters));
+      }
+
+      public static void PROC_FixLink(this DbSession db, int contextId, int linkId, int versionId)
+      {
+         const string MSSQL = "exec dbo.prFixLink @p_inIdContext = :contextId:, @p_inIdLink = :linkId:, @p_inIdVersion = :versionId:";
+         const string PGSQL = "exec dt_effectivity.prFixLink(p_inIdContext => :contextId:, p_inIdLink => :linkId:, p_inIdVersion => :versionId:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId }, { "linkId", DbType.Int32, linkId }, { "versionId", DbType.Int32, versionId } };
+         db.ExecuteCommand(nameof(PROC_FixLink), MSSQL, PGSQL, parameters);
+      }
+
+      public static void PROC_UnfixLink(this DbSession db, int contextId, int linkId, int versionId)
+      {
+         const string MSSQL = "exec dbo.prUnfixLink @p_inIdContext = :contextId:, @p_inIdLink = :linkId:, @p_inIdVersion = :versionId:";
+         const string PGSQL = "exec dt_effectivity.prUnfixLink(p_inIdContext => :contextId:, p_inIdLink => :linkId:, p_inIdVersion => :versionId:);";
+         var parameters = new QueryParameters { { "contextId", DbType.Int32, contextId }, { "linkId", DbType.Int32, linkId }, { "versionId", DbType.Int32, versionId } };
+         db.ExecuteCommand(nameof(PROC_UnfixLink), MSSQL, PGSQL, parameters);
       }
    }
 }

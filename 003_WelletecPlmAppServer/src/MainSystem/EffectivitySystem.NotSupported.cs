@@ -121,27 +121,14 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetDynamicFullTree( int versionId, int versionConfId, int ruleId, int finalProductId, object[] quickParamValues, string linkTypes, bool exactStructure, bool includeRootRow, bool onlyPassedVersions, int objectConfigurationOutputMode ) =>
          Error.ThrowMethodNotSupported( "GetDynamicFullTree" );
 
-      // Фиксированные контексты: их строит вычисление правила, которого нет в репозитории.
+      // Фиксированные контексты с типом структуры и фиксация вхождений и абсолютных связей: структуры и абсолютные связи не хранятся.
 
-      public TableResult GetVersionFixedContexts( int versionId ) => Error.ThrowMethodNotSupported( "GetVersionFixedContexts" );
       public int CreateFixedContext( int versionId, int structureTypeId, int effRuleId, int endVersionId ) =>
          Error.ThrowMethodNotSupported( "CreateFixedContext" );
-      public void PublishFixedContext( int fixedContextId, string name ) => Error.ThrowMethodNotSupported( "PublishFixedContext" );
-      public void ClearFixedContext( int fixedContextId ) => Error.ThrowMethodNotSupported( "ClearFixedContext" );
       public void UpdateFixedContext( int fixedContextId, int structureTypeId, int effRuleId, int endVersionId ) =>
          Error.ThrowMethodNotSupported( "UpdateFixedContext" );
-      public void DeleteFixedContext( int fixedContextId ) => Error.ThrowMethodNotSupported( "DeleteFixedContext" );
-      public void CopyFixedContext( int sourceFixedContextId ) => Error.ThrowMethodNotSupported( "CopyFixedContext" );
-      public void SetFixedContextRuleQuickParamValue( int fixedContextId, int paramType, string paramName, string paramValue, bool isAnyValue ) =>
-         Error.ThrowMethodNotSupported( "SetFixedContextRuleQuickParamValue" );
-      public TableResult GetFixedContexRuleQuickParamValues( int fixedContextId ) =>
-         Error.ThrowMethodNotSupported( "GetFixedContexRuleQuickParamValues" );
       public void FixOccurrence( int fixedContextId, int occurrenceId, int versionId ) => Error.ThrowMethodNotSupported( "FixOccurrence" );
       public void UnfixOccurrence( int fixedContextId, int occurrenceId ) => Error.ThrowMethodNotSupported( "UnfixOccurrence" );
-      public int SetTempFixedContext( int versionId, int effRuleId, int finalProductId ) =>
-         Error.ThrowMethodNotSupported( "SetTempFixedContext" );
-      public void FixLink( int fixedContextId, int linkId, int versionId ) => Error.ThrowMethodNotSupported( "FixLink" );
-      public void UnfixLink( int fixedContextId, int linkId, int versionId ) => Error.ThrowMethodNotSupported( "UnfixLink" );
 
       // ii-варианты: их никто не вызывает, смысл rootVersionId код не показывает.
 

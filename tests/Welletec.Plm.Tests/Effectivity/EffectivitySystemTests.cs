@@ -177,4 +177,34 @@ public sealed class EffectivitySystemTests(WorkflowSystemsFixture fixture) : ICl
          return 0;
       });
    }
+
+   [Fact]
+   public void A_fixed_context_is_its_owners_until_published_and_a_copy_keeps_its_quick_parameters_until_cleared()
+   {
+      fixture.Database.Execute("insert into md_types.users (id, id_actor, name, fullname) values (21, 21, 'orlov', 'Orlov O.') on conflict do nothing;" +
+         "insert into md_types.attributes (name, attr_type) values ('Lot from', 1)");
+      var context = Call(21, s => s.SetTempFixedContext(801, 0, 802));
+      Assert.Empty(Call(22, s => s.GetVersionFixedContexts(801).ReadToEnumerable<GetVersionFixedContextsOutputDto>()));
+      Call(21, s =>
+      {
+         s.SetFixedContextRuleQuickParamValue(context, 1, "Lot from", "5", false);
+         s.PublishFixedContext(context, "Lot 5");
+         s.CopyFixedContext(context);
+         return 0;
+      });
+      var contexts = Call(22, s => s.GetVersionFixedContexts(801).ReadToEnumerable<GetVersionFixedContextsOutputDto>().ToList());
+      var published = Assert.Single(contexts);
+      Assert.Equal(("Lot 5", 1, "orlov", 802), (published.ContextName, published.IsPublished, published.OwnerName, published.EndVersionId));
+      Call(21, s =>
+      {
+         var copy = s.GetVersionFixedContexts(801).ReadToEnumerable<GetVersionFixedContextsOutputDto>().Single(x => x.IsPublished == 0).ContextId;
+         var param = Assert.Single(s.GetFixedContexRuleQuickParamValues(copy).ReadToEnumerable<GetFixedContextRuleQuickParamValuesOutputDto>());
+         Assert.Equal(("Lot from", "5", 1), (param.ParamName, param.ParamValue, param.ValueType));
+         s.ClearFixedContext(copy);
+         Assert.Empty(s.GetFixedContexRuleQuickParamValues(copy).ReadToEnumerable<GetFixedContextRuleQuickParamValuesOutputDto>());
+         s.DeleteFixedContext(context);
+         Assert.Equal(copy, Assert.Single(s.GetVersionFixedContexts(801).ReadToEnumerable<GetVersionFixedContextsOutputDto>()).ContextId);
+         return 0;
+      });
+   }
 }
