@@ -3,16 +3,14 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
-using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.AppServer.Contracts.ServerAutomation;
 using Welletec.Plm.AppServer.WebApi.Controllers.AsyncTasks.Logic;
 using Welletec.Plm.AppServer.WebApi.DTO.AsyncTasks;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.Tests.AppServerData;
-using Welletec.Plm.Tests.AppServerStart;
-using Welletec.Plm.Tests.LoadTracker;
 using Welletec.Plm.Tests.MeasureEffectivity;
+using Welletec.Plm.Tests.Reports;
 using Welletec.Plm.Tests.WorkflowSystems;
 using Xunit;
 
@@ -22,34 +20,8 @@ namespace Welletec.Plm.Tests.ObjectSearch;
 /// A server report generated in the background through the program after a login: the session's task, started in the
 /// Global Script Service stand-in, in the session's list of async tasks.
 /// </summary>
-public sealed class AsyncTasksTests : ProgramsTest, IClassFixture<AppServerDatabase>, IDisposable
+public sealed class AsyncTasksTests(AppServerDatabase db) : ReportServicesTest(db)
 {
-   private readonly AppServerDatabase _db;
-   private readonly int _codPort = FreePort(), _gssPort = FreePort();
-   private readonly AppServerFactory _factory;
-
-   public AsyncTasksTests(AppServerDatabase db)
-   {
-      _db = db;
-      StartCodService(_codPort, Directory.CreateDirectory(Path.Combine(Folder, "files")).FullName);
-      StartStandIn("stubs/GlobalScriptService", "GlobalScriptService.dll", _gssPort);
-      _factory = new AppServerFactory
-      {
-         CodServiceUrl = $"http://127.0.0.1:{_codPort}",
-         TestServices = s =>
-         {
-            s.AddSingleton<ICodFileManager>(new IniCod(db.Name));
-            s.AddSingleton(new GlobalScriptServiceOptions { Scheme = "http", Host = "127.0.0.1", Port = _gssPort });
-         }
-      };
-   }
-
-   public new void Dispose()
-   {
-      _factory.Dispose();
-      base.Dispose();
-   }
-
    [Fact]
    public async Task ServerReport_GeneratedAsync_IsTheSessionsTaskInItsList()
    {

@@ -2,12 +2,7 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
-using Microsoft.Extensions.DependencyInjection;
-using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.Tests.AppServerData;
-using Welletec.Plm.Tests.AppServerStart;
-using Welletec.Plm.Tests.LoadTracker;
 using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
 
@@ -17,34 +12,8 @@ namespace Welletec.Plm.Tests.Reports;
 /// The reports through the program after a login: the report templates (kept by the COD stand-in), the server
 /// reports (their scripts in the Global Script Service stand-in) and running a report, on a database of its own.
 /// </summary>
-public sealed class ReportTests : ProgramsTest, IClassFixture<AppServerDatabase>, IDisposable
+public sealed class ReportTests(AppServerDatabase db) : ReportServicesTest(db)
 {
-   private readonly AppServerDatabase _db;
-   private readonly int _codPort = FreePort(), _gssPort = FreePort();
-   private readonly AppServerFactory _factory;
-
-   public ReportTests(AppServerDatabase db)
-   {
-      _db = db;
-      StartCodService(_codPort, Directory.CreateDirectory(Path.Combine(Folder, "files")).FullName);
-      StartStandIn("stubs/GlobalScriptService", "GlobalScriptService.dll", _gssPort);
-      _factory = new AppServerFactory
-      {
-         CodServiceUrl = $"http://127.0.0.1:{_codPort}",
-         TestServices = s =>
-         {
-            s.AddSingleton<ICodFileManager>(new IniCod(db.Name));
-            s.AddSingleton(new GlobalScriptServiceOptions { Scheme = "http", Host = "127.0.0.1", Port = _gssPort });
-         }
-      };
-   }
-
-   public new void Dispose()
-   {
-      _factory.Dispose();
-      base.Dispose();
-   }
-
    private Task<HttpClient> Login() => ProgramSession.LoginAsync(_db, _factory, Guid.NewGuid().ToString());
 
    /// <summary>An .frx template: a text and a JSON data connection (the data a report is built from).</summary>
