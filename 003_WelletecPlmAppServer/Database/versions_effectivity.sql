@@ -362,8 +362,8 @@ create or replace function dt_effectivity.prUpdateRuleParam(p_inIdRule integer, 
 $$;
 
 -- Fixed contexts of a version as data: a rule, a final product (the end version), the quick parameter values, and the
--- versions fixed for links in it. A context is the session's user's until published (with a name); the publication date
--- is its creation's until then.
+-- versions fixed for links (and abs links: versions_structures.sql) in it. A context is the session's user's until
+-- published (with a name); the publication date is its creation's until then.
 create table if not exists dt_effectivity.fixed_contexts (
    id               serial primary key,
    id_version       integer not null,
@@ -402,6 +402,7 @@ $$;
 create or replace function dt_effectivity.prClearFixedContext(p_inIdContext integer) returns void language plpgsql as $$
 begin
    delete from dt_effectivity.fixed_links where id_context = p_inIdContext;
+   delete from dt_effectivity.fixed_abs_links where id_context = p_inIdContext;
    delete from dt_effectivity.fixed_quick_params where id_context = p_inIdContext;
 end $$;
 
@@ -417,6 +418,7 @@ begin
    insert into dt_effectivity.fixed_contexts (id_version, id_rule, id_end_version, name)
    select id_version, id_rule, id_end_version, name from dt_effectivity.fixed_contexts where id = p_inIdContext returning id into v_copy;
    insert into dt_effectivity.fixed_links select v_copy, id_link, id_version from dt_effectivity.fixed_links where id_context = p_inIdContext;
+   insert into dt_effectivity.fixed_abs_links select v_copy, id_abs_link, id_version from dt_effectivity.fixed_abs_links where id_context = p_inIdContext;
    insert into dt_effectivity.fixed_quick_params
    select v_copy, param_type, param_name, param_value, is_any_value from dt_effectivity.fixed_quick_params where id_context = p_inIdContext;
 end $$;
