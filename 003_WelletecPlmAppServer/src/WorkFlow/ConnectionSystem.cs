@@ -47,7 +47,8 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public void SetCurrentRoleName( string stRoleName ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetInfoAboutCurrentUser() => Error.ThrowMethodNotSupported();
+      /// <summary> The session's user: _ID, _USERDIR, _FILEDIR, _MAIL, _NAME, _OS_USER. </summary>
+      public TableResult GetInfoAboutCurrentUser() => DbLoodsmanSession.MD_GetInfoAboutCurrentUser( db, MethodResult );
 
       public TableResult GetAuditDBList() => Error.ThrowMethodNotSupported();
 
