@@ -461,7 +461,7 @@ begin
    open cr for
       select tl.id as "_ID_TYPETYPE", c.id as "_ID", c.name as "_TYPE", tl.is_quantity as "_IS_QUANTITY", tl.inherited as "_INHERITED",
              tl.mult_rule as "_RULE", tl.trans_right as "_IS_TRANS_RIGHT", tl.on_create_version as "_ON_CREATE_VERSION",
-             tl.on_create_copy as "_ON_CREATE_COPY", tl.is_structural::boolean as "_IS_STRUCTURAL", tl.is_ordered::boolean as "_IS_ORDERED"
+             tl.on_create_copy as "_ON_CREATE_COPY", tl.is_structural <> 0 as "_IS_STRUCTURAL", tl.is_ordered <> 0 as "_IS_ORDERED"
       from md_conf.type_links_of tl
       join md_types.types c on c.id = tl.id_child_type
       join md_types.link_types l on l.id = tl.id_link_type
@@ -496,7 +496,7 @@ begin
    open cr for
       select tl.id as "_ID", p.id as "_ID_PARENT", p.name as "_PARENT", c.id as "_ID_CHILD", c.name as "_CHILD",
              l.id as "_ID_LINK", l.name as "_LINK", tl.is_quantity as "_IS_QUANTITY", (a.depth > 0)::integer as "_INHERITED",
-             tl.is_structural::boolean as "_IS_STRUCTURAL", tl.is_ordered::boolean as "_IS_ORDERED"
+             tl.is_structural <> 0 as "_IS_STRUCTURAL", tl.is_ordered <> 0 as "_IS_ORDERED"
       from md_types.type_ancestors(p_idType) a
       join md_types.type_links tl on tl.id_child_type = a.id
       join md_types.types p on p.id = tl.id_parent_type

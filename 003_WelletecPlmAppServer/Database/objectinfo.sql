@@ -12,13 +12,14 @@ alter table dt_objects.files add column if not exists created timestamp;
 alter table dt_objects.files add column if not exists modified timestamp;
 alter table dt_objects.files add column if not exists modified_utc timestamp;
 
+-- His roles' rights on the version's type in its state keep his level between their default and maximum (metadataconf2.sql).
 create or replace function dt_objects.fnAccessLevel(p_inIdVersion integer) returns integer language sql stable as $$
-   select case when md_types.current_user_is_admin() <> 0 then 3 else coalesce(
+   select case when md_types.current_user_is_admin() <> 0 then 3 else md_conf.fnRoleLevel(p_inIdVersion, coalesce(
       (select max(r.privileges) from dt_access.version_rights r
        where r.id_version = p_inIdVersion
          and ((r.subject_type = 0 and r.id_subject = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
               or (r.subject_type = 3 and r.id_subject in (select gu.id_group from md_types.group_users gu
-                                                           where gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)))), 0) end
+                                                           where gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)))), 0)) end
 $$;
 
 -- The work project holding the version (null: none), and whether it is the session's user's (1) or another's (2); read at

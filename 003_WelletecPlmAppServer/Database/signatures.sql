@@ -3,7 +3,7 @@
 -- type (0 strong, 1 simple), its format version, its body (strong: the CMS; simple: the SHA-256 of the content signed)
 -- and whether objects with a marker skip it; and its signers (who signed in which sign role, when). The versions and
 -- files are named by id without foreign keys, so that dt_objects can be emptied on its own. The sign roles
--- (md_types.sign_roles, workflow.sql) are read at run time, workflow.sql sorting after this file.
+-- (md_types.sign_roles, workflow.sql and workflowsignroles.sql) are read at run time, those files sorting after this one.
 create schema if not exists dt_signs;
 
 create table if not exists dt_signs.signs (
@@ -123,30 +123,28 @@ begin
    return cr;
 end $$;
 
--- The sign roles: all (p_stUserName null) or those of the posts of the user named.
+-- The sign roles: all (p_stUserName null) or those of the user named (workflowsignroles.sql).
 create or replace function dt_signs.prGetSignRoles(p_stUserName text, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select s.id as "_ROLE_ID", s.name as "_ROLE", null::bytea as "_ICON", s.is_single as "_IS_SINGLE"
+      select s.id as "_ROLE_ID", s.name as "_ROLE", s.icon as "_ICON", s.is_single as "_IS_SINGLE"
       from md_types.sign_roles s
-      where p_stUserName is null
-         or exists (select 1 from md_types.position_sign_roles ps join md_types.position_users pu on pu.id_position = ps.id_position
-                    join md_types.users u on u.id = pu.id_user
-                    where ps.id_sign_role = s.id and lower(u.name) = lower(p_stUserName))
+      where p_stUserName is null or s.id in (select md_types.fnUserSignRoles(p_stUserName))
       order by s.id;
    return cr;
 end $$;
 
--- The sign roles the user named may sign in (those of his posts); one row of nulls when there is none.
-create or replace function dt_signs.prGetAllowedSignRoles(p_stUserName text, cr refcursor) returns refcursor language plpgsql as $$
+-- The sign roles the user named may sign in (his own that the type's state allows, workflowsignroles.sql); one row of
+-- nulls when there is none.
+create or replace function dt_signs.prGetAllowedSignRoles(p_stUserName text, p_stTypeName text, p_stStateName text, cr refcursor)
+returns refcursor language plpgsql as $$
 begin
    open cr for
-      select r.id as "_SIGNROLE_ID", r.name as "_SIGNROLE_NAME", null::bytea as "_SIGNROLE_ICON", r.is_single as "_IS_SINGLE"
+      select r.id as "_SIGNROLE_ID", r.name as "_SIGNROLE_NAME", r.icon as "_SIGNROLE_ICON", r.is_single as "_IS_SINGLE"
       from (select null::integer as n) x
          left join (select s.* from md_types.sign_roles s
-                    where exists (select 1 from md_types.position_sign_roles ps join md_types.position_users pu on pu.id_position = ps.id_position
-                                  join md_types.users u on u.id = pu.id_user
-                                  where ps.id_sign_role = s.id and lower(u.name) = lower(p_stUserName))) r on true
+                    where s.id in (select md_types.fnUserSignRoles(p_stUserName))
+                      and md_types.fnSignRoleAllowed(s.id, p_stTypeName, p_stStateName)) r on true
       order by r.id;
    return cr;
 end $$;

@@ -101,11 +101,13 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(SIGN_GetSignRoles), MSSQL, PGSQL, new QueryParameters { { "user", DbType.String, userName } }));
       }
 
-      public static T SIGN_GetAllowedSignRoles<T>(this DbSession db, string userName, Func<IDbQuery, T> executor)
+      /// <summary> The user's sign roles that the type's state allows. </summary>
+      public static T SIGN_GetAllowedSignRoles<T>(this DbSession db, string userName, string typeName, string stateName, Func<IDbQuery, T> executor)
       {
-         const string MSSQL = "exec dbo.prGetAllowedSignRoles @p_stUserName = :user:";
-         const string PGSQL = "exec dt_signs.prGetAllowedSignRoles(p_stUserName => :user:, cr => :pCr:);";
-         return executor(db.CreateQuery(nameof(SIGN_GetAllowedSignRoles), MSSQL, PGSQL, new QueryParameters { { "user", DbType.String, userName } }));
+         const string MSSQL = "exec dbo.prGetAllowedSignRoles @p_stUserName = :user:, @p_stTypeName = :type:, @p_stStateName = :state:";
+         const string PGSQL = "exec dt_signs.prGetAllowedSignRoles(p_stUserName => :user:, p_stTypeName => :type:, p_stStateName => :state:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "user", DbType.String, userName }, { "type", DbType.String, typeName }, { "state", DbType.String, stateName } };
+         return executor(db.CreateQuery(nameof(SIGN_GetAllowedSignRoles), MSSQL, PGSQL, parameters));
       }
    }
 }

@@ -1,10 +1,12 @@
 using System;
+using System.Text.Json;
 using Microsoft.AspNetCore.Http;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.MainSystem;
+using Welletec.Plm.AppServer.Measurements;
 using Welletec.Plm.AppServer.Service;
 
 namespace Welletec.Plm.AppServer.ConfigServer
@@ -13,16 +15,19 @@ namespace Welletec.Plm.AppServer.ConfigServer
    /// The administration of the metadata (Database/metadataconf.sql): object types and their hierarchy, states,
    /// attributes, link types, the attributes and states of a type and the links allowed between types. Every write
    /// refreshes the metadata cache after the database call, so the cached types, states and attributes match the
-   /// tables; the members the code does not explain answer "not supported" (ConfMetaDataSystem.NotSupported.cs).
+   /// tables; the rights of roles, sign roles, markers and the rest are in ConfMetaDataSystem.Rights.cs.
    /// </summary>
    internal partial class ConfMetaDataSystem : ServiceComponentBase, IConfMetaDataContract
    {
       private readonly MetaCacheSystem _metaCache;
+      private readonly MeasurementService _measurements;
 
-      public ConfMetaDataSystem(DbSessionProvider dbSessionProvider, IHttpContextAccessor httpContextAccessor, MetaCacheSystem metaCacheSystem)
+      public ConfMetaDataSystem(DbSessionProvider dbSessionProvider, IHttpContextAccessor httpContextAccessor, MetaCacheSystem metaCacheSystem,
+         MeasurementService measurements)
          : base(dbSessionProvider, httpContextAccessor)
       {
          _metaCache = metaCacheSystem;
+         _measurements = measurements;
       }
 
       /// <summary> A write of the metadata, then the refresh of the cache; the write's result. </summary>
@@ -36,8 +41,9 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
       private static string Text(object value, string name) => ConvertEx.CheckStringParameter(value, name);
 
-      /// <summary> An image given as bytes; no bytes, no image. </summary>
-      private static byte[] Icon(object value) => value is byte[] { Length: > 0 } bytes ? bytes : null;
+      /// <summary> An image given as bytes (or as Base64 text in JSON); no bytes, no image. </summary>
+      private static byte[] Icon(object value) =>
+         (value is JsonElement { ValueKind: JsonValueKind.String } json ? json.GetBytesFromBase64() : value) is byte[] { Length: > 0 } bytes ? bytes : null;
 
       private static short? Short(object value, string name) => (short?)ConvertEx.CheckNullableIntParameter(value, name);
 

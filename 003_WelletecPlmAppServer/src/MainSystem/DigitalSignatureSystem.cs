@@ -72,9 +72,9 @@ namespace Welletec.Plm.AppServer.MainSystem
          return DbLoodsmanSession.SIGN_GetContent<TableResult>( db, id, null, MethodResult );
       }
 
-      /// <summary> The sign roles of the user's posts (the metadata holds no sign roles of a type's state). </summary>
+      /// <summary> The sign roles of the user's posts and groups that the type's state allows. </summary>
       public TableResult GetAllowedSignRoles( string userName, string typeName, string stateName ) =>
-         DbLoodsmanSession.SIGN_GetAllowedSignRoles<TableResult>( db, userName, MethodResult );
+         DbLoodsmanSession.SIGN_GetAllowedSignRoles<TableResult>( db, userName, typeName, stateName, MethodResult );
 
       public TableResult GetInfoAboutSignForObjects( int[] ids ) =>
          DbLoodsmanSession.SIGN_GetSignsForVersions<TableResult>( db, ConvertEx.ToBigEndian( ids ?? [] ), MethodResult );

@@ -140,13 +140,13 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetDBPropertiesEx(int mode) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetObligateStateTransSignRoles(int inIdStateTrans) => Error.ThrowMethodNotSupported();
+      public TableResult GetObligateStateTransSignRoles(int inIdStateTrans) => DbLoodsmanSession.CONF_GetObligateSignRoles(db, inIdStateTrans, null, MethodResult);
 
       public TableResult GetStateTransitions() => Error.ThrowMethodNotSupported();
 
       public TableResult GetTypeLinkAttrTemplates(string parentType, string childType, string linkType, string attribute) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetDocCodes(int typeId) => Error.ThrowMethodNotSupported();
+      public TableResult GetDocCodes(int typeId) => DbLoodsmanSession.CONF_GetDocCodes(db, typeId, MethodResult);
 
       public TableResult GetProxyUseCasesAndRules(int proxyId, int parentTypeId, int docTypeId, int command) => Error.ThrowMethodNotSupported();
 

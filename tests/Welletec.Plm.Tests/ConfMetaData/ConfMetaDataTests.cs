@@ -175,13 +175,4 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
       (await Delete(client, "del-type-state", new { type = "Схема", state = "Согласован" })).EnsureSuccessStatusCode();
       Assert.DoesNotContain(await client.GetFromJsonAsync<Transition[]>("api/ConfMetaData/get-state-transitions", Json), t => t.Type == "Схема");
    }
-
-   [Fact]
-   public async Task What_the_metadata_does_not_keep_answers_not_supported()
-   {
-      using var factory = ProgramSession.Factory(db);
-      var client = await ProgramSession.LoginAsync(db, factory, "cm-ns");
-      var response = await client.GetAsync("api/ConfMetaData/get-markers");
-      Assert.Equal(9000, (await Fails(response)).PdmErrorCode);
-   }
 }
