@@ -141,6 +141,10 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetTypeStateAccess2(int idType, int idState) =>
          DbLoodsmanSession.MD_GetTypeStateAccess2(db, idType, idState, MethodResult);
 
+      public TableResult GetObligateStateTransSignRoles(int inIdStateTrans) => DbLoodsmanSession.CONF_GetObligateSignRoles(db, inIdStateTrans, null, MethodResult);
+
+      public TableResult GetDocCodes(int typeId) => DbLoodsmanSession.CONF_GetDocCodes(db, typeId, MethodResult);
+
       #endregion
 
       #region The database
@@ -236,10 +240,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetDocumentViewerClass(string docType) => Error.ThrowMethodNotSupported();
 
       public TableResult GetDBPropertiesEx(int mode) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetObligateStateTransSignRoles(int inIdStateTrans) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetDocCodes(int typeId) => Error.ThrowMethodNotSupported();
 
       public TableResult GetTypesSort(int typeId, int linkId) => Error.ThrowMethodNotSupported();
 
