@@ -237,13 +237,15 @@ begin
    return cr;
 end $$;
 
--- GetPropObjects(2), GetInfoAboutVersionByGuid: the versions of a comma-separated id list and of a comma-separated guid list.
+-- GetPropObjects(2, 3, 4), GetInfoAboutVersionByGuid: the versions of a comma-separated id list and of a comma-separated guid
+-- list (_ORIGINAL_PRODUCT: the product as kept).
 create or replace function dt_objects.prGetVersions(p_stIds text, p_stGuids text, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select i.id as "_ID_VERSION", i.id_type as "_ID_TYPE", i.type_name as "_TYPE", i.is_document as "_DOCUMENT",
                       i.product as "_PRODUCT", i.version as "_VERSION", 0 as "_REVISION", i.id_state as "_ID_STATE", i.state as "_STATE",
                       dt_objects.fnLocked(i.id_lock) as "_LOCKED", coalesce(i.id_lock, 0) as "_ID_LOCK", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME",
-                      i.has_link as "_HAS_LINK", i.guid as "_GUID", i.id_main as "_ID_MAIN", '' as "_OBJECT_LOCATION", '' as "_LOCATION"
+                      i.has_link as "_HAS_LINK", i.guid as "_GUID", i.id_main as "_ID_MAIN", '' as "_OBJECT_LOCATION", '' as "_LOCATION",
+                      i.owner_id as "_ID_OWNER", i.date_of_create as "_CREATED", i.date_modify as "_DATEMODIFITY", i.product as "_ORIGINAL_PRODUCT"
                from dt_objects.version_info i
                where (i.id::text in (select trim(s) from unnest(string_to_array(p_stIds, ',')) s)
                       or lower(i.guid) in (select lower(trim(s)) from unnest(string_to_array(p_stGuids, ',')) s))

@@ -47,8 +47,9 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public void SetNoteImage( int idNote, int idAltView, byte[] image ) => DbLoodsmanSession.PROC_SetNoteImage( db, idNote, idAltView, image );
 
+      /// <summary> How many notes each object of the kind objectCode has in the states (none: any); mode 1 counts the open ones only. </summary>
       public TableResult GetAdditionalInfoForObjects( int[] objectIds, int objectCode, int[] states, int mode ) =>
-         Error.ThrowMethodNotSupported( "GetAdditionalInfoForObjects" );
+         DbLoodsmanSession.PROC_GetNotesCounts( db, ConvertEx.ToBigEndian( objectIds ?? [] ), objectCode, ConvertEx.ToBigEndian( states ?? [] ), mode, MethodResult );
 
       public int InsUpdNote( string guid, int objectCode, int objectId, string parentNoteGuid, string attachment, string text,
          DateTime dateOfCreate, DateTime lastChangeDate, object closingDate, object decisionDate, int state,

@@ -23,7 +23,8 @@ namespace Welletec.Plm.AppServer.MainSystem
       #region Versions
 
       /// <summary>
-      /// inMode: 2 the attributes without the system ones, 3 all attributes, 7 the files, 13 the owner, 15 the version itself.
+      /// inMode: 2 the attributes without the system ones, 3 all attributes, 7 the files, 13 the owner, 15 the version itself; the
+      /// other modes: GetOtherInfoAboutVersion (ObjectInfoSystem.Versions.cs).
       /// </summary>
       public TableResult GetInfoAboutVersion( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, int inMode ) =>
          inMode switch
@@ -32,7 +33,7 @@ namespace Welletec.Plm.AppServer.MainSystem
             7 => DbLoodsmanSession.PROC_GetVersionFiles( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
             13 => DbLoodsmanSession.PROC_GetVersionOwner( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
             15 => DbLoodsmanSession.PROC_GetVersionFullInfo( db, stTypeName, stProductName, stVersionNumber, inIdVersion, MethodResult ),
-            _ => Error.ThrowNotSupportedMode( inMode )
+            _ => GetOtherInfoAboutVersion( stTypeName, stProductName, stVersionNumber, inIdVersion, inMode )
          };
 
       /// <summary> The files of the version (mode 7); lockedFiles is not filled (its callers discard it). </summary>
@@ -98,13 +99,15 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       /// <summary>
       /// The versions linked to the version by the link type (its parents when boInverse), as GetLinkedFast2; without a
-      /// version, the project list. The whole depth with the quantities multiplied through it (boFullLink) is not supported.
+      /// version, the project list. boFullLink: on every level, as GetLinkedObjectsEx (ObjectInfoSystem.Links.cs) tells.
       /// </summary>
       public TableResult GetLinkedObjects2( int inIdVersion, string stLinkType, bool boInverse, bool boFullLink, bool boGroupByProduct )
       {
          if ( inIdVersion == 0 )
             return GetProjectList2( 1 );
-         return boFullLink ? Error.ThrowMethodNotSupported() : DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
+         return boFullLink
+            ? DbLoodsmanSession.PROC_GetLinkedPaths( db, inIdVersion, stLinkType, boInverse, true, boGroupByProduct ? 1 : 0, MethodResult )
+            : DbLoodsmanSession.PROC_GetLinked( db, inIdVersion, stLinkType, boInverse, MethodResult );
       }
 
       /// <summary> inMode: 1 the link with its type and quantities, 2 the two versions it links. </summary>

@@ -15,6 +15,9 @@ namespace Welletec.Plm.AppServer.MainSystem
       {
          /// <summary> Object versions. </summary>
          Objects = 1,
+
+         /// <summary> Links. </summary>
+         Links = 2,
       }
 
       /// <summary>

@@ -105,13 +105,12 @@ public sealed class ObjectInfoSystemTests(ObjectInfoFixture fixture) : IClassFix
    }
 
    [Fact]
-   public void UnknownModesAndMembersWhoseDataIsNotKeptAreRefused()
+   public void UnknownModesAreRefused()
    {
       fixture.Call(1, system =>
       {
-         Assert.Equal(209, Assert.Throws<PdmException>(() => system.GetInfoAboutVersion(null, null, null, 10, 20)).ErrorCode);
+         Assert.Equal(209, Assert.Throws<PdmException>(() => system.GetInfoAboutVersion(null, null, null, 10, 14)).ErrorCode);
          Assert.Equal(209, Assert.Throws<PdmException>(() => system.GetInfoAboutLink(100, 3)).ErrorCode);
-         Assert.Equal(9000, Assert.Throws<PdmException>(() => system.GetLinkedObjects2(10, "Состав", false, true, false)).ErrorCode);
          Assert.Equal(0, system.GetVersionId("Деталь", "Д-9", ""));
          return 0;
       });
