@@ -6,8 +6,8 @@ namespace Welletec.Plm.AppServer
 
    /// <summary>
    /// Wrappers of MainSystem/ObjectInfoSystem beside DbLoodsmanSession.ObjectInfo.cs: the structures of versions, their files,
-   /// the loaded ids' attributes, spec info, locks and change groups (Database/objectinfopaths.sql), the change history
-   /// (objectinfohistory.sql); and NoteSystem's counts of notes (objectnotes.sql).
+   /// the loaded ids' attributes, spec info, locks and change groups (Database/objectinfotree.sql), the change history
+   /// (objectinfochanges.sql); and NoteSystem's counts of notes (objectnotes.sql).
    /// </summary>
    internal static partial class DbLoodsmanSession
    {

@@ -8,7 +8,7 @@ using Welletec.Plm.DbAccess;
 namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
-   /// The versions linked to a version on every level, with the quantities multiplied along the way (Database/objectinfopaths.sql),
+   /// The versions linked to a version on every level, with the quantities multiplied along the way (Database/objectinfotree.sql),
    /// their files, the versions above a version, and the attributes of the versions or links that LoadIds loaded. A version named
    /// by type, product and version or by id that the user does not see answers error 41.
    /// </summary>

@@ -10,7 +10,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
    /// The other modes of GetInfoAboutVersion, the consumers' spec info, the change history of versions and the original values
-   /// of their attributes (Database/objectinfopaths.sql, objectinfohistory.sql).
+   /// of their attributes (Database/objectinfotree.sql, objectinfochanges.sql).
    /// </summary>
    internal partial class ObjectInfoSystem
    {
