@@ -174,7 +174,7 @@ end $$;
 
 -- Mode 12 of GetInfoAboutVersion: the work project that holds the version, its user and whether he is the session's user
 -- (_LOCKED 1) or another (2).
-create or replace function dt_objects.prGetVersionLock(p_inIdVersion integer, cr refcursor) returns refcursor language plpgsql as $$
+create or replace function dt_objects.prGetVersionLockInfo(p_inIdVersion integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
       select u.name as "_NAME", u.fullname as "_FULLNAME", p.id as "_CHECKOUTNAME", p.created as "_DATE", p.description as "_COMMENTS",

@@ -78,11 +78,11 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(PROC_GetSpecInfoByKey), MSSQL, PGSQL, parameters));
       }
 
-      public static T PROC_GetVersionLock<T>(this DbSession db, int versionId, Func<IDbQuery, T> executor)
+      public static T PROC_GetVersionLockInfo<T>(this DbSession db, int versionId, Func<IDbQuery, T> executor)
       {
-         const string MSSQL = "exec dbo.prGetVersionLock @p_inIdVersion = :id:";
-         const string PGSQL = "exec dt_objects.prGetVersionLock(p_inIdVersion => :id:, cr => :pCr:);";
-         return executor(db.CreateQuery(nameof(PROC_GetVersionLock), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, versionId } }));
+         const string MSSQL = "exec dbo.prGetVersionLockInfo @p_inIdVersion = :id:";
+         const string PGSQL = "exec dt_objects.prGetVersionLockInfo(p_inIdVersion => :id:, cr => :pCr:);";
+         return executor(db.CreateQuery(nameof(PROC_GetVersionLockInfo), MSSQL, PGSQL, new QueryParameters { { "id", DbType.Int32, versionId } }));
       }
 
       public static T PROC_GetVersionChangeVariants<T>(this DbSession db, int versionId, Func<IDbQuery, T> executor)

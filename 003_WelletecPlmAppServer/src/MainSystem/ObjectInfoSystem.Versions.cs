@@ -30,7 +30,7 @@ namespace Welletec.Plm.AppServer.MainSystem
          {
             9 => Renamed( DbLoodsmanSession.PROC_GetNextStates( db, id.ToString(), Result.Table ), ( "_STATE_NAME", "_NAME" ) ),
             10 => FindPath( null, null, null, id, null ),
-            12 => DbLoodsmanSession.PROC_GetVersionLock( db, id, MethodResult ),
+            12 => DbLoodsmanSession.PROC_GetVersionLockInfo( db, id, MethodResult ),
             16 => Renamed( DbLoodsmanSession.PROC_GetVersionBOLocation( db, id, Result.Table ), ( "_OBJECT_LOCATION", "_NAME" ), ( "_BINDING_RULE_ID", "_CLASS_ID" ),
                ( "_BINDING_RULE_CONCEPT", "_CLASS" ) ),
             19 => DbLoodsmanSession.SIGN_GetSign<TableResult>( db, id, null, MethodResult ),
