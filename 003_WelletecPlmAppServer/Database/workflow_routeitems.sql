@@ -659,3 +659,16 @@ begin
       order by s.id;
    return cr;
 end $$;
+
+-- What the stages have attached: their process an object (the version it is about), documents of their process, their
+-- own documents.
+create or replace function dt_wf.prGetStageAttachedObjectKinds(p_binIds bytea, cr refcursor) returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select s.id_route as "_BPROC_ID", s.id as "_STAGE_ID", r.pdm_id is not null as "_IS_BPROC_OBJECT",
+             exists (select 1 from dt_wf.route_docs d where d.id_route = s.id_route) as "_IS_BPROC_ATTACHMENT",
+             exists (select 1 from dt_wf.stage_docs d where d.id_stage = s.id) as "_IS_STAGE_ATTACHMENT"
+      from dt_wf.stages s join dt_wf.routes r on r.id = s.id_route
+      where s.id in (select dt_wf.fnIdsOf(p_binIds)) order by s.id;
+   return cr;
+end $$;

@@ -579,5 +579,17 @@ namespace Welletec.Plm.AppServer
          const string PGSQL = "exec dt_wf.prGetActiveOperWaitList(cr => :pCr:);";
          return executor(db.CreateQuery(nameof(WFV_GetActiveOperWaitList), MSSQL, PGSQL, new QueryParameters()));
       }
+
+      /// <summary> What the stages have attached: their process an object, their process documents, their own documents. </summary>
+      public static T WFV_GetStageAttachedObjectKinds<T>(this DbSession db, byte[] ids, Func<IDbQuery<DtoWFV_GetStageAttachedObjectKinds>, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetStageAttachedObjectKinds @p_binIds = :ids:";
+         const string PGSQL = "exec dt_wf.prGetStageAttachedObjectKinds(p_binIds => :ids:, cr => :pCr:);";
+         var parameters = new QueryParameters
+         {
+            { "ids", DbType.Binary, ids }
+         };
+         return executor(db.CreateQuery<DtoWFV_GetStageAttachedObjectKinds>(nameof(WFV_GetStageAttachedObjectKinds), MSSQL, PGSQL, parameters));
+      }
    }
 }

@@ -11,11 +11,11 @@ namespace Welletec.Plm.AppServer
    /// </summary>
    internal static partial class DbLoodsmanSession
    {
-      /// <summary> A new task; its id. </summary>
-      public static int suNewTask(this DbSession db, int parentId, int childPos, string topic, string description, int authorId, double planDuration, DateTime planStart, DateTime planFinish, DateTime? deadline, double duration, DateTime? start, DateTime? finish, int priority, int completion, int state, int calcDirection, int beginRestriction, int endRestriction)
+      /// <summary> A new task (kind: 1 a milestone, 2 a plan); its id. </summary>
+      public static int suNewTask(this DbSession db, int parentId, int childPos, string topic, string description, int authorId, double planDuration, DateTime planStart, DateTime planFinish, DateTime? deadline, double duration, DateTime? start, DateTime? finish, int priority, int completion, int state, int calcDirection, int beginRestriction, int endRestriction, int kind = 0)
       {
-         const string MSSQL = "exec dbo.prNewTask @p_inParentId = :parentId:, @p_inChildPos = :childPos:, @p_stTopic = :topic:, @p_stDescription = :description:, @p_inAuthorId = :authorId:, @p_flPlanDuration = :planDuration:, @p_dtPlanStart = :planStart:, @p_dtPlanFinish = :planFinish:, @p_dtDeadline = :deadline:, @p_flDuration = :duration:, @p_dtStart = :start:, @p_dtFinish = :finish:, @p_inPriority = :priority:, @p_inCompletion = :completion:, @p_inState = :state:, @p_inCalcDirection = :calcDirection:, @p_inBeginRestriction = :beginRestriction:, @p_inEndRestriction = :endRestriction:";
-         const string PGSQL = "exec dt_supr.prNewTask(p_inParentId => :parentId:, p_inChildPos => :childPos:, p_stTopic => :topic:, p_stDescription => :description:, p_inAuthorId => :authorId:, p_flPlanDuration => :planDuration:, p_dtPlanStart => :planStart:, p_dtPlanFinish => :planFinish:, p_dtDeadline => :deadline:, p_flDuration => :duration:, p_dtStart => :start:, p_dtFinish => :finish:, p_inPriority => :priority:, p_inCompletion => :completion:, p_inState => :state:, p_inCalcDirection => :calcDirection:, p_inBeginRestriction => :beginRestriction:, p_inEndRestriction => :endRestriction:, cr => :pCr:);";
+         const string MSSQL = "exec dbo.prNewTask @p_inParentId = :parentId:, @p_inChildPos = :childPos:, @p_stTopic = :topic:, @p_stDescription = :description:, @p_inAuthorId = :authorId:, @p_flPlanDuration = :planDuration:, @p_dtPlanStart = :planStart:, @p_dtPlanFinish = :planFinish:, @p_dtDeadline = :deadline:, @p_flDuration = :duration:, @p_dtStart = :start:, @p_dtFinish = :finish:, @p_inPriority = :priority:, @p_inCompletion = :completion:, @p_inState = :state:, @p_inCalcDirection = :calcDirection:, @p_inBeginRestriction = :beginRestriction:, @p_inEndRestriction = :endRestriction:, @p_inKind = :kind:";
+         const string PGSQL = "exec dt_supr.prNewTask(p_inParentId => :parentId:, p_inChildPos => :childPos:, p_stTopic => :topic:, p_stDescription => :description:, p_inAuthorId => :authorId:, p_flPlanDuration => :planDuration:, p_dtPlanStart => :planStart:, p_dtPlanFinish => :planFinish:, p_dtDeadline => :deadline:, p_flDuration => :duration:, p_dtStart => :start:, p_dtFinish => :finish:, p_inPriority => :priority:, p_inCompletion => :completion:, p_inState => :state:, p_inCalcDirection => :calcDirection:, p_inBeginRestriction => :beginRestriction:, p_inEndRestriction => :endRestriction:, cr => :pCr:, p_inKind => :kind:);";
          var parameters = new QueryParameters
          {
             { "parentId", DbType.Int32, parentId },
@@ -35,7 +35,8 @@ namespace Welletec.Plm.AppServer
             { "state", DbType.Int32, state },
             { "calcDirection", DbType.Int32, calcDirection },
             { "beginRestriction", DbType.Int32, beginRestriction },
-            { "endRestriction", DbType.Int32, endRestriction }
+            { "endRestriction", DbType.Int32, endRestriction },
+            { "kind", DbType.Int32, kind }
          };
          return db.CreateQuery<DtosuNewTask>(nameof(suNewTask), MSSQL, PGSQL, parameters).ExecuteList().Single()._INIDTASK;
       }

@@ -49,6 +49,10 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public TableResult GetStageAttrValues( int stageId ) => GetStagesAttrValues( [stageId] );
 
+      /// <summary> Что прикреплено к этапам: объект их процесса, документы процесса, документы самого этапа. </summary>
+      public TableResult GetStageAttachedObjectKinds( int[] stageIds ) =>
+         DbLoodsmanSession.WFV_GetStageAttachedObjectKinds( db, ConvertEx.ToBigEndian( stageIds ?? [] ), MethodResult );
+
       /// <summary> Значения атрибутов этапов; attrIds null — всех атрибутов. </summary>
       public TableResult GetStagesAttrValues( int[] stageIds, int[] attrIds = null ) =>
          DbLoodsmanSession.WFV_GetStagesAttrValues( db, ConvertEx.ToBigEndian( stageIds ?? [] ), attrIds is null ? null : ConvertEx.ToBigEndian( attrIds ),

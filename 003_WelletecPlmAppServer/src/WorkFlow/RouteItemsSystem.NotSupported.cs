@@ -56,8 +56,6 @@ namespace Welletec.Plm.AppServer.WorkFlow
 
       public void UpdConditionOperation(int condOperId, int operDescrId, string variables) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetStageAttachedObjectKinds(int[] stageIds) => Error.ThrowMethodNotSupported();
-
       public TableResult GetInfoAboutStages(int[] stageIds) => Error.ThrowMethodNotSupported();
 
       public TableResult GetTaskList(int[] stageIds, object dateBegin, object dateEnd, string stageStates, string bpStates, string workers) => Error.ThrowMethodNotSupported();
