@@ -337,3 +337,28 @@ begin
                order by v.id;
    return cr;
 end $$;
+
+-- The document that a file of that extension makes below a version (FileSystem.RegistrationOfFile): the document type of the
+-- integrators' use case for the extension whose parent type is the version's type or the nearest of its ancestors
+-- (md_integration.use_cases, extensions separated by ';' or ','), with the link type allowed from the version's type to it
+-- (md_types.type_links, the ancestors' count; empty when none is). No row when no use case fits.
+create or replace function dt_checkout.prGetFileDocumentRule(p_inIdVersion integer, p_stExtension text, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for
+      select d.name as "_DOC_TYPE",
+             coalesce((select lt.name from md_types.type_links tl join md_types.link_types lt on lt.id = tl.id_link_type
+                       where tl.id_parent_type in (select x.id from md_types.type_ancestors(t.id) x)
+                         and tl.id_child_type in (select x.id from md_types.type_ancestors(d.id) x)
+                       order by tl.id limit 1), '') as "_LINK_TYPE"
+      from dt_objects.versions v
+      join md_types.types t on t.name = v.type_name
+      join md_types.type_ancestors(t.id) a on true
+      join md_integration.use_cases u on u.id_parent = a.id
+      join md_types.types d on d.id = u.id_document
+      where v.id = p_inIdVersion
+        and lower(ltrim(p_stExtension, '.')) = any (select lower(ltrim(trim(e), '.')) from regexp_split_to_table(coalesce(u.extension, ''), '[;,]') e)
+      order by a.depth, u.id
+      limit 1;
+   return cr;
+end $$;

@@ -143,3 +143,57 @@ begin
    end if;
    insert into dt_altviews.locks (id_version, id_user) values (p_inIdDocument, dt_altviews.fnUser()) on conflict (id_version) do nothing;
 end $$;
+
+-- The secondary view of a link (one a link, written anew on each save; the contents kept here, as a document's).
+create table if not exists dt_altviews.link_views (
+   id           serial primary key,
+   id_link      integer not null unique,
+   name         text not null,
+   size         bigint not null default 0,
+   crc          bigint,
+   created      timestamp,
+   modified     timestamp,
+   modified_utc timestamp,
+   content      bytea
+);
+
+-- The link's view written anew; answers its id, 0 when there is no such link.
+create or replace function dt_altviews.prSaveLinkView(p_inIdLink integer, p_stName text, p_binContent bytea, p_inSize bigint,
+   p_inCrc bigint, p_dtCreated timestamp, p_dtModified timestamp, p_dtModifiedUtc timestamp, out p_inId integer)
+language plpgsql as $$
+begin
+   p_inId := 0;
+   if exists (select 1 from dt_objects.links l where l.id = p_inIdLink) then
+      insert into dt_altviews.link_views (id_link, name, size, crc, created, modified, modified_utc, content)
+      values (p_inIdLink, p_stName, p_inSize, p_inCrc, p_dtCreated, p_dtModified, p_dtModifiedUtc, p_binContent)
+      on conflict (id_link) do update set name = excluded.name, size = excluded.size, crc = excluded.crc, created = excluded.created,
+         modified = excluded.modified, modified_utc = excluded.modified_utc, content = excluded.content
+      returning id into p_inId;
+   end if;
+end $$;
+
+-- The view of the link p_inIdLink, or (p_inIdLink 0) the link view p_inId.
+create or replace function dt_altviews.prGetLinkView(p_inIdLink integer, p_inId integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select w.id as "_ID", w.id_link as "_ID_LINK", w.name as "_NAME", w.size as "_SIZE", w.crc as "_CRC",
+                      w.created as "_CREATED", w.modified as "_MODIFIED", w.modified_utc as "_MODIFIED_UTC"
+               from dt_altviews.link_views w
+               where case when coalesce(p_inIdLink, 0) <> 0 then w.id_link = p_inIdLink else w.id = p_inId end;
+   return cr;
+end $$;
+
+create or replace function dt_altviews.prGetLinkAltViewContentById(p_inId integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select w.content as "_CONTENT" from dt_altviews.link_views w where w.id = p_inId;
+   return cr;
+end $$;
+
+-- A business object's presentation of a code: the latest view revision of the version whose file type (extension) is the
+-- code, in any case; 0 for none.
+create or replace function dt_altviews.prGetBoPresentation(p_inIdVersion integer, p_stCode text, out p_inId integer) language sql as $$
+   select coalesce((select max(w.id) from dt_altviews.views w
+                    where w.id_version = p_inIdVersion and w.id_parent is null
+                      and lower(substring(w.name from '\.([^.]*)$')) = lower(ltrim(p_stCode, '.'))), 0)
+$$;

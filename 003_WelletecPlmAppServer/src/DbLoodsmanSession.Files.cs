@@ -278,6 +278,15 @@ namespace Welletec.Plm.AppServer
       }
 
       /// <summary> The content of the work copy with new content, else of the version's file; null when none is kept. </summary>
+      /// <summary> The document type and link type that a file of the extension makes below the version (_DOC_TYPE, _LINK_TYPE). </summary>
+      public static T FILES_GetFileDocumentRule<T>(this DbSession db, int version, string extension, Func<IDbQuery, T> executor)
+      {
+         const string MSSQL = "exec dbo.prGetFileDocumentRule @p_inIdVersion = :version:, @p_stExtension = :extension:";
+         const string PGSQL = "exec dt_checkout.prGetFileDocumentRule(p_inIdVersion => :version:, p_stExtension => :extension:, cr => :pCr:);";
+         var parameters = new QueryParameters { { "version", DbType.Int32, version }, { "extension", DbType.String, extension } };
+         return executor(db.CreateQuery(nameof(FILES_GetFileDocumentRule), MSSQL, PGSQL, parameters));
+      }
+
       public static byte[] FILES_GetFileContent(this DbSession db, int workId, int fileId)
       {
          const string MSSQL = "exec dbo.prGetFileContent @p_inIdWork = :work:, @p_inIdFile = :file:";

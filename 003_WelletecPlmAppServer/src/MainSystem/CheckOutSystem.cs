@@ -42,9 +42,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public object ConnectToCheckOut( string stCheckOutName, string stDBName )
       {
-         var project = Convert.ToInt32( stCheckOutName );
-         if ( DbLoodsmanSession.FILES_GetProjects( db, project, null, q => q.ExecuteList() ).Count == 0 )
-            Error.ThrowCheckOutNotExists( project );
+         var project = Existing( stCheckOutName );
          ClientSession.LockId = project;
          return 1;
       }
@@ -61,7 +59,16 @@ namespace Welletec.Plm.AppServer.MainSystem
          return Error.ThrowMethodNotSupported( "SaveChanges" );
       }
 
-      public object CancelCheckOut( string stCheckOutName, string stDBName ) => Error.ThrowMethodNotSupported( "CancelCheckOut" );
+      /// <summary>
+      /// Отбрасывает изменения проекта и закрывает его (<see cref="Cancel"/> без сохранения контекста), его рабочие копии
+      /// удаляются. Ответ — -1: изменения отменены во всех объектах проекта.
+      /// </summary>
+      public object CancelCheckOut( string stCheckOutName, string stDBName )
+      {
+         Cancel( stDBName, stCheckOutName, false, out var files );
+         CleanUpWeb( files.Select( f => f.Id ).Distinct().ToList() );
+         return -1;
+      }
 
       public TableResult CheckIn( string stCheckOutName, string stDBName, out object errCode, out object errMsg )
       {
@@ -112,11 +119,11 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       /// <summary>
       /// Отбрасывает изменения проекта: его версии освобождаются; без keepContext проект закрывается (и сеанс отключается от
-      /// него). affectedFiles — рабочие копии проекта.
+      /// него). affectedFiles — рабочие копии проекта. Несуществующий проект — ошибка.
       /// </summary>
       public bool Cancel( string database, string projectId, bool keepContext, out List<PdmProjectFile> affectedFiles )
       {
-         var project = Convert.ToInt32( projectId );
+         var project = Existing( projectId );
          affectedFiles = DbLoodsmanSession.FILES_CancelProject( db, project, keepContext, q => q.ExecuteList() ).Select( ToProjectFile ).ToList();
          if ( !keepContext && LockId == project )
             ClientSession.LockId = 0;
@@ -165,6 +172,15 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary> Освобождает версию (с Through — и версии ниже её по связям) из её проекта; ответ — их рабочие копии. </summary>
       public List<PdmProjectFile> Reset( int objectId, Scope scope ) =>
          DbLoodsmanSession.FILES_ResetVersion( db, objectId, scope == Scope.Through, q => q.ExecuteList() ).Select( ToProjectFile ).ToList();
+
+      /// <summary> Номер проекта с этим именем; проекта нет — ошибка. </summary>
+      private int Existing( string name )
+      {
+         var project = Convert.ToInt32( name );
+         if ( DbLoodsmanSession.FILES_GetProjects( db, project, null, q => q.ExecuteList() ).Count == 0 )
+            Error.ThrowCheckOutNotExists( project );
+         return project;
+      }
 
       /// <summary> Версия берётся в проект, если она есть и не взята в другой. </summary>
       private void AddToProject( int project, int version, bool isRoot )

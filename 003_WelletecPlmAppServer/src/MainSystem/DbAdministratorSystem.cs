@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using AppServer.Configuration;
 using AppServer.Contracts.DTO.FileStorageTest;
+using Welletec.Plm.FileArchiveService.Models;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.DTO.Backup;
@@ -22,11 +23,12 @@ namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
    /// The database administrator's tools, for an administrator of the session's database: the client sessions working
-   /// in it and their end, the journal of operations, the full backup (the database's dump by pg_dump) and the clean-up
-   /// of broken links of the file store. The program keeps the files' contents in the database
-   /// (dt_objects.files.content); that store is its only file storage, named by the empty Guid (id 0). It has no
-   /// storage service, so what only such a service does (the storage checkup, junk files, metadata files on a storage,
-   /// a storage's own backup, archives, synchronization) is not supported, as are the members nothing calls.
+   /// in it and their end, the journal of operations, the full backup (the database's dump by pg_dump), the work projects'
+   /// locked versions, the database's properties and the file store. The program keeps the files' and the views' contents
+   /// in the database (dt_objects.files.content, dt_altviews.views.content); that store is its only file storage, named by
+   /// the empty Guid (id 0), each content named on it by its id: its checkup, junk (a view whose document no longer
+   /// exists), the size and checksum recorded for a content, its backups (kept in the database) and the clean-up of broken
+   /// links. Archives, moves between storages, synchronization and the other members nothing calls are not supported.
    /// </summary>
    internal class DbAdministratorSystem : ServiceComponentBase, IDbAdministratorContract
    {
@@ -36,14 +38,16 @@ namespace Welletec.Plm.AppServer.MainSystem
       private readonly SessionManager _sessionManager;
       private readonly BackupRepository _backups;
       private readonly PasswdIniConfiguration _passwdIni;
+      private readonly Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract _connection;
 
       public DbAdministratorSystem(DbSessionProvider dbSessionProvider, SessionManager sessionManager, BackupRepository backups,
-         PasswdIniConfiguration passwdIni)
+         PasswdIniConfiguration passwdIni, Welletec.Plm.AppServer.Contracts.ConfigServer.IConnectionContract connection)
          : base(dbSessionProvider)
       {
          _sessionManager = sessionManager;
          _backups = backups;
          _passwdIni = passwdIni;
+         _connection = connection;
       }
 
       private void CheckAdmin()
@@ -191,8 +195,8 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       /// <summary>
       /// Rows [Id, Description, ContentType] (0 a version's file, 1 a secondary view): a file whose content is missing
-      /// from the store goes. _ERROR_CODE 0 when it went, 1 when there is no such file (the program's store keeps no
-      /// secondary views), 2 when its content is there.
+      /// from the store goes. _ERROR_CODE 0 when it went, 1 when there is no such file (a view too: views are saved with
+      /// their content, so none has a broken link), 2 when its content is there.
       /// </summary>
       public TableResult CleanupBrokenLinks(int storageId, object[] fileDataList)
       {
@@ -213,29 +217,156 @@ namespace Welletec.Plm.AppServer.MainSystem
          return MethodResultSerializer.SerializeList(rows);
       }
 
-      // The storage checkup and the metadata of files are the storage service's (its answer is FileOutputDto), and
-      // FileStorageTestDto, UpdateMetadataInputDto and UpdateMetadataOutputDto carry no member.
-      public List<FileStorageTestDto> RunFileStorageTest(int storageId) => Error.ThrowMethodNotSupported();
+      /// <summary>
+      /// The store's faulty contents: 1 junk (a view whose document no longer exists: DeleteJunkFilesFromStorage), 2 a
+      /// content missing (a broken link: CleanupBrokenLinks), 3 a size or checksum (CRC-32) recorded other than the
+      /// content's (UpdateFilesMetadata).
+      /// </summary>
+      public List<FileStorageTestDto> RunFileStorageTest(int storageId)
+      {
+         CheckStore(storageId);
+         return DbLoodsmanSession.DbAdmin_GetStoreContents(db, -1, 0, Result.List).Select(c => (Content: c, Code: Fault(c))).Where(x => x.Code != 0)
+            .Select(x => new FileStorageTestDto
+            {
+               Id = x.Content._ID,
+               Type = (ObjectType)x.Content._CONTENT_TYPE,
+               RelativePath = x.Content._ID.ToString(CultureInfo.InvariantCulture),
+               Description = x.Content._NAME,
+               ErrorCode = x.Code,
+               Error = x.Code switch
+               {
+                  1 => $"Объект {x.Content._ID} не назван ни одним документом.",
+                  2 => $"Содержимое объекта {x.Content._ID} отсутствует в хранилище.",
+                  _ => $"Размер или контрольная сумма объекта {x.Content._ID} в базе не совпадают с его содержимым."
+               }
+            }).ToList();
+      }
 
-      public List<UpdateMetadataOutputDto> UpdateFilesMetadata(int storageId, List<UpdateMetadataInputDto> files) => Error.ThrowMethodNotSupported();
+      private static int Fault(DtoDbAdmin_StoreContent content) =>
+         content._IS_JUNK != 0 ? 1 : content._CONTENT == null ? 2 : content._CONTENT.LongLength != content._SIZE || Crc(content._CONTENT) != content._CRC ? 3 : 0;
 
-      // The database's store keeps neither metadata files beside the contents nor files that no row names.
-      public TableResult UpdateMetadataFilesOnStorage(object[] fileDataList) => Error.ThrowMethodNotSupported();
+      private static long Crc(byte[] content) => System.IO.Hashing.Crc32.HashToUInt32(content);
 
-      public TableResult DeleteJunkFilesFromStorage(object[] fileDataList, int storageId) => Error.ThrowMethodNotSupported();
+      /// <summary> The size and checksum recorded for each content (by its path on the store) are set from the content. </summary>
+      public List<UpdateMetadataOutputDto> UpdateFilesMetadata(int storageId, List<UpdateMetadataInputDto> files)
+      {
+         CheckStore(storageId);
+         return (files ?? []).Select(f =>
+         {
+            var code = int.TryParse(f.RelativePath, NumberStyles.None, CultureInfo.InvariantCulture, out var id) ? UpdateMetadata((int)f.Type, id) : 1;
+            return new UpdateMetadataOutputDto { Type = f.Type, RelativePath = f.RelativePath, ErrorCode = code, Error = MetadataError(code, f.RelativePath) };
+         }).ToList();
+      }
 
-      // The database's store has no backup of its own: the full backup's dump holds the contents.
-      public Guid CreateStorageBackup(Guid fileStorageGuid, string typeFilter) => Error.ThrowMethodNotSupported();
+      /// <summary>
+      /// Rows [Id, Description, ContentType]: the database's store keeps a content's metadata in its record, which takes the
+      /// content's size and checksum.
+      /// </summary>
+      public TableResult UpdateMetadataFilesOnStorage(object[] fileDataList)
+      {
+         CheckAdmin();
+         var rows = (fileDataList ?? []).Cast<object[]>().Select(file =>
+         {
+            var (id, type) = (Convert.ToInt32(file[0], CultureInfo.InvariantCulture), Convert.ToInt32(file[2], CultureInfo.InvariantCulture));
+            var code = UpdateMetadata(type, id);
+            return new DtoDbAdmin_UpdatedMetadataFile
+            {
+               _ID = id, _DESCRIPTION = file[1] as string ?? "", _CONTENT_TYPE = type, _ERROR_CODE = code, _ERROR = MetadataError(code, id.ToString(CultureInfo.InvariantCulture))
+            };
+         }).ToList();
+         return MethodResultSerializer.SerializeList(rows);
+      }
 
-      public BackupStatusResponse CheckStorageBackupStatus(Guid fileStorageGuid, Guid backupId) => Error.ThrowMethodNotSupported();
+      /// <summary> 0 the record took the content's size and checksum, 1 no such content, 2 its content is missing. </summary>
+      private int UpdateMetadata(int type, int id)
+      {
+         var content = DbLoodsmanSession.DbAdmin_GetStoreContents(db, type, id, Result.SingleOrDefault);
+         if (content?._CONTENT == null)
+            return content == null ? 1 : 2;
+         DbLoodsmanSession.DbAdmin_SetStoreContentMetadata(db, type, id, content._CONTENT.LongLength, Crc(content._CONTENT));
+         return 0;
+      }
+
+      private static string MetadataError(int code, string path) => code switch
+      {
+         0 => "",
+         1 => $"Объект {path} не найден в хранилище.",
+         _ => $"Содержимое объекта {path} отсутствует в хранилище."
+      };
+
+      /// <summary>
+      /// Rows [ContentType, path on the store]: a junk content goes. _ERROR_CODE 0 when it went, 1 when there is no such
+      /// content, 2 when a document names it (it is not junk).
+      /// </summary>
+      public TableResult DeleteJunkFilesFromStorage(object[] fileDataList, int storageId)
+      {
+         CheckStore(storageId);
+         var rows = (fileDataList ?? []).Cast<object[]>().Select(file =>
+         {
+            var (type, path) = (Convert.ToInt32(file[0], CultureInfo.InvariantCulture), file[1] as string ?? "");
+            var code = int.TryParse(path, NumberStyles.None, CultureInfo.InvariantCulture, out var id) ? DbLoodsmanSession.DbAdmin_DeleteJunkContent(db, type, id) : 1;
+            return new DtoDbAdmin_JunkFile
+            {
+               _CONTENT_TYPE = type, _PATH_ON_STORAGE = path, _ERROR_CODE = code,
+               _ERROR = code switch { 0 => "", 1 => $"Объект {path} не найден в хранилище.", _ => $"Объект {path} назван документом: он не лишний." }
+            };
+         }).ToList();
+         return MethodResultSerializer.SerializeList(rows);
+      }
+
+      /// <summary>
+      /// A backup of the store: a copy, kept in the database, of its contents whose names a mask of typeFilter matches ('*',
+      /// '?'; several separated by ';' or ','; empty: all). Answers the backup's id.
+      /// </summary>
+      public Guid CreateStorageBackup(Guid fileStorageGuid, string typeFilter)
+      {
+         CheckStore(GetFileStorageId(fileStorageGuid));
+         var id = Guid.NewGuid();
+         DbLoodsmanSession.DbAdmin_CreateStoreBackup(db, id, typeFilter);
+         return id;
+      }
+
+      /// <summary> The state of the store's backup; an unknown one is an error. </summary>
+      public BackupStatusResponse CheckStorageBackupStatus(Guid fileStorageGuid, Guid backupId)
+      {
+         CheckStore(GetFileStorageId(fileStorageGuid));
+         var row = DbLoodsmanSession.DbAdmin_GetStoreBackup(db, backupId, Result.Table).Rows.Cast<DataRow>().FirstOrDefault();
+         if (row == null)
+            Error.ThrowCantGetStorageBackupStatus(fileStorageGuid.ToString(), new KeyNotFoundException($"резервная копия {backupId} не найдена"));
+         return new BackupStatusResponse { Status = (BackupStatus)Convert.ToInt32(row["_STATUS"]), Progress = Convert.ToDouble(row["_PROGRESS"]) };
+      }
+
+      /// <summary> For an administrator; the database's store (id 0) is the only storage. </summary>
+      private void CheckStore(int storageId)
+      {
+         CheckAdmin();
+         if (storageId != DatabaseStorageId)
+            Error.ThrowAcrhiveNotRegistered(storageId);
+      }
+
+      #endregion
+
+      #region Locks and properties
+
+      /// <summary> The versions that the work project lockId holds, with their type and state. </summary>
+      public TableResult GetLockedObjects(int lockId)
+      {
+         CheckAdmin();
+         return DbLoodsmanSession.FILES_GetCheckOutLockedObjects<TableResult>(db, lockId, MethodResult);
+      }
+
+      /// <summary> The database's common properties (group 0, as ConfigServer's connection gives them). </summary>
+      public DataTable GetDatabaseProperties()
+      {
+         CheckAdmin();
+         return _connection.GetDatabaseProperties(0);
+      }
 
       #endregion
 
       #region Not called in the program
 
       public TableResult GetDbProperties() => Error.ThrowMethodNotSupported();
-
-      public DataTable GetDatabaseProperties() => Error.ThrowMethodNotSupported();
 
       public object ConnectToDb(string dbName, string userName, string password) => Error.ThrowMethodNotSupported();
 
@@ -314,8 +445,6 @@ namespace Welletec.Plm.AppServer.MainSystem
       public void MoveSecondaryViewFromStorageToStorage(object[] secondaryViewsData, string sourceStorageGuid, string targetStorageGuid) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLockInfo() => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLockedObjects(int lockId) => Error.ThrowMethodNotSupported();
 
       public TableResult GetLockedFiles(int lockId) => Error.ThrowMethodNotSupported();
 

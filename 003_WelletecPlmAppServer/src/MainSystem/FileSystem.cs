@@ -8,6 +8,7 @@ using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.MainSystem
 {
@@ -18,9 +19,12 @@ namespace Welletec.Plm.AppServer.MainSystem
    /// </summary>
    internal class FileSystem : ServiceComponentBase, IFileContract
    {
-      public FileSystem( DbSessionProvider dbSessionProvider )
+      private readonly IEditObjectContract _editObject;
+
+      public FileSystem( DbSessionProvider dbSessionProvider, IEditObjectContract editObject )
          : base( dbSessionProvider )
       {
+         _editObject = editObject;
       }
 
       public void UpFile( string stTypeName, string stProductName, string stVersionNumber, string stFileName, string stFullFileName, byte[] vaFileData, DateTime dtDateOfCreate, bool boDel ) =>
@@ -64,8 +68,40 @@ namespace Welletec.Plm.AppServer.MainSystem
       public string GetFileRegistrationName( string type, string product, string version, int docId, string filename, string localname ) =>
          Error.ThrowMethodNotSupported( "GetFileRegistrationName" );
 
-      public object RegistrationOfFile( string stTypeName, string stProductName, string stVersionNumber, int inIdDocument, string stFileName, string stFullFilePath ) =>
-         Error.ThrowMethodNotSupported( "RegistrationOfFile" );
+      /// <summary>
+      /// Регистрирует файл в документе inIdDocument, взятом в проект сеанса: новый пустой файл документа (содержимое приходит
+      /// затем, как в <see cref="UpFileById"/>); файл, который у документа уже есть, — ошибка. Без документа (0) он сначала
+      /// создаётся для объекта (тип, продукт, версия): тип документа — вариант использования интеграторов для расширения файла
+      /// под типом объекта или ближайшим его предком (нет такого — ошибка), имя — имя файла без расширения; документ
+      /// связывается с объектом связью, разрешённой между их типами, и берётся в проект. Ответ — идентификаторы созданных объектов.
+      /// </summary>
+      public object RegistrationOfFile( string stTypeName, string stProductName, string stVersionNumber, int inIdDocument, string stFileName, string stFullFilePath )
+      {
+         var path = new FilePath( stFullFilePath, stFileName );
+         if ( LockId == 0 )
+            Error.ThrowOnlyChangeMode();
+         var created = new List<int>();
+         if ( inIdDocument == 0 )
+         {
+            var parent = DbLoodsmanSession.FILES_FindVersion( db, stTypeName, stProductName, stVersionNumber );
+            if ( parent == 0 )
+               Error.ThrowObjNotExists();
+            DataRow rule = DbLoodsmanSession.FILES_GetFileDocumentRule( db, parent, Path.GetExtension( path.Filename ), Result.Table ).Rows.Cast<DataRow>().FirstOrDefault()
+               ?? Error.ThrowObjNotDocument();
+            inIdDocument = _editObject.NewObjectEx( (string)rule["_DOC_TYPE"], Path.GetFileNameWithoutExtension( path.Filename ), null, null, 0 );
+            created.Add( inIdDocument );
+            _editObject.NewLink( parent, null, null, null, inIdDocument, null, null, null, null, null, null, (string)rule["_LINK_TYPE"] );
+            DbLoodsmanSession.FILES_AddToProject( db, LockId, inIdDocument, false );
+         }
+         else if ( Find( inIdDocument, path ) != null )
+         {
+            var document = DbLoodsmanSession.FILES_GetVersionLock( db, inIdDocument, q => q.ExecuteList() ).First();
+            Error.ThrowFileAlreadyRegistered( path.ToString(), document._TYPE, document._PRODUCT, document._VERSION );
+         }
+         var now = DateTime.Now;
+         AddFileWeb( inIdDocument, path, new FileProperties { CreatedAt = now, ModifiedAt = now, ModifiedUtc = now.ToUniversalTime() }, Stream.Null );
+         return created.ToArray();
+      }
 
       public object ExtractFile( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, string stFileName, string stFullFilePath, int inParams ) =>
          Error.ThrowMethodNotSupported( "ExtractFile" );

@@ -7,8 +7,8 @@ using Welletec.Plm.AppServer.Contracts.Models;
 namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
-   /// Содержимое вторичных видов документов, хранимое в базе данных (<see cref="SecondaryViewSystem"/>). Виды связей и
-   /// представления бизнес-объектов не хранятся.
+   /// Содержимое вторичных видов документов и связей, хранимое в базе данных (<see cref="SecondaryViewSystem"/>);
+   /// представление бизнес-объекта — ревизия вида его версии.
    /// </summary>
    internal class SecondaryViewFileProvider : ISecondaryViewFileProvider
    {
@@ -26,8 +26,13 @@ namespace Welletec.Plm.AppServer.MainSystem
          return Task.FromResult<Stream>( new MemoryStream( content, false ) );
       }
 
-      public Task<Stream> GetBoContent( PdmSecondaryViewFile file, CancellationToken cancellation ) => Error.ThrowMethodNotSupported( "GetBoContent" );
+      public Task<Stream> GetBoContent( PdmSecondaryViewFile file, CancellationToken cancellation ) => GetContent( file, cancellation );
 
-      public Task<Stream> GetLinkContent( PdmSecondaryViewFile file, CancellationToken cancellation ) => Error.ThrowMethodNotSupported( "GetLinkContent" );
+      /// <summary> Содержимое вида связи file.Id; вид без содержимого — ошибка. </summary>
+      public Task<Stream> GetLinkContent( PdmSecondaryViewFile file, CancellationToken cancellation )
+      {
+         byte[] content = _views.GetLinkContent( file.Id ) ?? Error.ThrowCantExtractFile( file.Path?.ToString() );
+         return Task.FromResult<Stream>( new MemoryStream( content, false ) );
+      }
    }
 }

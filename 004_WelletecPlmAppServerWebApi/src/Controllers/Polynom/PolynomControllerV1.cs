@@ -26,9 +26,9 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Polynom
         {
             var polynomConnection = new CurrentStoragePolynomDto();
             // Expects "Key=Value" pairs separated by ';', for example
-            // "Storage=Main;Port=5000;Address=srv". A segment without '=' (a trailing ';' produces
-            // one) or a repeated key throws here. Text after a second '=' is dropped.
-            var splitGrid = _polynomSystem.GetPolynomConnectionString().Split(";").Select(x => x.Split("=")).ToDictionary(x => x[0], y => y[1]);
+            // "Storage=Main;Port=5000;Address=srv"; empty segments (no MDM server configured: an empty
+            // string) are skipped. A repeated key throws here. Text after a second '=' is dropped.
+            var splitGrid = _polynomSystem.GetPolynomConnectionString().Split(";", StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split("=")).ToDictionary(x => x[0], y => y.ElementAtOrDefault(1));
 
             foreach (var item in splitGrid)
             {

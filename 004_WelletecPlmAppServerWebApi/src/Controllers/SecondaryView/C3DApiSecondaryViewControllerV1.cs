@@ -183,6 +183,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
     public async Task<IActionResult> GetSecondaryViewRevisionFile(int revisionId, bool returnFile)
     {
         var pdmFile = _secondaryViewSystem.GetRevision(revisionId);
+        if (pdmFile == null)
+            return NotFound();
         // CancellationToken.None means a client abort does not stop the content read.
         var stream = await _secondaryViewFileProvider.GetContent(pdmFile, CancellationToken.None);
         if (returnFile)
@@ -207,6 +209,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
     public async Task<IActionResult> GetSecondaryViewRevisionFile(int revisionId, CancellationToken cancellation)
     {
         var file = _secondaryViewSystem.GetRevision(revisionId);
+        if (file == null)
+            return NotFound();
         var stream = await _secondaryViewFileProvider.GetContent(file, cancellation);
         return File(stream, GetFileMimeType(file.Path.Filename));
     }
