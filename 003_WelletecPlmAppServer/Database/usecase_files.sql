@@ -99,7 +99,7 @@ create or replace function dt_integrator.prGetMaskLinks(p_inIdVersion integer, p
 returns refcursor language plpgsql as $$
 begin
    open cr for
-      select l.id as "_ID_LINK", i.id as "_ID_VERSION", l.min_quantity as "_MIN", l.max_quantity as "_MAX"
+      select l.id as "_ID_LINK", i.id as "_ID_VERSION"
       from dt_objects.links l
          join md_types.link_types t on t.id = l.id_link_type
          join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end

@@ -61,7 +61,7 @@ namespace Welletec.Plm.AppServer
          return executor(db.CreateQuery(nameof(PROC_GetMaskValues), MSSQL, PGSQL, parameters));
       }
 
-      /// <summary> The links of the type below the version (inverse: above it): _ID_LINK, _ID_VERSION (the other end), _MIN, _MAX. </summary>
+      /// <summary> The links of the type below the version (inverse: above it): _ID_LINK, _ID_VERSION (the other end). </summary>
       public static T PROC_GetMaskLinks<T>(this DbSession db, int version, string linkType, bool inverse, Func<IDbQuery, T> executor)
       {
          const string MSSQL = "exec dbo.prGetMaskLinks @p_inIdVersion = :version:, @p_stLinkType = :linkType:, @p_biInverse = :inverse:";

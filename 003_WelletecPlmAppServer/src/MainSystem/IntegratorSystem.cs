@@ -89,8 +89,6 @@ namespace Welletec.Plm.AppServer.MainSystem
             {
                var other = Fill( model, link.Child, Convert.ToInt32( row["_ID_VERSION"] ), path );
                var found = link.Inverse ? other.AddLink( obj ) : obj.AddLink( other );
-               found.MinQuantityInDb = Convert.ToDouble( row["_MIN"] );
-               found.MaxQuantityInDb = Convert.ToDouble( row["_MAX"] );
                Copy( link.Properties, Values( version, Convert.ToInt32( row["_ID_LINK"] ) ), found.Properties );
             }
          }
