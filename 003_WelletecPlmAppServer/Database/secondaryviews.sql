@@ -1,7 +1,8 @@
 -- The secondary views of documents (versions) and their annotations (MainSystem/SecondaryViewSystem.cs: the wrappers
 -- PROC_GetAltView* and PROC_DropAltView of DbLoodsmanSession.cs, ALTV_* of DbLoodsmanSession.SecondaryViews.cs). Each
 -- save of a document's view is a revision (numbered in the document); a user's annotation of a revision is a row whose
--- parent is that revision. Contents are kept here. A user may lock a document's view while he annotates it. The
+-- parent is that revision. Contents are kept here. A user may lock a document's view while he annotates it. A link has
+-- one view of its own; a business object's presentation of a code is its version's latest view of that file type. The
 -- user is dt_id.lv_current_uid; id lists come as four big-endian bytes an id. The versions are named by id without
 -- foreign keys, as in project_files.sql.
 create schema if not exists dt_altviews;
