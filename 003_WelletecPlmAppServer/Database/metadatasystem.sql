@@ -81,22 +81,28 @@ returns table (id integer, name text, is_versioning smallint, is_default integer
    order by s.id, a.depth
 $$;
 
--- The attributes of a type: its own and its ancestors' (the nearest one's settings); _OBJECTATTRIBUTENAME: the property
--- of the external model the attribute is bound to (md_bo.dependent_rules of the type's binding).
+-- The attributes of a type: its own and its ancestors' (the nearest one's settings), with the default value, list and
+-- only-list flag the type overrides (typeoverrides.sql, read at run time; _ISOVERRIDE 1); _OBJECTATTRIBUTENAME: the
+-- property of the external model the attribute is bound to (md_bo.dependent_rules of the type's binding).
 create or replace function md_types.type_attrs_of(p_idType integer)
 returns table ("_ID" integer, "_NAME" text, "_ATTRTYPE" integer, "_DEFAULT" text, "_LIST" text, "_SYSTEM" integer,
    "_ACCESSLEVEL" integer, "_ONLYLISTITEMS" integer, "_OBLIGATORY" integer, "_OBJECTATTRIBUTENAME" text,
-   "_COPY_ON_CREATE_VERSION" smallint, "_COPY_ON_CREATE_COPY" smallint) language sql stable as $$
-   select distinct on (x.id) x.id, x.name, x.attr_type::integer, coalesce(x.default_value, ''), x.list_value, x.is_system::integer,
-          x.access_level::integer, x.only_list_items, ta.is_obligatory::integer,
+   "_COPY_ON_CREATE_VERSION" smallint, "_COPY_ON_CREATE_COPY" smallint, "_ISOVERRIDE" smallint) language plpgsql stable as $$
+begin
+   return query
+   select distinct on (x.id) x.id, x.name, x.attr_type::integer,
+          coalesce(case when o.id_type is null then x.default_value else o.default_value end, ''),
+          case when o.id_type is null then x.list_value else o.list_value end, x.is_system::integer,
+          x.access_level::integer, coalesce(o.only_list_items, x.only_list_items), ta.is_obligatory::integer,
           (select r.binding_rule from md_bo.dependent_rules r join md_types.type_bo b on b.id = r.id_type_bo
            where b.id_type = p_idType and r.id_type_link is null and r.id_attr = x.id order by r.id limit 1),
-          ta.copy_on_create_version, ta.copy_on_create_copy
+          ta.copy_on_create_version, ta.copy_on_create_copy, (o.id_type is not null)::integer::smallint
    from md_types.type_ancestors(p_idType) a
    join md_types.type_attrs ta on ta.id_type = a.id
    join md_types.attributes x on x.id = ta.id_attr
-   order by x.id, a.depth
-$$;
+   left join md_types.type_attr_overrides o on o.id_type = p_idType and o.id_attr = x.id
+   order by x.id, a.depth;
+end $$;
 
 -- The links allowed between types seen from each type: as the parent (direction 1, md_conf.type_links_of: its
 -- ancestors' links inherited) and as the child (direction -1, likewise).
@@ -133,7 +139,7 @@ end $$;
 
 -- GetInfoAboutType by mode: 2 and 3 the type's states, 4 and 11 its links from either side, 6 the proxies (use cases)
 -- that edit the document type, 9 its bindings to classes of the external model, 10 its attributes bound to properties
--- of that model, 12 its attributes, 13 its attributes in each of its states.
+-- of that model, 12 its attributes (with the type's overrides), 13 these in each of its states.
 create or replace function md_types.prGetInfoAboutType(p_inIdType integer, p_inMode integer, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
@@ -162,7 +168,7 @@ begin
       open cr for select x."_NAME", x."_OBJECTATTRIBUTENAME", x."_ATTRTYPE"
                   from md_types.type_attrs_of(p_inIdType) x where x."_OBJECTATTRIBUTENAME" is not null order by x."_ID";
    when 12 then
-      open cr for select x.*, 0::smallint as "_ISOVERRIDE" from md_types.type_attrs_of(p_inIdType) x order by x."_ID";
+      open cr for select x.* from md_types.type_attrs_of(p_inIdType) x order by x."_ID";
    else
       open cr for select x.*, s.id as "_STATE_ID", s.name as "_STATE_NAME", x."_ACCESSLEVEL" as "_ATTRACCESS"
                   from md_types.type_attrs_of(p_inIdType) x cross join md_types.type_states_of(p_inIdType) s
@@ -171,17 +177,20 @@ begin
    return cr;
 end $$;
 
--- GetLinkAttrForTypes2: the attributes of the links between two types by a link type; mode 0 all, 1 those that are not
+-- GetLinkAttrForTypes2: the attributes of the links between two types by a link type, with the default value, list and
+-- only-list flag that link between types overrides (typeoverrides.sql; _ISOVERRIDE 1); mode 0 all, 1 those that are not
 -- system, 2 the system ones, 3 all in each state of the parent type. Unknown names give no rows.
 create or replace function md_types.prGetLinkAttrForTypes2(p_stParentType text, p_stChildType text, p_stLinkType text,
    p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select a.id as "_ID", a.name as "_NAME", a.attr_type::integer as "_ATTRTYPE", coalesce(a.default_value, '') as "_DEFAULT",
-             a.list_value as "_LIST", a.is_system::integer as "_SYSTEM", a.access_level::integer as "_ACCESSLEVEL",
-             a.only_list_items as "_ONLYLISTITEMS",
+      select a.id as "_ID", a.name as "_NAME", a.attr_type::integer as "_ATTRTYPE",
+             coalesce(case when o.id_type_link is null then a.default_value else o.default_value end, '') as "_DEFAULT",
+             case when o.id_type_link is null then a.list_value else o.list_value end as "_LIST", a.is_system::integer as "_SYSTEM",
+             a.access_level::integer as "_ACCESSLEVEL", coalesce(o.only_list_items, a.only_list_items) as "_ONLYLISTITEMS",
              (exists (select 1 from md_bo.dependent_rules r where r.id_type_link = tl.id and r.id_attr = a.id))::integer as "_IS_MAP_BO",
-             x.copy_on_create_version as "_ON_CREATE_VERSION", x.copy_on_create_copy as "_ON_CREATE_COPY", 0 as "_ISOVERRIDE",
+             x.copy_on_create_version as "_ON_CREATE_VERSION", x.copy_on_create_copy as "_ON_CREATE_COPY",
+             (o.id_type_link is not null)::integer as "_ISOVERRIDE",
              s.id as "_STATE_ID_PARENT", s.name as "_STATE_NAME_PARENT", a.access_level::integer as "_ATTRACCESS"
       from md_types.type_links tl
       join md_types.types p on p.id = tl.id_parent_type and p.name = p_stParentType
@@ -189,14 +198,15 @@ begin
       join md_types.link_types l on l.id = tl.id_link_type and l.name = p_stLinkType
       join md_types.type_link_attrs x on x.id_parent_type = p.id and x.id_child_type = c.id and x.id_link_type = l.id
       join md_types.attributes a on a.id = x.id_attr
+      left join md_types.type_link_attr_overrides o on o.id_type_link = tl.id and o.id_attr = a.id
       left join lateral md_types.type_states_of(p.id) s on p_inMode = 3
       where p_inMode in (0, 3) or (p_inMode = 1 and not a.is_system) or (p_inMode = 2 and a.is_system)
       order by a.id, s.id;
    return cr;
 end $$;
 
--- GetInfoAboutAttribute by mode: 1 the attribute, 3 the default units a type sets for its measures, 4 those a link
--- between types sets (md_measures, type_measures.sql); mode 2 is the measure system's (GetAttrEntitys).
+-- GetInfoAboutAttribute by mode: 1 the attribute, 3 the measures a type overrides of it, each with its default flag and
+-- unit, 4 those a link between types overrides (type_measures.sql, typeoverrides.sql); mode 2 is the measure system's.
 create or replace function md_types.prGetInfoAboutAttribute(p_stAttrName text, p_inMode integer, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
@@ -207,15 +217,14 @@ begin
                   from md_types.attributes a where a.name = p_stAttrName;
    elsif p_inMode = 3 then
       open cr for select m.id as "_ID", u.id_type as "_TYPE_ID", m.guid as "_ID_MEASURE", m.display as "_NAME",
-                         coalesce(x.is_default, 0) as "_DEFAULT", u.default_unit_code as "_DEFAULT_UNIT_CODE"
+                         u.is_default as "_DEFAULT", u.default_unit_code as "_DEFAULT_UNIT_CODE"
                   from md_measures.type_attr_units u
                   join md_types.attributes a on a.id = u.id_attr and a.name = p_stAttrName
                   join md_measures.measures m on m.id = u.id_measure
-                  left join md_measures.attr_measures x on x.id_attr = u.id_attr and x.id_measure = u.id_measure
                   order by u.id_type, m.display;
    else
       open cr for select m.id as "_ID", tl.id as "_LINK_ID", p.name as "_PARENT_TYPE_NAME", c.name as "_CHILD_TYPE_NAME",
-                         l.name as "_LINK_NAME", m.guid as "_ID_MEASURE", m.display as "_NAME", coalesce(x.is_default, 0) as "_DEFAULT",
+                         l.name as "_LINK_NAME", m.guid as "_ID_MEASURE", m.display as "_NAME", u.is_default as "_DEFAULT",
                          u.default_unit_code as "_DEFAULT_UNIT_CODE"
                   from md_measures.type_link_attr_units u
                   join md_types.attributes a on a.id = u.id_attr and a.name = p_stAttrName
@@ -224,24 +233,26 @@ begin
                   join md_types.types p on p.id = tl.id_parent_type
                   join md_types.types c on c.id = tl.id_child_type
                   join md_types.link_types l on l.id = tl.id_link_type
-                  left join md_measures.link_measures x on x.id_type_link = u.id_type_link and x.id_measure = u.id_measure
                   order by tl.id, m.display;
    end if;
    return cr;
 end $$;
 
--- GetTypeStateAccess2: the subjects (users, _TYPE 0, and groups, 3) with access to the objects of a type in one of its
--- states. No right of a role on a type's state is kept: the administrators hold full access (as dt_objects.fnAccessLevel).
+-- GetTypeStateAccess2: the subjects with access to the objects of a type in one of its states: the roles (_TYPE 3) with
+-- their rights there, the type's own or its nearest ancestor's (md_conf.type_state_rules), and the administrators
+-- (users, _TYPE 0), who hold full access (dt_objects.fnAccessLevel).
 create or replace function md_types.prGetTypeStateAccess2(p_inIdType integer, p_inIdState integer, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
    open cr for
       select x.* from (
          select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", 3 as "_ACCESSLEVEL", 3 as "_MAXACCESSLEVEL", 0 as "_TYPE"
-         from md_types.users u where u.is_admin <> 0
+         from md_types.users u
+         where u.is_admin <> 0 and exists (select 1 from md_types.type_states_of(p_inIdType) s where s.id = p_inIdState)
          union all
-         select g.id, g.name, g.fullname, 3, 3, 3 from md_types.groups g where g.is_admin) x
-      where exists (select 1 from md_types.type_states_of(p_inIdType) s where s.id = p_inIdState)
+         select g.id, g.name, g.fullname, r.def_level, r.max_level, 3
+         from md_conf.type_state_rules(p_inIdType) r join md_types.groups g on g.id = r.id_group
+         where r.id_state = p_inIdState) x
       order by x."_TYPE", x."_ID";
    return cr;
 end $$;

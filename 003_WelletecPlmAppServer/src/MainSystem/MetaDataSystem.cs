@@ -5,6 +5,7 @@ using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.MainSystem
@@ -104,15 +105,35 @@ namespace Welletec.Plm.AppServer.MainSystem
             : Error.ThrowNotSupportedMode(mode);
 
       /// <summary>
-      /// Modes: 1 the attribute, 2 its measures (the measure system's), 3 and 4 the default units of its measures that
-      /// types and links between types set; the other modes answer error 209.
+      /// Modes: 1 the attribute, 2 its measures (the measure system's), 3 and 4 the measures that types and links between
+      /// types override of it, with their default units; the other modes answer error 209.
       /// </summary>
       public TableResult GetInfoAboutAttribute(string stAttrName, int mode) => mode switch
       {
+         1 => DbLoodsmanSession.MD_GetInfoAboutAttribute(db, stAttrName, mode, MethodResult),
          2 => _measures.GetAttrEntitys(DbLoodsmanSession.MD_GetAttrId(db, stAttrName)),
-         1 or 3 or 4 => DbLoodsmanSession.MD_GetInfoAboutAttribute(db, stAttrName, mode, MethodResult),
+         3 or 4 => WithUnits(DbLoodsmanSession.MD_GetInfoAboutAttribute(db, stAttrName, mode, Result.Table)),
          _ => Error.ThrowNotSupportedMode(mode),
       };
+
+      /// <summary>
+      /// The rows with the name, designation and basic flag of their default units (the measure system's, from the MDM
+      /// classifier); null for a row without a known unit.
+      /// </summary>
+      private TableResult WithUnits(DataTable table)
+      {
+         table.Columns.Add("_DEFAULT_UNIT_NAME", typeof(string));
+         table.Columns.Add("_DEFAULT_UNIT_DESIGNATION", typeof(string));
+         table.Columns.Add("_DEFAULT_UNIT_IS_BASIC", typeof(bool));
+         foreach (DataRow row in table.Rows)
+         {
+            var code = row.Field<string>("_DEFAULT_UNIT_CODE");
+            var unit = string.IsNullOrEmpty(code) ? null : _measures.GetUnit(code).ToDataTable().AsEnumerable().FirstOrDefault();
+            if (unit != null)
+               (row["_DEFAULT_UNIT_NAME"], row["_DEFAULT_UNIT_DESIGNATION"], row["_DEFAULT_UNIT_IS_BASIC"]) = (unit["_NAME"], unit["_DESIGNATION"], unit["_IS_BASIC"]);
+         }
+         return MethodResultSerializer.SerializeTable(table);
+      }
 
       /// <summary>
       /// Modes: 0 all attributes of the links, 1 those that are not system, 2 the system ones, 3 all in each state of the

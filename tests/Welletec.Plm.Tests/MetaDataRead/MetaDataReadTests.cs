@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Http.Json;
+using System.Net.Sockets;
 using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
@@ -31,6 +34,8 @@ public sealed class MetaDataReadTests(AppServerDatabase db) : IClassFixture<AppS
 
    private record Problem(string Title, int? PdmErrorCode);
 
+   private record Access(string Name, int AccessLevel, int MaxAccessLevel, int Type);
+
    private static async Task<int> Post(HttpClient client, string route, object body)
    {
       var response = await client.PostAsJsonAsync(route, body);
@@ -41,6 +46,12 @@ public sealed class MetaDataReadTests(AppServerDatabase db) : IClassFixture<AppS
    private static Task<int> Conf(HttpClient client, string action, object body) => Post(client, "api/ConfMetaData/" + action, body);
 
    private static Task<T[]> Get<T>(HttpClient client, string route) => client.GetFromJsonAsync<T[]>(route, Json);
+
+   private static async Task Send(HttpClient client, HttpMethod method, string route, object body)
+   {
+      var response = await client.SendAsync(new HttpRequestMessage(method, route) { Content = JsonContent.Create(body) });
+      Assert.True(response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
+   }
 
    [Fact]
    public async Task Types_states_and_link_types_made_by_the_administration_are_listed()
@@ -109,6 +120,57 @@ public sealed class MetaDataReadTests(AppServerDatabase db) : IClassFixture<AppS
       Assert.Empty(await Attrs(0, "Нет такого"));
       Assert.Equal(["Позиция", "Служебный номер"],
          (await Get<Named>(client, "api/MetaDataCustom/types-links/Рама:Опора:Крепит/attributes")).Select(a => a.Name));
+   }
+
+   [Fact]
+   public async Task The_overrides_of_a_types_and_a_links_attribute_are_read_and_the_overridden_measure_with_its_units_name()
+   {
+      using var mdm = new TcpListener(IPAddress.Loopback, 0);
+      mdm.Start();
+      using var factory = ProgramSession.Factory(db, s => s.Configure<CustomPolynomServerOptions>(o => o.PolynomConfigurationList.Add(
+         new CustomPolynomServerOptions.PolynomConfiguration { LoodsmanDatabaseName = db.Name, PolynomConnectionString = $"Server=127.0.0.1:{((IPEndPoint)mdm.LocalEndpoint).Port}" })));
+      var client = await ProgramSession.LoginAsync(db, factory, "mdr-overrides");
+      await Conf(client, "new-attribute", new { name = "Толщина", type = 2, defValue = "5", source = "", method = "", list = "" });
+      await Conf(client, "new-type", new { name = "Лист", state = "" });
+      await Conf(client, "new-type", new { name = "Пакет", state = "" });
+      await Conf(client, "new-link", new { name = "Собран из", type = 0, inverseName = "Собирает", icon = "" });
+      var typeLink = await Conf(client, "add-type-link", new { parent = "Пакет", child = "Лист", link = "Собран из" });
+      await Conf(client, "add-type-attr", new { type = "Лист", attr = "Толщина", rule = "" });
+      await Conf(client, "add-link-attr", new { parent = "Пакет", child = "Лист", link = "Собран из", attr = "Толщина" });
+      await Send(client, HttpMethod.Post, "api/v4/ConfMetaData/override-type-attribute", new { typeName = "Лист", attributeName = "Толщина", defaultValue = "2", list = "" });
+      await Send(client, HttpMethod.Post, "api/v4/ConfMetaData/override-type-type-link-attr",
+         new { typeTypeLinkId = typeLink, attributeName = "Толщина", defaultValue = "7", list = "", onlyListItems = true });
+      const string length = "8b6f0a3e-0c1d-4a41-9d5e-0a2f6c1e0001", millimetre = "8b6f0a3e-0c1d-4a41-9d5e-0a2f6c1e0102";
+      await Send(client, HttpMethod.Post, "api/Measure/add-measure", new { guid = length, display = "Длина" });
+      await Send(client, HttpMethod.Post, "api/v4/ConfMetaData/override-type-attribute-measurement",
+         new { typeName = "Лист", attributeName = "Толщина", measureGuid = length, measureIsDefault = true });
+      await Send(client, HttpMethod.Put, $"api/v5/Measure/types/Лист/attributes/Толщина/measures/{length}/default-unit", new { unitGuid = millimetre });
+
+      var attr = Assert.Single(await Get<JsonElement>(client, "api/v5/MetaData/get-info-about-type-mode-12?typeName=Лист"));
+      Assert.Equal(("2", 1), (attr.GetProperty("default").GetString(), attr.GetProperty("isOverride").GetInt32()));
+      var linkAttr = Assert.Single(await Get<JsonElement>(client, "api/v5/MetaData/get-link-attr-for-types-2-mode-0?parentType=Пакет&childType=Лист&linkType=Собран из"));
+      Assert.Equal(("7", 1, 1), (linkAttr.GetProperty("attributeDefaultValue").GetString(), linkAttr.GetProperty("onlyListItems").GetInt32(),
+         linkAttr.GetProperty("isOverride").GetInt32()));
+      var measure = Assert.Single(await Get<JsonElement>(client, "api/v5/MetaData/get-info-about-attribute-mode-3?name=Толщина"));
+      Assert.Equal((true, "Миллиметр", "мм"), (measure.GetProperty("isDefaultMeasure").GetBoolean(), measure.GetProperty("defaultUnitName").GetString(),
+         measure.GetProperty("defaultUnitDesignation").GetString()));
+   }
+
+   [Fact]
+   public async Task A_roles_rights_on_a_parent_types_state_are_the_access_to_its_child_type_there()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "mdr-access");
+      var state = await Conf(client, "new-state", new { name = "Утверждён" });
+      var other = await Conf(client, "new-state", new { name = "Аннулирован" });
+      await Conf(client, "new-type", new { name = "Изделие-д", state = "Утверждён" });
+      var child = await Conf(client, "new-type", new { name = "Деталь-д", parent = "Изделие-д", state = "" });
+      db.Execute("insert into md_types.groups (name, fullname) values ('Технологи', 'Бюро')");
+      await Send(client, HttpMethod.Post, "api/ConfMetaData/set-role-type-state-access",
+         new { typeName = "Изделие-д", stateName = "Утверждён", groupName = "Технологи", defLevel = 1, maxLevel = 2, canCreate = true });
+
+      Assert.Contains(new Access("Технологи", 1, 2, 3), await Get<Access>(client, $"api/MetaData/get-type-state-access-2?idType={child}&idState={state}"));
+      Assert.Empty(await Get<Access>(client, $"api/MetaData/get-type-state-access-2?idType={child}&idState={other}"));
    }
 
    [Fact]
