@@ -120,7 +120,7 @@ begin
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
-                      null::integer as "_LINK_ORDER"
+                      l.link_order as "_LINK_ORDER"
                from dt_objects.links l
                join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end
                where (case when p_biInverse <> 0 then l.child_id else l.parent_id end) = p_inIdVersion
@@ -134,7 +134,7 @@ create or replace function dt_objects.prGetLinksInfo(p_binIds bytea, cr refcurso
 begin
    open cr for select l.id as "_ID", t.name as "_NAME", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
                       l.measure as "_ID_MEASURE", (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
-                      l.unit as "_ID_UNIT", l.unit as "_UNIT", null::integer as "_LINK_ORDER"
+                      l.unit as "_ID_UNIT", l.unit as "_UNIT", l.link_order as "_LINK_ORDER"
                from dt_objects.links l left join md_types.link_types t on t.id = l.id_link_type
                where l.id in (select dt_wf.fnIdsOf(p_binIds))
                order by l.id;
@@ -147,7 +147,7 @@ begin
    open cr for select t.name as "_NAME", l.id as "_ID_LINK",
                       p.id as "_ID_PARENT", p.type_name as "_PARENT_TYPE", p.product as "_PARENT_PRODUCT", p.version as "_PARENT_VERSION",
                       c.id as "_ID_CHILD", c.type_name as "_CHILD_TYPE", c.product as "_CHILD_PRODUCT", c.version as "_CHILD_VERSION",
-                      null::integer as "_LINK_ORDER"
+                      l.link_order as "_LINK_ORDER"
                from dt_objects.links l
                left join md_types.link_types t on t.id = l.id_link_type
                join dt_objects.versions p on p.id = l.parent_id
@@ -196,7 +196,7 @@ begin
              '' as "_LABEL_NAME", l.min_quantity as "_MIN_QUANTITY", l.max_quantity as "_MAX_QUANTITY",
              l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT", l.unit as "_UNIT",
              (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
-             i.guid as "_GUID", '' as "_OBJECT_LOCATION", null::integer as "_LINK_ORDER"
+             i.guid as "_GUID", '' as "_OBJECT_LOCATION", l.link_order as "_LINK_ORDER"
       from tree
       join dt_objects.links l on l.id = tree.id_link
       left join md_types.link_types t on t.id = l.id_link_type
@@ -207,7 +207,7 @@ begin
 end $$;
 
 -- GetProjectListEx, GetProjectList2 (and GetTree, GetTree2 without a version): the versions of the project types
--- (md_types.types.can_project); p_biAll 0 keeps those the session's user owns.
+-- (md_types.types.can_project) but those IsProject unmarked (objectwrite_entries.sql); p_biAll 0 keeps those the session's user owns.
 create or replace function dt_objects.prGetProjectList(p_biAll smallint, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select i.id as "_ID_VERSION", i.id_main as "_ID_MAIN", i.id_type as "_ID_TYPE", i.type_name as "_TYPE",
@@ -217,6 +217,7 @@ begin
                from dt_objects.version_info i
                join md_types.types t on t.id = i.id_type
                where t.can_project <> 0 and i.access_level > 0
+                 and (select v.is_project from dt_objects.versions v where v.id = i.id) is distinct from 0
                  and (p_biAll <> 0 or i.owner_id = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer)
                order by i.type_name, i.product, i.version;
    return cr;
@@ -293,7 +294,7 @@ create or replace function dt_objects.prGetLinksBetween(p_inIdVersion1 integer, 
 returns refcursor language plpgsql as $$
 begin
    open cr for select l.id as "_ID_LINK", t.name as "_LINKTYPE", coalesce(t.link_kind, 0) as "_LINKKIND",
-                      case when l.parent_id = p_inIdVersion1 then 0 else 1 end as "_FLAG", null::integer as "_LINK_ORDER"
+                      case when l.parent_id = p_inIdVersion1 then 0 else 1 end as "_FLAG", l.link_order as "_LINK_ORDER"
                from dt_objects.links l left join md_types.link_types t on t.id = l.id_link_type
                where (l.parent_id = p_inIdVersion1 and l.child_id = p_inIdVersion2)
                   or (l.parent_id = p_inIdVersion2 and l.child_id = p_inIdVersion1)
@@ -313,7 +314,7 @@ begin
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
-                      null::integer as "_LINK_ORDER"
+                      l.link_order as "_LINK_ORDER"
                from dt_objects.links l
                left join md_types.link_types t on t.id = l.id_link_type
                join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end

@@ -265,7 +265,8 @@ end $$;
 
 -- CreateVersion (p_stProduct null: the next version of the object, numbered one above its highest number) and CreateCopy
 -- (a new object of the type named p_stProduct, version 1): the version takes the source's attribute values and files
--- (p_jsFiles: {from_path, from_name, to_path, to_name} renames them), its links to its children unless p_inOptions has 4
+-- (p_jsFiles: {from_path, from_name, to_path, to_name} renames them), its links to its children (with their entries,
+-- objectwrite_entries.sql) unless p_inOptions has 4
 -- (IgnoreChildrenLinks), the source's rights with 1 (InheritAccessRights). One row: _ID (the new version), _ERRCODE, _ERRMSG.
 create or replace function dt_objects.prCopyVersion(p_inIdSource integer, p_stProduct text, p_stState text, p_inOptions integer,
    p_jsFiles text, cr refcursor) returns refcursor language plpgsql as $$
@@ -309,6 +310,7 @@ begin
                insert into dt_objects.link_attr_values (id_link, id_attr, value, content, is_unicode, unit, guid)
                select v_link, a.id_attr, a.value, a.content, a.is_unicode, a.unit, a.guid from dt_objects.link_attr_values a
                where a.id_link = k.id;
+               perform dt_linkEntries.prCopyLinkEntries(k.id, v_link);
             end loop;
          end if;
          if p_inOptions & 1 <> 0 then

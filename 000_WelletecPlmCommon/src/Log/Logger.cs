@@ -41,10 +41,12 @@ public static class Logger
       LogPacket(tag, new TextPacket("text", title, text));
    }
 
-   public static void LogException(Exception exception)
+   /// <summary> Always true, so that it can log in an exception filter (catch ... when (Logger.LogException(e))). </summary>
+   public static bool LogException(Exception exception)
    {
       if (exception != null)
          LogPacket(Tags.Error, new TextPacket("exception", exception.GetType().FullName, exception.ToString()));
+      return true;
    }
 
    private sealed class TextPacket(string element, string title, string text) : ILogPacket

@@ -1,7 +1,6 @@
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Service.Files;
-using Welletec.Plm.AppServer.Service.IO;
 using Welletec.Plm.DbAccess;
 using System;
 

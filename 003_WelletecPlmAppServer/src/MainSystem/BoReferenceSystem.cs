@@ -68,6 +68,14 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       internal PreviewObjectResultLinkAttribute GetIndependentLinkAttrInternal( string type, string attrName, string location ) => ReadCatalogue( type );
 
+      /// <summary>
+      /// The binary form of a catalogue value for an attribute of a binary type (an image or binary attribute: its base64
+      /// text); null for the others, whose value is written as text.
+      /// </summary>
+      internal byte[] GetBinaryValue( PreviewObjectResultAttribute attribute, string value ) =>
+         attribute?.Type is (int)Metadata.AttributeType.Image or (int)Metadata.AttributeType.Binary && !string.IsNullOrEmpty( value )
+            ? Convert.FromBase64String( value ) : null;
+
       /// <summary> A version without a reference to the catalogue has nothing to synchronise. </summary>
       public object SyncBOData( string stTypeName, string stProductName, string stVersionNumber, int inIdVersion, int inParams )
       {

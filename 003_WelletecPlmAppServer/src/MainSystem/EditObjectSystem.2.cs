@@ -5,22 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using Welletec.Plm.AppServer.Audit;
-using Welletec.Plm.AppServer.Audit.Model.AttributedNotification;
 using Welletec.Plm.AppServer.Audit.Model.Common;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Entries;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.ReqLinks;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.ReqLinks.Link;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.ReqLinks.Source;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.ReqLinks.Target;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Structure;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Structure.Entry;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Structure.Link;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Structure.Source;
-using Welletec.Plm.AppServer.Audit.Model.Effectivity.Structure.Target;
-using Welletec.Plm.AppServer.Audit.Model.Object.Link.Information;
-using Welletec.Plm.AppServer.Audit.Model.Version.Version.Information;
 using Welletec.Plm.AppServer.Common;
-using Welletec.Plm.AppServer.Common.Models;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.Core;
@@ -328,12 +314,12 @@ namespace Welletec.Plm.AppServer.MainSystem
                     yield return new AttributeKey(val.AttributeId, val.AttributeTypeId, values, val.BaseStringValue, val.BaseLogicValue, val.UnitId);
 
                     var invalidValues = invalid
-                        .Where(y => y.ID_LINKENTRY == val.LinkEntryId && y.ID_ATTRIBUTE == val.AttributeId);
+                        .Where(y => y._ID_LINKENTRY == val.LinkEntryId && y._ATTR_NAME == val.Name);
                     foreach (var invalidValue in invalidValues)
                     {
                         // Each matching invalid row yields a key with no values and unit 0, right
                         // after the valid key of the same link entry and attribute.
-                        yield return new AttributeKey(invalidValue.ID_ATTRIBUTE, val.AttributeTypeId, null, null, null, 0);
+                        yield return new AttributeKey(val.AttributeId, val.AttributeTypeId, null, null, null, 0);
                     }
                 }
         }

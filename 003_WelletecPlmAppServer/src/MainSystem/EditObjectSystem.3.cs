@@ -148,6 +148,7 @@ internal partial class EditObjectSystem : ServiceComponentBase, IEditObjectContr
     public bool SourceIsDocument { get; set; }
     public string? DestinationStateName { get; set; }
     public ICollection<FileCopyInfo>? Files { get; set; }
+    public ICollection<int>? NewFilesIds { get; set; }
   }
 
   internal class ClassifiedVersion
@@ -245,6 +246,15 @@ internal partial class EditObjectSystem : ServiceComponentBase, IEditObjectContr
     public string IdUnit { get; set; }
     public string OriginalValue { get; set; }
     public byte[] OriginalBlob { get; set; }
+    // A value of a link entry's attribute in its base unit (GetConvertedValueToUnits).
+    public int LinkEntryId { get; set; }
+    public int AttributeId { get; set; }
+    public int AttributeTypeId { get; set; }
+    public double? BaseValue { get; set; }
+    public string BaseStringValue { get; set; }
+    public bool? BaseLogicValue { get; set; }
+    public int UnitId { get; set; }
+    public int PdcUnitId { get; set; }
   }
 
   public class DelAttrValuesTable

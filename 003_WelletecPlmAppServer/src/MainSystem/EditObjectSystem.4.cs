@@ -7,21 +7,11 @@ using CSharpFunctionalExtensions;
 using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.DTO.EditObject;
-using Welletec.Plm.AppServer.Contracts.DTO.GetInfoAboutFilesForObjects;
-using Welletec.Plm.AppServer.Contracts.Exceptions;
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.Core;
-using Welletec.Plm.AppServer.Core.Files;
-using Welletec.Plm.AppServer.DataTableResultExtensions;
-using Welletec.Plm.AppServer.DatabaseData;
-using Welletec.Plm.AppServer.MainSystem.DTO.EditObject;
-using Welletec.Plm.AppServer.MainSystem.DTO.Functions;
-using Welletec.Plm.AppServer.MainSystem.DTO.ObjectInfo;
-using Welletec.Plm.AppServer.MainSystem.DTO.ObjectsOperation;
+using Welletec.Plm.Common.Extensions;
 using Welletec.Plm.AppServer.Resources;
-using Welletec.Plm.AppServer.Security;
 using Welletec.Plm.DbAccess;
-using Welletec.Plm.DbAccess.Types.Misc;
 
 namespace Welletec.Plm.AppServer.MainSystem
 {

@@ -20,10 +20,23 @@ namespace Welletec.Plm.AppServer.MainSystem
    /// </summary>
    internal partial class EditObjectSystem : ServiceComponentBase, IEditObjectContract
    {
-      public EditObjectSystem( DbSessionProvider dbSessionProvider )
+      public EditObjectSystem( DbSessionProvider dbSessionProvider, MetaCacheSystem metaCache, IObjectInfoContract objectInfo,
+         IBoReferenceContract boReference, IFileManager fileManager )
          : base( dbSessionProvider )
       {
+         MetaCache = metaCache;
+         ObjectInfo = (ObjectInfoSystem)objectInfo;
+         BoReference = (BoReferenceSystem)boReference;
+         FileManager = (Service.Files.FileManager)fileManager;
       }
+
+      private MetaCacheSystem MetaCache { get; }
+
+      private ObjectInfoSystem ObjectInfo { get; }
+
+      private BoReferenceSystem BoReference { get; }
+
+      private Service.Files.FileManager FileManager { get; }
 
       #region Helpers
 

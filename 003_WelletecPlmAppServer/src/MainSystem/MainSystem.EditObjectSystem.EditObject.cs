@@ -10,34 +10,16 @@ using Welletec.Plm.Common.Mapping;
 using Welletec.Polynom.Api;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
-using Welletec.Plm.AppServer.Contracts.DTO.BoReference;
-using Welletec.Plm.AppServer.Contracts.DTO.Connector;
-using Welletec.Plm.AppServer.Contracts.DTO.Download;
 using Welletec.Plm.AppServer.Contracts.DTO.EditObject;
-using Welletec.Plm.AppServer.Contracts.DTO.ExtendableObjectInstances;
-using Welletec.Plm.AppServer.Contracts.DTO.ObjectDescription;
-using Welletec.Plm.AppServer.Contracts.DTO.ObjectOperations;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.WebApi;
 using Welletec.Plm.DbAccess;
 using Welletec.Plm.Common;
 using Welletec.Plm.Common.Extensions;
-using Welletec.Plm.Common.Connection;
-using Welletec.Plm.Common.DataExchangeInformation;
-using Welletec.Plm.Common.Logging;
-using Welletec.Plm.Common.Meta;
 using Welletec.Plm.Common.Protect;
-using Welletec.Plm.Common.Trace;
-using Welletec.Plm.AppServer.Integration.Services;
-using Welletec.Plm.AppServer.Integration.Polynom.Factories;
-using Welletec.Plm.AppServer.Polynom.Integration.Interfaces;
 using Welletec.Plm.AppServer.Polynom.Integration.Models;
 using Welletec.Plm.AppServer.Audit;
 using Welletec.Plm.AppServer.Audit.Model.Common;
-using Welletec.Plm.AppServer.Audit.Model.ObjectChange;
-using Welletec.Plm.AppServer.Audit.Extensions;
-using Welletec.Plm.AppServer.AuxiliaryFileAccess;
-using Welletec.Plm.Common.PolynomIntegration.Helpers;
 
 namespace Welletec.Plm.AppServer.MainSystem
 {
@@ -234,7 +216,7 @@ namespace Welletec.Plm.AppServer.MainSystem
                 AuditLink(db, auditingObjectVersionId: 0, parentId: null, auditLinkTypeAttribute: null, sourceTargetProperties: null
                     , sourceVersionId: 0, sourceVersionInfo: null, sourceLinkInfo: null,
                      targetVersionInfo: null, linkName: null, LockId, isNewLink ? EntityAccessType.Create
-                    : EntityAccessType.Update, message: null, targetLinkId);
+                    : EntityAccessType.Write, message: null, targetLinkId);
             }
             catch (Exception ex)
             {

@@ -22,8 +22,6 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       public TableResult GetPropObjects3( string stIds, string stAttrIds ) => Error.ThrowMethodNotSupported();
 
-      public TableResult GetInfoAboutVersionsBO( string ids ) => Error.ThrowMethodNotSupported();
-
       public TableResult GetExistsAttributes2( int mode, int attrMode ) => Error.ThrowMethodNotSupported();
 
       public TableResult? GetVersionParents( int versionId ) => Error.ThrowMethodNotSupported();
@@ -61,17 +59,5 @@ namespace Welletec.Plm.AppServer.MainSystem
       public TableResult GetSpecInfoForMainByIds( string consumer, int[] ids ) => Error.ThrowMethodNotSupported();
 
       public TableResult GetSpecInfoForMainByTypeIdAndKeyAttr( string consumer, object[] mains ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetAbsEntriesBorrows( int[] absEntryIds ) => Error.ThrowMethodNotSupported();
-
-      public string GetAbsEntryPlacement( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLinkEntriesAttributes( int[] linkEntryIds ) => Error.ThrowMethodNotSupported();
-
-      public TableResult GetLinksEntries( int[] linkIds ) => Error.ThrowMethodNotSupported();
-
-      public Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi( string location ) => Error.ThrowMethodNotSupported();
-
-      public IEnumerable<Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetAllPolynomPropertiesOutputDto> GetAllPolynomProperties_WebApi(  ) => Error.ThrowMethodNotSupported();
    }
 }

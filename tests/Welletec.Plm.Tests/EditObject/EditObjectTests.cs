@@ -220,7 +220,7 @@ public sealed class EditObjectSystemTests : IClassFixture<WorkflowSystemsFixture
          system.SetLinkSpecInfo("cad", link, [1, 2]);
          Assert.Equal(0, Assert.Single(system.DelLinks([link]).ReadToEnumerable<DelLinksOutputDto>()).ErrorCode);
          Assert.Equal(45, Assert.Single(system.DelLinks([link]).ReadToEnumerable<DelLinksOutputDto>()).ErrorCode);
-         Assert.Equal(9000, Code(() => system.SetLinkOrder(link, 1)));
+         Assert.Contains("не существует", Assert.ThrowsAny<Exception>(() => system.SetLinkOrder(link, 1)).Message);
          return 0;
       });
       Assert.Equal(new[] { "СБ-41:1", "СБ-41:2" }, Query("select product || ':' || version from dt_objects.versions where product like 'СБ-4%' order by id"));

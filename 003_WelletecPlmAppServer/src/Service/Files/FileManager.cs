@@ -30,6 +30,18 @@ namespace Welletec.Plm.AppServer.Service.Files
             ConvertEx.ToBigEndian( [documentId] ), q => q.ExecuteList() ).First( f => f._ID == work ) );
       }
 
+      /// <summary> Рабочий файл fileId проекта projectId; null, если его нет. </summary>
+      public PdmProjectFile GetStatus( int projectId, int fileId ) =>
+         DbLoodsmanSession.FILES_GetProjectFiles( db, projectId, null, q => q.ExecuteList() ).Where( f => f._ID == fileId )
+            .Select( CheckOutSystem.ToProjectFile ).FirstOrDefault();
+
+      /// <summary>
+      /// Копии файлов новой версии (рабочие файлы проекта сеанса по их id) и файлы, с которых они сняты: файлы новой версии
+      /// копируются в базе данных (PROC_CopyVersion), поэтому копия и её источник — один файл.
+      /// </summary>
+      public IEnumerable<(IPdmFile FromFile, IPdmFile ToFile)> GetCopyFilesInfo( IEnumerable<int> fileIds ) =>
+         ( fileIds ?? [] ).Select( id => GetStatus( LockId, id ) ).Where( f => f != null ).Select( f => ((IPdmFile)f, (IPdmFile)f) );
+
       /// <summary> Файл версии documentId, как он сохранён (без рабочих копий); не зарегистрированный — ошибка. </summary>
       public PdmFile GetProperties( int projectId, int documentId, FilePath localPath )
       {

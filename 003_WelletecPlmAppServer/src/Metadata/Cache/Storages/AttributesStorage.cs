@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Welletec.Plm.AppServer.Metadata.Cache.Storages
 {
@@ -11,5 +12,8 @@ namespace Welletec.Plm.AppServer.Metadata.Cache.Storages
          : base(items, x => x.Id)
       {
       }
+
+      /// <summary> The attribute of this name; null when there is none. </summary>
+      public MetaAttribute this[string name] => Values.FirstOrDefault(x => x.Name == name);
    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Welletec.Plm.AppServer.Polynom.Integration.Models;
 
 namespace Welletec.Plm.AppServer.Metadata.Cache.Storages
@@ -14,5 +15,10 @@ namespace Welletec.Plm.AppServer.Metadata.Cache.Storages
       }
 
       public IEnumerable<TypeAssociation> GetTypeAssociations() => Values;
+
+      /// <summary> The association of the type of this name; null when the type is not related to the catalogue. </summary>
+      public TypeAssociation GetTypeAssociation(string typeName) => Values.FirstOrDefault(x => x.Name == typeName);
+
+      public bool IsTypeIntegrated(string typeName) => GetTypeAssociation(typeName)?.IsIntegrated == true;
    }
 }

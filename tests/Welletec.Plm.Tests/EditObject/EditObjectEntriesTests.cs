@@ -1,0 +1,95 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text;
+using System.Text.Json;
+using Welletec.Plm.Tests.AppServerData;
+using Welletec.Plm.Tests.AppServerStart;
+using Welletec.Plm.Tests.MeasureEffectivity;
+using Xunit;
+
+namespace Welletec.Plm.Tests.EditObject;
+
+/// <summary>
+/// api/v5/EditObject's link entries, absolute entries, type changes, copies and business objects (MainSystem/EditObjectSystem)
+/// after a login, read back through api/v5/ObjectInfo.
+/// </summary>
+public sealed class EditObjectEntriesTests(AppServerDatabase db) : IClassFixture<AppServerDatabase>
+{
+   private static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+   private const string Shift = "1 0 0 0 0 1 0 0 0 0 1 0 10 0 0 1";
+
+   private record Entry(int LinkId, int LinkEntryId, Guid FamilyKey, string CadKey, string CadPlacement, double MinQuantity, double MaxQuantity);
+
+   private record EntryValue(int LinkEntryId, string Name, string Value);
+
+   private record Row(bool IsSuccess, string ErrorMessage, int? LinkEntryId);
+
+   private record Problem(string Title, int? PdmErrorCode);
+
+   private static async Task<T> Ok<T>(Task<HttpResponseMessage> call)
+   {
+      var response = await call;
+      Assert.True(response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
+      return typeof(T) == typeof(string) ? (T)(object)await response.Content.ReadAsStringAsync() : await response.Content.ReadFromJsonAsync<T>(Json);
+   }
+
+   private static Task<HttpResponseMessage> Send(HttpClient client, HttpMethod method, string url, object body = null) =>
+      client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) });
+
+   private async Task<(HttpClient Client, Func<string, string, Task<int>> NewObject, Func<int, int, Task<int>> NewLink)> Start(AppServerFactory factory, string session)
+   {
+      var client = await ProgramSession.LoginAsync(db, factory, session);
+      db.Execute(EditObjectMetadata.Sql);
+      return (client,
+         (type, product) => Ok<int>(client.PostAsJsonAsync("api/v2/EditObject/new-object", new { typeName = type, keyAttribute = product, stateName = "" })),
+         (parent, child) => Ok<int>(client.PostAsJsonAsync("api/v2/EditObject/new-link", new
+         {
+            parentVersionId = parent, parentType = "-", parentProduct = "-", parentVersion = "-", childVersionId = child, childType = "-",
+            childProduct = "-", childVersion = "-", linkType = "Состав", minQuantity = 1, maxQuantity = 1, unitId = ""
+         })));
+   }
+
+   private static Task<int> NewEntry(HttpClient client, int link, string key) =>
+      Ok<JsonElement>(client.PostAsJsonAsync("api/v5/EditObject/link-entries", new
+      {
+         linkId = link, cadKey = key, cadPlacement = Shift, boRepresentationKey = "R", minQuantity = 1, maxQuantity = 1
+      })).ContinueWith(t => t.Result.GetProperty("linkEntryId").GetInt32());
+
+   [Fact]
+   public async Task Link_entries_are_added_changed_ordered_and_deleted()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var (client, newObject, newLink) = await Start(factory, "eo-entries");
+      var link = await newLink(await newObject("Сборка", "СБ-E1"), await newObject("Деталь", "Д-E1"));
+
+      var first = await NewEntry(client, link, "K1");
+      var batch = await Ok<Row[]>(client.PostAsJsonAsync("api/v5/EditObject/links-entries", new object[]
+      {
+         new { linkId = link, cadKey = "K2", cadPlacement = "", minQuantity = 1, maxQuantity = 2, boRepresentationKey = "" },
+         new { linkId = link, cadKey = "K3", cadPlacement = "не матрица", minQuantity = 1, maxQuantity = 1, boRepresentationKey = "" }
+      }));
+      Assert.True(batch[0].IsSuccess);
+      Assert.StartsWith("Ошибка 601:", batch[1].ErrorMessage);
+      await Ok<string>(Send(client, HttpMethod.Patch, $"api/v5/EditObject/link-entries/{first}",
+         new { cadKey = "K1a", cadPlacement = Shift, boRepresentationKey = "R", minQuantity = 2, maxQuantity = 3 }));
+      var values = await Ok<Row[]>(client.PostAsJsonAsync("api/v5/EditObject/links-entries/attribute-values", new object[]
+      {
+         new { linkEntryId = first, attributeName = "Материал", attributeValue = "Сталь", unitGuid = "" }, new { linkEntryId = first, attributeName = "Нет", attributeValue = "1", unitGuid = "" }
+      }));
+      Assert.Equal(new[] { true, false }, values.Select(v => v.IsSuccess));
+      await Ok<string>(Send(client, HttpMethod.Put, "api/v5/EditObject/set-link-order", new { linkId = link, linkOrder = 3 }));
+
+      var entries = await client.GetFromJsonAsync<Entry[]>($"api/v5/ObjectInfo/links-entries?linkIds={link}", Json);
+      Assert.Equal(("K1a", 2.0, 3.0), (entries[0].CadKey, entries[0].MinQuantity, entries[0].MaxQuantity));
+      Assert.Equal(new[] { "K1a", "K2" }, entries.Select(e => e.CadKey));
+      Assert.Equal(new EntryValue(first, "Материал", "Сталь"),
+         Assert.Single(await client.GetFromJsonAsync<EntryValue[]>($"api/v5/ObjectInfo/links-entries/attribute-values?linkEntryIds={first}", Json)));
+      var info = await client.GetFromJsonAsync<JsonElement[]>($"api/v5/ObjectInfo/get-info-about-link-mode-1?linkId={link}", Json);
+      Assert.Equal(3, info[0].GetProperty("linkOrder").GetInt32());
+
+      var failed = await Ok<JsonElement[]>(Send(client, HttpMethod.Delete, $"api/v5/EditObject/links-entries?linkEntryIds={first}&linkEntryIds=999999"));
+      Assert.Equal(999999, Assert.Single(failed).GetProperty("linkEntryId").GetInt32());
+      Assert.Equal("K2", Assert.Single(await client.GetFromJsonAsync<Entry[]>($"api/v5/ObjectInfo/links-entries?linkIds={link}", Json)).CadKey);
+   }
+}
