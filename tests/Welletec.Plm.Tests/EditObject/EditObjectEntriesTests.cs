@@ -92,4 +92,75 @@ public sealed class EditObjectEntriesTests(AppServerDatabase db) : IClassFixture
       Assert.Equal(999999, Assert.Single(failed).GetProperty("linkEntryId").GetInt32());
       Assert.Equal("K2", Assert.Single(await client.GetFromJsonAsync<Entry[]>($"api/v5/ObjectInfo/links-entries?linkIds={link}", Json)).CadKey);
    }
+
+   private record AbsEntry(int AbsEntryId, int BorrowAbsEntryId, int BorrowVersionId, int BorrowType, Guid[] Path, PathNode[] PathNodes);
+
+   private record PathNode(int Order, string ObjectName, Guid FamilyKey);
+
+   private record Linked(int IdVersion, int IdLink);
+
+   [Fact]
+   public async Task A_borrowed_absolute_entry_is_read_with_its_path_and_placement_and_deleted()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var (client, newObject, newLink) = await Start(factory, "eo-abs");
+      db.Execute("insert into md_types.type_links (id_parent_type, id_child_type, id_link_type) values (1, 1, 1) on conflict do nothing");
+      int a = await newObject("Сборка", "СБ-A"), b = await newObject("Сборка", "СБ-B"), c = await newObject("Деталь", "Д-C"), t = await newObject("Сборка", "СБ-T");
+      int e1 = await NewEntry(client, await newLink(a, b), "A-B"), e2 = await NewEntry(client, await newLink(b, c), "B-C"), t1 = await NewEntry(client, await newLink(t, b), "T-B");
+
+      var made = await Ok<JsonElement>(client.PostAsJsonAsync("api/v5/EditObject/abs-entries",
+         new { sourceVersionId = a, sourceLinkEntryIds = new[] { e1, e2 }, targetVersionId = t, targetLinkEntryIds = new[] { t1, e2 } }));
+      int source = made.GetProperty("sourceAbsEntryId").GetInt32(), target = made.GetProperty("targetAbsEntryId").GetInt32();
+      var read = Assert.Single(await client.GetFromJsonAsync<AbsEntry[]>($"api/v5/ObjectInfo/abs-entries?absEntryIds={target}", Json));
+      Assert.Equal((target, source, a, 0), (read.AbsEntryId, read.BorrowAbsEntryId, read.BorrowVersionId, read.BorrowType));
+      Assert.Equal(new[] { "СБ-B", "Д-C" }, read.PathNodes.Select(n => n.ObjectName));
+      Assert.Equal(read.Path, read.PathNodes.Select(n => n.FamilyKey));
+      Assert.Equal("1 0 0 0 0 1 0 0 0 0 1 0 20 0 0 1",
+         await Ok<string>(client.GetAsync($"api/v5/ObjectInfo/abs-entries/by-links-entries/placement?linkEntryIds={e1}&linkEntryIds={e2}")));
+
+      var wrong = await client.PostAsJsonAsync("api/v5/EditObject/abs-entries",
+         new { sourceVersionId = a, sourceLinkEntryIds = new[] { e2 }, targetVersionId = t, targetLinkEntryIds = new[] { t1 } });
+      Assert.Equal(400728, (await wrong.Content.ReadFromJsonAsync<Problem>(Json)).PdmErrorCode);
+      await Ok<string>(Send(client, HttpMethod.Delete, $"api/v5/EditObject/abs-entries/{source}"));
+      Assert.Empty(await client.GetFromJsonAsync<AbsEntry[]>($"api/v5/ObjectInfo/abs-entries?absEntryIds={target}", Json));
+      Assert.Equal(HttpStatusCode.NotFound, (await Send(client, HttpMethod.Delete, $"api/v5/EditObject/abs-entries/{source}")).StatusCode);
+   }
+
+   [Fact]
+   public async Task A_copy_takes_the_entries_of_its_links()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var (client, newObject, newLink) = await Start(factory, "eo-copy");
+      var assembly = await newObject("Сборка", "СБ-C1");
+      await NewEntry(client, await newLink(assembly, await newObject("Деталь", "Д-C1")), "C1");
+
+      var copy = await Ok<int>(client.PostAsJsonAsync("api/EditObject/create-copy", new { versionId = assembly, productName = "СБ-C2", stateName = "", @params = 0 }));
+      var link = Assert.Single(await client.GetFromJsonAsync<Linked[]>($"api/ObjectInfo/get-linked-fast?idVersion={copy}&linkType=Состав&inverse=false", Json)).IdLink;
+      Assert.Equal("C1", Assert.Single(await client.GetFromJsonAsync<Entry[]>($"api/v5/ObjectInfo/links-entries?linkIds={link}", Json)).CadKey);
+   }
+
+   private record Change(int Code, string OldValue, string NewValue, string VersionNumber);
+
+   [Fact]
+   public async Task A_type_change_reports_what_the_object_loses_and_then_drops_it()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var (client, newObject, newLink) = await Start(factory, "eo-type");
+      db.Execute("""
+         insert into md_types.types (id, name) values (4, 'Эскиз') on conflict do nothing;
+         insert into md_types.type_states (id_type, id_state, is_default) values (4, 2, 1) on conflict do nothing;
+         insert into md_types.type_attrs (id_type, id_attr) values (2, 1) on conflict do nothing;
+         """);
+      var assembly = await newObject("Сборка", "СБ-T1");
+      var part = await newObject("Деталь", "Д-T1");
+      await newLink(assembly, part);
+      await Ok<string>(client.PostAsJsonAsync("api/v2/EditObject/up-attr-value-by-id", new { idVersion = part, attrName = "Масса", attrValue = 2.5, idUnit = "" }));
+
+      var report = await client.GetFromJsonAsync<Change[]>("api/v5/EditObject/Деталь/Д-T1/change-type-report?newTypeName=Эскиз", Json);
+      Assert.Equal(new[] { new Change(1, "Масса", null, "1"), new Change(2, "Состав: Сборка СБ-T1", null, "1"), new Change(8, "В работе", "Утверждено", "1") }, report);
+      await Ok<string>(Send(client, HttpMethod.Put, "api/v5/EditObject/Деталь/Д-T1/type", new { newTypeName = "Эскиз" }));
+      Assert.Empty(await client.GetFromJsonAsync<Linked[]>($"api/ObjectInfo/get-linked-fast?idVersion={assembly}&linkType=Состав&inverse=false", Json));
+      var again = await client.GetAsync("api/v5/EditObject/Деталь/Д-T1/change-type-report?newTypeName=Эскиз");
+      Assert.Equal((HttpStatusCode.InternalServerError, 41), (again.StatusCode, (await again.Content.ReadFromJsonAsync<Problem>(Json)).PdmErrorCode));
+   }
 }
