@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Welletec.Plm.DbAccess;
 
@@ -12,4 +13,10 @@ public static class DbQueryExtensions
 	{
 		return executor(query);
 	}
+
+	public static List<T> List<T>(this IDbQuery<T> query) where T : class => Result.List(query);
+
+	public static T Single<T>(this IDbQuery<T> query) where T : class => Result.Single(query);
+
+	public static T SingleOrDefault<T>(this IDbQuery<T> query) where T : class => Result.SingleOrDefault(query);
 }

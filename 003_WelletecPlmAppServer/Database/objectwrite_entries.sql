@@ -653,7 +653,7 @@ begin
    open cr for select a.id as "_ATTRIBUTE_ID", a.name as "_ATTRIBUTE_NAME", nullif(b.id_binding_rule, 0) as "_BINDING_RULE_ID",
                       coalesce(b.location, '') as "_OBJECT_LOCATION"
                from dt_objects.attr_bo b join md_types.attributes a on a.id = b.id_attr
-               where b.kind = 0 and b.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, 0);
+               where b.kind = 0 and b.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, 0) and coalesce(b.location, '') <> '';
    return cr;
 end $$;
 
@@ -663,7 +663,7 @@ begin
    open cr for select a.id as "_ATTRIBUTE_ID", a.name as "_ATTRIBUTE_NAME", nullif(b.id_binding_rule, 0) as "_BINDING_RULE_ID",
                       coalesce(b.location, '') as "_OBJECT_LOCATION"
                from dt_objects.attr_bo b join md_types.attributes a on a.id = b.id_attr
-               where b.kind = 1 and b.id = p_inIdLink;
+               where b.kind = 1 and b.id = p_inIdLink and coalesce(b.location, '') <> '';
    return cr;
 end $$;
 
@@ -708,3 +708,42 @@ begin
       from dt_linkEntries.entry_values v where v.id_linkentry = e.id;
    end loop;
 end $$;
+
+-- The values of a version's (p_inKind 0) or link's (1) attributes taken by a type binding's rules: a binding rule and no location.
+create or replace function dt_select.prGetBODependentAttrReferences(p_inKind integer, p_inId integer, p_inIdLock integer, cr refcursor)
+returns refcursor language plpgsql as $$
+begin
+   open cr for select a.id as "_ATTRIBUTE_ID", a.name as "_ATTRIBUTE_NAME", b.id_binding_rule as "_BINDING_RULE_ID"
+               from dt_objects.attr_bo b join md_types.attributes a on a.id = b.id_attr
+               where b.kind = p_inKind and b.id = p_inId and b.id_binding_rule <> 0 and coalesce(b.location, '') = '';
+   return cr;
+end $$;
+
+-- The version's state and the type binding it refers to the catalogue by, when that binding has a state rule.
+create or replace function dt_select.prGetBOStateReference(p_inIdVersion integer, p_inIdLock integer, cr refcursor) returns refcursor
+language plpgsql as $$
+begin
+   open cr for select i.id_state as "_STATE_ID", i.state as "_STATE_NAME", b.id_type_bo as "_BINDING_RULE_ID"
+               from dt_objects.version_bo b join dt_objects.version_info i on i.id = b.id_version join md_types.type_bo t on t.id = b.id_type_bo
+               where b.id_version = p_inIdVersion and t.state_rule is not null;
+   return cr;
+end $$;
+
+-- The links below the version the user sees; _IS_BO_LINK 1 for those to versions that refer to catalogue objects.
+create or replace function dt_select.prGetLinksBOMapped(p_inIdVersion integer, p_inIdLock integer, cr refcursor) returns refcursor
+language plpgsql as $$
+begin
+   open cr for select l.id as "_ID_LINK", l.id_link_type as "_ID_LINKTYPE", t.name as "_LINK_TYPE", l.min_quantity as "_MIN_QUANTITY",
+                      l.max_quantity as "_MAX_QUANTITY", l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT",
+                      (exists (select 1 from dt_objects.version_bo b where b.id_version = l.child_id))::integer as "_IS_BO_LINK",
+                      (exists (select 1 from dt_objects.version_bo b where b.id_version = l.child_id))::integer as "_IS_MAPPED",
+                      c.id as "_ID_CHILD", c.type_name as "_TYPE_CHILD", c.product as "_PRODUCT_CHILD", c.version as "_VERSION_CHILD",
+                      coalesce((select b.location from dt_objects.version_bo b where b.id_version = c.id), c.guid) as "_CHILD_GUID"
+               from dt_objects.links l left join md_types.link_types t on t.id = l.id_link_type join dt_objects.version_info c on c.id = l.child_id
+               where l.parent_id = p_inIdVersion and dt_objects.fnAccessLevel(p_inIdVersion) > 0 and c.access_level > 0
+               order by l.id;
+   return cr;
+end $$;
+
+-- The work project the version was deleted in: none, versions are deleted at once (objectwrite.sql's prVersionsBatch).
+create or replace function dt_select.prGetDeletedVersionLockId(p_inIdVersion integer, out p_inIdLock integer) language sql stable as $$ select 0 $$;

@@ -1,7 +1,8 @@
 // Stand-in for the MDM client library's session factory (Welletec.Polynom.Api.SessionFactory), which is not
 // served. It speaks no MDM protocol: a session is a TCP connection to the server the connection string names
 // ("Server=host:port" or "Server=host;Port=port"), so an unreachable server fails as the library would. Its
-// classifier of units is the local file polynom-units.json beside the program (stubs/PolynomApi/polynom-units.json).
+// classifier of units is the local file polynom-units.json beside the program (stubs/PolynomApi/polynom-units.json), its
+// catalogue of objects polynom-objects.json (Catalogue.cs).
 using System.Data.Common;
 using System.Text.Json;
 using System.Net.Sockets;
@@ -59,6 +60,12 @@ namespace Welletec.Polynom.Api
          }
 
          public IReadOnlyList<Quantity> GetQuantities() => Quantities.Value;
+
+         public object Locate(string location) => Catalogue.Instance.Value.Locate(location);
+
+         public T Get<T>(string absoluteCode) where T : class => Catalogue.Instance.Value.Get<T>(absoluteCode);
+
+         public IReadOnlyList<IPropertyDefinition> GetPropertyDefinitions() => Catalogue.Instance.Value.PropertyDefinitions;
 
          public void Dispose() => _client.Dispose();
       }

@@ -16,6 +16,9 @@ using Welletec.Plm.Common.Extensions;
 using Welletec.Plm.Common.Log;
 using Welletec.Plm.DbAccess;
 using Welletec.Polynom.Api;
+using static Welletec.Plm.AppServer.Polynom.Integration.Models.BindingRule;
+// A catalogue object stands for one object (1:1, a product) or for several (M:1, documents).
+using AssociationType = Welletec.Plm.AppServer.WebApi.Enums.AssociationTypeWithPolynomEnum;
 
 namespace Welletec.Plm.AppServer.BoReference
 {
@@ -80,7 +83,7 @@ namespace Welletec.Plm.AppServer.BoReference
             bool boFound = boQry != null;
 
             //Для источников ссылок типа DOCUMENT определяем искать или нет связанный объект
-            bool mayBeNotFound = !boFound || (typeAssociation.AssociationType == AssociationType.Document && !isInternalCall);
+            bool mayBeNotFound = !boFound || (typeAssociation.AssociationType == AssociationType.OneToMany && !isInternalCall);
             // The external catalogue is read when no local version matches the reference. It is
             // also read for DOCUMENT associations when the call comes from a controller. Internal
             // calls for documents that already have a version are served from the local database
@@ -92,7 +95,7 @@ namespace Welletec.Plm.AppServer.BoReference
                 // the catalogue object takes precedence. In this branch the catalogue preview
                 // serves to obtain the designation used in the lookup below.
                 if (versionId == 0 &&
-                    typeAssociation.AssociationType == AssociationType.Product &&
+                    typeAssociation.AssociationType == AssociationType.OneToOne &&
                     !string.IsNullOrEmpty(result.Product))
                 {
                     // Versions are compared as VersionNumbers seeded with the session's start
@@ -530,7 +533,7 @@ namespace Welletec.Plm.AppServer.BoReference
                 var product = GetCorrespondingKeyAttribute(type, typeAssociation.AssociationType, polynomObject, typeBinding);
                 // Only PRODUCT associations require a designation; for documents product may stay
                 // null.
-                if (typeAssociation.AssociationType == AssociationType.Product && product.IsNullOrEmpty())
+                if (typeAssociation.AssociationType == AssociationType.OneToOne && product.IsNullOrEmpty())
                 {
                     throw Error.ThrowCantGetKeyAttrValue(type, typeBinding.GroupName, typeBinding.ConceptName);
                 }
@@ -732,14 +735,14 @@ namespace Welletec.Plm.AppServer.BoReference
         /// <param name="typeBinding">Правило связывания типа объекта</param>
         /// <param name="polynomObject">ПОЛИНОМ:MDM объект, из которого будет парситься значение обозначения</param>
         /// <returns>Значение ключевого атрибута</returns>
-        private string GetCorrespondingKeyAttribute(string type, AssociationType associationType, IElement polynomObject, TypeBinding typeBinding)
+        private string GetCorrespondingKeyAttribute(string type, AssociationType? associationType, IElement polynomObject, TypeBinding typeBinding)
         {
             var keyRule = typeBinding.KeyAttrBindingRule;
             // Without a key rule, PRODUCT types fail at once, while documents carry no
             // designation.
             if (keyRule == null)
             {
-                if (associationType == AssociationType.Product)
+                if (associationType == AssociationType.OneToOne)
                 {
                     throw Error.ThrowKeyAttrBindingRuleNotFound(type, typeBinding.GroupName, typeBinding.ConceptName);
                 }

@@ -28,6 +28,14 @@ namespace Welletec.Plm.AppServer.Common
         }
 
         /// <summary>
+        /// Создание из строки; пустая строка — начальный номер версий базы данных.
+        /// </summary>
+        public VersionNumbers(int startVersionNumber, string version)
+            : this(string.IsNullOrEmpty(version) ? startVersionNumber.ToString(System.Globalization.CultureInfo.InvariantCulture) : version)
+        {
+        }
+
+        /// <summary>
         /// Номера разрядов.
         /// </summary>
         public IReadOnlyList<int> Ranks { get { return _numbers; } }

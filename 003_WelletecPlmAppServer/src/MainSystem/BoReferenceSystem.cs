@@ -1,5 +1,11 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
+using Welletec.Plm.AppServer.BoReference.Models;
+using Welletec.Plm.AppServer.Polynom;
+using Welletec.Plm.DbAccess;
 using Welletec.Plm.AppServer.BoReference;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
@@ -12,24 +18,70 @@ namespace Welletec.Plm.AppServer.MainSystem
 {
    /// <summary>
    /// The references of versions to objects of the business objects' catalogue (BO servers) and the catalogue's units of
-   /// measure. The units come from the MDM classifier (MeasurementService); a version's reference (binding rule and
-   /// location) is kept in the database. Reading the catalogue's objects needs the MDM object API, which is not here: a
-   /// call that must read them (previews, independent attributes, sync, documents) answers as when the catalogue's
-   /// server cannot be created, after the checks the database answers (the type's integration, the version's reference).
+   /// measure. The units come from the MDM classifier (MeasurementService), the catalogue's objects from the MDM session of
+   /// the client's database (Polynom/PolynomApi over the stand-in's catalogue) as BoReference/PreviewBoObjectProvider reads
+   /// them; a version's reference (binding rule and location) is kept in the database. Sync and documents send nothing to
+   /// the catalogue (its object API takes no changes): they answer as when its server cannot be created, after the checks
+   /// the database answers (the type's integration, the version's reference).
    /// </summary>
    internal class BoReferenceSystem : ServiceComponentBase, IBoReferenceContract
    {
-      private const string NoObjectApi = "Клиент объектной модели справочника не установлен";
+      private const string NoObjectApi = "Справочник не принимает изменений";
 
       private readonly MetaCacheSystem _metaCache;
       private readonly MeasurementService _measurementService;
+      private readonly PolynomInfo _polynomInfo;
+      private readonly PolynomSessionFactory _sessionFactory;
+      private readonly IMetaDataContract _metaData;
 
-      public BoReferenceSystem( DbSessionProvider dbSessionProvider, MetaCacheSystem metaCache, MeasurementService measurementService )
+      public BoReferenceSystem( DbSessionProvider dbSessionProvider, MetaCacheSystem metaCache, MeasurementService measurementService,
+         PolynomInfo polynomInfo, PolynomSessionFactory sessionFactory, IMetaDataContract metaData )
          : base( dbSessionProvider )
       {
          _metaCache = metaCache;
          _measurementService = measurementService;
+         _polynomInfo = polynomInfo;
+         _sessionFactory = sessionFactory;
+         _metaData = metaData;
       }
+
+      /// <summary> The provider of previews over the MDM session of the client's database; a session that cannot be had answers 511. </summary>
+      private PreviewBoObjectProvider Provider( string type )
+      {
+         if ( !_metaCache.TypeAssociations.IsTypeIntegrated( type ) )
+         {
+            return Error.ThrowTypeHasNoPolynomIntegrationException( type );
+         }
+
+         PolynomApi api;
+         try
+         {
+            var credentials = _polynomInfo.GetCredentials( db.DatabaseName ) ?? throw new BoServerCreationException( "Сервер ПОЛИНОМ:MDM базы данных не задан" );
+            api = new PolynomApi( new PolynomSessionProvider( credentials, _sessionFactory ).Session );
+         }
+         catch ( Exception e ) when ( e is not PdmException )
+         {
+            return CatalogueAbsent( e.Message );
+         }
+
+         return new PreviewBoObjectProvider( db, _metaCache, this, _measurementService, api, (MetaDataSystem)_metaData );
+      }
+
+      private static string Xml<T>( T value )
+      {
+         using var writer = new StringWriter();
+         new XmlSerializer( typeof( T ) ).Serialize( writer, value );
+         return writer.ToString();
+      }
+
+      /// <summary> A version of the type that refers to the location (the given one, when versionId is not 0); null when none. </summary>
+      internal DtoPROC_GetProductVersions FindVersionByRef( string type, string location, int versionId = 0 ) =>
+         DbLoodsmanSession.PROC_GetBOVersions( db, type, location, Result.Table ).Rows.Cast<DataRow>()
+            .Select( r => new DtoPROC_GetProductVersions
+            {
+               _ID_VERSION = Convert.ToInt32( r["_ID_VERSION"] ), _PRODUCT = Convert.ToString( r["_PRODUCT"] ), _VERSION = Convert.ToString( r["_VERSION"] )
+            } )
+            .FirstOrDefault( v => versionId == 0 || v._ID_VERSION == versionId );
 
       public TableResult GetMUnitList( string stIdMeasure )
       {
@@ -51,22 +103,28 @@ namespace Welletec.Plm.AppServer.MainSystem
       public void ReferenceBOVersion( int versionId, int boTypeBindingRuleId, string objectLocation ) =>
          DbLoodsmanSession.PROC_ReferenceBOVersion( db, versionId, boTypeBindingRuleId, objectLocation );
 
-      public object GetProductFromBO( string stTypeName, string stLocation ) => ReadCatalogue( stTypeName );
+      /// <summary> The product (key attribute) the catalogue object gives an object of the type. </summary>
+      public object GetProductFromBO( string stTypeName, string stLocation ) => Provider( stTypeName ).PreviewFromBo( stTypeName, stLocation, out _ ).Product;
 
-      public string PreviewBoObject( string typeName, string location ) => ReadCatalogue( typeName );
+      /// <summary> The XML of the object's preview: of the version referring to the location, else of the catalogue object. </summary>
+      public string PreviewBoObject( string typeName, string location ) => Xml( Provider( typeName ).PreviewBoObject( typeName, location, LockId ) );
 
-      public string PreviewBoObjectForVersion( string typeName, string location, int versionId ) => ReadCatalogue( typeName );
+      public string PreviewBoObjectForVersion( string typeName, string location, int versionId ) =>
+         Xml( Provider( typeName ).PreviewBoObject( typeName, location, LockId, false, versionId ) );
 
-      public string PreviewBoObjectFromPolynom( string typeName, string location ) => ReadCatalogue( typeName );
+      /// <summary> The XML of the preview of the catalogue object itself. </summary>
+      public string PreviewBoObjectFromPolynom( string typeName, string location ) => Xml( Provider( typeName ).PreviewFromBo( typeName, location, out _ ) );
 
-      public string GetIndependentAttr( string typeName, string attrName, string location ) => ReadCatalogue( typeName );
+      public string GetIndependentAttr( string typeName, string attrName, string location ) => Xml( GetIndependentAttrInternal( typeName, attrName, location ) );
 
-      public string GetIndependentLinkAttr( string typeName, string attrName, string location ) => ReadCatalogue( typeName );
+      public string GetIndependentLinkAttr( string typeName, string attrName, string location ) => Xml( GetIndependentLinkAttrInternal( typeName, attrName, location ) );
 
       /// <summary> The value of the catalogue object's property that the attribute is bound to (EditObjectSystem). </summary>
-      internal PreviewObjectResultAttribute GetIndependentAttrInternal( string type, string attrName, string location ) => ReadCatalogue( type );
+      internal PreviewObjectResultAttribute GetIndependentAttrInternal( string type, string attrName, string location ) =>
+         Provider( type ).GetIndependentAttr( type, attrName, location );
 
-      internal PreviewObjectResultLinkAttribute GetIndependentLinkAttrInternal( string type, string attrName, string location ) => ReadCatalogue( type );
+      internal PreviewObjectResultLinkAttribute GetIndependentLinkAttrInternal( string type, string attrName, string location ) =>
+         Provider( type ).GetIndependentLinkAttr( type, attrName, location );
 
       /// <summary>
       /// The binary form of a catalogue value for an attribute of a binary type (an image or binary attribute: its base64
@@ -106,22 +164,11 @@ namespace Welletec.Plm.AppServer.MainSystem
       private string VersionLocation( int versionId ) =>
          DbLoodsmanSession.PROC_GetVersionBOLocation( db, versionId, q => q.ExecuteList() ).SingleOrDefault()?._OBJECT_LOCATION;
 
-      /// <summary> A type not integrated with the catalogue is not read from it. </summary>
-      private dynamic ReadCatalogue( string type )
-      {
-         if ( _metaCache.TypeAssociations.Values.FirstOrDefault( x => x.Name == type )?.IsIntegrated != true )
-         {
-            return Error.ThrowTypeHasNoPolynomIntegrationException( type );
-         }
-
-         return CatalogueAbsent();
-      }
-
       /// <summary> As the catalogue's server that cannot be created: the first BO server and the account in use. </summary>
-      private dynamic CatalogueAbsent()
+      private dynamic CatalogueAbsent( string reason = NoObjectApi )
       {
          var firstServer = DbLoodsmanSession.CVI_GetBOServers( db, q => q.ExecuteList() ).FirstOrDefault();
-         return Error.ThrowBoServerCreationError( firstServer?._NAME, db.ServerUserID.IsNullOrEmpty() ? db.UserStartedService : db.ServerUserID, NoObjectApi );
+         return Error.ThrowBoServerCreationError( firstServer?._NAME, db.ServerUserID.IsNullOrEmpty() ? db.UserStartedService : db.ServerUserID, reason );
       }
    }
 }

@@ -68,6 +68,7 @@ namespace Welletec.Plm.AppServer.Metadata.Cache
                KeyAttrBindingRule = Parse(DbLoodsmanSession.BO_GetBOKeyAttrBindingRule(db, type, group, concept, Result.SingleOrDefault)?._BINDING_RULE),
                StateAssociation = stateRule == null ? null : new StateAssociation
                {
+                  Id = b._ID,
                   BindingRule = Parse(stateRule._BINDING_RULE),
                   StatesMap = DbLoodsmanSession.BO_GetBOStateAndTypeStatesAll(db, type, group, concept, Result.List)
                      .GroupBy(s => s._STATE_NAME)

@@ -10,5 +10,8 @@ namespace Welletec.Plm.AppServer.Polynom
       public PolynomAttributeCollection Attributes { get; set; } = new PolynomAttributeCollection();
 
       public PolynomObjectCollection Objects { get; set; } = new PolynomObjectCollection();
+
+      /// <summary> The object of the MDM library it was read from. </summary>
+      public object ApiObject { get; set; }
    }
 }

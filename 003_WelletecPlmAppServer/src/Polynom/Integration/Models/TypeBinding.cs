@@ -23,6 +23,8 @@ namespace Welletec.Plm.AppServer.Polynom.Integration.Models
    /// <summary> The state rule of a binding and the catalogue state values of each type state (joined by ';'). </summary>
    public class StateAssociation
    {
+      /// <summary> The type binding whose state rule it is. </summary>
+      public int Id { get; set; }
       public BindingRule BindingRule { get; set; }
       public Dictionary<string, string> StatesMap { get; set; }
    }
