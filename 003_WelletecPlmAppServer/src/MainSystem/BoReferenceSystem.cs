@@ -45,27 +45,25 @@ namespace Welletec.Plm.AppServer.MainSystem
          _metaData = metaData;
       }
 
-      /// <summary> The provider of previews over the MDM session of the client's database; a session that cannot be had answers 511. </summary>
-      private PreviewBoObjectProvider Provider( string type )
+      /// <summary> The catalogue in the MDM session of the client's database; a session that cannot be had answers 511. </summary>
+      internal PolynomApi Catalogue()
       {
-         if ( !_metaCache.TypeAssociations.IsTypeIntegrated( type ) )
-         {
-            return Error.ThrowTypeHasNoPolynomIntegrationException( type );
-         }
-
-         PolynomApi api;
          try
          {
             var credentials = _polynomInfo.GetCredentials( db.DatabaseName ) ?? throw new BoServerCreationException( "Сервер ПОЛИНОМ:MDM базы данных не задан" );
-            api = new PolynomApi( new PolynomSessionProvider( credentials, _sessionFactory ).Session );
+            return new PolynomApi( new PolynomSessionProvider( credentials, _sessionFactory ).Session );
          }
          catch ( Exception e ) when ( e is not PdmException )
          {
             return CatalogueAbsent( e.Message );
          }
-
-         return new PreviewBoObjectProvider( db, _metaCache, this, _measurementService, api, (MetaDataSystem)_metaData );
       }
+
+      /// <summary> The provider of previews of objects of an integrated type. </summary>
+      private PreviewBoObjectProvider Provider( string type ) =>
+         _metaCache.TypeAssociations.IsTypeIntegrated( type )
+            ? new PreviewBoObjectProvider( db, _metaCache, this, _measurementService, Catalogue(), (MetaDataSystem)_metaData )
+            : Error.ThrowTypeHasNoPolynomIntegrationException( type );
 
       private static string Xml<T>( T value )
       {

@@ -103,7 +103,7 @@ namespace Welletec.Plm.AppServer.MainSystem
       {
          foreach ( var attr in preview.Attributes ?? [] )
             UpAttrValueForBoInternal( null, null, null, versionId, attr.Name, attr.Value, attr.UnitId, false, attr.BindingRuleIdSpecified ? attr.BindingRuleId : 0,
-               attr.Location ?? preview.Location, 0, LockId );
+               attr.Location, 0, LockId );
       }
 
       /// <summary>

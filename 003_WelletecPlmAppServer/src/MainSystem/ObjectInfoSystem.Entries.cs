@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Metadata.Cache;
@@ -54,9 +56,24 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary> The versions (a comma-separated id list) that refer to a catalogue object: id, product, the class of the binding. </summary>
       public TableResult GetInfoAboutVersionsBO( string ids ) => DbLoodsmanSession.PROC_GetInfoAboutVersionsBO( db, ids, MethodResult );
 
-      public GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi( string location ) => Error.ThrowMethodNotSupported();
+      /// <summary>
+      /// The catalogue of the MDM session of the client's database (BoReferenceSystem's), through the request's services: the
+      /// system's constructor is the one its other parts share.
+      /// </summary>
+      private static Polynom.PolynomApi Catalogue() =>
+         ( (BoReferenceSystem)new HttpContextAccessor().HttpContext.RequestServices.GetRequiredService<IBoReferenceContract>() ).Catalogue();
 
-      public IEnumerable<GetAllPolynomPropertiesOutputDto> GetAllPolynomProperties_WebApi() => Error.ThrowMethodNotSupported();
+      /// <summary> The classification properties of the catalogue object at the location (505 when there is none); the DTO carries no fields. </summary>
+      public GetClassificationPropertiesOutputDto GetClassificationProperties_WebApi( string location )
+      {
+         var catalogue = Catalogue();
+         catalogue.LocateObject( location );
+         return catalogue.GetObject() == null ? Error.ThrowInvalidLocation( location ) : new GetClassificationPropertiesOutputDto();
+      }
+
+      /// <summary> One item for each property the catalogue defines (the DTO carries no fields). </summary>
+      public IEnumerable<GetAllPolynomPropertiesOutputDto> GetAllPolynomProperties_WebApi() =>
+         Catalogue().GetPropertyDefinitions().Select( _ => new GetAllPolynomPropertiesOutputDto() ).ToList();
 
       #region For EditObjectSystem
 

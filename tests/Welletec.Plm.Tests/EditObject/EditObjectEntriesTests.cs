@@ -2,6 +2,8 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.Tests.AppServerData;
 using Welletec.Plm.Tests.AppServerStart;
 using Welletec.Plm.Tests.MeasureEffectivity;
@@ -162,5 +164,44 @@ public sealed class EditObjectEntriesTests(AppServerDatabase db) : IClassFixture
       Assert.Empty(await client.GetFromJsonAsync<Linked[]>($"api/ObjectInfo/get-linked-fast?idVersion={assembly}&linkType=Состав&inverse=false", Json));
       var again = await client.GetAsync("api/v5/EditObject/Деталь/Д-T1/change-type-report?newTypeName=Эскиз");
       Assert.Equal((HttpStatusCode.InternalServerError, 41), (again.StatusCode, (await again.Content.ReadFromJsonAsync<Problem>(Json)).PdmErrorCode));
+   }
+
+   private record VersionBo(int Id, string Name, string Class);
+
+   private record AttrValue(int IdVersion, string Name, string Value);
+
+   [Fact]
+   public async Task A_business_object_is_made_from_the_catalogue_and_from_its_description_and_then_changed()
+   {
+      using var mdm = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+      mdm.Start();
+      using var factory = ProgramSession.Factory(db, s => s.Configure<CustomPolynomServerOptions>(o => o.PolynomConfigurationList.Add(new CustomPolynomServerOptions.PolynomConfiguration
+      {
+         LoodsmanDatabaseName = db.Name, PolynomConnectionString = $"Server=127.0.0.1:{((IPEndPoint)mdm.LocalEndpoint).Port}"
+      })));
+      var (client, _, _) = await Start(factory, "eo-bo");
+      db.Execute("""
+         insert into md_bo.servers (name) values ('ЕСИ') on conflict do nothing;
+         insert into md_bo.type_polynom (id_type, server, is_integrated) values (2, 'ЕСИ', true) on conflict do nothing;
+         insert into md_types.type_bo (id, id_type, class, binding_rule, key_attr_rule)
+         values (601, 2, 'Крепёж', '{}', '{"property": {"absoluteCode": "Prop.Designation"}}') on conflict do nothing;
+         insert into md_bo.dependent_rules (id_type_bo, id_attr, binding_rule) values (601, 1, '{"property": {"absoluteCode": "Prop.Mass"}}') on conflict do nothing;
+         """);
+
+      var bolt = await Ok<int>(client.PostAsJsonAsync("api/v5/EditObject/create-bo-object", new { type = "Деталь", location = "BO-BOLT-M8", manyToOneProduct = "", withLinks = false }));
+      var preview = await Ok<string>(client.GetAsync("api/v5/BoReference/preview-bo-object-from-polynom?typeName=Деталь&location=BO-NUT-M8"));
+      var nut = await Ok<int>(client.PostAsJsonAsync("api/v5/EditObject/new-bo-object", new { newBoObject = Convert.ToBase64String(Encoding.UTF8.GetBytes(preview)) }));
+      Assert.Equal(nut, await Ok<int>(client.PostAsJsonAsync("api/v5/EditObject/create-bo-object", new { type = "Деталь", location = "BO-NUT-M8", manyToOneProduct = "", withLinks = false })));
+      Assert.Equal(new[] { new VersionBo(bolt, "Болт М8х40 ГОСТ 7798-70", "Крепёж"), new VersionBo(nut, "Гайка М8 ГОСТ 5915-70", "Крепёж") },
+         await client.GetFromJsonAsync<VersionBo[]>($"api/ObjectInfo/get-info-about-version-bo?ids={bolt},{nut}", Json));
+
+      var changed = preview.Replace(">0.005<", ">0.006<");
+      await Ok<string>(Send(client, HttpMethod.Put, $"api/v5/EditObject/update-bo-object/{nut}", new { updatedBoObject = Convert.ToBase64String(Encoding.UTF8.GetBytes(changed)) }));
+      Assert.Equal(new[] { "0.021", "0.006" }, (await client.GetFromJsonAsync<AttrValue[]>($"api/ObjectInfo/get-attributes-values-2?ids={bolt},{nut}&attrIds=1", Json))
+         .OrderBy(v => v.IdVersion).Select(v => v.Value));
+      var renamed = preview.Replace("Гайка", "Шайба");
+      var refused = await Send(client, HttpMethod.Put, $"api/v5/EditObject/update-bo-object/{nut}", new { updatedBoObject = Convert.ToBase64String(Encoding.UTF8.GetBytes(renamed)) });
+      Assert.Equal(504, (await refused.Content.ReadFromJsonAsync<Problem>(Json)).PdmErrorCode);
+      Assert.Equal(4, (await client.GetFromJsonAsync<JsonElement[]>("api/v5/ObjectInfo/get-all-polynom-properties", Json)).Length);
    }
 }
