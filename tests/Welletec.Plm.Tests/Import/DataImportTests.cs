@@ -28,7 +28,7 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
    {
       _db = db;
       var hash = Convert.ToHexString(PasswordHash.CreateFromPassword("secret").ComputeHash());
-      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_rights, dt_objects.versions;" +
+      db.Execute("truncate dt_objects.link_attr_values, dt_objects.links, dt_objects.files, dt_objects.attr_values, dt_access.version_rights, dt_objects.versions cascade;" +
          "insert into md_types.users (name, status, auth_data) values ('ivanov', 0, '\\x" + hash + "') on conflict do nothing;" +
          "insert into md_types.types (id, name, is_document) values (1, 'Assembly', 0), (2, 'Drawing', 1) on conflict do nothing;" +
          "insert into md_types.link_types (id, name) values (5, 'Consists of') on conflict do nothing;" +
