@@ -35,7 +35,7 @@ begin
              0 as "_REVISION", p.lvl as "_LEVEL", t.id as "_ID_LINKTYPE", t.name as "_LINKTYPE", p.id_usage as "_USAGE",
              u.product as "_ASSEMBLY", p.min_q as "_MIN_QUANTITY", p.max_q as "_MAX_QUANTITY", l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT",
              l.unit as "_UNIT", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", dt_objects.fnLocked(i.id_lock) as "_LOCKED",
-             coalesce(i.id_lock, 0) as "_ID_LOCK", 0 as "_IS_NEW", i.guid as "_GUID", '' as "_OBJECT_LOCATION", null::integer as "_LINK_ORDER"
+             coalesce(i.id_lock, 0) as "_ID_LOCK", 0 as "_IS_NEW", i.guid as "_GUID", '' as "_OBJECT_LOCATION", l.link_order as "_LINK_ORDER"
       from (select x.id_version, min(x.id_usage) as id_usage, min(x.id_link) as id_link, min(x.lvl) as lvl, sum(x.min_q) as min_q,
                    sum(x.max_q) as max_q
             from dt_objects.fnLinkedPaths(p_inIdVersion, p_stLinkTypes, p_biInverse <> 0, p_biAll <> 0) x
