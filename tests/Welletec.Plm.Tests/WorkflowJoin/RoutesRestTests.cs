@@ -15,17 +15,24 @@ public sealed class RoutesRestTests(AppServerDatabase db) : IClassFixture<AppSer
       return await response.Content.ReadFromJsonAsync<T>(new JsonSerializerOptions(JsonSerializerDefaults.Web));
    }
 
+   /// <summary> A process whose one stage is petrov's (user 2), from the start's arrow: set running, it gives him the stage. </summary>
    [Fact]
    public async Task A_process_made_from_a_typical_route_is_started()
    {
       using var factory = ProgramSession.Factory(db);
       var client = await ProgramSession.LoginAsync(db, factory, "wf-routes");
-      var typical = await Read<JsonElement>(await client.PostAsJsonAsync("api/v5/TypicalRoutes", new { name = "Согласование" }));
+      db.Execute("insert into md_types.users (id, id_actor, name) values (2, 2, 'petrov')");
+      var typical = (await Read<JsonElement>(await client.PostAsJsonAsync("api/v5/TypicalRoutes", new { name = "Согласование" }))).GetProperty("id").GetInt32();
+      var stage = await Read<int>(await client.PostAsJsonAsync($"api/v4/Routes/{typical}/stages", new { task = "Проверить чертёж", isActive = true, userId = 2 }));
+      (await client.PostAsJsonAsync("api/v2/Workflow/add-route-items-seq", new { firstStageId = (int?)null, secondStageId = stage, type = 0 })).EnsureSuccessStatusCode();
 
-      var route = await Read<int>(await client.PostAsJsonAsync($"api/v4/Routes/by-typical/{typical.GetProperty("id").GetInt32()}",
+      var route = await Read<int>(await client.PostAsJsonAsync($"api/v4/Routes/by-typical/{typical}",
          new { routeName = "Согласование чертежа", objectId = 0, dbName = "" }));
       (await client.PutAsJsonAsync($"api/v4/Routes/{route}/state", new { state = 1 })).EnsureSuccessStatusCode();
 
       Assert.Equal("1", (await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}/state"))).ToString());
+      var task = Assert.Single((await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}/tasks"))).EnumerateArray());
+      Assert.Equal((2, 2), (task.GetProperty("state").GetInt32(), task.GetProperty("userId").GetInt32()));
+      Assert.Equal(JsonValueKind.String, task.GetProperty("dateSend").ValueKind);
    }
 }

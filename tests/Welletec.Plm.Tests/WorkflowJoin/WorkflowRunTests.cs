@@ -3,8 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
-using Welletec.Plm.AppServer.WorkFlow.WFBL;
-using Welletec.Plm.AppServer.WorkFlow.WFBL.Enums;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories.Models;
 using Welletec.Plm.Tests.WorkflowSystems;
 using Xunit;
@@ -53,8 +51,6 @@ public sealed class WorkflowRunTests(WorkflowSystemsFixture fixture) : IClassFix
          RouteItemStates State(int item) => (RouteItemStates)Convert.ToInt32(items.GetItemState(item));
 
          wf.SetStateOfProcess(route, (int)ProcessStates.Active).GetAwaiter().GetResult();
-         // The process's first items (item 0: the route's start) along the direct arrows.
-         ((WorkflowService)wf).StartNextStage(route, 0, (int)StagesTransitionTypes.Direct).GetAwaiter().GetResult();
          var started = (State(check), State(approve));
          wf.SetTaskState(route, check, (int)RouteItemStates.Complete, "Проверено").GetAwaiter().GetResult();
          return (started, (State(check), State(approve)));
@@ -74,7 +70,6 @@ public sealed class WorkflowRunTests(WorkflowSystemsFixture fixture) : IClassFix
          var items = sp.GetRequiredService<IRouteItemsContract>();
          var (route, check, approve, rework) = Build(sp);
          wf.SetStateOfProcess(route, (int)ProcessStates.Active).GetAwaiter().GetResult();
-         ((WorkflowService)wf).StartNextStage(route, 0, (int)StagesTransitionTypes.Direct).GetAwaiter().GetResult();
 
          wf.SetTaskState(route, check, (int)RouteItemStates.Rejected, "Не проверено").GetAwaiter().GetResult();
          return new[] { check, approve, rework }.Select(x => (RouteItemStates)Convert.ToInt32(items.GetItemState(x))).ToArray();
