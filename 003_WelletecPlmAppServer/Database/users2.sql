@@ -40,7 +40,7 @@ create table if not exists md_types.repl_positions (
    primary key (id_position, id_repl_position)
 );
 
--- The users (one when p_idActor is given); a user without an SSO guid has none ('' is stored).
+-- The users (one when p_idActor is given); a user without a guid or an SSO guid has none ('' is stored).
 create or replace function md_types.prGetUsers(p_idActor integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -49,7 +49,7 @@ begin
              winuser as "_WINUSER", phone as "_PHONE", skype as "_SKYPE", im as "_IM", webpage as "_WEBPAGE",
              note as "_NOTE", status as "_STATUS", mainposition_id as "_MAINPOSITION_ID", path as "_PATH",
              is_admin as "_IS_ADMIN", is_missing_user as "_IS_MISSING_USER", has_password as "_HAS_PASSWORD",
-             guid as "_GUID", userdir as "_USERDIR", last_login_date as "_LAST_LOGIN_DATE",
+             nullif(guid, '') as "_GUID", userdir as "_USERDIR", last_login_date as "_LAST_LOGIN_DATE",
              nullif(sso_guid, '') as "_SSO_GUID"
       from md_types.users where p_idActor is null or id_actor = p_idActor order by id;
    return cr;
@@ -153,10 +153,10 @@ end $$;
 create or replace function md_types.prCreateUser(p_name text, p_fullName text, p_userDir text, p_fileDir text, p_email text,
    p_osUser integer, p_authData bytea, out p_result integer) language plpgsql as $$
 begin
-   -- A new user has the system profile.
-   insert into md_types.users (name, fullname, workdir, filedir, mail, winuser, auth_data, has_password, profile_id, profile)
+   -- A new user has the system profile and a guid of its own.
+   insert into md_types.users (name, fullname, workdir, filedir, mail, winuser, auth_data, has_password, profile_id, profile, guid)
    select p_name, p_fullName, coalesce(p_userDir, ''), coalesce(p_fileDir, ''), p_email, p_osUser, p_authData,
-          (p_authData is not null)::integer, coalesce(p.id, 0), coalesce(p.name, '')
+          (p_authData is not null)::integer, coalesce(p.id, 0), coalesce(p.name, ''), gen_random_uuid()::text
    from (select 1) x left join (select id, name from md_display.profiles where is_system <> 0 order by id limit 1) p on true
    returning id into p_result;
    update md_types.users set id_actor = id where id = p_result;

@@ -294,17 +294,14 @@ create or replace function md_types.prSetUserAvatar(p_inIdActor integer, p_imPho
    update md_types.users set photo = p_imPhoto where id_actor = p_inIdActor
 $$;
 
--- The tree of the org structure. Bits of p_inMode: 1 only the posts of the session's user (dt_id.lv_current_uid),
--- 2 the posts as rows (type 1; without it a member hangs under the post's unit), 4 the posts' codes. The units
--- (types 2, 3) always, the members of the posts (type 0) always.
+-- The tree of the org structure: the units (types 2, 3) and the members of every post (type 0) always. Bits of
+-- p_inMode: 2 the posts as rows (type 1), 4 the posts as rows with their codes; with either a member hangs under its
+-- post, else under the post's unit. Bit 1 narrows nothing: the callers that set it (5: the post list of OrgStructure
+-- and api/Auth/department-tree) read every post.
 create or replace function md_types.prGetDepartmentTree(p_inMode integer, cr refcursor) returns refcursor language plpgsql as $$
-declare
-   v_user integer := nullif(current_setting('dt_id.lv_current_uid', true), '')::integer;
 begin
    open cr for
-      with posts as (
-         select p.* from md_types.org_units p
-         where p.type = 1 and (p_inMode & 1 = 0 or exists (select 1 from md_types.position_users pu where pu.id_position = p.id and pu.id_user = v_user)))
+      with posts as (select p.* from md_types.org_units p where p.type = 1)
       select o.id_parent as "_PARENT", o.id as "_ID", o.name as "_NAME", o.type::integer as "_TYPE", null::text as "_USERNAME",
              '' as "_FULLNAME", '' as "_MAIL", null::integer as "_LIMITDURATION", null::timestamp as "_DATEBEFORE",
              null::timestamp as "_DATEAFTER", null::integer as "_STATUS", o.phone as "_PHONE", o.webpage as "_WEBPAGE",
@@ -314,9 +311,9 @@ begin
       union all
       select p.id_parent, p.id, p.name, 1, null, '', '', null, null, null, null, p.phone, p.webpage,
              case when p_inMode & 4 <> 0 then p.code end, p.description, p.leader, null, p.can_create_repl, 0, p.sso_guid
-      from posts p where p_inMode & 2 <> 0
+      from posts p where p_inMode & 6 <> 0
       union all
-      select case when p_inMode & 2 <> 0 then p.id else p.id_parent end, u.id, u.name, 0, u.name, coalesce(u.fullname, ''),
+      select case when p_inMode & 6 <> 0 then p.id else p.id_parent end, u.id, u.name, 0, u.name, coalesce(u.fullname, ''),
              coalesce(u.mail, ''), case when pu.date_end is not null then greatest(pu.date_end::date - current_date, 0) end,
              pu.date_end, pu.date_start, u.status, u.phone, u.webpage, null, null, null, u.path, 0, pu.is_repl,
              nullif(u.sso_guid, '')::uuid

@@ -35,7 +35,7 @@ public sealed class OrgStructureSystemTests(WorkflowSystemsFixture fixture) : IC
       var rows = all.Where(r => r.Id == ids.Unit && r.Type == 3 || r.Id == ids.Post || r.Username == "ivanov").ToList();
       Assert.Equal(new[] { (0, "Конструкторский отдел", 3, ""), (ids.Unit, "Главный конструктор", 1, "ГК"), (ids.Post, "ivanov", 0, (string)null) },
          rows.Select(r => (r.Parent, r.Name, r.Type, r.Code)));
-      // Only the session user's posts, not as rows: the member hangs under the post's unit.
+      // Without bits 2 and 4 the posts are not rows: the member hangs under the post's unit.
       Assert.Equal(ids.Unit, Assert.Single(own, r => r.Type == 0).Parent);
       Assert.DoesNotContain(own, r => r.Type == 1);
    }
