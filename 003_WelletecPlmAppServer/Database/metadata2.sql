@@ -63,7 +63,7 @@ $$;
 
 create or replace function md_notify.prGetIgnoreNotifyUsers(p_code integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
-   open cr for select i.id_user as "_ID_USER", u.name as "_NAME", u.fullname as "_FULLNAME", i.initiator as "_INITIATOR",
+   open cr for select i.id_user as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", u.status as "_STATUS", i.initiator as "_INITIATOR",
       i.executor as "_EXECUTOR", i.subscriber as "_SUBSCRIBER", i.checker as "_CHECKER"
    from md_notify.ignore_users i left join md_types.users u on u.id = i.id_user
    where i.code = p_code order by u.name;

@@ -199,7 +199,7 @@ end $$;
 
 create or replace function md_integration.prGetProxyUseCaseRules(p_idProxyUseCase integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
-   open cr for select r.command as "_COMMAND", coalesce(p.module, '') as "_APPLICATION", r.get_attributes as "_GET_ATTRIBUTES",
+   open cr for select r.command as "_COMMAND", u.id_proxy as "_APPLICATION", r.get_attributes as "_GET_ATTRIBUTES",
       r.request_attribute as "_REQUEST_ATTRIBUTE", r.get_structure as "_GET_STRUCTURE", r.request_structure as "_REQUEST_STRUCTURE",
       r.get_sv as "_GET_SV", r.request_sv as "_REQUEST_SV"
    from md_integration.use_case_rules r join md_integration.use_cases u on u.id = r.id_use_case

@@ -306,7 +306,7 @@ create or replace function md_integration.prGetProxyUseCasesAndRules(p_idProxy i
    p_command integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select u.*, r.command as "_COMMAND", coalesce(p.module, '') as "_APPLICATION", r.get_attributes as "_GET_ATTRIBUTES",
+      select u.*, r.command as "_COMMAND", u."_ID_PROXY" as "_APPLICATION", r.get_attributes as "_GET_ATTRIBUTES",
              r.request_attribute as "_REQUEST_ATTRIBUTE", r.get_structure as "_GET_STRUCTURE", r.request_structure as "_REQUEST_STRUCTURE",
              r.get_sv as "_GET_SV", r.request_sv as "_REQUEST_SV"
       from md_integration.use_case_rows u

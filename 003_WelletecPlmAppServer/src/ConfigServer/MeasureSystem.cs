@@ -85,7 +85,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
         {
             // Every row gets _ID_PARENT -1, so the result is a flat list sorted by display name.
             return MethodResultSerializer.SerializeList(
-                _measurementService.GetMeasures().Select(x => new { _ID = x.Id, _DISPLAY = x.Name, _ID_PARENT = -1 }).OrderBy(x => x._DISPLAY));
+                _measurementService.GetMeasures().Select(x => new { _GUID = x.Id, _DISPLAY = x.Name, _ID_PARENT = -1 }).OrderBy(x => x._DISPLAY));
         }
 
         public TableResult GetFromBO_Unit()
@@ -93,7 +93,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
             // Units of all measures are flattened into one list, grouped by measure id and then
             // ordered by designation.
             return MethodResultSerializer.SerializeList(_measurementService.GetMeasures().
-                SelectMany(x => x.Units).Select(x => new { _ID = x.Id, _DISPLAY = x.Name, _ID_PARENT = -1, _DESIGNATION = x.Designation, _ID_MEASURE = x.MeasureId }).
+                SelectMany(x => x.Units).Select(x => new { _GUID = x.Id, _DISPLAY = x.Name, _ID_PARENT = -1, _DESIGNATION = x.Designation, _ID_MEASURE = x.MeasureId }).
                 OrderBy(x => x._ID_MEASURE).ThenBy(x => x._DESIGNATION));
         }
 

@@ -47,6 +47,21 @@ public sealed class UserPropertyAndSystemSettingsTests(AppServerDatabase db) : I
       Assert.Empty(await client.GetFromJsonAsync<Setting[]>(api, Json));
    }
 
+   [Fact]
+   public async Task A_renamed_system_setting_keeps_its_value()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "ca-rename");
+      const string api = "api/v5/SystemSettings";
+
+      var id = await (await client.PostAsync(api, Form("ImportConfig", [3, 4]))).Content.ReadFromJsonAsync<int>();
+      (await client.PatchAsJsonAsync($"{api}/{id}", new { newName = "ImportConfig2" })).EnsureSuccessStatusCode();
+
+      Assert.Equal("ImportConfig2", (await client.GetFromJsonAsync<Setting>($"{api}/{id}", Json)).Name);
+      Assert.Equal(new byte[] { 3, 4 }, await client.GetByteArrayAsync($"{api}/ImportConfig2/value"));
+      (await client.DeleteAsync($"{api}/{id}")).EnsureSuccessStatusCode();
+   }
+
    private static MultipartFormDataContent Form(string name, byte[] value) =>
       new() { { new StringContent(name), "Name" }, { new ByteArrayContent(value), "Value", "value.bin" } };
 }

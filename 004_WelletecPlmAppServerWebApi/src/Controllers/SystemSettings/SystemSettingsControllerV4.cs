@@ -190,6 +190,8 @@ public class SystemSettingsControllerV4 : ApiController
             return NotFound(getResult.Error);
 
         SystemSetting systemSetting = getResult.Value;
+        // The value is read under the stored name before the rename, so the save keeps it.
+        _ = systemSetting.Value;
         // The new name is applied before CanUpdate so the check sees it; on conflict the change
         // stays only on this per-request object. Keeping the same name passes, since the match has
         // the same Id.

@@ -28,7 +28,10 @@ public sealed class SortRuleDao
     [ColumnNullable("_LINK")]
     public string? LinkTypeName { get; set; }
 
-    // Поддерживаемые типы сортировки (флаги SortTypes)
+    // Индекс поддерживаемого типа сортировки (SortTypeIndexes)
     [Column("_USING")]
-    public int SortType { get; set; }
+    public int SortTypeIndex { get; set; }
+
+    // Поддерживаемый тип сортировки как флаг SortTypes: индекс n даёт флаг 1 << n
+    public int SortType => 1 << SortTypeIndex;
 }
