@@ -174,10 +174,12 @@ end $$;
 create or replace function md_integration.prGetDocDeterLinks(p_idDocument integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select tl.id as "_ID_TYPELINK", p.name as "_PARENT", c.name as "_CHILD", l.name as "_LINK",
-      coalesce(c.attribute, '') as "_KEY_ATTR"
+      coalesce(a.name, c.attribute, '') as "_KEY_ATTR"
    from md_integration.doc_links d join md_types.type_links tl on tl.id = d.id_typelink
    join md_types.types p on p.id = tl.id_parent_type join md_types.types c on c.id = tl.id_child_type
    join md_types.link_types l on l.id = tl.id_link_type
+   left join md_effectivity.link_doc_attrs la on la.id_doc = d.id_document and la.id_type_rel = d.id_typelink
+   left join md_types.attributes a on a.id = la.id_attr
    where d.id_document = p_idDocument order by p.name, c.name;
    return cr;
 end $$;

@@ -592,12 +592,15 @@ begin
    return cr;
 end $$;
 
--- The document types that a link between types determines (md_integration.doc_links), with their key attribute.
+-- The document types that a link between types determines (md_integration.doc_links), with their key attribute, or
+-- the attribute set for the document and the link (md_effectivity.link_doc_attrs) where one is.
 create or replace function md_conf.prGetTypeTypeDocs(p_idTypeLink integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select t.id as "_ID", t.name as "_NAME", t.attribute as "_KEY_ATTR"
+      select t.id as "_ID", t.name as "_NAME", coalesce(a.name, t.attribute) as "_KEY_ATTR"
       from md_integration.doc_links d join md_types.types t on t.id = d.id_document
+      left join md_effectivity.link_doc_attrs la on la.id_doc = d.id_document and la.id_type_rel = d.id_typelink
+      left join md_types.attributes a on a.id = la.id_attr
       where d.id_typelink = p_idTypeLink order by t.id;
    return cr;
 end $$;

@@ -72,16 +72,20 @@ language sql immutable as $$
    from generate_series(0, coalesce(length(p_binDocs), 0) - 8, 8) i
 $$;
 
--- The findings of a process's check: 1 it has no stage, 2 a stage has no executor (both errors, _ERR_TYPE 0).
+-- The findings of a process's check: 1 it has no stage, 2 a stage has no executor, nor a multitask a worker (both
+-- errors, _ERR_TYPE 0).
 create or replace function dt_wf.fnCheckProcess(p_inIdRoute integer)
 returns table ("_ERR_CODE" integer, "_ERR_MSG" text, "_ERR_TYPE" integer, "_ERR_ITEM" integer, "_ERR_BPROC" integer)
-language sql stable as $$
+language plpgsql stable as $$
+begin
+   return query
    select 1, 'Бизнес-процесс не содержит этапов', 0, 0, r.id from dt_wf.routes r
    where r.id = p_inIdRoute and not exists (select 1 from dt_wf.stages s where s.id_route = r.id)
    union all
    select 2, 'У этапа нет исполнителей', 0, s.id, s.id_route from dt_wf.stages s
    where s.id_route = p_inIdRoute and not exists (select 1 from dt_wf.stage_executors e where e.id_stage = s.id)
-$$;
+      and not exists (select 1 from dt_wf.multitask_workers w where w.id_stage = s.id);
+end $$;
 
 -- The processes' rows of the lists: _OWNER_ID and _DATE_END repeat _ID_OWNER and _DATE_STOP under the names the
 -- lists' readers take; _WARNING (only when asked for) tells that the process's check finds something.
@@ -182,9 +186,9 @@ begin
    end if;
 end $$;
 
--- The process's items (stages with all their columns, executors and variables, and the arrows between them,
--- workflow_routeitems.sql) give way to copies of the typical route's, not started; its task and scheme become the
--- typical route's.
+-- The process's items (stages with all their columns, executors, multitasks' workers and variables, and the arrows
+-- between them, workflow_routeitems.sql) give way to copies of the typical route's, not started; its task and
+-- scheme become the typical route's.
 create or replace function dt_wf.prDropAndLoadBProc(p_inIdTBP integer, p_inIdBP integer) returns void language plpgsql as $$
 declare
    s record;
@@ -204,6 +208,8 @@ begin
          jsonb_populate_record(null::dt_wf.stage_executors, to_jsonb(e) || jsonb_build_object('id_stage', v_new)) r
       where e.id_stage = s.id;
       insert into dt_wf.route_item_vars (id_item, name, value) select v_new, v.name, v.value from dt_wf.route_item_vars v where v.id_item = s.id;
+      insert into dt_wf.multitask_workers (id_stage, id_user, id_role, id_group, id_sign_role)
+         select v_new, w.id_user, w.id_role, w.id_group, w.id_sign_role from dt_wf.multitask_workers w where w.id_stage = s.id;
    end loop;
    insert into dt_wf.route_item_seq (id_route, id_first, id_second, seq_type)
       select p_inIdBP, (v_map ->> q.id_first::text)::integer, (v_map ->> q.id_second::text)::integer, q.seq_type

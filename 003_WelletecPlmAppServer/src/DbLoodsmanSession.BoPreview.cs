@@ -28,7 +28,7 @@ namespace Welletec.Plm.AppServer
          Func<IDbQuery<DtoPROC_GetInfoAboutVersion_3>, T> executor) =>
          executor( db.CreateQuery<DtoPROC_GetInfoAboutVersion_3>( nameof( PROC_GetInfoAboutVersion_3 ),
             "exec dbo.prGetVersionAttributes @p_stType = :type:, @p_stProduct = :product:, @p_stVersion = :version:, @p_inIdVersion = :id:, @p_biWithSystem = 1",
-            "exec dt_objects.prGetVersionAttributes(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, p_biWithSystem => 1, cr => :pCr:);",
+            "exec dt_objects.prGetVersionAttributes(p_stType => :type:, p_stProduct => :product:, p_stVersion => :version:, p_inIdVersion => :id:, p_biWithSystem => 1::smallint, cr => :pCr:);",
             VersionParameters( type, product, version, versionId ) ) );
 
       /// <summary> Mode 15 of GetInfoAboutVersion (prGetVersionFullInfo); dt is not used: versions keep no history. </summary>
@@ -42,7 +42,7 @@ namespace Welletec.Plm.AppServer
       /// <summary> The attribute values of the link with the system ones. </summary>
       public static T PROC_GetLinkAttributes2<T>(this DbSession db, int linkId, int mode, int lockId, Func<IDbQuery<DtoPROC_GetLinkAttributes2>, T> executor) =>
          executor( db.CreateQuery<DtoPROC_GetLinkAttributes2>( nameof( PROC_GetLinkAttributes2 ), "exec dbo.prGetLinkAttributes @p_inIdLink = :link:, @p_biWithSystem = 1",
-            "exec dt_objects.prGetLinkAttributes(p_inIdLink => :link:, p_biWithSystem => 1, cr => :pCr:);", new QueryParameters { { "link", DbType.Int32, linkId } } ) );
+            "exec dt_objects.prGetLinkAttributes(p_inIdLink => :link:, p_biWithSystem => 1::smallint, cr => :pCr:);", new QueryParameters { { "link", DbType.Int32, linkId } } ) );
 
       /// <summary> The binary value of the attribute of the link (linkId not 0) or the version. </summary>
       public static T PROC_GetImageValue<T>(this DbSession db, int linkId, int versionId, string type, string product, string version, string attrName, int lockId,

@@ -2,11 +2,13 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Net.Sockets;
 using System.Text.Json;
+using System.Xml.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.Tests.AppServerData;
+using Welletec.Plm.Tests.AppServerStart;
 using Welletec.Plm.Tests.MeasureEffectivity;
 using Welletec.Plm.Tests.WorkflowSystems;
 using Xunit;
@@ -36,9 +38,7 @@ public sealed class BoReferenceSystemTests(AppServerDatabase db) : IClassFixture
          insert into md_types.type_bo (id, id_type, class_node, class) values (601, 501, 'Детали', 'Деталь');
          insert into dt_objects.versions (id, type_name, product, version) values (701, 'Деталь', 'ДТ-1', '1'), (702, 'Деталь', 'ДТ-1', '2');
          """);
-      _mdm.Start();
-      using var factory = ProgramSession.Factory(db, s => s.Configure<CustomPolynomServerOptions>(o => o.PolynomConfigurationList.Add(
-         new CustomPolynomServerOptions.PolynomConfiguration { LoodsmanDatabaseName = db.Name, PolynomConnectionString = $"Server=127.0.0.1:{((IPEndPoint)_mdm.LocalEndpoint).Port}" })));
+      using var factory = StartProgram();
       var client = await ProgramSession.LoginAsync(db, factory, "boref-1");
       db.Execute("update md_types.users set is_admin = 1 where name = 'ivanov'");
       var json = new JsonSerializerOptions(JsonSerializerDefaults.Web);
@@ -55,6 +55,42 @@ public sealed class BoReferenceSystemTests(AppServerDatabase db) : IClassFixture
       Assert.Equal(4, units.Length);
       var converted = await client.PostAsJsonAsync("api/v2/BoReference/converse-value", new { value = 2.5, idUnit = Metre, idNewUnit = Millimetre });
       Assert.Equal(2500, await converted.Content.ReadFromJsonAsync<double>());
+   }
+
+   [Fact]
+   public async Task A_catalogue_object_that_a_version_refers_to_is_previewed_from_the_database()
+   {
+      db.Execute("""
+         insert into md_types.types (id, name) values (511, 'Part');
+         insert into md_types.states (id, name) values (521, 'In work');
+         insert into md_types.type_states (id_type, id_state, is_default) values (511, 521, 1);
+         insert into md_types.attributes (id, name, attr_type) values (531, 'Mass', 2);
+         insert into md_bo.servers (name) values ('ESI');
+         insert into md_bo.type_polynom (id_type, server, is_integrated) values (511, 'ESI', true);
+         insert into md_types.type_bo (id, id_type, class, binding_rule, key_attr_rule) values (611, 511, 'Fasteners', '{}', '{"property": {"absoluteCode": "Prop.Designation"}}');
+         insert into md_bo.dependent_rules (id_type_bo, id_attr, binding_rule) values (611, 531, '{"property": {"absoluteCode": "Prop.Mass"}}');
+         """);
+      using var factory = StartProgram();
+      var client = await ProgramSession.LoginAsync(db, factory, "boref-preview");
+      var made = await client.PostAsJsonAsync("api/v5/EditObject/create-bo-object", new { type = "Part", location = "BO-BOLT-M8", manyToOneProduct = "", withLinks = false });
+      var version = await made.Content.ReadFromJsonAsync<int>();
+
+      foreach (var preview in new[] { "api/BoReference/preview-bo-object?typeName=Part&location=BO-BOLT-M8",
+         $"api/v5/BoReference/preview-bo-object-for-version?typeName=Part&location=BO-BOLT-M8&versionId={version}" })
+      {
+         var response = await client.GetAsync(preview);
+         Assert.True(response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
+         var xml = XElement.Parse(await response.Content.ReadAsStringAsync());
+         Assert.Equal((version.ToString(), "0.021"), (xml.Element("VersionId")?.Value, xml.Element("Attributes")?.Element("Attribute")?.Value));
+      }
+   }
+
+   /// <summary> The program with the MDM server of the database at the listener. </summary>
+   private AppServerFactory StartProgram()
+   {
+      _mdm.Start();
+      return ProgramSession.Factory(db, s => s.Configure<CustomPolynomServerOptions>(o => o.PolynomConfigurationList.Add(
+         new CustomPolynomServerOptions.PolynomConfiguration { LoodsmanDatabaseName = db.Name, PolynomConnectionString = $"Server=127.0.0.1:{((IPEndPoint)_mdm.LocalEndpoint).Port}" })));
    }
 
    public void Dispose() => _mdm.Stop();

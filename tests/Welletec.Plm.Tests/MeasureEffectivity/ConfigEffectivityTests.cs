@@ -14,6 +14,10 @@ public sealed class ConfigEffectivityTests(AppServerDatabase db) : IClassFixture
 
    private record Acl(string Name, int Access, int IsAdmin, int Inherited, string StateName);
 
+   private record DocLink(string KeyAttribute);
+
+   private record DocType(string KeyAttributeName);
+
    [Fact]
    public async Task An_effectivity_type_given_to_a_type_is_read_with_its_copy_options_and_inherited_by_subtypes()
    {
@@ -31,6 +35,12 @@ public sealed class ConfigEffectivityTests(AppServerDatabase db) : IClassFixture
       Assert.Equal((idEff, "Serial number", 0, 1, 0), (own.IdEffType, own.EffTypeName, own.Inherited, own.CopyOnCreateVersion, own.CopyOnCreateCopy));
       var inherited = Assert.Single(await client.GetFromJsonAsync<TypeEff[]>("api/ConfigEffectivity/get-types-effectivity-of-type?idType=2", Json));
       Assert.Equal((own.Id, 1), (inherited.Id, inherited.Inherited));
+
+      db.Execute("insert into md_types.types (id, name, attribute, is_document) values (3, 'Drawing', 'Code', 1); insert into md_types.link_types (id, name) values (1, 'Consists of');" +
+         "insert into md_types.attributes (id, name) values (1, 'Position'); insert into md_types.type_links values (1, 1, 2, 1); insert into md_integration.doc_links values (3, 1)");
+      (await client.PostAsJsonAsync("api/ConfigEffectivity/set-attribute-for-link-determination-doc", new { idTypeRel = 1, idDoc = 3, idAttr = 1 })).EnsureSuccessStatusCode();
+      Assert.Equal(("Position", "Position"), (Assert.Single(await client.GetFromJsonAsync<DocLink[]>("api/v1/Integration/get-doc-deter-links?documentId=3", Json)).KeyAttribute,
+         Assert.Single(await client.GetFromJsonAsync<DocType[]>("api/v4/ConfMetaData/get-type-type-docs?typeTypeId=1", Json)).KeyAttributeName));
    }
 
    [Fact]

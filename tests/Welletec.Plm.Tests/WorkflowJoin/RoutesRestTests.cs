@@ -9,6 +9,8 @@ namespace Welletec.Plm.Tests.WorkflowJoin;
 /// <summary> api/v4/Routes (RoutesControllerV3 on RouteRepository and the workflow business logic) of the program after a login. </summary>
 public sealed class RoutesRestTests(AppServerDatabase db) : IClassFixture<AppServerDatabase>
 {
+   private record Executor(int UserId);
+
    private static async Task<T> Read<T>(HttpResponseMessage response)
    {
       Assert.True(response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
@@ -27,5 +29,34 @@ public sealed class RoutesRestTests(AppServerDatabase db) : IClassFixture<AppSer
       (await client.PutAsJsonAsync($"api/v4/Routes/{route}/state", new { state = 1 })).EnsureSuccessStatusCode();
 
       Assert.Equal("1", (await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}/state"))).ToString());
+   }
+
+   [Fact]
+   public async Task A_process_made_without_a_typical_route_is_made()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "wf-no-typical");
+
+      var route = await Read<int>(await client.PostAsJsonAsync("api/v4/Routes", new { routeName = "Approve P-0007", objectId = 0, dbName = "" }));
+
+      Assert.Equal("Approve P-0007", (await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}"))).GetProperty("name").GetString());
+   }
+
+   [Fact]
+   public async Task A_process_made_from_a_typical_route_keeps_its_multitasks_executors()
+   {
+      db.Execute("insert into md_types.users (id, name) values (901, 'petrov'), (902, 'sidorov') on conflict do nothing");
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "wf-multitask");
+      var typical = (await Read<JsonElement>(await client.PostAsJsonAsync("api/v5/TypicalRoutes", new { name = "Проверка" }))).GetProperty("id").GetInt32();
+      var multitask = await Read<int>(await client.PostAsJsonAsync("api/v4/Workflow/create-multi-task", new { routeId = typical, task = "Проверка", isActive = true }));
+      var executors = new[] { new { executor = new { userId = 901 } }, new { executor = new { userId = 902 } } };
+      (await client.PostAsJsonAsync($"api/v4/RouteTasks/multitasks/{multitask}/properties", new { executorsSection = new { addExecutors = executors } })).EnsureSuccessStatusCode();
+
+      var route = await Read<int>(await client.PostAsJsonAsync($"api/v4/Routes/by-typical/{typical}", new { routeName = "Проверка чертежа", objectId = 0, dbName = "" }));
+      var copy = Assert.Single(await Read<JsonElement[]>(await client.GetAsync($"api/v4/Routes/{route}/items"))).GetProperty("id").GetInt32();
+
+      Assert.Equal([901, 902], (await Read<Executor[]>(await client.GetAsync($"api/v4/RouteTasks/multitasks/{copy}/executors"))).Select(e => e.UserId));
+      Assert.Empty(await Read<JsonElement[]>(await client.GetAsync($"api/v4/Routes/{route}/scheme-errors")));
    }
 }

@@ -56,8 +56,9 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services
             };
 
             // Before handlers are looked up by the typical route id because the process does not
-            // exist yet. A false result stops creation before anything is written.
-            var prepareRes = await _autoOperationExecutorService.RepeatedExecBPHandlers(typicalRouteId, WorkflowRouteHandlerCodes.Create, WorkflowHandlerTypes.Before, createArgs, ct);
+            // exist yet; with no typical route (0) there are none. A false result stops creation
+            // before anything is written.
+            var prepareRes = typicalRouteId == 0 || await _autoOperationExecutorService.RepeatedExecBPHandlers(typicalRouteId, WorkflowRouteHandlerCodes.Create, WorkflowHandlerTypes.Before, createArgs, ct);
 
             if (!prepareRes)
             {
