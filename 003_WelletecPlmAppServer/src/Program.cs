@@ -36,6 +36,9 @@ using Welletec.Plm.AppServer.WebApi.Controllers.Wrpc;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Extensions;
 using Welletec.Plm.AppServer.WebApi.Utilities;
 using Microsoft.AspNetCore.Authentication.Negotiate;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
+using Microsoft.IdentityModel.JsonWebTokens;
+using System.Security.Claims;
 using Microsoft.OpenApi.Models;
 
 // LoodsmanCommon.ini and passwd.ini come from the COD service in Windows-1251.
@@ -366,7 +369,17 @@ services.AddSwaggerGen(o =>
       var defaultSchemaId = o.SchemaGeneratorOptions.SchemaIdSelector;
       o.CustomSchemaIds(t => (t.Namespace?.StartsWith("AppServer.") == true ? "AppServer." : "") + defaultSchemaId(t));
    });
-services.AddAuthentication(NegotiateDefaults.AuthenticationScheme).AddNegotiate();
+// Windows sign-in (Negotiate); a request with a bearer token signs in with the SSO service's token instead.
+services.AddAuthentication(NegotiateDefaults.AuthenticationScheme)
+   .AddNegotiate(o => o.ForwardDefaultSelector = context =>
+      context.Request.Headers.Authorization.ToString().StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? JwtBearerDefaults.AuthenticationScheme : null)
+   .AddJwtBearer();
+services.AddOptions<JwtBearerOptions>(JwtBearerDefaults.AuthenticationScheme).Configure<OsaApiClient>((o, osaApiClient) =>
+   {
+      // Signed with the key whose public half the SSO service serves (read at the start); no issuer or audience is named.
+      o.TokenValidationParameters = new() { ValidateIssuer = false, ValidateAudience = false, IssuerSigningKeyResolver = (_, _, _, _) => [osaApiClient.CreateSecurityKey()] };
+      o.Events = new() { OnTokenValidated = SignInBySsoToken };
+   });
 
 var app = builder.Build();
 // The SSO message model: the command creator of each event type.
@@ -385,9 +398,10 @@ app.UseSwaggerUI(o =>
 // Marks requests to endpoints that allow anonymous access ([LoodsmanAuthAnonymous]) for authentication.
 app.UseMiddleware<LoodsmanAuthAnonymousDetectionMiddleware>();
 app.UseCors();
+// Before authentication: the SSO sign-in takes the client session the request is served in.
+app.UseServiceOperationContext();
 app.UseAuthentication();
 app.UseAuthorization();
-app.UseServiceOperationContext();
 // SOAP 1.2: every registered [ServiceContract] at one path.
 app.UseAppServerSoap(services, "/AppServer.svc");
 app.UseVisualEditor(app.Environment);
@@ -434,5 +448,61 @@ app.MapControllers();
 app.MapHub<InteractiveScriptsHub>("/hubs/interactive-scripts");
 
 app.Run();
+
+// The SSO service's token, once its signature holds: its claims (named as JwtTokenUserClaims' properties), the kits
+// up to its timestamp, the database (the kit's, else the x-loodsman-db-name header) and there the user whose sso_guid
+// it names, who becomes the request's user by his login (ConnectionSystem.ConnectToDB reads it); AuthControllerV1.Login
+// reads the client session's id and that login from OSA_Session and OSA_Username; the session's token refresher starts.
+// A failure of the SSO checks leaves the request unauthenticated.
+static async Task SignInBySsoToken(TokenValidatedContext context)
+{
+   var services = context.HttpContext.RequestServices;
+   var principal = context.Principal!;
+   var claims = new JwtTokenUserClaims
+   {
+      UserSSOGuid = Guid.TryParse(principal.FindFirstValue(nameof(JwtTokenUserClaims.UserSSOGuid)), out var user) ? user : Guid.Empty,
+      ProductKitGuid = Guid.TryParse(principal.FindFirstValue(nameof(JwtTokenUserClaims.ProductKitGuid)), out var kit) ? kit : Guid.Empty,
+      ProductKitTimestamp = principal.FindFirstValue(nameof(JwtTokenUserClaims.ProductKitTimestamp))
+   };
+   var productKits = services.GetRequiredService<ProductKitCacheManager>();
+   ProductKitInfo productKit;
+   try
+   {
+      await productKits.ProcessProductKitDataAsync(claims.ProductKitTimestamp);
+      productKit = productKits.GetConnectionInfo(claims, ((JsonWebToken)context.SecurityToken).EncodedToken).Info;
+   }
+   catch (SSOAuthenticationException ex)
+   {
+      context.Fail(ex);
+      return;
+   }
+   var dbName = ProductKitCacheManager.GetDatabaseName(context.HttpContext, productKit);
+   var lookup = new ClientSession("sso-sign-in")
+   {
+      Database = services.GetRequiredService<LoodsmanCommonConfiguration>().GetDbList()
+         .FirstOrDefault(x => string.Equals(x.DatabaseName, dbName, StringComparison.OrdinalIgnoreCase))
+   };
+   string login;
+   try
+   {
+      login = lookup.Database == null ? null : Welletec.Plm.AppServer.DbLoodsmanSession.MD_GetUserList(
+            services.GetRequiredService<DbSessionProvider>().GetAuthDbSession(lookup), Welletec.Plm.DbAccess.Result.List)
+         .FirstOrDefault(x => Guid.TryParse(x._SSO_GUID, out var ssoGuid) && ssoGuid == claims.UserSSOGuid)?._NAME;
+   }
+   finally
+   {
+      lookup.Reset();
+   }
+   if (login == null)
+   {
+      context.Fail($"В базе данных [{dbName}] нет пользователя с идентификатором ОСА [{claims.UserSSOGuid}]");
+      return;
+   }
+   var session = context.HttpContext.Features.Get<ServiceOperationContext>()!.Session;
+   context.Principal = new ClaimsPrincipal(new ClaimsIdentity(principal.Claims.Prepend(new Claim(ClaimTypes.Name, login)), context.Scheme.Name));
+   context.HttpContext.Items["OSA_Session"] = session.Id;
+   context.HttpContext.Items["OSA_Username"] = login;
+   services.GetRequiredService<TokenCacheManager>().GetOrAddSessionTokenRefresher(new AuthSessionCacheKey(claims.UserSSOGuid, dbName), session);
+}
 
 public partial class Program;
