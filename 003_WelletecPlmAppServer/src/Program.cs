@@ -23,6 +23,7 @@ using Microsoft.Extensions.Caching.Memory;
 using Welletec.Plm.AppServer.VisualEditor.Extensions;
 using Welletec.Plm.AppServer.VisualEditor.Services;
 using Welletec.Plm.AppServer.Service.Authentication;
+using Welletec.Plm.AppServer.Service.ProductKits;
 using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.AppServer.Utils;
 using Welletec.Plm.AppServer.WebApi.BackgroundServices;
@@ -466,10 +467,11 @@ static async Task SignInBySsoToken(TokenValidatedContext context)
    };
    var productKits = services.GetRequiredService<ProductKitCacheManager>();
    ProductKitInfo productKit;
+   PolynomSSOConnectionInfo polynomConnection;
    try
    {
       await productKits.ProcessProductKitDataAsync(claims.ProductKitTimestamp);
-      productKit = productKits.GetConnectionInfo(claims, ((JsonWebToken)context.SecurityToken).EncodedToken).Info;
+      (productKit, polynomConnection) = productKits.GetConnectionInfo(claims, ((JsonWebToken)context.SecurityToken).EncodedToken);
    }
    catch (SSOAuthenticationException ex)
    {
@@ -502,6 +504,9 @@ static async Task SignInBySsoToken(TokenValidatedContext context)
    context.Principal = new ClaimsPrincipal(new ClaimsIdentity(principal.Claims.Prepend(new Claim(ClaimTypes.Name, login)), context.Scheme.Name));
    context.HttpContext.Items["OSA_Session"] = session.Id;
    context.HttpContext.Items["OSA_Username"] = login;
+   // The MDM connection of the kit, whose long-term token the session's refresher keeps.
+   if (polynomConnection != null)
+      services.GetRequiredService<PolynomSSOCredentialCache>().Set(session.Id, polynomConnection);
    services.GetRequiredService<TokenCacheManager>().GetOrAddSessionTokenRefresher(new AuthSessionCacheKey(claims.UserSSOGuid, dbName), session);
 }
 

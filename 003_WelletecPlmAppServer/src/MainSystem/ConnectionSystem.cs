@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Xml.Serialization;
 using AppServer.Configuration;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Http;
 using Welletec.Plm.AppServer.Authentication;
 using Welletec.Plm.AppServer.Common;
@@ -79,13 +80,16 @@ namespace Welletec.Plm.AppServer.MainSystem
       public object GetDbList2() => string.Join(",", _loodsmanCommonIni.GetDbList().Select(x => x.DatabaseName));
 
       /// <summary>
-      /// Logs in as the operating-system account the request was authenticated with.
+      /// Logs in as the operating-system account the request was authenticated with, or as the user the SSO
+      /// service's token named (the bearer sign-in of Program.cs, which found him by his SSO guid).
       /// </summary>
       public object ConnectToDB(string stDBName)
       {
          var identity = _httpContextAccessor.HttpContext?.User.Identity;
          if (identity is not { IsAuthenticated: true })
             Error.ThrowUserAuthorizationFailed(identity?.Name ?? "");
+         if (identity.AuthenticationType == JwtBearerDefaults.AuthenticationScheme)
+            return Login(ClientSession, stDBName, identity.Name, _ => true);
          return Connect(stDBName, identity.Name, null, true);
       }
 

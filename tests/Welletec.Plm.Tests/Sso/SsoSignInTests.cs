@@ -28,8 +28,7 @@ public sealed class SsoSignInTests : ProgramsTest
    public async Task TokenOfTheSsoServiceSignsInItsUserAndOneSignedWithAnotherKeyIsRefused()
    {
       using var db = new AppServerDatabase();
-      // ConnectionSystem.ConnectToDB admits the account the request was signed in as when it is marked as an OS account.
-      db.Execute($"insert into md_types.users (name, fullname, winuser, sso_guid) values ('petrov', 'Петров П.', 1, '{SsoUser}')");
+      db.Execute($"insert into md_types.users (name, fullname, sso_guid) values ('petrov', 'Петров П.', '{SsoUser}')");
       var port = FreePort();
       StartStandIn("stubs/SsoService", "SsoService.dll", port);
       var token = await Http.GetStringAsync($"http://localhost:{port}/api/auth/token?user={SsoUser}");

@@ -11,5 +11,7 @@ public sealed class PolynomSSOCredentialCache
     public bool TryGet(string sessionId, out PolynomSSOConnectionInfo connectionInfo) =>
         _credentials.TryGetValue(sessionId, out connectionInfo);
 
+    public void Set(string sessionId, PolynomSSOConnectionInfo connectionInfo) => _credentials[sessionId] = connectionInfo;
+
     public void Remove(string sessionId) => _credentials.TryRemove(sessionId, out _);
 }
