@@ -52,7 +52,7 @@ public sealed class RoutesRestTests(AppServerDatabase db) : IClassFixture<AppSer
    [Fact]
    public async Task A_process_made_from_a_typical_route_keeps_its_multitasks_executors()
    {
-      db.Execute("insert into md_types.users (id, name) values (901, 'petrov'), (902, 'sidorov') on conflict do nothing");
+      db.Execute("insert into md_types.users (id, name) values (901, 'kuznetsov'), (902, 'sidorov') on conflict do nothing");
       using var factory = ProgramSession.Factory(db);
       var client = await ProgramSession.LoginAsync(db, factory, "wf-multitask");
       var typical = (await Read<JsonElement>(await client.PostAsJsonAsync("api/v5/TypicalRoutes", new { name = "Проверка" }))).GetProperty("id").GetInt32();
