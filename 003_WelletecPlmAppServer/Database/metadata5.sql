@@ -205,7 +205,6 @@ begin
       r.request_attribute as "_REQUEST_ATTRIBUTE", r.get_structure as "_GET_STRUCTURE", r.request_structure as "_REQUEST_STRUCTURE",
       r.get_sv as "_GET_SV", r.request_sv as "_REQUEST_SV"
    from md_integration.use_case_rules r join md_integration.use_cases u on u.id = r.id_use_case
-   join md_integration.proxies p on p.id = u.id_proxy
    where r.id_use_case = p_idProxyUseCase order by r.command;
    return cr;
 end $$;

@@ -311,7 +311,6 @@ begin
              r.get_sv as "_GET_SV", r.request_sv as "_REQUEST_SV"
       from md_integration.use_case_rows u
       join md_integration.use_case_rules r on r.id_use_case = u."_ID" and r.command = p_command
-      join md_integration.proxies p on p.id = u."_ID_PROXY"
       where p_idProxy in (0, u."_ID_PROXY") and p_idParent in (0, u."_ID_PARENT") and p_idDocument in (0, u."_ID_DOCUMENT")
       order by u."_ID";
    return cr;
