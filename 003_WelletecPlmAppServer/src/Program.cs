@@ -350,7 +350,7 @@ services.AddApiVersioning(o =>
          o.DefaultApiVersion = new ApiVersion(1, 0);
          o.AssumeDefaultVersionWhenUnspecified = true;
       })
-   .AddMvc()
+   .AddMvc(o => o.Conventions.Add(new ExplicitApiVersionMappingConvention()))
    .AddApiExplorer(o =>
       {
          o.GroupNameFormat = "'v'V";

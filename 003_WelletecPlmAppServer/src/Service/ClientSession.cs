@@ -82,6 +82,12 @@ namespace Welletec.Plm.AppServer.Service
       /// </summary>
       internal DbSession DbSession { get; set; }
 
+      /// <summary>
+      /// Held by the call being served: the session's calls are served one at a time, as its database session serves
+      /// one command at a time.
+      /// </summary>
+      internal SemaphoreSlim Turn { get; } = new(1, 1);
+
       internal void UpdateTime(string clientAddress, string clientId)
       {
          LastCallUtc = DateTime.UtcNow;

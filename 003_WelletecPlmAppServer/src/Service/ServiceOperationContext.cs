@@ -51,7 +51,7 @@ namespace Welletec.Plm.AppServer.Service
    {
       /// <summary>
       /// Each request is served in the session its header names, or else in one session per
-      /// client connection; its duration counts in the calls' mean. A REST call's log and audit
+      /// client connection, after the session's earlier requests; its duration counts in the calls' mean. A REST call's log and audit
       /// entries name its controller and action (the SOAP endpoint names the contract's operation).
       /// </summary>
       public static IApplicationBuilder UseServiceOperationContext(this IApplicationBuilder app)
@@ -68,14 +68,23 @@ namespace Welletec.Plm.AppServer.Service
             httpContext.Features.Set(context);
             var action = httpContext.GetEndpoint()?.Metadata.GetMetadata<ControllerActionDescriptor>();
             var started = Stopwatch.GetTimestamp();
+            // The session's next call waits until this one's scoped services are disposed (some write back then).
+            await session.Turn.WaitAsync(httpContext.RequestAborted);
+            var requestServices = httpContext.RequestServices;
             try
             {
                using (ServiceOperationContext.Enter(context))
                using (action == null ? null : LogOperationContext.CreateNew(session.LogSessionId, session.Username, action.ActionName, action.ControllerTypeInfo.Name))
+               await using (var scope = requestServices.CreateAsyncScope())
+               {
+                  httpContext.RequestServices = scope.ServiceProvider;
                   await next(httpContext);
+               }
             }
             finally
             {
+               httpContext.RequestServices = requestServices;
+               session.Turn.Release();
                sessions.AddCallDuration(Stopwatch.GetElapsedTime(started));
             }
          });
