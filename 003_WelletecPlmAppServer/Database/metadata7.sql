@@ -405,7 +405,7 @@ returns refcursor language plpgsql as $$
 begin
    open cr for
       select tl.id as "_ID", p.id as "_ID_PARENT", p.name as "_PARENT_NAME", c.id as "_ID_CHILD", c.name as "_CHILD_NAME",
-             c.alias as "_CHILD_ALIAS", l.id as "_ID_LINK_TYPE", l.name as "_LINK_NAME",
+             c.alias as "_CHILD_ALIAS", l.id as "_ID_LINK_TYPE", l.name as "_LINK_NAME", l.alias as "_LINK_ALIAS",
              coalesce(r.is_quantity, false) as "_IS_QUANTITY"
       from md_types.type_links tl
       join md_types.types p on p.id = tl.id_parent_type
@@ -450,7 +450,7 @@ begin
       select d.id as "_ID", case when d.id_type_link is null then d.id end as "_TYPE_AND_ATTRIBUTE_ID", tl.id as "_TYPE_AND_TYPE_ID",
              case when d.id_type_link is not null then d.id end as "_TYPE_AND_LINK_ATTR_ID", p.id as "_PARENT_ID",
              p.name as "_PARENT_NAME", l.id as "_LINK_ID", l.name as "_LINK_NAME", a.id as "_ATTRIBUTE_ID",
-             a.name as "_ATTRIBUTE_NAME", d.allow_edit as "_ALLOW_EDIT", d.binding_rule as "_BINDING_RULE"
+             a.name as "_ATTRIBUTE_NAME", d.allow_edit as "_ALLOW_EDIT", d.binding_rule as "_BINDING_RULE", d.binding_rule as "_BO_ATTR"
       from md_bo.dependent_rules d
       join md_types.attributes a on a.id = d.id_attr
       left join md_types.type_links tl on tl.id = d.id_type_link

@@ -309,7 +309,7 @@ create or replace function md_conf.prGetAttrs(cr refcursor) returns refcursor la
 begin
    open cr for
       select a.id as "_ID", a.name as "_NAME", a.attr_type::integer as "_ATTRTYPE", coalesce(a.default_value, '') as "_DEFAULT",
-             a.alias as "_ALIAS", a.description as "_DESCRIPTION", a.source as "_SOURCE", a.method as "_METHOD",
+             a.alias as "_ALIAS", a.description as "_DESCRIPTION", a.source as "_SOURCE", a.source as "_NATIVENAME", a.method as "_METHOD",
              a.list_value as "_LIST", a.only_list_items::smallint as "_ONLYLISTITEMS", a.access_level as "_DEF_ACCESS",
              a.is_system::integer::smallint as "_SYSTEM"
       from md_types.attributes a order by a.id;

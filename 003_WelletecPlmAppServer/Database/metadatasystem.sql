@@ -49,11 +49,17 @@ create or replace function md_types.prGetAttrId(p_stAttrName text, out p_inIdAtt
 $$;
 
 -- The object types (GetTypeList, GetTypeListEx, GetInfoAboutCurrentBase mode 6): the key attribute's default, list and
--- system flag, the initial state, the server of the external model the type is integrated with and its class node.
+-- system flag, the initial state, the server of the external model the type is integrated with and its class node;
+-- _TOOL and _EXTENSION: the document type and extensions of the type's first use case (metadataconf2.sql's
+-- prGetTypeTools), _NATIVENAME: the concept of the type's first catalogue binding rule.
 create or replace function md_types.prGetTypeList(cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
       select t.id as "_ID", t.name as "_TYPENAME", t.icon as "_ICON", t.attribute as "_ATTRNAME",
+             (select d.name from md_integration.use_cases u join md_types.types d on d.id = u.id_document
+              where u.id_parent = t.id order by u.id limit 1) as "_TOOL",
+             (select u.extension from md_integration.use_cases u where u.id_parent = t.id order by u.id limit 1) as "_EXTENSION",
+             (select b.class from md_types.type_bo b where b.id_type = t.id order by b.ord, b.id limit 1) as "_NATIVENAME",
              coalesce(a.default_value, '') as "_DEFAULT", a.list_value as "_LIST", coalesce(a.is_system::integer, 0) as "_SYSTEM",
              t.is_document::integer as "_DOCUMENT", t.can_project::integer as "_CANBEPROJECT", t.no_versions::integer as "_NOVERSIONS",
              (t.is_abstract = 0)::integer as "_CANCREATE",
