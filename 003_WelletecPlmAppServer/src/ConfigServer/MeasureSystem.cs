@@ -192,10 +192,11 @@ namespace Welletec.Plm.AppServer.ConfigServer
         public TableResult GetTypeTypeEntitys(int inIdParent, int inIdChild, string stLinkName)
         {
             DataTable dtb = DbLoodsmanSession.CVI_GetTypeTypeEntitys<DataTable>(db, inIdParent, inIdChild, stLinkName, Welletec.Plm.DbAccess.Result.Table);
-            // The stored default unit code is resolved into its designation and basic flag. Rows
-            // whose code is null or unknown keep DBNull in both added columns.
+            // The stored default unit code is resolved into its name, designation and basic flag.
+            // Rows whose code is null or unknown keep DBNull in the added columns.
             dtb.Columns.AddRange(new[]
             {
+                new DataColumn("_DEFAULT_UNIT_NAME", typeof(string)),
                 new DataColumn("_DEFAULT_UNIT_DESIGNATION", typeof(string)),
                 new DataColumn("_DEFAULT_UNIT_IS_BASIC", typeof(bool)){ AllowDBNull = true}
             });
@@ -209,6 +210,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
                 if (unit is not null)
                 {
+                    dr["_DEFAULT_UNIT_NAME"] = unit.Name;
                     dr["_DEFAULT_UNIT_DESIGNATION"] = unit.Designation;
                     dr["_DEFAULT_UNIT_IS_BASIC"] = unit.IsBasic;
                 }
@@ -225,6 +227,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
             // to one attribute.
             dtb.Columns.AddRange(new[]
             {
+                new DataColumn("_DEFAULT_UNIT_NAME", typeof(string)),
                 new DataColumn("_DEFAULT_UNIT_DESIGNATION", typeof(string)),
                 new DataColumn("_DEFAULT_UNIT_IS_BASIC", typeof(bool)){ AllowDBNull = true}
             });
@@ -236,6 +239,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
                 if (unit is not null)
                 {
+                    dr["_DEFAULT_UNIT_NAME"] = unit.Name;
                     dr["_DEFAULT_UNIT_DESIGNATION"] = unit.Designation;
                     dr["_DEFAULT_UNIT_IS_BASIC"] = unit.IsBasic;
                 }

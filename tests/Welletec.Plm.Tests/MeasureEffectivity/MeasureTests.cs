@@ -49,6 +49,7 @@ public sealed class MeasureTests(AppServerDatabase db) : IClassFixture<AppServer
 
       var row = Assert.Single(await client.GetFromJsonAsync<AttrMeasure[]>("api/v5/Measure/attributes/7/measures", Json));
       Assert.Equal(new AttrMeasure(Length, "Длина", true, Millimetre, "мм", false), row);
+      Assert.Equal("Миллиметр", (await client.GetFromJsonAsync<JsonElement[]>("api/v5/MetaData/get-info-about-attribute-mode-2?name=Length"))![0].GetProperty("defaultUnitName").GetString());
       Assert.Equal(2.5, await client.GetFromJsonAsync<double>($"api/Measure/converse-value?unitIdFrom={Millimetre}&unitIdTo={Kilometre}&value=2500000"));
    }
 
