@@ -58,6 +58,21 @@ create or replace view md_display.sort_case_rows as
    left join md_types.types t on t.id = c.id_type
    left join md_types.link_types l on l.id = c.id_link;
 
+-- The order of a type (p_typeName) among the versions linked to a version of the type p_parentType by the link type
+-- p_idLink: its place in the type sort (use 0) of the case that fits them and the session user's profile closest (a
+-- case's unset profile, type or link fits any); null when that case does not sort the type.
+create or replace function md_display.fnTypeOrder(p_parentType text, p_idLink integer, p_typeName text) returns integer
+language sql stable as $$
+   select (select s.sort_order from md_display.sort_types s where s.id_case = c.id and s.type_name = p_typeName)
+   from md_display.sort_cases c
+   where c.using_index = 0 and (c.id_link is null or c.id_link = p_idLink)
+     and (c.id_type is null or c.id_type = (select t.id from md_types.types t where t.name = p_parentType))
+     and (c.id_profile is null or c.id_profile = (select u.profile_id from md_types.users u
+                                                  where u.id = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer))
+   order by c.id_profile is null, c.id_type is null, c.id_link is null
+   limit 1
+$$;
+
 -- The case of a profile, type and link (null or empty names: not set) for a use.
 create or replace function md_display.case_id(p_profileName text, p_typeName text, p_linkName text, p_usingIndex integer)
 returns integer language sql stable as $$

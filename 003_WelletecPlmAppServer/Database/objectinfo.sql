@@ -78,17 +78,22 @@ begin
    return cr;
 end $$;
 
--- Modes 2 and 3 of GetInfoAboutVersion: the attribute values of the version, with the system attributes or without.
+-- Modes 2 and 3 of GetInfoAboutVersion: the attribute values of the version, with the system attributes or without; the
+-- binding rule a value was taken by (objectwrite_entries.sql's dt_objects.attr_bo): a type binding's (no catalogue object)
+-- or an independent attribute's (with one).
 create or replace function dt_objects.prGetVersionAttributes(p_stType text, p_stProduct text, p_stVersion text, p_inIdVersion integer,
    p_biWithSystem smallint, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select a.id as "_ID", a.name as "_NAME", a.attr_type as "_ATTRTYPE", av.value as "_VALUE",
                       null::text as "_ID_MEASURE", null::text as "_MEASURE", null::text as "_ID_UNIT", null::text as "_UNIT",
                       i.access_level as "_ACCESSLEVEL", a.is_system::integer as "_SYSTEM", av.value as "_BASE_VALUE",
-                      a.name as "_ALIAS", '' as "_OBJECT_LOCATION"
+                      a.name as "_ALIAS", '' as "_OBJECT_LOCATION",
+                      case when coalesce(b.location, '') = '' then nullif(b.id_binding_rule, 0) end as "_DEPENDENT_ATTR_BR_ID",
+                      case when coalesce(b.location, '') <> '' then nullif(b.id_binding_rule, 0) end as "_INDEPENDENT_ATTR_BR_ID"
                from dt_objects.version_info i
                join dt_objects.attr_values av on av.id_version = i.id
                join md_types.attributes a on a.id = av.id_attr
+               left join dt_objects.attr_bo b on b.kind = 0 and b.id = i.id and b.id_attr = a.id
                where i.id = dt_objects.fnVersionId(p_stType, p_stProduct, p_stVersion, p_inIdVersion) and i.access_level > 0
                  and (p_biWithSystem <> 0 or not a.is_system)
                order by a.name;
@@ -109,8 +114,9 @@ begin
    return cr;
 end $$;
 
--- GetLinkedFast, GetLinkedFast2: the versions linked to a version by the link type (its children, or its parents when
--- p_biInverse is not 0).
+-- GetLinkedFast, GetLinkedFast2, GetLinkedObjects2 (first level): the versions linked to a version by the link type (its
+-- children, or its parents when p_biInverse is not 0); _USAGE and _ASSEMBLY: the version and its product, _TYPE_ORDER: the
+-- linked type's order (metadata4.sql's md_display.fnTypeOrder).
 create or replace function dt_objects.prGetLinked(p_inIdVersion integer, p_stLinkType text, p_biInverse smallint, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
@@ -121,9 +127,11 @@ begin
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
-                      l.link_order as "_LINK_ORDER"
+                      l.link_order as "_LINK_ORDER", u.id as "_USAGE", u.product as "_ASSEMBLY",
+                      md_display.fnTypeOrder(u.type_name, l.id_link_type, i.type_name) as "_TYPE_ORDER"
                from dt_objects.links l
                join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end
+               join dt_objects.versions u on u.id = p_inIdVersion
                where (case when p_biInverse <> 0 then l.child_id else l.parent_id end) = p_inIdVersion
                  and dt_objects.fnLinkTypeIn(l.id_link_type, p_stLinkType) and i.access_level > 0
                order by i.type_name, i.product, i.version;
@@ -158,7 +166,9 @@ begin
    return cr;
 end $$;
 
--- GetLinkAttributes, GetLinkAttributes2: the attribute values of a link, with the system attributes or without.
+-- GetLinkAttributes, GetLinkAttributes2: the attribute values of a link, with the system attributes or without; _ATTR_LEVEL:
+-- the highest access the session user's roles have on the attribute of the link between the types in the parent's state
+-- (metadataconf2.sql's md_types.role_link_attr_access), else the attribute's own.
 create or replace function dt_objects.prGetLinkAttributes(p_inIdLink integer, p_biWithSystem smallint, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
@@ -166,7 +176,17 @@ begin
                       null::text as "_ID_MEASURE", null::text as "_MEASURE", av.unit as "_ID_UNIT", av.unit as "_UNIT",
                       dt_objects.fnAccessLevel(l.parent_id) as "_ACCESSLEVEL", a.is_system::integer as "_SYSTEM",
                       av.value as "_BASE_VALUE", '' as "_OBJECT_LOCATION",
-                      null::integer as "_DEPENDENT_LINK_ATTR_BR_ID", null::integer as "_INDEPENDENT_LINK_ATTR_BR_ID"
+                      null::integer as "_DEPENDENT_LINK_ATTR_BR_ID", null::integer as "_INDEPENDENT_LINK_ATTR_BR_ID",
+                      coalesce((select max(x.access) from dt_objects.versions p
+                                join dt_objects.versions c on c.id = l.child_id
+                                join md_types.type_links tl on tl.id_link_type = l.id_link_type
+                                   and tl.id_parent_type = (select t.id from md_types.types t where t.name = p.type_name)
+                                   and tl.id_child_type = (select t.id from md_types.types t where t.name = c.type_name)
+                                join md_types.role_link_attr_access x on x.id_type_link = tl.id and x.id_attr = a.id
+                                   and x.id_state = (select s.id from md_types.states s where s.name = p.state)
+                                join md_types.group_users gu on gu.id_group = x.id_group
+                                   and gu.id_user = nullif(current_setting('dt_id.lv_current_uid', true), '')::integer
+                                where p.id = l.parent_id), a.access_level)::integer as "_ATTR_LEVEL"
                from dt_objects.link_attr_values av
                join dt_objects.links l on l.id = av.id_link
                join md_types.attributes a on a.id = av.id_attr
@@ -305,8 +325,9 @@ begin
    return cr;
 end $$;
 
--- GetLinkedObjectsForObjects: the versions linked to each version of a list (its children, or its parents when p_biInverse
--- is not 0) by the link types of a list (none: all); the lists are of ids, separated by commas or chr(1).
+-- GetLinkedObjectsForObjects, GetLinkedObjectsAttrsForObjects: the versions linked to each version of a list (its children, or
+-- its parents when p_biInverse is not 0) by the link types of a list (none: all); the lists are of ids, separated by commas or
+-- chr(1). _ID_LINK_1: the link again.
 create or replace function dt_objects.prGetLinkedForObjects(p_stIds text, p_stLinkTypeIds text, p_biInverse smallint, cr refcursor)
 returns refcursor language plpgsql as $$
 begin
@@ -317,7 +338,7 @@ begin
                       l.unit as "_ID_UNIT", l.measure as "_ID_MEASURE", l.unit as "_UNIT",
                       (select m.display from md_measures.measures m where m.guid = l.measure) as "_MEASURE",
                       l.min_quantity as "_MIN_CALC", l.max_quantity as "_MAX_CALC", i.guid as "_GUID", '' as "_OBJECT_LOCATION",
-                      l.link_order as "_LINK_ORDER"
+                      l.link_order as "_LINK_ORDER", l.id as "_ID_LINK_1"
                from dt_objects.links l
                left join md_types.link_types t on t.id = l.id_link_type
                join dt_objects.version_info i on i.id = case when p_biInverse <> 0 then l.parent_id else l.child_id end

@@ -25,7 +25,8 @@ language sql stable as $$
 $$;
 
 -- GetLinkedObjects2 on every level (p_biAll), GetLObjs, GetVersionParents, FindPath: the versions of fnLinkedPaths a row a
--- path (p_inGroup 0), a version and the version before it (1: the quantities summed) or a version (2: its first level).
+-- path (p_inGroup 0), a version and the version before it (1: the quantities summed) or a version (2: its first level);
+-- _TYPE_ORDER: the version's type's order under the version before it (metadata4.sql's md_display.fnTypeOrder).
 create or replace function dt_objects.prGetLinkedPaths(p_inIdVersion integer, p_stLinkTypes text, p_biInverse smallint, p_biAll smallint,
    p_inGroup integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
@@ -35,7 +36,8 @@ begin
              0 as "_REVISION", p.lvl as "_LEVEL", t.id as "_ID_LINKTYPE", t.name as "_LINKTYPE", p.id_usage as "_USAGE",
              u.product as "_ASSEMBLY", p.min_q as "_MIN_QUANTITY", p.max_q as "_MAX_QUANTITY", l.measure as "_ID_MEASURE", l.unit as "_ID_UNIT",
              l.unit as "_UNIT", i.access_level as "_ACCESSLEVEL", 0 as "_LABEL", '' as "_LABEL_NAME", dt_objects.fnLocked(i.id_lock) as "_LOCKED",
-             coalesce(i.id_lock, 0) as "_ID_LOCK", 0 as "_IS_NEW", i.guid as "_GUID", '' as "_OBJECT_LOCATION", l.link_order as "_LINK_ORDER"
+             coalesce(i.id_lock, 0) as "_ID_LOCK", 0 as "_IS_NEW", i.guid as "_GUID", '' as "_OBJECT_LOCATION", l.link_order as "_LINK_ORDER",
+             md_display.fnTypeOrder(u.type_name, l.id_link_type, i.type_name) as "_TYPE_ORDER"
       from (select x.id_version, min(x.id_usage) as id_usage, min(x.id_link) as id_link, min(x.lvl) as lvl, sum(x.min_q) as min_q,
                    sum(x.max_q) as max_q
             from dt_objects.fnLinkedPaths(p_inIdVersion, p_stLinkTypes, p_biInverse <> 0, p_biAll <> 0) x

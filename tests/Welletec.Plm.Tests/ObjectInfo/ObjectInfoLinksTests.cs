@@ -85,6 +85,9 @@ public sealed class ObjectInfoLinksTests(AppServerDatabase db) : IClassFixture<A
       Assert.Equal(new[] { new Linked("P1-s", "A-s", 2, s.A), new Linked("P2-s", "A-s", 3, s.A), new Linked("P2-s", "P1-s", 8, s.P1) },
          linked.OrderBy(l => l.Product).ThenBy(l => l.MaxQuantity));
       Assert.Equal(3, (await s.Client.GetFromJsonAsync<Linked[]>($"api/v4/ObjectInfo/get-linked-objects-2-mode-3?versionId={s.A}&linkTypeName=Состав", Json)).Length);
+      db.Execute("with c as (insert into md_display.sort_cases (using_index) values (0) returning id) insert into md_display.sort_types select id, 'Деталь', 5 from c");
+      Assert.All(await s.Client.GetFromJsonAsync<JsonElement[]>($"api/v4/ObjectInfo/get-linked-objects-2-mode-1?versionId={s.A}&linkTypeName=Состав", Json),
+         r => Assert.Equal(5, r.GetProperty("typeOrder").GetInt32()));
 
       Assert.Equal(new[] { s.A, s.P1 }, (await s.Client.GetFromJsonAsync<Parent[]>($"api/ObjectInfo/get-version-parents?versionId={s.P2}", Json))
          .Select(v => v.VersionId).Order());
