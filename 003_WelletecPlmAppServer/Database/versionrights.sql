@@ -88,7 +88,8 @@ begin
    return cr;
 end $$;
 
--- The rights given on the versions (ids separated by commas), one row a subject.
+-- The rights given on the versions (ids separated by commas), one row a subject; a user's highest right from the stages of
+-- processes (stage_privileges) and a user's or role's distributed level (distributed.sql's dt_distr.privileges).
 create or replace function dt_access.prGetInfoAboutVersionsPrivileges(p_stIds text, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -98,7 +99,11 @@ begin
                          when 2 then (select description from md_types.org_units where id = r.id_subject)
                          when 3 then (select fullname from md_types.groups where id = r.id_subject) end, '') as "_FULLNAME",
              r.privileges as "_ACCESSLEVEL", 0 as "_DEFACCESSLEVEL", 3 as "_MAXACCESSLEVEL", r.privileges as "_APPOINTEDACCESSLEVEL",
-             0 as "_LABEL", '' as "_LABEL_NAME", r.subject_type::integer as "_TYPE"
+             0 as "_LABEL", '' as "_LABEL_NAME", r.subject_type::integer as "_TYPE",
+             (select max(p.level) from dt_access.stage_privileges p
+              where r.subject_type = 0 and p.id_version = r.id_version and p.id_user = r.id_subject) as "_ACCESSLEVELBYSTAGES",
+             coalesce((select d.level from dt_distr.privileges d where d.id_version = r.id_version and d.id_subject = r.id_subject
+                       and d.subject_type = case r.subject_type when 0 then 0 when 3 then 1 end), 0) as "_DISTRIBUTEDLEVEL"
       from dt_access.version_rights r
       where r.id_version in (select trim(x)::integer from regexp_split_to_table(coalesce(p_stIds, ''), ',') x where trim(x) <> '')
       order by r.id_version, r.subject_type, r.id_subject;
