@@ -210,8 +210,8 @@ begin
    return cr;
 end $$;
 
--- A new task (p_inKind: a milestone, a plan) under p_inParentId (0: a project) at position p_inChildPos among its
--- siblings (0: the last); _INIDTASK.
+-- A new task (p_inKind: a milestone, a plan) under p_inParentId (0: a project; else a task that exists) at position
+-- p_inChildPos among its siblings (0: the last); _INIDTASK.
 create or replace function dt_supr.prNewTask(p_inParentId integer, p_inChildPos integer, p_stTopic text, p_stDescription text,
    p_inAuthorId integer, p_flPlanDuration double precision, p_dtPlanStart timestamp, p_dtPlanFinish timestamp, p_dtDeadline timestamp,
    p_flDuration double precision, p_dtStart timestamp, p_dtFinish timestamp, p_inPriority integer, p_inCompletion integer,
@@ -221,6 +221,9 @@ declare
    v_id  integer;
    v_pos integer := p_inChildPos;
 begin
+   if coalesce(p_inParentId, 0) <> 0 then
+      perform dt_supr.fnTaskExists(p_inParentId);
+   end if;
    if coalesce(v_pos, 0) <= 0 then
       select coalesce(max(wbs_pos), 0) + 1 into v_pos from dt_supr.tasks where id_parent = coalesce(p_inParentId, 0);
    else
