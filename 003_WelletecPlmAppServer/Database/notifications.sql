@@ -225,17 +225,29 @@ begin
    return cr;
 end $$;
 
--- One row per executor of each stage of the process, stage by stage.
+-- One row per executor of each stage of the process, stage by stage, with the columns workflow_routeitems.sql adds to
+-- the stages: _NUMB the item's number in the route (as dt_wf.prGetRouteItems numbers them), _YOU whether the executor
+-- is the session's user, _ID_CHILD a sub-process's process (or else its typical route) and that process's state.
 create or replace function dt_wf.prGetRouteTasks(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
       select s.id as "_ID_OPERATION", s.state as "_STATE", e.id_role as "_ID_ROLE", r.name as "_ROLENAME",
              e.id_user as "_ID_USER", u.name as "_USERNAME", u.fullname as "_USER_FULLNAME", s.task as "_TASK",
-             s.date_send as "_DATE_SEND", s.date_start as "_DATE_START", s.time_plan as "_TIME_PLAN"
+             s.date_send as "_DATE_SEND", s.date_start as "_DATE_START", s.time_plan as "_TIME_PLAN",
+             s.critical_term as "_TIME_LIMIT", s.date_execution_plan as "_DATE_CRITICAL", s.date_stop as "_DATE_STOP",
+             coalesce(e.id_user = dt_wf.fnCurrentUser(), false)::integer as "_YOU", c.id as "_ID_CHILD",
+             c.is_typical as "_IS_CHILD_TYPICAL", case when s.id_child_route is not null then c.wf_state end as "_CHILD_STATE",
+             s.item_type as "_TYPE", s.stop_parent as "_STOP", s.can_transform as "_CANTRANSFORM", s.from_bp_start as "_FROM_BPSTART",
+             e.id_sign_role as "_SIGNROLE_ID", coalesce(sr.name, e.sign_role) as "_SIGNROLE_NAME",
+             (dense_rank() over (order by s.id))::integer as "_NUMB", 1 as "_POSSIBLE_DEACTUATED", s.actuated as "_ACTUATED",
+             s.assign_owner as "_ASSIGN_OWNER", s.resolution as "_RESOLUTION", e.id_group as "_USER_GROUP_ID", g.name as "_USER_GROUP_NAME"
       from dt_wf.stages s
          left join dt_wf.stage_executors e on e.id_stage = s.id
          left join md_types.org_units r on r.id = e.id_role
          left join md_types.users u on u.id = e.id_user
+         left join md_types.groups g on g.id = e.id_group
+         left join md_types.sign_roles sr on sr.id = e.id_sign_role
+         left join dt_wf.routes c on c.id = coalesce(s.id_child_route, s.id_tbp)
       where s.id_route = p_inIdBProc
       order by s.id;
    return cr;
@@ -250,10 +262,13 @@ begin
    return cr;
 end $$;
 
+-- _LIMITDURATION: the days left of the member's period in the post (workflow.sql's date_end; null: no end), as
+-- md_types.prGetDepartmentTree gives them.
 create or replace function dt_wf.prGetUserListForRole(p_inIdRole integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
-      select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", u.mail as "_MAIL", u.status as "_STATUS"
+      select u.id as "_ID", u.name as "_NAME", u.fullname as "_FULLNAME", u.mail as "_MAIL", u.status as "_STATUS",
+             case when pu.date_end is not null then greatest(pu.date_end::date - current_date, 0) end as "_LIMITDURATION"
       from md_types.position_users pu join md_types.users u on u.id = pu.id_user
       where pu.id_position = p_inIdRole order by u.name;
    return cr;
@@ -268,14 +283,18 @@ begin
    return cr;
 end $$;
 
--- The versions attached to a stage, with their type and state (those of a process: dt_wf.prGetAttachDocListIntoBP,
--- workflow_bp.sql).
+-- The versions attached to a stage, with their type and state, the process's database, the session's user's access
+-- level and the version's lock (objectinfo.sql) (those of a process: dt_wf.prGetAttachDocListIntoBP, workflow_bp.sql).
 create or replace function dt_wf.prGetAttachDocListIntoStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
       select v.id as "_PDM_OBJECT_ID", v.type_name as "_PDM_TYPE", v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION",
-             v.state as "_PDM_STATE"
+             v.state as "_PDM_STATE", r.basename as "_BASENAME", coalesce(t.is_document, 0)::integer as "_PDM_ISDOCUMENT",
+             dt_objects.fnAccessLevel(v.id) as "_PDM_ACCESSLEVEL", dt_objects.fnLocked(dt_objects.fnLockId(v.id)) as "_PDM_LOCKED"
       from dt_wf.stage_docs d join dt_objects.versions v on v.id = d.id_version
+         join dt_wf.stages s on s.id = d.id_stage
+         join dt_wf.routes r on r.id = s.id_route
+         left join md_types.types t on t.name = v.type_name
       where d.id_stage = p_inIdStage order by v.id;
    return cr;
 end $$;

@@ -16,7 +16,8 @@ alter table dt_wf.routes add column if not exists parent_id_stage integer;
 alter table dt_wf.routes add column if not exists is_auto_completion integer not null default 0;
 alter table dt_wf.routes add column if not exists result_code integer;
 
--- A process with its owner, who locked it, and the object version it is about (with the session's user's access level).
+-- A process with its owner, who locked it, and the object version it is about (with the session's user's access level
+-- and its lock, objectinfo.sql).
 create or replace function dt_wf.prGetBPInfo(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -30,7 +31,8 @@ begin
              coalesce(v.type_name, '') as "_PDM_TYPE", coalesce(v.product, '') as "_PDM_PRODUCT",
              coalesce(v.version, '') as "_PDM_VERSION", coalesce(v.state, '') as "_PDM_STATE",
              t.is_document::integer as "_PDM_ISDOCUMENT",
-             case when v.id is not null then dt_objects.fnAccessLevel(v.id) end as "_PDM_ACCESSLEVEL"
+             case when v.id is not null then dt_objects.fnAccessLevel(v.id) end as "_PDM_ACCESSLEVEL",
+             dt_objects.fnLocked(dt_objects.fnLockId(v.id)) as "_PDM_LOCKED"
       from dt_wf.routes r
          left join md_types.users u on u.id = r.id_owner
          left join md_types.users l on l.id = r.locked_by
@@ -88,21 +90,23 @@ begin
 end $$;
 
 -- The processes' rows of the lists: _OWNER_ID and _DATE_END repeat _ID_OWNER and _DATE_STOP under the names the
--- lists' readers take; _WARNING (only when asked for) tells that the process's check finds something.
+-- lists' readers take; _WARNING (only when asked for) tells that the process's check finds something; _PDM_LOCKED the
+-- lock of the process's object version (objectinfo.sql).
 create or replace function dt_wf.fnRouteRows(p_warnings boolean)
 returns table ("_ID_ROUTE" integer, "_ROUTENAME" text, "_WF_STATE" integer, "_ID_OWNER" integer, "_OWNER_ID" integer,
    "_OWNERNAME" text, "_OWNER_FULLNAME" text, "_OWNER_MAIL" text, "_DATE_CREATE" timestamp, "_DATE_CHANGE" timestamp,
    "_DATE_START" timestamp, "_DATE_STOP" timestamp, "_DATE_END" timestamp, "_PARENT_ID_ROUTE" integer, "_PDM_ID" integer,
    "_TASK" text, "_LOCKED" integer, "_LOCKED_NAME" text, "_RESULT_CODE" integer, "_WARNING" integer, "_PDM_TYPE" text,
    "_PDM_PRODUCT" text, "_PDM_VERSION" text, "_PDM_STATE" text, "_PDM_ISDOCUMENT" integer, "_PDM_ACCESSLEVEL" integer,
-   "_IS_TYPICAL" integer)
+   "_IS_TYPICAL" integer, "_PDM_LOCKED" integer)
 language sql stable as $$
    select r.id, r.name, r.wf_state, r.id_owner, r.id_owner, coalesce(u.name, ''), coalesce(u.fullname, ''), u.mail,
           r.date_create, r.date_change, r.date_start, r.date_stop, r.date_stop, r.parent_id_route, r.pdm_id, r.task,
           (r.locked_by is not null)::integer, coalesce(l.name, ''), r.result_code,
           case when p_warnings then (exists (select 1 from dt_wf.fnCheckProcess(r.id)))::integer end,
           coalesce(v.type_name, ''), coalesce(v.product, ''), coalesce(v.version, ''), coalesce(v.state, ''),
-          t.is_document::integer, case when v.id is not null then dt_objects.fnAccessLevel(v.id) end, r.is_typical
+          t.is_document::integer, case when v.id is not null then dt_objects.fnAccessLevel(v.id) end, r.is_typical,
+          dt_objects.fnLocked(dt_objects.fnLockId(v.id))
    from dt_wf.routes r
       left join md_types.users u on u.id = r.id_owner
       left join md_types.users l on l.id = r.locked_by
@@ -310,13 +314,15 @@ create or replace function dt_wf.prDelBPDocument(p_inIdRoute integer, p_inIdDoc 
    delete from dt_wf.route_docs where id_route = p_inIdRoute and id_version = p_inIdDoc
 $$;
 
--- The versions attached to a process, with their type, state, the folder they came from and the process's database.
+-- The versions attached to a process, with their type, state, the folder they came from, the process's database and
+-- their lock (objectinfo.sql).
 create or replace function dt_wf.prGetAttachDocListIntoBP(p_inIdBProc integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
       select r.basename as "_BASENAME", v.id as "_PDM_OBJECT_ID", d.id_link as "_PDM_LINK_ID", v.type_name as "_PDM_TYPE",
              v.product as "_PDM_PRODUCT", v.version as "_PDM_VERSION", coalesce(v.state, '') as "_PDM_STATE",
-             coalesce(t.is_document, 0)::integer as "_PDM_ISDOCUMENT", dt_objects.fnAccessLevel(v.id) as "_PDM_ACCESSLEVEL"
+             coalesce(t.is_document, 0)::integer as "_PDM_ISDOCUMENT", dt_objects.fnAccessLevel(v.id) as "_PDM_ACCESSLEVEL",
+             dt_objects.fnLocked(dt_objects.fnLockId(v.id)) as "_PDM_LOCKED"
       from dt_wf.route_docs d
          join dt_wf.routes r on r.id = d.id_route
          join dt_objects.versions v on v.id = d.id_version

@@ -77,7 +77,9 @@ create or replace function dt_wf.prGetItemState(p_inIdItem integer, out p_inStat
 $$;
 
 -- Replaces notifications.sql's version with the same columns and more: one row per executor of the stage (a stage
--- without executors gives one row with none); _SIGNROLE_NAME is the sign role's name, or else the text stored.
+-- without executors gives one row with none); _SIGNROLE_NAME is the sign role's name, or else the text stored; _NUMB the
+-- item's number in its route (as dt_wf.prGetRouteItems numbers them); _RECEIVED the session's user's mark that he has
+-- received it (workflowcontracts.sql).
 create or replace function dt_wf.prGetInfoAboutStage(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -90,7 +92,9 @@ begin
              coalesce(sr.name, e.sign_role) as "_SIGNROLE_NAME", s.assign_owner as "_ASSIGN_OWNER", s.resolution as "_RESOLUTION",
              e.id_group as "_USER_GROUP_ID", g.name as "_USER_GROUP_NAME", s.item_type as "_ITEM_TYPE",
              s.id_child_route as "_ID_CHILD_PROC", c.name as "_CHILD_ROUTENAME", s.stop_parent as "_STOP",
-             c.is_typical as "_IS_CHILD_TYPICAL", s.id_tbp as "_ID_TBP", s.auto_completion as "_IS_AUTO_COMPLETION"
+             c.is_typical as "_IS_CHILD_TYPICAL", s.id_tbp as "_ID_TBP", s.auto_completion as "_IS_AUTO_COMPLETION",
+             (select count(*) from dt_wf.stages x where x.id_route = s.id_route and x.id <= s.id)::integer as "_NUMB",
+             coalesce((select x.received from dt_wf.stage_received x where x.id_stage = s.id and x.id_user = dt_wf.fnCurrentUser()), 0) as "_RECEIVED"
       from dt_wf.stages s
          left join dt_wf.stage_executors e on e.id_stage = s.id
          left join md_types.org_units r on r.id = e.id_role
@@ -387,6 +391,7 @@ begin
    end if;
 end $$;
 
+-- _NUMB and _RECEIVED as dt_wf.prGetInfoAboutStage gives them.
 create or replace function dt_wf.prGetInfoAboutMultiTask(p_inIdStage integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -394,7 +399,9 @@ begin
              s.date_execution_plan as "_DATE_EXECUTION_PLAN", s.date_start as "_DATE_START", s.date_stop as "_DATE_STOP",
              1 as "_POSSIBLE_DEACTUATED", s.actuated as "_ACTUATED", s.state as "_STATE", s.time_plan as "_TIME_PLAN",
              s.from_bp_start as "_FROM_BPSTART", s.quorum as "_QUORUM", s.quorum_unit as "_QUORUM_UNIT",
-             s.reject_immediate as "_REJECT_IMMEDIATE", s.appointer_workers as "_APPOINTER_WORKERS", s.resolution as "_RESOLUTION"
+             s.reject_immediate as "_REJECT_IMMEDIATE", s.appointer_workers as "_APPOINTER_WORKERS", s.resolution as "_RESOLUTION",
+             (select count(*) from dt_wf.stages x where x.id_route = s.id_route and x.id <= s.id)::integer as "_NUMB",
+             coalesce((select x.received from dt_wf.stage_received x where x.id_stage = s.id and x.id_user = dt_wf.fnCurrentUser()), 0) as "_RECEIVED"
       from dt_wf.stages s
       where s.id = p_inIdStage and s.item_type = 7;
    return cr;
@@ -509,7 +516,10 @@ end $$;
 -- The stages a user has (p_inRoleMask: 1 in the processes he owns, 2 as executor: himself, a post he holds or a user
 -- group he is in; a multitask through his worker row), in processes whose state is in p_inProcessMask (1 new, 2 active,
 -- 4 suspended, 8 completed); p_inStageMode 0 those not done (given, in progress; a multitask worker who has not
--- decided), 1 those done, 2 all.
+-- decided), 1 those done, 2 all. With each its process's row of the lists (workflow_bp.sql's dt_wf.fnRouteRows: who
+-- locked it, its dates, its object), _LOCKED_BP (0 free, 1 locked by the session's user, 2 by another), _RIGHT_EDITBP
+-- (the user owns the process), _PARENT_ID (the sub-process's stage that started the process) and the user's _RECEIVED
+-- mark (workflowcontracts.sql).
 create or replace function dt_wf.prGetTaskListForUser(p_inIdUser integer, p_inRoleMask integer, p_inProcessMask integer,
    p_inStageMode integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
@@ -529,10 +539,17 @@ begin
              r.pdm_id as "_PDM_ID", r.date_create as "_DATE_CREATE_BP", r.date_start as "_DATE_START_BP", r.date_stop as "_DATE_STOP_BP",
              (x.id_user is not distinct from p_inIdUser)::integer as "_YOU", s.item_type as "_TYPE", s.stop_parent as "_STOP",
              s.can_transform as "_CANTRANSFORM", s.from_bp_start as "_FROM_BPSTART", x.id_group as "_USER_GROUP_ID", g.name as "_USER_GROUP_NAME",
-             c.wf_state as "_CHILD_STATE", (r.locked_by is not null)::integer as "_LOCKED"
+             c.wf_state as "_CHILD_STATE", (r.locked_by is not null)::integer as "_LOCKED",
+             case when r.locked_by is null then 0 when r.locked_by = dt_wf.fnCurrentUser() then 1 else 2 end as "_LOCKED_BP",
+             coalesce(r.id_owner = p_inIdUser, false)::integer as "_RIGHT_EDITBP", r.basename as "_BASENAME",
+             r.parent_id_stage as "_PARENT_ID", coalesce(rc.received, 0) as "_RECEIVED", b."_LOCKED_NAME", b."_DATE_CREATE",
+             b."_DATE_CHANGE", b."_PDM_TYPE", b."_PDM_PRODUCT", b."_PDM_VERSION", b."_PDM_STATE", b."_PDM_ISDOCUMENT",
+             b."_PDM_ACCESSLEVEL", b."_PDM_LOCKED"
       from x
          join dt_wf.stages s on s.id = x.id
          join dt_wf.routes r on r.id = s.id_route
+         join dt_wf.fnRouteRows(false) b on b."_ID_ROUTE" = r.id
+         left join dt_wf.stage_received rc on rc.id_stage = s.id and rc.id_user = p_inIdUser
          left join md_types.users o on o.id = r.id_owner
          left join md_types.users u on u.id = x.id_user
          left join md_types.org_units p on p.id = x.id_role

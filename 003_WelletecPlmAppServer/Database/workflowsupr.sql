@@ -662,7 +662,9 @@ begin
    return cr;
 end $$;
 
--- The deleted tasks as they were when deleted.
+-- The deleted tasks as they were when deleted, with the columns of the live lists (fnTasksSql) that the history gives:
+-- the subscribers and attachments it had (added and not removed before), whether tasks under it went with it (their rows
+-- kept by the same deletion), its project (the root above it, through the tasks deleted since). Notes: 0, as there.
 create or replace function dt_supr.prGetDeletedTasks(cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for select h.id as "_ID_EVENT", h.id_task as "_ID_TASK", 0 as "_TYPE", t.topic as "_TOPIC", t.description as "_DESCRIPTION",
@@ -671,7 +673,25 @@ begin
       t.duration as "_DURATION", t.start_date as "_START", t.finish_date as "_FINISH", t.last_start as "_LAST_START",
       t.priority as "_PRIORITY", t.completion as "_COMPLETION", t.state as "_STATE", t.calc_direction as "_CALCDIRECTION",
       t.begin_restriction as "_START_RESTRICTION", t.end_restriction as "_FINISH_RESTRICTION", t.id_parent as "_ID_PARENT",
-      t.wbs_pos as "_WBS_POS", (t.kind = 2)::integer as "_IS_PLAN", (t.state = 5 or t.archived <> 0)::integer as "_IS_ARCHIVED"
+      t.wbs_pos as "_WBS_POS", (t.kind = 2)::integer as "_IS_PLAN", (t.state = 5 or t.archived <> 0)::integer as "_IS_ARCHIVED",
+      (select count(*) from (select distinct on (x.content ->> 'actor') x.action_type from dt_supr.history x
+                             where x.id_task = h.id_task and x.changed_subj = 6 and x.id < h.id order by x.content ->> 'actor', x.id desc) x
+       where x.action_type = 1)::integer as "_SUBS_QUANTITY",
+      (select count(*) from dt_supr.history x where x.id_task = h.id_task and x.changed_subj = 7 and x.action_type = 1
+         and not exists (select 1 from dt_supr.history y where y.id_task = h.id_task and y.changed_subj = 7 and y.action_type = 3
+                                                           and y.content ->> 'id' = x.content ->> 'id'))::integer as "_ATTACHMENTS",
+      (exists (select 1 from dt_supr.history x where x.action_type = 3 and x.changed_subj = 3 and x.change_date = h.change_date
+                                                 and (x.content ->> 'id_parent')::integer = h.id_task))::integer as "_IS_SUMMARY",
+      0 as "_NOTES", t.resource_conflict as "_RESOURCECONFLICT", t.time_conflict as "_TIMECONFLICT",
+      (with recursive up (id, id_parent) as (
+          select h.id_task, t.id_parent
+          union all
+          select k.id, k.id_parent from up join (select id, id_parent from dt_supr.tasks union all
+             select (x.content ->> 'id')::integer, (x.content ->> 'id_parent')::integer from dt_supr.history x
+             where x.action_type = 3 and x.changed_subj = 3) k on k.id = up.id_parent)
+       select min(id) from up where id_parent = 0) as "_PROJECT_ID",
+      (t.kind = 1)::integer as "_MILESTONE", t.start_mode as "_STARTMODE", t.tbp_id as "_TBP_ID", t.pdm_object_id as "_PDM_OBJECT_ID",
+      t.start_point as "_START_POINT", coalesce(t.bp_id, 0) as "_BP_ID"
    from dt_supr.history h cross join jsonb_populate_record(null::dt_supr.tasks, h.content) t
       left join md_types.users a on a.id = t.id_author
    where h.action_type = 3 and h.changed_subj = 3

@@ -43,10 +43,15 @@ public sealed class RoutesRestTests(AppServerDatabase db) : IClassFixture<AppSer
    {
       using var factory = ProgramSession.Factory(db);
       var client = await ProgramSession.LoginAsync(db, factory, "wf-no-typical");
+      // Its object, version 9501, is checked out into another's work project.
+      db.Execute(@"insert into dt_objects.versions (id, type_name, product, version) values (9501, 'Деталь', 'P-0007', '1');
+         insert into dt_access.version_rights (id_version, subject_type, id_subject, privileges) select 9501, 0, id, 1 from md_types.users where name = 'ivanov';
+         insert into dt_checkout.projects (id, id_user) values (9501, null); insert into dt_checkout.objects (id_version, id_project) values (9501, 9501)");
 
-      var route = await Read<int>(await client.PostAsJsonAsync("api/v4/Routes", new { routeName = "Approve P-0007", objectId = 0, dbName = "" }));
+      var route = await Read<int>(await client.PostAsJsonAsync("api/v4/Routes", new { routeName = "Approve P-0007", objectId = 9501, dbName = "" }));
 
-      Assert.Equal("Approve P-0007", (await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}"))).GetProperty("name").GetString());
+      var info = await Read<JsonElement>(await client.GetAsync($"api/v4/Routes/{route}"));
+      Assert.Equal(("Approve P-0007", 2), (info.GetProperty("name").GetString(), info.GetProperty("objectLocked").GetInt32()));
    }
 
    [Fact]

@@ -1,6 +1,7 @@
 using AppServer.Contracts.WorkFlow.WFBL;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.AppServer.Contracts.WorkFlow;
+using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.AppServer.WebApi.Enums.Workflow;
 using Welletec.Plm.AppServer.WorkFlow.WFBL.Repositories.Models;
@@ -53,11 +54,13 @@ public sealed class WorkflowRunTests(WorkflowSystemsFixture fixture) : IClassFix
          wf.SetStateOfProcess(route, (int)ProcessStates.Active).GetAwaiter().GetResult();
          var started = (State(check), State(approve));
          wf.SetTaskState(route, check, (int)RouteItemStates.Complete, "Проверено").GetAwaiter().GetResult();
-         return (started, (State(check), State(approve)));
+         var done = items.GetRouteTasks(route, 0).ReadToEnumerable<V4_GetRouteTasksOutputDto>().Single(t => t.OperationId == check);
+         return (started, (State(check), State(approve)), (done.Type, done.DateStop.HasValue));
       });
 
       Assert.Equal((RouteItemStates.Given, RouteItemStates.None), states.started);
       Assert.Equal((RouteItemStates.Complete, RouteItemStates.Given), states.Item2);
+      Assert.Equal((StageTypes.Stage, true), states.Item3);
    }
 
    [Fact]
