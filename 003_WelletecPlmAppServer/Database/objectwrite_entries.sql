@@ -375,9 +375,9 @@ begin
                  from dt_linkEntries.link_entries e where e.id = t.inIdLinkEntrySource returning link_entries.id)
       update tmpLastLinkEntries x set inIdLinkEntryTarget = n.id from n where x.inPathNumber = t.inPathNumber;
    end loop;
-   open cr for select t.inPathNumber as "_PATH_NUMBER", t.inIdLinkEntrySource as "_ID_LINKENTRY_SOURCE", k.id as "_ID_LINK_TARGET",
-                      t.inIdLinkEntryTarget as "_ID_LINKENTRY_TARGET", k.is_new as "_IS_NEW_LINK"
-               from tmpLastLinkEntries t where t.inIdLinkEntryTarget is not null order by t.inPathNumber;
+   open cr for select x.inPathNumber as "_PATH_NUMBER", x.inIdLinkEntrySource as "_ID_LINKENTRY_SOURCE", k.id as "_ID_LINK_TARGET",
+                      x.inIdLinkEntryTarget as "_ID_LINKENTRY_TARGET", k.is_new as "_IS_NEW_LINK"
+               from tmpLastLinkEntries x where x.inIdLinkEntryTarget is not null order by x.inPathNumber;
    return cr;
 end $$;
 
