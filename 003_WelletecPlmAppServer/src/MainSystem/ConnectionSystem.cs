@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using AppServer.Configuration;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Http;
+using Welletec.Plm.AppServer.Audit;
 using Welletec.Plm.AppServer.Authentication;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
@@ -89,7 +90,7 @@ namespace Welletec.Plm.AppServer.MainSystem
          if (identity is not { IsAuthenticated: true })
             Error.ThrowUserAuthorizationFailed(identity?.Name ?? "");
          if (identity.AuthenticationType == JwtBearerDefaults.AuthenticationScheme)
-            return Login(ClientSession, stDBName, identity.Name, _ => true);
+            return Login(ClientSession, stDBName, identity.Name, null, _ => true);
          return Connect(stDBName, identity.Name, null, true);
       }
 
@@ -109,7 +110,7 @@ namespace Welletec.Plm.AppServer.MainSystem
          var session = ClientSession;
          if (session.UserCredential == null)
             Error.ThrowCannotChangeDb(stDBName);
-         return Login(session, stDBName, session.Username, _ => true);
+         return Login(session, stDBName, session.Username, null, _ => true);
       }
 
       /// <summary>
@@ -119,7 +120,7 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// </summary>
       public int Connect(string dbName, string userName, [NoLog] string password, bool isOsUser)
       {
-         return Login(ClientSession, dbName, userName, auth =>
+         return Login(ClientSession, dbName, userName, isOsUser ? null : password, auth =>
          {
             if (isOsUser)
                return auth._OS_USER;
@@ -129,28 +130,35 @@ namespace Welletec.Plm.AppServer.MainSystem
          });
       }
 
-      private int Login(ClientSession session, string dbName, string userName, Func<DtoCOMM_GetUserAuthData, bool> isAuthentic)
+      /// <summary>
+      /// The sign-in goes to the audit log (audit.session): a refused one with the reason and, when the password given
+      /// (password; null for an operating-system or SSO account) did not match, the mark of a wrong one.
+      /// </summary>
+      private int Login(ClientSession session, string dbName, string userName, [NoLog] string password, Func<DtoCOMM_GetUserAuthData, bool> isAuthentic)
       {
          var database = FindDatabase(dbName);
          session.Reset();
          session.Database = database;
          session.UserCredential = null;
          session.Username = null;
+         var wrongPassword = false;
          try
          {
             var auth = DbLoodsmanSession.COMM_GetUserAuthData(_dbSessionProvider.GetAuthDbSession(session), userName, Result.SingleOrDefault<DtoCOMM_GetUserAuthData>);
-            if (auth == null || !isAuthentic(auth))
+            if (auth == null || (wrongPassword = !isAuthentic(auth)))
                Error.ThrowIncorrectLoginOrPassword(userName);
             if ((UserStatus)auth._STATUS != UserStatus.Available)
                Error.ThrowInvalidUserStatus(userName);
 
             session.Username = userName;
             session.UserCredential = new DbUserCredential { UserId = auth._ID_USER, Username = userName, UserSession = session.DbSessionId };
+            Auditor.StartSession(database.DatabaseName, userName);
             return auth._ID_USER;
          }
-         catch
+         catch (Exception e)
          {
             session.Database = null;
+            Auditor.StartSession(database.DatabaseName, userName, false, e.Message, wrongPassword ? password : null);
             throw;
          }
          finally
@@ -235,7 +243,13 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// <summary>
       /// The session is no longer held; a later call with its id starts a new one.
       /// </summary>
-      public void CloseSession() => _sessionManager.RemoveSession(ClientSession);
+      public void CloseSession()
+      {
+         var session = ClientSession;
+         if (session.UserCredential != null)
+            Auditor.EndSession(session.Database.DatabaseName, session.Username);
+         _sessionManager.RemoveSession(session);
+      }
 
       /// <summary>
       /// A new session in the same database as the same user.
