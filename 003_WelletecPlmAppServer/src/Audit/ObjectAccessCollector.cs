@@ -55,6 +55,9 @@ namespace Welletec.Plm.AppServer.Audit
                 var ordinals = mapping.DataSourceColumns.Select(reader.GetOrdinal).ToArray();
                 while (reader.Read())
                 {
+                    // A row that names no version (a write the database refused: id 0) is left out.
+                    if (reader.GetValue(ordinals[0]) is DBNull or 0)
+                        continue;
                     AccessList.Add(new ObjectAccess {
                         Access = mapping.Access,
                         Version = new VersionSpecification {

@@ -23,7 +23,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       private int AddLink( int parent, int child, string linkType, object min, object max, string unit ) =>
          IdOf( DbLoodsmanSession.PROC_AddLinks( db, Json( new[] { new { parent, child, type = linkType, min = Quantity( min ), max = Quantity( max ), unit } } ),
-            Result.Table ), "_ID_LINK" );
+            LockId, Result.Table, Audited ), "_ID_LINK" );
 
       /// <summary> Each version by its id, or when it is 0 by type, product and version. </summary>
       public int NewLink( int inParentObjId, string stParentType, string stParentProduct, string stParentVersion, int inChildObjId, string stChildType,
@@ -38,22 +38,22 @@ namespace Welletec.Plm.AppServer.MainSystem
          {
             parent = Convert.ToInt32( Field( row, 0 ) ), child = Convert.ToInt32( Field( row, 1 ) ), type = Text( Field( row, 2 ) ),
             min = Quantity( Field( row, 3 ) ), max = Quantity( Field( row, 4 ) ), unit = Text( Field( row, 5 ) )
-         } ) ), MethodResult );
+         } ) ), LockId, MethodResult, Audited );
 
       public TableResult AddLinksEx( AddLinksInputModel links ) =>
          DbLoodsmanSession.PROC_AddLinks( db, Json( ( links?.Links ?? [] ).Select( l => new
          {
             parent = l.ParentVersionId, child = l.ChildVersionId, type = l.LinkTypeName, min = l.MinQuantity, max = l.MaxQuantity, unit = l.UnitGuid
-         } ) ), MethodResult );
+         } ) ), LockId, MethodResult, Audited );
 
       public TableResult UpdLinksEx( UpdLinksInputModel links ) =>
          DbLoodsmanSession.PROC_UpdLinks( db, Json( ( links?.UpdLinksModel ?? [] ).Select( l => new
          {
             link = l.LinkId, min = l.MinQuantity, max = l.MaxQuantity, unit = l.UnitGuid
-         } ) ), false, MethodResult );
+         } ) ), false, LockId, MethodResult, Audited );
 
       public TableResult DelLinks( int[] links ) =>
-         DbLoodsmanSession.PROC_UpdLinks( db, Json( ( links ?? [] ).Select( link => new { link } ) ), true, MethodResult );
+         DbLoodsmanSession.PROC_UpdLinks( db, Json( ( links ?? [] ).Select( link => new { link } ) ), true, LockId, MethodResult, Audited );
 
       /// <summary> The link of the type between the named versions, 0 when there is none. </summary>
       private int LinkBetween( string parentType, string parentProduct, string parentVersion, string childType, string childProduct, string childVersion, string linkType )
@@ -77,7 +77,7 @@ namespace Welletec.Plm.AppServer.MainSystem
                : AddLink( VersionIdOf( stParentType, stParentProduct, stParentNumber ), VersionIdOf( stChildType, stChildProduct, stChildNumber ),
                   stLink, inMinQuantity, inMaxQuantity, stIdUnit );
          Check( DbLoodsmanSession.PROC_UpdLinks( db, Json( new[] { new { link, min = Quantity( inMinQuantity ), max = Quantity( inMaxQuantity ), unit = stIdUnit } } ),
-            boDel, Result.Table ) );
+            boDel, LockId, Result.Table, Audited ) );
          return link;
       }
 
@@ -90,7 +90,7 @@ namespace Welletec.Plm.AppServer.MainSystem
          new { id, name, value = value is byte[] ? null : Text( value ), content = value is byte[] bytes ? Convert.ToBase64String( bytes ) : null, unit };
 
       private void SetValue( int kind, int id, string name, object value, string unit, bool delete ) =>
-         Check( DbLoodsmanSession.PROC_SetAttrValues( db, Json( new[] { ValueRow( id, name, value, unit ) } ), kind, delete, Result.Table ) );
+         Check( DbLoodsmanSession.PROC_SetAttrValues( db, Json( new[] { ValueRow( id, name, value, unit ) } ), kind, delete, LockId, Result.Table, Audited ) );
 
       public void UpAttrValueById( int inIdVersion, string stAttrName, object vaAttrValue, string stIdUnit, bool boDel ) =>
          SetValue( 0, inIdVersion, stAttrName, vaAttrValue, stIdUnit, boDel );
@@ -112,7 +112,7 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       private TableResult SetValues( int kind, object[] rows ) =>
          DbLoodsmanSession.PROC_SetAttrValues( db, Json( ( rows ?? [] ).Select( row =>
-            ValueRow( Convert.ToInt32( Field( row, 0 ) ), Text( Field( row, 1 ) ), Field( row, 2 ), Text( Field( row, 3 ) ) ) ) ), kind, false, MethodResult );
+            ValueRow( Convert.ToInt32( Field( row, 0 ) ), Text( Field( row, 1 ) ), Field( row, 2 ), Text( Field( row, 3 ) ) ) ) ), kind, false, LockId, MethodResult, Audited );
 
       #endregion
    }

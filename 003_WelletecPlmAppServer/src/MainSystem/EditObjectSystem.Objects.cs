@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using Welletec.Plm.AppServer.Audit;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
@@ -42,6 +43,9 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       private static string Json( object rows ) => JsonSerializer.Serialize( rows );
 
+      /// <summary> The writes go to the object-access audit (when the log takes audit.object). </summary>
+      private static readonly QueryAuditOptions Audited = new() { Enabled = true };
+
       /// <summary> The rows of a result; throws the error of the first one that failed (_ERRCODE or _ERR_CODE not 0). </summary>
       private static DataTable Check( DataTable table )
       {
@@ -78,23 +82,23 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       /// <summary> The first version (1) of a new object; inProject is not kept (projects are marked by their type). </summary>
       public object NewObject( string stTypeName, string stStateName, string stKeyAttr, int inProject ) =>
-         IdOf( DbLoodsmanSession.PROC_NewObjects( db, Json( new[] { new { type = stTypeName, product = stKeyAttr, state = stStateName } } ), Result.Table ), "_NEW_ID" );
+         IdOf( DbLoodsmanSession.PROC_NewObjects( db, Json( new[] { new { type = stTypeName, product = stKeyAttr, state = stStateName } } ), LockId, Result.Table, Audited ), "_NEW_ID" );
 
       public int NewObjectEx( string type, string product, string version, string state, int isProject ) =>
-         IdOf( DbLoodsmanSession.PROC_NewObjects( db, Json( new[] { new { type, product, version, state } } ), Result.Table ), "_NEW_ID" );
+         IdOf( DbLoodsmanSession.PROC_NewObjects( db, Json( new[] { new { type, product, version, state } } ), LockId, Result.Table, Audited ), "_NEW_ID" );
 
       /// <summary> Rows: type, product, state, is project (not kept), guid (optional). </summary>
       public TableResult NewObject2( object[] objects ) =>
          DbLoodsmanSession.PROC_NewObjects( db, Json( ( objects ?? [] ).Select( row => new
          {
             type = Text( Field( row, 0 ) ), product = Text( Field( row, 1 ) ), state = Text( Field( row, 2 ) ), guid = Text( Field( row, 4 ) )
-         } ) ), MethodResult );
+         } ) ), LockId, MethodResult, Audited );
 
       public TableResult NewObjects( NewObjectsModel[] objectModels ) =>
          DbLoodsmanSession.PROC_NewObjects( db, Json( ( objectModels ?? [] ).Select( model => new
          {
             type = model.TypeName, product = model.Product, state = model.StateName, guid = model.Guid?.ToString()
-         } ) ), MethodResult );
+         } ) ), LockId, MethodResult, Audited );
 
       /// <summary> The child (found, or a new object of the version number) linked below the parent; the child's id. boKeyInsert is not used. </summary>
       public object InsertObject( string stParentType, string stParentProduct, string stParentVersion, string stTypeName, string stProductName,
@@ -138,7 +142,7 @@ namespace Welletec.Plm.AppServer.MainSystem
       private int Copy( int source, string product, string state, int options, List<FileCopyInfo> files,
          out Dictionary<int, NewObjectProperties> newObjects, out List<Tuple<IPdmFile, PdmProjectFile, List<Tuple<PdmProjectFile, PdmProjectFile>>>> copyParameters )
       {
-         var id = IdOf( DbLoodsmanSession.PROC_CopyVersion( db, source, product, state, options, FilesJson( files ), Result.Table ), "_ID" );
+         var id = IdOf( DbLoodsmanSession.PROC_CopyVersion( db, source, product, state, options, FilesJson( files ), LockId, Result.Table, Audited ), "_ID" );
          newObjects = new Dictionary<int, NewObjectProperties> { [id] = new NewObjectProperties() };
          copyParameters = [];
          return id;
@@ -154,21 +158,21 @@ namespace Welletec.Plm.AppServer.MainSystem
       #region States, deletion, renames
 
       public void UpdateStateOnObjectById( int inIdVersion, string stStateName ) =>
-         Check( DbLoodsmanSession.PROC_VersionsBatch( db, inIdVersion.ToString( CultureInfo.InvariantCulture ), 0, 0, stStateName, Result.Table ) );
+         Check( DbLoodsmanSession.PROC_VersionsBatch( db, inIdVersion.ToString( CultureInfo.InvariantCulture ), 0, 0, stStateName, LockId, Result.Table, Audited ) );
 
       public void UpdateStateOnObject( string stTypeName, string stProductName, string stVersionNumber, string stStateName ) =>
          UpdateStateOnObjectById( VersionIdOf( stTypeName, stProductName, stVersionNumber ), stStateName );
 
       /// <summary> The versions (comma-separated ids) that kept their state, with the reason. </summary>
       public TableResult UpdateStates( string stIds, int inIdState ) =>
-         DbLoodsmanSession.PROC_VersionsBatch( db, stIds, 0, inIdState, null, MethodResult );
+         DbLoodsmanSession.PROC_VersionsBatch( db, stIds, 0, inIdState, null, LockId, MethodResult, Audited );
 
       /// <summary> The versions (comma-separated ids) that were not deleted, with the reason; inParams is not used. </summary>
       public TableResult KillVersions( string stIds, int inParams ) =>
-         DbLoodsmanSession.PROC_VersionsBatch( db, stIds, 1, 0, null, MethodResult );
+         DbLoodsmanSession.PROC_VersionsBatch( db, stIds, 1, 0, null, LockId, MethodResult, Audited );
 
       public void KillVersionById( int inIdVersion ) =>
-         Check( DbLoodsmanSession.PROC_VersionsBatch( db, inIdVersion.ToString( CultureInfo.InvariantCulture ), 1, 0, null, Result.Table ) );
+         Check( DbLoodsmanSession.PROC_VersionsBatch( db, inIdVersion.ToString( CultureInfo.InvariantCulture ), 1, 0, null, LockId, Result.Table, Audited ) );
 
       public void KillVersion( string stTypeName, string stProductName, string stVersionNumber ) =>
          KillVersionById( VersionIdOf( stTypeName, stProductName, stVersionNumber ) );
