@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
+using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
@@ -37,6 +40,8 @@ namespace Welletec.Plm.AppServer.MainSystem
                Error.ThrowObjNotExists();
             AddToProject( project, version, true );
          }
+         if ( Auditor.IsTagEnabled( Auditor.CheckoutTag ) )
+            Auditor.CreateCheckout( new CreateCheckoutPacket( db.DatabaseName, db.UserCredential.Username ) { LockId = project } );
          return project.ToString();
       }
 
@@ -127,6 +132,8 @@ namespace Welletec.Plm.AppServer.MainSystem
          affectedFiles = DbLoodsmanSession.FILES_CancelProject( db, project, keepContext, q => q.ExecuteList() ).Select( ToProjectFile ).ToList();
          if ( !keepContext && LockId == project )
             ClientSession.LockId = 0;
+         if ( Auditor.IsTagEnabled( Auditor.CheckoutTag ) )
+            Auditor.CancelCheckout( new CancelCheckoutPacket( db.DatabaseName, db.UserCredential.Username ) { LockId = project } );
          return true;
       }
 
@@ -166,6 +173,14 @@ namespace Welletec.Plm.AppServer.MainSystem
             ConvertEx.ToBigEndian( ( files ?? [] ).ToArray() ), options.HasFlag( ProjectSubmitOptions.Finalize ), q => q.ExecuteList() );
          if ( !options.HasFlag( ProjectSubmitOptions.ContinueCurrentWork ) && LockId == project )
             ClientSession.LockId = 0;
+         if ( Auditor.IsTagEnabled( Auditor.CheckoutTag ) )
+            Auditor.CheckIn( new SaveCheckoutPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               LockId = project,
+               ReturnCheckout = options.HasFlag( ProjectSubmitOptions.Finalize ),
+               Changes = Auditor.ResolveVersions( db, written.Select( f => f._ID_VERSION ).Distinct() )
+                  .Select( v => new SaveCheckoutPacket.ObjectChange { Access = EntityAccessType.Write, Version = v } ).ToArray()
+            } );
          return written.Select( ToProjectFile ).ToList();
       }
 

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
+using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
@@ -219,6 +222,11 @@ namespace Welletec.Plm.AppServer.MainSystem
             work = DbLoodsmanSession.FILES_AddWorkFile( db, LockId, idDocument, 0, path.Filename, path.Directory );
          DbLoodsmanSession.FILES_SetWorkFileContent( db, work, data, data.LongLength, System.IO.Hashing.Crc32.HashToUInt32( data ),
             Plain( fileProperties?.CreatedAt ), Plain( fileProperties?.ModifiedAt ), Plain( fileProperties?.ModifiedUtc ) );
+         if ( Auditor.IsTagEnabled( Auditor.FileTag ) )
+            Auditor.FileAccess( new FileAccessPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               Access = FileAccessType.Save, Version = Auditor.ResolveVersion( db, idDocument ), Filename = path.Filename, Localname = path.Directory, Successful = true
+            } );
          return ProjectFile( idDocument, work );
       }
 

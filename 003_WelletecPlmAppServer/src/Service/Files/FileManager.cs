@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
+using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts.Models;
 using Welletec.Plm.AppServer.Core;
@@ -90,6 +93,11 @@ namespace Welletec.Plm.AppServer.Service.Files
       {
          DtoFiles_FoundFile found = Find( ( file as PdmProjectFile )?.ProjectId ?? 0, file.DocumentId, file.Path ) ?? Error.ThrowFileNotRegistered( file.Path.ToString() );
          byte[] content = DbLoodsmanSession.FILES_GetFileContent( db, found._ID_WORK ?? 0, found._ID_FILE ?? 0 ) ?? Error.ThrowCantExtractFile( file.Path.ToString() );
+         if ( Auditor.IsTagEnabled( Auditor.FileTag ) )
+            Auditor.FileAccess( new FileAccessPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               Access = FileAccessType.Load, Version = Auditor.ResolveVersion( db, file.DocumentId ), Filename = file.Path.Filename, Localname = file.Path.Directory, Successful = true
+            } );
          return new MemoryStream( content, false );
       }
 
