@@ -4,6 +4,8 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Text.Json;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Contracts.Models;
@@ -127,8 +129,13 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// version is complete when this returns: newObjects names it, copyParameters is empty (the files are copied in the database).
       /// </summary>
       public int CreateVersion( int sourceVersion, int rank, string initialState, NewVersionOptions options, List<FileCopyInfo> files, bool isWeb,
-         out Dictionary<int, NewObjectProperties> newObjects, out List<Tuple<IPdmFile, PdmProjectFile, List<Tuple<PdmProjectFile, PdmProjectFile>>>> copyParameters ) =>
-         Copy( sourceVersion, null, initialState, (int)options, files, out newObjects, out copyParameters );
+         out Dictionary<int, NewObjectProperties> newObjects, out List<Tuple<IPdmFile, PdmProjectFile, List<Tuple<PdmProjectFile, PdmProjectFile>>>> copyParameters )
+      {
+         var id = Copy( sourceVersion, null, initialState, (int)options, files, out newObjects, out copyParameters );
+         if ( Auditor.IsTagEnabled( Auditor.ChangeVersionTag ) )
+            Auditor.ManagementVersion( new ChangeVersionPacket( db.DatabaseName, db.UserCredential.Username ) { LockId = LockId } );
+         return id;
+      }
 
       /// <summary> A new object of the source's type named newName (version 1), taking what CreateVersion takes. </summary>
       public int CreateCopy( int baseVersionId, string newName, string newState, CreateCopyOptions options, List<FileCopyInfo> files, bool isWeb,

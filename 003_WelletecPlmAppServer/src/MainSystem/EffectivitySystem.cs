@@ -1,7 +1,12 @@
+using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
+using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Core;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.MainSystem
 {
@@ -31,7 +36,17 @@ namespace Welletec.Plm.AppServer.MainSystem
 
       // Эффективности версий
 
-      public int AddVersionEff( int versionId, int effTypeId ) => DbLoodsmanSession.PROC_AddVersionEff( db, versionId, effTypeId );
+      public int AddVersionEff( int versionId, int effTypeId )
+      {
+         var id = DbLoodsmanSession.PROC_AddVersionEff( db, versionId, effTypeId );
+         if ( Auditor.IsTagEnabled( Auditor.EffectivityTag ) )
+            Auditor.Effectivity( new EffectivityAccessPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               Access = EntityAccessType.Create, IdEff = id, Successful = true, Versions = [Auditor.ResolveVersion( db, versionId )],
+               TypeEff = DbLoodsmanSession.MD_GetEffs( db, Result.List<DtoMD_GetEffs> ).SingleOrDefault( x => x._EFF_ID == effTypeId )?._EFF_NAME
+            } );
+         return id;
+      }
 
       public int AddVersionToEff( int versionId, int effId ) => DbLoodsmanSession.PROC_AddVersionToEff( db, versionId, effId );
 

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text.Json;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.DbAccess;
@@ -82,9 +84,17 @@ namespace Welletec.Plm.AppServer.MainSystem
       /// The changes of the version: stCategories, operation codes separated by commas (none: all; 1 made, 2 an attribute, 3 the
       /// state, 4 renamed, 5 a link added, 6 deleted, 7 its quantities, 8 its attribute); no date: no bound; inUser 0: anyone.
       /// </summary>
-      public TableResult GetObjectChangeHistory( int id, string stCategories, DateTime dateFrom, DateTime dateTo, int inUser ) =>
-         DbLoodsmanSession.PROC_GetObjectChangeHistory( db, id, stCategories, dateFrom == default ? null : dateFrom, dateTo == default ? null : dateTo, inUser,
-            MethodResult );
+      public TableResult GetObjectChangeHistory( int id, string stCategories, DateTime dateFrom, DateTime dateTo, int inUser )
+      {
+         var history = DbLoodsmanSession.PROC_GetObjectChangeHistory( db, id, stCategories, dateFrom == default ? null : dateFrom, dateTo == default ? null : dateTo,
+            inUser, MethodResult );
+         if ( Auditor.IsObjectAccessAuditEnabled )
+            Auditor.ObjectHistoryAccess( new ObjectHistoryAccessPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               Version = Auditor.ResolveVersion( db, id ), Successful = true
+            } );
+         return history;
+      }
 
       /// <summary>
       /// mode: 0 all attributes, 1 without the system ones, 2 only those; _ORIGINAL_VALUE: the value before its first change (the

@@ -1,10 +1,16 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
+using Welletec.Plm.AppServer.Audit.Model.Common;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Core;
+using Welletec.Plm.AppServer.Metadata;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.DbAccess;
 
 namespace Welletec.Plm.AppServer.MainSystem
 {
@@ -25,6 +31,8 @@ namespace Welletec.Plm.AppServer.MainSystem
          var id = DbLoodsmanSession.PROC_FindVersion( db, inVersionId, stType, stProduct, stVersion );
          if ( id == 0 )
             Error.ThrowObjNotExists();
+         var audit = Auditor.IsTagEnabled( Auditor.RightsTag );
+         var before = audit ? Right( id, inIdSubject, inSubjectType ) : null;
          switch ( inSubjectType, boDel )
          {
             case (0, false): DbLoodsmanSession.PROC_GrantRightsForObject( db, id, inIdSubject, inPriveleges ); break;
@@ -35,7 +43,21 @@ namespace Welletec.Plm.AppServer.MainSystem
             case (3, true): DbLoodsmanSession.PROC_RevokeRoleRightsForObject( db, id, inIdSubject ); break;
             default: Error.ThrowNotSupportedMode( inSubjectType ); break;
          }
+         if ( audit )
+            Auditor.ChangeRights( new VersionPrivilegesPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               Access = boDel ? AddRemoveModifyAccessType.Remove : before == null ? AddRemoveModifyAccessType.Add : AddRemoveModifyAccessType.Modify,
+               Version = Auditor.ResolveVersion( db, id ),
+               Subject = Convert.ToString( ( before ?? Right( id, inIdSubject, inSubjectType ) )?[ "_NAME" ] ),
+               SubjectType = (SubjectType)inSubjectType,
+               Level = boDel ? 0 : inPriveleges
+            } );
       }
+
+      /// <summary> Право субъекта на версию (_NAME — имя субъекта); null, если его нет. </summary>
+      private DataRow Right( int versionId, int subject, int subjectType ) =>
+         DbLoodsmanSession.PROC_GetInfoAboutVersionsPrivileges( db, versionId.ToString(), Result.Table ).Rows.Cast<DataRow>()
+            .FirstOrDefault( r => Convert.ToInt32( r[ "_ID" ] ) == subject && Convert.ToInt32( r[ "_TYPE" ] ) == subjectType );
 
       /// <summary> Элемент — версия, субъект, тип субъекта и уровень доступа; по строке на элемент с его ошибкой. </summary>
       public TableResult GrantRightsForObjects2( object[] AccessRecs ) =>

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts;
 using Welletec.Plm.AppServer.Core;
@@ -45,10 +47,15 @@ namespace Welletec.Plm.AppServer.MainSystem
       public UserReplacementResult CreateUserReplacement( string missingUser, string altUser, DateTime dtEnd, int[] lockIds, int[] taskIds, int[] stageIds, int[] bprocIds )
       {
          var check = CheckUserReplacement( missingUser, altUser, lockIds, taskIds, stageIds, bprocIds );
-         if ( !check.Success )
-            return check;
-         check.ReplacementId = DbLoodsmanSession.WFV_CreateUserReplacement( db, missingUser, altUser,
-            dtEnd == DateTime.FromOADate( 0 ) ? null : dtEnd, ConvertEx.ToBigEndian( stageIds ?? [] ), ConvertEx.ToBigEndian( bprocIds ?? [] ) );
+         if ( check.Success )
+            check.ReplacementId = DbLoodsmanSession.WFV_CreateUserReplacement( db, missingUser, altUser,
+               dtEnd == DateTime.FromOADate( 0 ) ? null : dtEnd, ConvertEx.ToBigEndian( stageIds ?? [] ), ConvertEx.ToBigEndian( bprocIds ?? [] ) );
+         if ( Auditor.IsTagEnabled( Auditor.UserReplacementTag ) )
+            Auditor.UserReplacement( new UserReplacemntCreationPacket( db.DatabaseName, db.UserCredential.Username )
+            {
+               ReplacementId = check.Success ? check.ReplacementId : null, MissingUser = missingUser, AltUser = altUser, Successful = check.Success,
+               Messages = check.Messages
+            } );
          return check;
       }
 

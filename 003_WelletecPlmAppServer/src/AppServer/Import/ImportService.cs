@@ -8,6 +8,8 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using Microsoft.Extensions.Logging;
 using Welletec.Plm.AppServer;
+using Welletec.Plm.AppServer.Audit;
+using Welletec.Plm.AppServer.Audit.Model;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Import;
 using Welletec.Plm.AppServer.Metadata;
@@ -58,7 +60,7 @@ namespace AppServer.Import
          var db = _dbSessionProvider.GetAuthDbSession(session);
          var controller = new ImportController();
          _imports[sessionId] = controller;
-         Task.Run(() => Run(session, db, fileName, xmlData, controller));
+         Task.Run(() => Run(session, db, sessionId, fileName, xmlData, controller));
          return new ImportStatus(sessionId, controller.State);
       }
 
@@ -76,9 +78,12 @@ namespace AppServer.Import
       /// </summary>
       public ImportController GetImport(Guid sessionId) => _imports.GetValueOrDefault(sessionId);
 
-      private void Run(ClientSession session, DbSession db, string fileName, string xmlData, ImportController controller)
+      private void Run(ClientSession session, DbSession db, Guid sessionId, string fileName, string xmlData, ImportController controller)
       {
          _logger.LogInformation("Import of {FileName} into {Database} started", fileName, session.Database.DatabaseName);
+         if (Auditor.IsTagEnabled(Auditor.DataExchangeTag))
+            Auditor.DataExchange(new DataExchangeExportImportPacket(db.DatabaseName, db.UserCredential.Username)
+               { Type = DataExchangeImportExportPacketType.Import, PackageName = fileName, Guid = sessionId.ToString() });
          try
          {
             using var transaction = db.BeginTransaction();
@@ -97,6 +102,8 @@ namespace AppServer.Import
          }
          finally
          {
+            if (Auditor.IsTagEnabled(Auditor.DataExchangeTag))
+               Auditor.DataExchangeEnd(db.DatabaseName, db.UserCredential.Username, fileName, sessionId.ToString());
             session.Reset();
          }
          _logger.LogInformation("Import of {FileName} ended: {State}", fileName, controller.State);
