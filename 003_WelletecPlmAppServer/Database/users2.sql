@@ -274,8 +274,8 @@ begin
    return cr;
 end $$;
 
--- The roles given to a user (p_actorType 0) or a post (1) directly, and to a user the roles of the posts he holds as a deputy
--- (_IS_REPL_ROLE 1, when not his own).
+-- The roles given to a user (p_actorType 0) or a post (1) directly, and to a user the roles of each post whose deputy post
+-- he holds (_IS_REPL_ROLE 1, when not his own).
 create or replace function md_types.prGetUserGroups(p_idActor integer, p_actorType integer, cr refcursor) returns refcursor language plpgsql as $$
 begin
    open cr for
@@ -285,8 +285,9 @@ begin
       from md_types.groups g
       where (p_actorType = 0 and exists (select 1 from md_types.group_users gu where gu.id_group = g.id and gu.id_user = p_idActor))
          or (p_actorType = 1 and exists (select 1 from md_types.position_groups pg where pg.id_group = g.id and pg.id_position = p_idActor))
-         or (p_actorType = 0 and exists (select 1 from md_types.position_users pu join md_types.position_groups pg on pg.id_position = pu.id_position
-                                         where pu.id_user = p_idActor and pu.is_repl <> 0 and pg.id_group = g.id))
+         or (p_actorType = 0 and exists (select 1 from md_types.position_users pu join md_types.repl_positions r on r.id_repl_position = pu.id_position
+                                         join md_types.position_groups pg on pg.id_position = r.id_position
+                                         where pu.id_user = p_idActor and pg.id_group = g.id))
       order by g.id;
    return cr;
 end $$;

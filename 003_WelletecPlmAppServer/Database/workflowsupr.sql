@@ -727,6 +727,9 @@ declare
    v_pos integer := p_inChildPos;
 begin
    perform dt_supr.fnTaskExists(p_inChildId);
+   if coalesce(p_inParentId, 0) <> 0 then
+      perform dt_supr.fnTaskExists(p_inParentId);
+   end if;
    if p_inParentId in (select dt_supr.fnSubtree(p_inChildId)) then
       raise exception 'Задание % не может быть подзадачей задания %.', p_inParentId, p_inChildId;
    end if;

@@ -4,6 +4,7 @@ using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.DependencyInjection;
 using Welletec.Plm.Common.Log;
 
@@ -68,8 +69,11 @@ namespace Welletec.Plm.AppServer.Service
             httpContext.Features.Set(context);
             var action = httpContext.GetEndpoint()?.Metadata.GetMetadata<ControllerActionDescriptor>();
             var started = Stopwatch.GetTimestamp();
-            // The session's next call waits until this one's scoped services are disposed (some write back then).
-            await session.Turn.WaitAsync(httpContext.RequestAborted);
+            // The session's next call waits until this one's scoped services are disposed (some write back then). A hub's
+            // connection serves none of the session's database calls and stays open: it is served beside them, outside the turn.
+            var inTurn = httpContext.GetEndpoint()?.Metadata.GetMetadata<HubMetadata>() == null;
+            if (inTurn)
+               await session.Turn.WaitAsync(httpContext.RequestAborted);
             var requestServices = httpContext.RequestServices;
             try
             {
@@ -84,7 +88,8 @@ namespace Welletec.Plm.AppServer.Service
             finally
             {
                httpContext.RequestServices = requestServices;
-               session.Turn.Release();
+               if (inTurn)
+                  session.Turn.Release();
                sessions.AddCallDuration(Stopwatch.GetElapsedTime(started));
             }
          });

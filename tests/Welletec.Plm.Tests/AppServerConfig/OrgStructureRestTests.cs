@@ -13,6 +13,8 @@ public sealed class OrgStructureRestTests(AppServerDatabase db) : IClassFixture<
 
    private record User(int Id, string Login, Guid? Guid);
 
+   private record Role(string Name, bool IsDeputyRole);
+
    [Fact]
    public async Task A_registered_post_is_filled_with_a_registered_user_who_is_listed_with_a_guid()
    {
@@ -34,5 +36,16 @@ public sealed class OrgStructureRestTests(AppServerDatabase db) : IClassFixture<
       (await client.PostAsync($"api/v2/OrgStructure/users/{user}/posts/{post}/assign", null)).EnsureSuccessStatusCode();
       var member = Assert.Single(await client.GetFromJsonAsync<User[]>($"api/v3/OrgStructure/posts/{post}/users", Json));
       Assert.Equal((user, "petrov"), (member.Id, member.Login));
+
+      // The holder of the deputy post takes the post's role as a deputy's, until the deputy post is cancelled.
+      var deputyPost = await Register("api/v2/OrgStructure/posts/register", new { name = "Заместитель главного конструктора", unitId = unit });
+      var deputy = await Register("api/v2/OrgStructure/users/register", new { login = "sidorov", fullName = "Сидоров С. С." });
+      var role = await Register("api/OrgStructure/roles/register", new { name = "Конструктор" });
+      (await client.PostAsync($"api/v2/OrgStructure/users/{deputy}/posts/{deputyPost}/assign", null)).EnsureSuccessStatusCode();
+      (await client.PostAsync($"api/v2/OrgStructure/posts/{post}/roles/{role}/assign", null)).EnsureSuccessStatusCode();
+      (await client.PostAsync($"api/v2/OrgStructure/posts/{post}/deputy-posts/{deputyPost}/assign", null)).EnsureSuccessStatusCode();
+      Assert.Equal([new Role("Конструктор", true)], await client.GetFromJsonAsync<Role[]>($"api/OrgStructure/users/{deputy}/roles", Json));
+      (await client.DeleteAsync($"api/v2/OrgStructure/posts/{post}/deputy-posts/{deputyPost}/cancel")).EnsureSuccessStatusCode();
+      Assert.Empty(await client.GetFromJsonAsync<Role[]>($"api/OrgStructure/users/{deputy}/roles", Json));
    }
 }

@@ -34,6 +34,24 @@ public sealed class ViewParamsRestTests(AppServerDatabase db) : IClassFixture<Ap
       Assert.All(responses, r => Assert.Equal(HttpStatusCode.OK, r.StatusCode));
    }
 
+   [Fact]
+   public async Task ASessionsHubLongPollHeldOpen_LetsItsCallsAnswer()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "view-params-hub");
+      var negotiation = await client.PostAsync("hubs/interactive-scripts/negotiate?negotiateVersion=1", null);
+      var hub = "hubs/interactive-scripts?id=" + JsonDocument.Parse(await negotiation.Content.ReadAsStringAsync()).RootElement.GetProperty("connectionToken").GetString();
+      (await client.GetAsync(hub)).EnsureSuccessStatusCode();
+      (await client.PostAsync(hub, new StringContent("{\"protocol\":\"json\",\"version\":1}\u001e"))).EnsureSuccessStatusCode();
+      (await client.GetAsync(hub)).EnsureSuccessStatusCode();
+
+      var poll = client.GetAsync(hub);
+      var call = await client.GetAsync("api/Auth/current-user").WaitAsync(TimeSpan.FromSeconds(20));
+
+      Assert.Equal((HttpStatusCode.OK, false), (call.StatusCode, poll.IsCompleted));
+      await client.DeleteAsync(hub);
+   }
+
    private static async Task<string[]> Names(HttpClient client) =>
       (await client.GetFromJsonAsync<JsonElement[]>("api/v4/ViewParams/get-all-view-params")).Select(x => x.GetProperty("name").GetString()).ToArray();
 }

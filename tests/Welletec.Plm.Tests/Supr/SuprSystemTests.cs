@@ -156,6 +156,7 @@ public sealed class SuprSystemTests(WorkflowSystemsFixture fixture) : IClassFixt
          var b = NewTask(supr, a, "Б");
          supr.suUpdateWBS(0, b, 0);
          supr.suUpdateWBS(b, a, 0);
+         Assert.ThrowsAny<Exception>(() => supr.suUpdateWBS(9999, a, 0));
          Assert.ThrowsAny<Exception>(() => supr.suUpdateWBS(a, b, 0));
          Assert.ThrowsAny<Exception>(() => NewTask(supr, -1, "В"));
          var failed = supr.suSetWorkerToTasks([a, -1], 51, true, null, null).ReadToEnumerable<SetWorkerToTasksOutputDto>().Select(e => e.TaskId).ToList();
