@@ -67,11 +67,12 @@ namespace Welletec.Plm.AppServer.Service
                null);
             var context = new ServiceOperationContext(session);
             httpContext.Features.Set(context);
-            var action = httpContext.GetEndpoint()?.Metadata.GetMetadata<ControllerActionDescriptor>();
+            var endpoint = httpContext.GetEndpoint();
+            var action = endpoint?.Metadata.GetMetadata<ControllerActionDescriptor>();
             var started = Stopwatch.GetTimestamp();
             // The session's next call waits until this one's scoped services are disposed (some write back then). A hub's
             // connection serves none of the session's database calls and stays open: it is served beside them, outside the turn.
-            var inTurn = httpContext.GetEndpoint()?.Metadata.GetMetadata<HubMetadata>() == null;
+            var inTurn = endpoint?.Metadata.GetMetadata<HubMetadata>() == null;
             if (inTurn)
                await session.Turn.WaitAsync(httpContext.RequestAborted);
             var requestServices = httpContext.RequestServices;
