@@ -27,9 +27,10 @@ public class BufferedReader : DbDataReader
         var indexes = Enumerable.Range(0, reader.FieldCount);
         _fieldTypes = indexes.Select(reader.GetFieldType).ToArray();
         _fieldNames = indexes.Select(reader.GetName).ToArray();
-        // Name lookup ignores case. Two source columns whose names differ only by case make
-        // ToDictionary throw ArgumentException.
-        _ordinals = indexes.ToDictionary(reader.GetName, StringComparer.OrdinalIgnoreCase);
+        // Name lookup ignores case. When several source columns share a name, differing at most
+        // by case, the name maps to the first of them.
+        _ordinals = indexes.GroupBy(reader.GetName, StringComparer.OrdinalIgnoreCase)
+            .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
         _schemaTable = reader.GetSchemaTable()!;
         while (reader.Read())
         {
