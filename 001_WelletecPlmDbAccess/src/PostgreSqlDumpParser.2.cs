@@ -346,6 +346,7 @@ namespace Welletec.Plm.DbAccess
 						var indexTag = sql.IndexOf(tag, tagEnd + 1);
 						if (indexTag == -1)
 						{
+							sql.SetPosition(sql.Length);
 							state = ParseState.End;
 							break;
 						}
@@ -510,14 +511,19 @@ namespace Welletec.Plm.DbAccess
 			public WindowBuffer(TextReader reader)
 			{
 				_reader = reader;
+				ReadMore();
 			}
+
+			public int Length => _bufferSize;
 
 			public void SetPosition(int position)
 			{
-				if (position < 0 || position >= _bufferSize)
+				if (position < 0 || position > _bufferSize)
 					throw new IndexOutOfRangeException();
 
 				Position = position;
+				if (Position >= _bufferSize)
+					ReadMore();
 			}
 
 			public char Current => _buffer[Position];
@@ -564,7 +570,7 @@ namespace Welletec.Plm.DbAccess
 				{
 					if (_buffer[i] == c)
 					{
-						for (int vi = 1, bi = i + 1; bi < _bufferSize || ReadMore(); bi++, vi++)
+						for (int vi = 1, bi = i + 1; vi == value.Length || bi < _bufferSize || ReadMore(); bi++, vi++)
 						{
 							if (vi == value.Length) return i;
 							if (value[vi] != _buffer[bi])
