@@ -66,6 +66,7 @@ namespace Welletec.Plm.DbAccess
 			public WindowBuffer(TextReader reader)
 			{
 				_reader = reader;
+				ReadMore();
 			}
 
 			public void SetPosition(int position)
