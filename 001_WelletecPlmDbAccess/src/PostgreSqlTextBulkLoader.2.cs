@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Welletec.Plm.Common;
@@ -63,7 +64,7 @@ namespace Welletec.Plm.DbAccess
 								WriteHex(writer, bytes, charBuffer);
 								break;
 							default:
-								writer.Write(value.ToString());
+								writer.Write(Convert.ToString(value, CultureInfo.InvariantCulture));
 								break;
 						}
 					}
