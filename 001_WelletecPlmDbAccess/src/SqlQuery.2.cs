@@ -69,7 +69,7 @@ namespace Welletec.Plm.DbAccess
                 parameter.DbType = p.DbType;
             }
             
-            if (p.Direction == ParameterDirection.Output)
+            if (p.Direction == ParameterDirection.Output || p.Direction == ParameterDirection.InputOutput)
             {
                 // Size -1 means max length; without it an output string or binary value could be
                 // truncated.
