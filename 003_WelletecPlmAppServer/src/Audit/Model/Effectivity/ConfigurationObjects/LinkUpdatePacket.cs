@@ -48,7 +48,7 @@ namespace Welletec.Plm.AppServer.Audit.Model.Effectivity.ConfigurationObjects
             foreach ((var id, var link) in Context.AccessedLinks)
                 if (Changes.TryGetValue(id, out var change))
                     Write(w, id, change, WriteState);
-                else if (Context.Errors.Any(x => x.Key.Link == id))
+                else if (Context.Errors?.Any(x => x.Key.Link == id) == true)
                     WriteState(w, id, link);
             w.WriteEndElement();
         }
