@@ -223,7 +223,7 @@ public class BoPolynomReferenceProvider : IBoReferenceProvider
 
         static double FindLowerTolerance(PolynomAttribute attr)
         {
-            var val = FindAttrValueByName(attr, "LowerTolerance");
+            var val = attr?.Attributes?.List.FirstOrDefault(a => a.Name == "LowerTolerance")?.Value;
             // double.TryParse here uses the current culture; an unparsable or missing tolerance
             // counts as 0.
             if (!double.TryParse(val, out var dblVal))
@@ -233,7 +233,7 @@ public class BoPolynomReferenceProvider : IBoReferenceProvider
 
         static double FindUpperTolerance(PolynomAttribute attr)
         {
-            var val = FindAttrValueByName(attr, "UpperTolerance");
+            var val = attr?.Attributes?.List.FirstOrDefault(a => a.Name == "UpperTolerance")?.Value;
             if (!double.TryParse(val, out var dblVal))
                 return 0;
             return dblVal;
