@@ -178,7 +178,7 @@ namespace Welletec.Plm.AppServer.BoReference.Polynom
 
         private static string FindIdUnit(PolynomAttribute attr)
         {
-            return FindAttrValueByName(attr, "MeasureUnitId");
+            return attr?.Attributes?.List.FirstOrDefault(a => a.Name == "MeasureUnitId")?.Value;
         }
 
         private static string FindAttrValueByName(PolynomAttribute attr, string name)
@@ -283,14 +283,14 @@ namespace Welletec.Plm.AppServer.BoReference.Polynom
 		private static double FindLowerTolerance(PolynomAttribute attr)
         {
 			// Text that does not parse counts as zero tolerance.
-			if (!double.TryParse(FindAttrValueByName(attr, "LowerTolerance"), out double value)) { return 0; }
+			if (!double.TryParse(attr?.Attributes?.List.FirstOrDefault(a => a.Name == "LowerTolerance")?.Value, out double value)) { return 0; }
 
 			return value;
         }
 
 		private static double FindUpperTolerance(PolynomAttribute attr)
 		{
-            if (!double.TryParse(FindAttrValueByName(attr, "UpperTolerance"), out double value)) { return 0; }
+            if (!double.TryParse(attr?.Attributes?.List.FirstOrDefault(a => a.Name == "UpperTolerance")?.Value, out double value)) { return 0; }
 
 			return value;
 		}
