@@ -1120,7 +1120,7 @@ namespace Welletec.Plm.AppServer.BoReference
                 }
             }
 
-            Logger.LogText(Tags.Debug, "Поиск по правилу связывания", $"Не удалось подобрать документ ПОЛИНОМ:MDM, реализующий понятие {path.Concept.Name}, согласно правилу связывания.");
+            Logger.LogText(Tags.Debug, "Поиск по правилу связывания", $"Не удалось подобрать документ ПОЛИНОМ:MDM, реализующий понятие {path.Concept?.Name}, согласно правилу связывания.");
             return null;
         }
 
@@ -1617,7 +1617,7 @@ namespace Welletec.Plm.AppServer.BoReference
                 // В случае, если группа и понятие в правиле связывания атрибута отсутствуют, то подходим любой объект
                 var group = quantityAttributeBinding.BindingRule.Group;
                 var concept = quantityAttributeBinding.BindingRule.Concept;
-                if (group == null || group.Location == null && group.Name == null && concept == null)
+                if ((group == null || group.Location == null && group.Name == null) && concept == null)
                 {
                     var exists = CheckPropertyExistance(polynomObject, quantityAttributeBinding);
                     if (exists)
