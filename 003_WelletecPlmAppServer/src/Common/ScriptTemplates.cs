@@ -176,9 +176,9 @@ grant execute on dbo.[{0}] to LoodsmanUsers
 					if (procBegIndex == script.IndexOf(" ", procBegIndex))
 						procBegIndex++;
 
-					// The name ends at the first space or "(". For example, "CREATE PROCEDURE
+					// The name ends at the first space, tab, line break or "(". For example, "CREATE PROCEDURE
 					// dbo.[REP_X](@a" gives "dbo.[REP_X]".
-					var procEndIndex = Find(new string[] { " ", "(" }, script, procBegIndex);
+					var procEndIndex = Find(new string[] { " ", "(", "\t", "\r", "\n" }, script, procBegIndex);
 
 					string curProcName = string.Empty;
 					if (procEndIndex > procBegIndex)
@@ -205,7 +205,7 @@ grant execute on dbo.[{0}] to LoodsmanUsers
 							retListProcName.Add(curProcName);
 					}
 
-					procBegIndex = script.IndexOf(HeadEmptyWord, procBegIndex);
+					procBegIndex = script.IndexOf(HeadEmptyWord, procBegIndex, StringComparison.OrdinalIgnoreCase);
 				}
 			}
 			else
