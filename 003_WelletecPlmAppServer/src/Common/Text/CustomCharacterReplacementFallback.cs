@@ -30,7 +30,7 @@ namespace Welletec.Plm.AppServer.Common.Text
             }
 
             public override bool Fallback(char charUnknown, int index) =>
-                Fallback(new Rune(charUnknown), index);
+                Rune.TryCreate(charUnknown, out Rune rune) && Fallback(rune, index);
 
             public override bool Fallback(char charUnknownHigh, char charUnknownLow, int index) =>
                 Fallback(new Rune(charUnknownHigh, charUnknownLow), index);
