@@ -745,6 +745,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
             var ids = DbLoodsmanSession.BO_GetPolynomClassificationBindingRules(db, typeName, Result.List<DtoBO_GetPolynomClassificationBindingRules>)
                 .Select(x => new BindingRuleUniqueId(x._GROUP_NAME, x._CONCEPT_NAME))
                 .ToHashSet();
+            ids.Remove(new BindingRuleUniqueId(groupNameOld, conceptNameOld));
             var allocatedGroupName = GenerateUniqueGroupNameIfExists(new BindingRuleUniqueId(groupNameNew, conceptNameNew), ids);
             // The rule is found by its old names, while the new group may have been given a
             // numeric suffix.
