@@ -31,7 +31,7 @@ public static class XmlDocumentationService
             try
             {
                 var targetAssembly = typeof(WebApi.AssemblyReference).Assembly;
-                var xmlPath = Path.Combine(Directory.GetCurrentDirectory(), targetAssembly.FullName.Split(',')[0] + ".xml");
+                var xmlPath = Path.Combine(AppContext.BaseDirectory, targetAssembly.FullName.Split(',')[0] + ".xml");
                 
                 // If the file is missing, the cache stays empty. The finally block still marks it
                 // loaded, so the file is not looked for again while the process runs.
@@ -358,11 +358,11 @@ public static class XmlDocumentationService
                 {
                     // By-ref parameters (ref, out, in) are written as the element type followed by
                     // "@".
-                    typeStr = type.GetElementType()!.FullName + "@";
+                    typeStr = GetDocTypeName(type.GetElementType()!) + "@";
                 }
                 else
                 {
-                    typeStr = type.FullName!;
+                    typeStr = GetDocTypeName(type);
                 }
                 
                 paramsStr.Add(typeStr);
@@ -379,5 +379,37 @@ public static class XmlDocumentationService
         }
         
         return null;
+    }
+
+    /// <summary>
+    /// Writes a parameter type in the documentation ID format, e.g. "System.Nullable{System.Int32}".
+    /// </summary>
+    private static string GetDocTypeName(Type type)
+    {
+        if (type.IsArray)
+        {
+            var rank = type.GetArrayRank();
+            var suffix = rank == 1 ? "[]" : "[" + string.Join(",", Enumerable.Repeat("0:", rank)) + "]";
+            return GetDocTypeName(type.GetElementType()!) + suffix;
+        }
+
+        if (type.IsGenericParameter)
+        {
+            return (type.DeclaringMethod != null ? "``" : "`") + type.GenericParameterPosition;
+        }
+
+        if (type.IsGenericType)
+        {
+            var def = type.GetGenericTypeDefinition();
+            var name = def.FullName ?? def.Name;
+            var tick = name.IndexOf('`');
+            if (tick >= 0)
+            {
+                name = name.Substring(0, tick);
+            }
+            return name.Replace('+', '.') + "{" + string.Join(",", type.GetGenericArguments().Select(GetDocTypeName)) + "}";
+        }
+
+        return (type.FullName ?? type.Name).Replace('+', '.');
     }
 }
