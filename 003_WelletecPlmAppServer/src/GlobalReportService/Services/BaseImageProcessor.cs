@@ -27,7 +27,7 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
             }
 
             // Поиск указания высоты
-            var heightMatch = Regex.Match(placeholder, @"(?:h|height)\s*:\s*(\d+)", RegexOptions.IgnoreCase);
+            var heightMatch = Regex.Match(placeholder, @"(?<![a-z])(?:h|height)\s*:\s*(\d+)", RegexOptions.IgnoreCase);
             int height = defaultHeight;
 
             if (heightMatch.Success && int.TryParse(heightMatch.Groups[1].Value, out int parsedHeight))
