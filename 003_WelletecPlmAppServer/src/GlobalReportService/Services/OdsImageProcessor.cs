@@ -143,17 +143,17 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
         private string GenerateImageWithText(string xmlContent, string base64Image, string placeholder)
         {
             // Разбиваем на параграфы: текст до, изображение, текст после
-            var paragraphPattern = $@"(<text:p[^>]*>)(.*?)({Regex.Escape(placeholder)})(.*?)(</text:p>)";
+            var paragraphPattern = $@"(<text:p[^>]*>)((?:(?!</?text:p[\s/>]).)*?)({Regex.Escape(placeholder)})(.*?)(</text:p>)";
             // Singleline lets .*? cross line breaks inside the XML.
             var match = Regex.Match(xmlContent, paragraphPattern, RegexOptions.Singleline);
 
             if (!match.Success)
                 return GenerateImageOnly(xmlContent, base64Image, placeholder);
 
-            // Trimming makes whitespace-only text count as empty. These groups still contain
-            // markup, whereas HasTextAroundPlaceholder strips tags before it checks.
-            var textBefore = match.Groups[2].Value.Trim();
-            var textAfter = match.Groups[4].Value.Trim();
+            // Tags are stripped and the text trimmed, as in HasTextAroundPlaceholder, so
+            // whitespace-only text counts as empty.
+            var textBefore = ExtractTextWithoutTags(match.Groups[2].Value);
+            var textAfter = ExtractTextWithoutTags(match.Groups[4].Value);
 
             // Если текста нет, делаем картинку отдельно
             if (string.IsNullOrEmpty(textBefore) && string.IsNullOrEmpty(textAfter))
@@ -228,7 +228,7 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
         private bool HasTextAroundPlaceholder(string xmlContent, string placeholder)
         {
             // Ищем параграф с плейсхолдером
-            var paragraphPattern = $@"<text:p[^>]*>.*?{Regex.Escape(placeholder)}.*?</text:p>";
+            var paragraphPattern = $@"<text:p[^>]*>(?:(?!</?text:p[\s/>]).)*?{Regex.Escape(placeholder)}.*?</text:p>";
             var match = Regex.Match(xmlContent, paragraphPattern, RegexOptions.Singleline);
 
             if (!match.Success)
@@ -269,7 +269,7 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
             // fall back to the default.
             return (
                 ParseDimension(placeholder, @"(?:w|width)\s*:\s*(\d+)", DefaultWidth),
-                ParseDimension(placeholder, @"(?:h|height)\s*:\s*(\d+)", DefaultHeight)
+                ParseDimension(placeholder, @"\b(?:h|height)\s*:\s*(\d+)", DefaultHeight)
             );
         }
 
@@ -312,7 +312,7 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
         private string ReplaceImagePlaceholder(string xmlContent, string placeholder, string imageElement)
         {
             // Заменяем плейсхолдер в ячейке, сохраняя структуру таблицы
-            var pattern = $@"(<table:table-cell[^>]*>.*?<text:p[^>]*>.*?){Regex.Escape(placeholder)}(.*?</text:p>.*?</table:table-cell>)";
+            var pattern = $@"(<table:table-cell[^>]*>(?:(?!</?table:table-cell[\s/>]).)*?<text:p[^>]*>(?:(?!</?table:table-cell[\s/>]).)*?){Regex.Escape(placeholder)}(.*?</text:p>.*?</table:table-cell>)";
 
             return Regex.Replace(xmlContent, pattern, match =>
             {
