@@ -128,7 +128,7 @@ public class OdsReportProcessor : BaseReportProcessor
             MemoryStream pdfStream = await _fileConverter.ConvertDocumentFormatAsync(
                 odtStream,
                 ServerReportTypes.Odt,
-                ExportServerReportFormats.Pdf);
+                ExportServerReportFormats.Html);
 
             pdfStream.Position = 0;
             return pdfStream;
