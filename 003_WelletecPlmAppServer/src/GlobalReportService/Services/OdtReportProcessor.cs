@@ -135,7 +135,7 @@ public class OdtReportProcessor : BaseReportProcessor
                 var pdfStream = await _fileConverter.ConvertDocumentFormatAsync(
                     odtStream,
                     ServerReportTypes.Odt,
-                    ExportServerReportFormats.Pdf);
+                    ExportServerReportFormats.Html);
 
                 pdfStream.Position = 0;
                 return pdfStream;
