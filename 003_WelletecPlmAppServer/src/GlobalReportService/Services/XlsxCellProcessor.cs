@@ -2,6 +2,7 @@ using Welletec.Plm.AppServer.Report.Infrastucture;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using System.Globalization;
 
 namespace Welletec.Plm.AppServer.GlobalReportService.Services;
 
@@ -91,7 +92,7 @@ public class XlsxCellProcessor
 
     private void SetCellValue(SpreadsheetDocument doc, Cell cell, string value)
     {
-        if (!double.TryParse(value, out _))
+        if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
         {
             var shareStringPart = doc.WorkbookPart.GetPartsOfType<SharedStringTablePart>().FirstOrDefault();
             if (shareStringPart == null)
@@ -110,7 +111,7 @@ public class XlsxCellProcessor
         else
         {
             cell.DataType = new EnumValue<CellValues>(CellValues.Number);
-            cell.CellValue = new CellValue(value);
+            cell.CellValue = new CellValue(number.ToString("R", CultureInfo.InvariantCulture));
         }
     }
 }
