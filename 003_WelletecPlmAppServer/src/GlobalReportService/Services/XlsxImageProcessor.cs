@@ -199,7 +199,15 @@ public class XlsxImageProcessor
         var worksheet = worksheetPart.Worksheet;
         // The Drawing element links the worksheet to the drawings part through this relationship
         // id. Without it the pictures are not shown.
-        worksheet.Append(new Drawing { Id = worksheetPart.GetIdOfPart(drawingPart) });
+        var drawing = new Drawing { Id = worksheetPart.GetIdOfPart(drawingPart) };
+        var following = worksheet.ChildElements.FirstOrDefault(e => e is LegacyDrawing ||
+            e is LegacyDrawingHeaderFooter || e is DrawingHeaderFooter ||
+            e is DocumentFormat.OpenXml.Spreadsheet.Picture || e is OleObjects || e is Controls ||
+            e is WebPublishItems || e is TableParts || e is WorksheetExtensionList);
+        if (following != null)
+            worksheet.InsertBefore(drawing, following);
+        else
+            worksheet.Append(drawing);
         worksheetPart.Worksheet.Save();
 
         return drawingPart;
@@ -347,7 +355,8 @@ public class XlsxImageProcessor
         // Минимальная и максимальная ширина
         columnWidth = Math.Clamp(columnWidth, 2.0, 50.0);
 
-        // When the worksheet has no Columns element, one is created at position 0.
+        // When the worksheet has no Columns element, one is created after the sheet properties,
+        // dimension, views and format elements.
         var columns = worksheet.Elements<Columns>().FirstOrDefault() ??
                       CreateColumns(worksheet);
         var column = GetOrCreateColumn(columns, columnIndex);
@@ -361,7 +370,12 @@ public class XlsxImageProcessor
     private Columns CreateColumns(Worksheet worksheet)
     {
         var columns = new Columns();
-        worksheet.InsertAt(columns, 0);
+        var preceding = worksheet.ChildElements.LastOrDefault(e => e is SheetProperties ||
+            e is SheetDimension || e is SheetViews || e is SheetFormatProperties);
+        if (preceding != null)
+            worksheet.InsertAfter(columns, preceding);
+        else
+            worksheet.InsertAt(columns, 0);
         return columns;
     }
 
