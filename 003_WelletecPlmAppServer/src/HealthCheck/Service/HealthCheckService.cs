@@ -73,21 +73,28 @@ namespace Welletec.Plm.AppServer.HealthCheck.Service
                 "");
             try
             {
-                db.Open();
-            }
-            catch (Exception ex)
-            {
-                return Result.Failure(EnvelopeException(ex));
-            }
+                try
+                {
+                    db.Open();
+                }
+                catch (Exception ex)
+                {
+                    return Result.Failure(EnvelopeException(ex));
+                }
 
-            // Open can return without throwing and still leave the session closed, so the state is
-            // checked separately.
-            if (!db.IsOpen)
-            {
-                return Result.Failure($"Метод Open объекта DbSession прошёл успешно, однако сессия так и не открыта!");
-            }
+                // Open can return without throwing and still leave the session closed, so the state is
+                // checked separately.
+                if (!db.IsOpen)
+                {
+                    return Result.Failure($"Метод Open объекта DbSession прошёл успешно, однако сессия так и не открыта!");
+                }
 
-            return Result.Success();
+                return Result.Success();
+            }
+            finally
+            {
+                ((object)db as IDisposable)?.Dispose();
+            }
         }
 
         /// <summary>
