@@ -45,7 +45,8 @@ namespace Welletec.Plm.AppServer.Import
             {
                 // The current culture is tried first, then ru-RU, so both 1.5 and 1,5 are
                 // accepted; an empty or null value fails both and throws.
-                if (!(double.TryParse(value, out var result) || double.TryParse(value,
+                if (!(double.TryParse(value, System.Globalization.NumberStyles.Float,
+                    System.Globalization.CultureInfo.CurrentCulture, out var result) || double.TryParse(value,
                     System.Globalization.NumberStyles.Any,
                     new System.Globalization.CultureInfo("ru-RU"), out result)))
                 {
@@ -71,7 +72,8 @@ namespace Welletec.Plm.AppServer.Import
 			{
                 // Same two-culture parse as MinQuantityStr; there is no check that MaxQuantity is
                 // at least MinQuantity.
-                if(!(double.TryParse(value, out var result) || double.TryParse(value, 
+                if(!(double.TryParse(value, System.Globalization.NumberStyles.Float,
+                    System.Globalization.CultureInfo.CurrentCulture, out var result) || double.TryParse(value, 
                     System.Globalization.NumberStyles.Any, 
                     new System.Globalization.CultureInfo("ru-RU"), out result)))
                 {
