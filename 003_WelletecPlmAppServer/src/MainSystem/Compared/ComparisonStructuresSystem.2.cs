@@ -323,7 +323,8 @@ namespace Welletec.Plm.AppServer.MainSystem.Compared
 
                         // All returns true for an empty sequence, so an entry with no candidates
                         // for this analog is also reported as new.
-                        if (compareEntries.All(x => x.Status == EntryCompareStatus.csUnknown))
+                        if (compareEntries.All(x => x.Status == EntryCompareStatus.csUnknown)
+                            && !newEntries.Any(x => x.Id == compareEntry.Id))
                         {
                             newEntries.Add(new CompareResult.EntryResult(compareEntry.Id));
                         }
