@@ -112,7 +112,7 @@ namespace Welletec.Plm.AppServer.MainSystem.StrongSignServices
 			var userFullName = GetValueByPatternOrDefault(documentDescriptions, "FullUsrName=");
 			var signRole = GetValueByPatternOrDefault(documentDescriptions, "Pattern=");
 
-			var dateTime = signedAttributes.OfType<Pkcs9SigningTime>().SingleOrDefault().SigningTime;
+			var dateTime = signedAttributes.OfType<Pkcs9SigningTime>().SingleOrDefault()?.SigningTime ?? default(DateTime);
 
 			var signInfo = CreateSignInfo(signerInfo, _options);
 			signInfo.SignType = SignType.Strong;
