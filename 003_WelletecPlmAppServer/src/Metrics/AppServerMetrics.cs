@@ -192,7 +192,7 @@ public class AppServerMetrics : IDisposable
 			description: "Количество клиентских сессий.");
 
 		_meter.CreateObservableGauge(
-			$"{AppServerMetricsPrefix}.session_count",
+			$"{AppServerMetricsPrefix}.active_session_count",
 			() => appServerMetricsProvider.ActiveSessionCount,
 			unit: "units",
 			description: $"Количество активных клиентских сессий (последнее действие 10 минут назад и позже).");
@@ -221,7 +221,7 @@ public class AppServerMetrics : IDisposable
 
 	public void AddHttpRequest()
 	{
-		_httpRequestsCounter++;
+		Interlocked.Increment(ref _httpRequestsCounter);
 	}
 
 	/// <summary>
