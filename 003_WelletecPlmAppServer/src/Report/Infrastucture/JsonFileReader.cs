@@ -63,7 +63,7 @@ namespace Welletec.Plm.AppServer.Report.Infrastucture
             var parts = path.Split('.');
             foreach (var part in parts)
             {
-                if (!element.TryGetProperty(part, out element))
+                if (element.ValueKind != JsonValueKind.Object || !element.TryGetProperty(part, out element))
                     return 0;
             }
 
