@@ -46,12 +46,12 @@ public class DocxImageProcessor : BaseImageProcessor
             // margins (100 twentieths of a point, i.e. 5 pt). From the old set, only the
             // properties copied below survive.
             TableCellProperties newTcPr = new TableCellProperties(
-                 new TableCellVerticalAlignment { Val = TableVerticalAlignmentValues.Center },
                  new TableCellMargin
                  {
                      TopMargin = new TopMargin { Width = "100", Type = TableWidthUnitValues.Dxa },
                      BottomMargin = new BottomMargin { Width = "100", Type = TableWidthUnitValues.Dxa }
-                 }
+                 },
+                 new TableCellVerticalAlignment { Val = TableVerticalAlignmentValues.Center }
                  );
 		    // Borders, width, shading and span or merge settings are carried over so the table
 		    // grid keeps its shape. Each is deep-cloned because an element that still has a parent
@@ -61,37 +61,37 @@ public class DocxImageProcessor : BaseImageProcessor
 			    var borders = tcPr.GetFirstChild<TableCellBorders>();
 			    if (borders != null)
 			    {
-				    newTcPr.AppendChild(borders.CloneNode(true));
+				    newTcPr.TableCellBorders = (TableCellBorders)borders.CloneNode(true);
 			    }
 
 			    var cellWidth = tcPr.GetFirstChild<TableCellWidth>();
 			    if (cellWidth != null)
 			    {
-				    newTcPr.AppendChild(cellWidth.CloneNode(true));
+				    newTcPr.TableCellWidth = (TableCellWidth)cellWidth.CloneNode(true);
 			    }
 
 			    var shading = tcPr.GetFirstChild<Shading>();
 			    if (shading != null)
 			    {
-				    newTcPr.AppendChild(shading.CloneNode(true));
+				    newTcPr.Shading = (Shading)shading.CloneNode(true);
 			    }
 
 			    var gridSpan = tcPr.GetFirstChild<GridSpan>();
 			    if (gridSpan != null)
 			    {
-				    newTcPr.AppendChild(gridSpan.CloneNode(true));
+				    newTcPr.GridSpan = (GridSpan)gridSpan.CloneNode(true);
 			    }
 
 			    var vMerge = tcPr.GetFirstChild<VerticalMerge>();
 			    if (vMerge != null)
 			    {
-				    newTcPr.AppendChild(vMerge.CloneNode(true));
+				    newTcPr.VerticalMerge = (VerticalMerge)vMerge.CloneNode(true);
 			    }
 
 			    var hMerge = tcPr.GetFirstChild<HorizontalMerge>();
 			    if (hMerge != null)
 			    {
-				    newTcPr.AppendChild(hMerge.CloneNode(true));
+				    newTcPr.HorizontalMerge = (HorizontalMerge)hMerge.CloneNode(true);
 			    }
 		    }
 
@@ -139,11 +139,14 @@ public class DocxImageProcessor : BaseImageProcessor
         long widthEmu = width * 360000L;
         long heightEmu = height * 360000L;
 
+        uint docPrId = doc.MainDocumentPart.Document.Descendants<DrawingWP.DocProperties>()
+            .Select(p => p.Id?.Value ?? 0U).DefaultIfEmpty(0U).Max() + 1U;
+
         // The outer Extent sets the size the picture takes on the page.
         DrawingWP.Inline inline = new DrawingWP.Inline(
              new DrawingWP.Extent { Cx = widthEmu, Cy = heightEmu },
              new DrawingWP.EffectExtent { LeftEdge = 0, TopEdge = 0, RightEdge = 0, BottomEdge = 0 },
-             new DrawingWP.DocProperties { Id = 1U, Name = "Image" },
+             new DrawingWP.DocProperties { Id = docPrId, Name = "Image" },
              new DrawingWP.NonVisualGraphicFrameDrawingProperties(
                  new Drawing.GraphicFrameLocks { NoChangeAspect = true }),
              new Drawing.Graphic(
