@@ -157,7 +157,10 @@ public class DocxParagraphProcessor
 		}
 
 		// Old runs are removed only after the loop, since Descendants is enumerated lazily.
-		paragraph.RemoveAllChildren<Run>();
+		foreach (var oldRun in paragraph.Descendants<Run>().ToList())
+		{
+			oldRun.Remove();
+		}
 
 		foreach (Run run in runs)
 		{
