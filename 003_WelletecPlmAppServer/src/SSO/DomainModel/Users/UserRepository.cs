@@ -172,7 +172,9 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
                 throw new ArgumentNullException(nameof(user));
             }
 
-            if (_systemUserLogins.Contains(user.Login))
+            var storedUser = GetById(user.Id);
+            if (_systemUserLogins.Contains(user.Login)
+                || (!(storedUser is null) && _systemUserLogins.Contains(storedUser.Login)))
             {
                 return Result.Failure($"Нельзя изменить данные для системного пользователя {user.Login}");
             }
