@@ -11,8 +11,8 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {
             // Accepts a defined UserStatuses value, or any value whose numeric or name form is
-            // defined in the enum.
-            if ((value is UserStatuses status && Enum.IsDefined(status)) || Enum.IsDefined(typeof(UserStatuses), value))
+            // defined in the enum. A missing value is accepted and left to [Required].
+            if (value == null || (value is UserStatuses status && Enum.IsDefined(status)) || Enum.IsDefined(typeof(UserStatuses), value))
             {
                 return ValidationResult.Success;
             }
