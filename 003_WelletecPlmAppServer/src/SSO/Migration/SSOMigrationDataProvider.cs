@@ -206,6 +206,8 @@ namespace Welletec.Plm.AppServer.SSO.Migration
                 throw new ArgumentNullException(nameof(userAuthData));
             if (userAuthData._AUTH_DATA is null)
                 return Array.Empty<byte>();
+            if (userAuthData._AUTH_DATA.Length < sizeof(int))
+                return userAuthData._AUTH_DATA;
             using var ms = new MemoryStream(userAuthData._AUTH_DATA, false);
             using var reader = new BinaryReader(ms);
             var sign = reader.ReadInt32();
