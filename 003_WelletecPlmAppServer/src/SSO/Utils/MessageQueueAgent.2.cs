@@ -204,7 +204,15 @@ namespace Welletec.Plm.AppServer.SSO.Utils
                 // PreviewSyncVersion must equal this value, or it will be rejected as a version
                 // mismatch.
                 SaveOrUpdateSyncVersionCommand syncVersionCommand = new(messageBody.Value.CurrentSyncVersion);
-                _messages.Dispatch(syncVersionCommand, _stoppingToken);
+                Result syncVersionResult = _messages.Dispatch(syncVersionCommand, _stoppingToken);
+                if (syncVersionResult.IsFailure)
+                {
+                    Logger.LogText(Tags.TraceOsaResult, "Ошибка при сохранении версии синхронизации", syncVersionResult.Error);
+                    if (responser.CanSendResponse(syncVersionResult))
+                    {
+                        responser.SendResponseFromResult(syncVersionResult, ResponseMessageTypes.ProcessingDataError);
+                    }
+                }
             }
             catch (Exception ex)
             {
