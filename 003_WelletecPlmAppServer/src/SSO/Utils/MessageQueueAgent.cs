@@ -206,9 +206,19 @@ namespace Welletec.Plm.AppServer.SSO.Utils
           //Если все хорошо - сохраняем версию синхронизации
           var setVersionCommand = new SaveOrUpdateSyncVersionCommand(deserializedResult.Value.CurrentSyncVersion);
           // The new version is stored only after the command succeeds, so a failed message leaves
-          // the old version and the next check compares against it. The dispatch result is not
-          // inspected.
-          _messages.Dispatch(setVersionCommand, _stoppingToken);
+          // the old version and the next check compares against it. A failed save is logged and
+          // reported through the error reply queue.
+          var setVersionResult = _messages.Dispatch(setVersionCommand, _stoppingToken);
+
+          if (setVersionResult.IsFailure)
+          {
+            Common.Log.Logger.LogText(Common.Log.Tags.TraceOsaResult, "Ошибка при сохранении версии синхронизации", setVersionResult.Error);
+
+            if (responser.CanSendResponse(setVersionResult))
+            {
+              responser.SendResponseFromResult(setVersionResult, ResponseMessageTypes.ProcessingDataError);
+            }
+          }
         }
         catch (Exception ex)
         {
