@@ -105,8 +105,8 @@ namespace Welletec.Plm.AppServer.ServerReports
                 RegisterScriptData = new RegisterScriptDto
                 {
                     Content = scriptContentAsFormFile,
-                    Name = name,
-                    Description = description,
+                    Name = scriptName,
+                    Description = scriptDescription,
                     ExecuteFilePath = scriptExecuteFilePath,
                     TypeId = scriptTypeId,
                     ScriptExecutionConfig = ScriptRunConfig,
@@ -184,8 +184,8 @@ namespace Welletec.Plm.AppServer.ServerReports
                 RegisterScriptData = new RegisterScriptDto
                 {
                     Content = scriptContentAsFormFile,
-                    Name = name,
-                    Description = description,
+                    Name = scriptName,
+                    Description = scriptDescription,
                     ExecuteFilePath = scriptExecuteFilePath,
                     TypeId = scriptTypeId,
                     ScriptExecutionConfig = ScriptRunConfig,
