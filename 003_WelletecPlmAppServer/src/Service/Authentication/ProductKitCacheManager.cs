@@ -376,7 +376,7 @@ namespace Welletec.Plm.AppServer.Service.Authentication
                 PolynomHost = polynom?.AppServer?.Host,
                 PolynomPort = polynom?.AppServer?.Port,
                 VerticalId = vertical?.WebServer?.Id,
-                VerticalDatabaseId = vertical?.WebServer?.Id
+                VerticalDatabaseId = vertical?.Database?.Id
             };
         }
 
