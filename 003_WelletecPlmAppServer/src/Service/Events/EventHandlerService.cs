@@ -67,9 +67,12 @@ namespace Welletec.Plm.AppServer.Service.Events
         {
             return (string appServer, string message) =>
             {
-                // The list is not synchronized and is never trimmed, so it grows for the lifetime
-                // of the service.
-                this.messages.Add(appServer +": " + message);
+                // Access is synchronized and only the latest message is kept.
+                lock (this.messages)
+                {
+                    this.messages.Clear();
+                    this.messages.Add(appServer +": " + message);
+                }
             };
 
         }
