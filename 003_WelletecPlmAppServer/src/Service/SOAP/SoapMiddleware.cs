@@ -124,10 +124,10 @@ public class SoapMiddleware
                         parameterValue = new DataContractSerializer(parameterType, parameterName, operation.Contract.Namespace, _contractKnownTypes)
                             .ReadObject(reader, true);
                     }
-                    else if (allNames.Contains(reader.Name))
+                    else if (!reader.IsStartElement() || allNames.Contains(reader.Name))
                     {
                         // If this parameter's element is missing and another parameter's element
-                        // is next, arrays and strings get null. Other types get a new default
+                        // or no element is next, arrays and strings get null. Other types get a new default
                         // instance, which needs a parameterless constructor.
                         if (parameterType.IsArray || parameterType == typeof(string))
                         {
