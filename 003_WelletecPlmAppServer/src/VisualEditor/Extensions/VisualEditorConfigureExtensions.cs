@@ -34,7 +34,9 @@ public static class VisualEditorConfigureExtensions
                 if (path.StartsWith("/visual-editor/_framework/", StringComparison.OrdinalIgnoreCase)
                     || path.StartsWith("/visual-editor/_content/", StringComparison.OrdinalIgnoreCase))
                 {
-                    context.Context.Response.Headers.CacheControl = "public,max-age=31536000,immutable";
+                    context.Context.Response.Headers.CacheControl = context.File.Name is "blazor.boot.json" or "blazor.webassembly.js" or "dotnet.js"
+                        ? "no-cache"
+                        : "public,max-age=31536000,immutable";
                 }
             }
         });
