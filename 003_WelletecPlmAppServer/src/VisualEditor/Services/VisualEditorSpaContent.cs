@@ -60,6 +60,7 @@ public sealed class VisualEditorSpaContent
     /// </summary>
     private static string EnsureBaseHref(string index, string baseHref)
     {
-        return index.Replace("<base href=\"/\">", "<base href=\"" + baseHref + "\">", StringComparison.OrdinalIgnoreCase);
+        return index.Replace("<base href=\"/\">", "<base href=\"" + baseHref + "\">", StringComparison.OrdinalIgnoreCase)
+            .Replace("<base href=\"/\" />", "<base href=\"" + baseHref + "\" />", StringComparison.OrdinalIgnoreCase);
     }
 }
