@@ -162,7 +162,7 @@ public sealed class WorkflowCalendarRepository
         // Создаем и загружаем календарь.
         var result = new WorkflowCalendar
         {
-            WorkDays = new HashSet<DayOfWeek> { DayOfWeek.Sunday, DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Wednesday, DayOfWeek.Thursday, DayOfWeek.Friday, DayOfWeek.Sunday },
+            WorkDays = new HashSet<DayOfWeek> { DayOfWeek.Sunday, DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Wednesday, DayOfWeek.Thursday, DayOfWeek.Friday, DayOfWeek.Saturday },
             FExDays = new List<WorkflowCalendarExceptionDayRec>(),
             UseBase = true,
             Modified = false
