@@ -170,7 +170,7 @@ public sealed class AutoOperationResultExtractService
 
                 depth++;
             }
-            else if (c == '}')
+            else if (c == '}' && depth > 0)
             {
                 depth--;
 
