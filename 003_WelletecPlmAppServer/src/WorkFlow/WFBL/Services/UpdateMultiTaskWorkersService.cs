@@ -71,7 +71,7 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services
                 // nothing has changed yet. An After failure throws only after the write, and the
                 // write is not undone here.
                 if (!await _autoOperationExecutorService.ExecuteStageHandler(workerInfo.MultiTaskId,
-                        WorkflowStageHandlerCodes.Examined,
+                        WorkflowStageHandlerCodes.SetDecision,
                         WorkflowHandlerTypes.Before,
                         workerInfo.RouteId,
                         setMultiTaskDecisionEventParameter,
@@ -83,7 +83,7 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services
                 comment = !string.IsNullOrWhiteSpace(comment) ? comment : string.Empty; //проверка необходима для совместимости со старыми данными в REST API.
                 _routeItemsContract.SetMultiTaskWorkerDecision(workerId, (int)decision, comment);
                 if (!await _autoOperationExecutorService.ExecuteStageHandler(workerInfo.MultiTaskId,
-                        WorkflowStageHandlerCodes.Examined,
+                        WorkflowStageHandlerCodes.SetDecision,
                         WorkflowHandlerTypes.After,
                         workerInfo.RouteId,
                         setMultiTaskDecisionEventParameter,
