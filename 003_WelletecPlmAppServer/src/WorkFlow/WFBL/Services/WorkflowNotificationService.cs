@@ -337,7 +337,7 @@ public sealed class WorkflowNotificationService
         // The subject keeps a {0} slot that every caller fills with string.Format. For example,
         // "<window title>: {0} - <route name> - <post>" becomes "<window title>: Об отказе -
         // <route name> - <post>".
-        subjectMessageSb.Append(stc_WindowTitle).Append(": {0} - ").Append(routeInfo.Name);
+        subjectMessageSb.Append(stc_WindowTitle).Append(": {0} - ").Append(EscapeFormat(routeInfo.Name));
 
         // The body starts with a {0} slot for the bracketed state line. A {1} slot for the comment
         // follows only when addComment is true, so callers passing false must format with exactly
@@ -354,18 +354,23 @@ public sealed class WorkflowNotificationService
         if (routeItemInfo.RouteItemType == RouteItemTypes.Stage || routeItemInfo.RouteItemType == RouteItemTypes.Subflow)
         {
             var userInfoForStage = _routeItemUsersRepository.GetStageInfo(stageId);
-            subjectMessageSb.Append(GetSubjectStageExecutorInfo(userInfoForStage));
-            messageSb.Append(GetStageExecutorSection(userInfoForStage));
+            subjectMessageSb.Append(EscapeFormat(GetSubjectStageExecutorInfo(userInfoForStage)));
+            messageSb.Append(EscapeFormat(GetStageExecutorSection(userInfoForStage)));
         }
         else if (routeItemInfo.RouteItemType == RouteItemTypes.MultiTask)
         {
-            messageSb.Append(GetMultiTaskExecutorsSection(stageId));
+            messageSb.Append(EscapeFormat(GetMultiTaskExecutorsSection(stageId)));
         }
 
-        messageSb.Append(GetTaskTextSection(stageId));
-        messageSb.Append(GetRouteInfoWithObjectSection(routeInfo));
+        messageSb.Append(EscapeFormat(GetTaskTextSection(stageId)));
+        messageSb.Append(EscapeFormat(GetRouteInfoWithObjectSection(routeInfo)));
 
         return (subjectMessageSb.ToString(), messageSb.ToString());
+    }
+
+    private static string EscapeFormat(string? value)
+    {
+        return value?.Replace("{", "{{").Replace("}", "}}") ?? string.Empty;
     }
 
     /// <summary>
