@@ -69,7 +69,7 @@ public class DbAdministratorControllerV1(IDbAdministratorContract adminConnectio
     public IActionResult CreateFullBackup([FromBody] CreateFullBackupRequest request)
     {
         var result = _adminConnection.CreateFullBackup(request.BackupName, request.BackupPath);
-        return CreatedAtAction("CheckBackupStatus", new { backupGuid = result }, result);
+        return CreatedAtAction("CheckFullBackupStatus", new { backupId = result }, result);
     }
 
     [HttpGet("check-full-backup-status")]
