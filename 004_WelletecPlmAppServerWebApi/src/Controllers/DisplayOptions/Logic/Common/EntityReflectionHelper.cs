@@ -271,6 +271,12 @@ internal static class EntityReflectionHelper
                 $"не совместим с типом поля \"{fieldInfo.FieldType.FullName}\"");
         }
 
+        if (value != null && (fieldInfo.FieldType.IsPrimitive || fieldInfo.FieldType == typeof(decimal)) &&
+            !fieldInfo.FieldType.IsAssignableFrom(value.GetType()))
+        {
+            value = Convert.ChangeType(value, fieldInfo.FieldType);
+        }
+
         fieldInfo.SetValue(entity, value);
     }
 
