@@ -228,10 +228,10 @@ public sealed class UserProfileRepository
         // Once IsCopy is cleared and the new id is set, the next Save goes down the Update branch
         // instead of copying again.
         profile.SetValueToFieldByPropertyIntEntity(nameof(UserProfile.IsCopy), false);
-        // The copy starts with the source's meta file list. ToList gives it its own list, so later
-        // edits to the list do not touch the source's list.
+        // The copy takes the meta file list of the newly registered profile, so later edits use the
+        // copy's own meta file ids and do not touch the source's files.
         profile.SetValueToFieldByPropertyIntEntity(
-            nameof(UserProfile.MetaFiles), existingProfile.MetaFiles.ToList());
+            nameof(UserProfile.MetaFiles), GetById(userProfileId).Value.MetaFiles.ToList());
     }
 
     /// <summary>
