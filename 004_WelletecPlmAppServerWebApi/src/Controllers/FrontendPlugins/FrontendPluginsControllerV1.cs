@@ -133,6 +133,15 @@ public class FrontendPluginsControllerV1 : ApiController
 			return BadRequest(getFilePathResult.Error);
 		}
 
+		// The plugin name must be a single folder name inside the plugins folder.
+		if (string.IsNullOrEmpty(pluginName)
+			|| pluginName.Contains("..")
+			|| pluginName.IndexOfAny(new[] { '/', '\\', '%' }) >= 0
+			|| Path.IsPathRooted(pluginName))
+		{
+			return BadRequest("Invalid plugin name.");
+		}
+
 		/// local plugin path
 		var filePath = _frontendPluginsService.GetAppServerPluginPath(pluginName, getFilePathResult.Value);
 
