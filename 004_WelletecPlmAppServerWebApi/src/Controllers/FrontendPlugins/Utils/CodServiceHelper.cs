@@ -117,10 +117,11 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.FrontendPlugins.Utils
           continue;
         }
 
+        using (Stream sourceStream = mainEntryFileFileStream.Value)
         using (var ms = new MemoryStream())
         {
-          // Each file is fully buffered into memory. The source stream is not disposed here.
-          mainEntryFileFileStream.Value.CopyTo(ms);
+          // Each file is fully buffered into memory. The source stream is disposed after copying.
+          sourceStream.CopyTo(ms);
           byte[] data = ms.ToArray();
 
           var entryFileContent = new CodServiceEntryFileContent(mainEntryFile.Name, data);
