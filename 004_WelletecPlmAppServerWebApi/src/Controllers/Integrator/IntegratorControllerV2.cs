@@ -56,11 +56,20 @@ public class IntegratorControllerV2(IIntegratorContract integratorSystem) : Inte
         }
 
         // The DTO is serialized to the byte form the contract takes, and the byte reply is
-        // deserialized back. An ArgumentException for an unknown link end is not caught and leaves
-        // the action.
-        var maskData = ModelTransformator.Convert(mask);
-        var response = ModelTransformator.Convert(_integratorSystem.GetDataByMask(objectId, maskData));
+        // deserialized back. An ArgumentException or FormatException from converting the input is
+        // answered with 400.
+        var maskConverted = false;
+        try
+        {
+            var maskData = ModelTransformator.Convert(mask);
+            maskConverted = true;
+            var response = ModelTransformator.Convert(_integratorSystem.GetDataByMask(objectId, maskData));
 
-        return Ok(response);
+            return Ok(response);
+        }
+        catch (Exception ex) when (!maskConverted && ex is ArgumentException or FormatException)
+        {
+            return BadRequest("Некорректные данные шаблона: " + ex.Message);
+        }
     }
 }
