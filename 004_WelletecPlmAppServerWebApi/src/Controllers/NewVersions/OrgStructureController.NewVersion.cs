@@ -33,14 +33,16 @@ public sealed class OrgStructureController : ServiceContracts.WorkFlow.OrgStruct
     }
 
     /// <summary>
-    /// Both ids are bound as object, so the contract receives whatever the query binder produces
-    /// rather than a parsed integer.
+    /// Both ids are bound as object; numeric query values are read as integers before they reach
+    /// the contract.
     /// </summary>
     [HttpGet]
     [Route("get-role-sign-by-user")]
     public ActionResult<IEnumerable<WebApiDto.GetRoleSignByUserOutputDto>> GetRoleSignByUser(
         [FromQuery] object roleId, [FromQuery] object userId)
     {
+        if (int.TryParse(Request.Query[nameof(roleId)].ToString(), out var roleIdValue)) roleId = roleIdValue;
+        if (int.TryParse(Request.Query[nameof(userId)].ToString(), out var userIdValue)) userId = userIdValue;
         var item = _orgStructureSystem.GetRoleSignByUser(roleId, userId).ReadToEnumerable<WebApiDto.GetRoleSignByUserOutputDto>();
         return Ok(item);
     }
