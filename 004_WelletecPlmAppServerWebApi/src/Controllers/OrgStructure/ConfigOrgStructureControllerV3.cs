@@ -207,15 +207,15 @@ public class ConfigOrgStructureControllerV3(Contracts.ConfigServer.IOrgStructure
 
         Dictionary<int, List<GetGroupUsersDao>> result = [];
 
-        foreach (int roleId in roleIds)
+        foreach (int roleId in roleIds.Distinct())
         {
             var daos = _orgStructureSystem.GetGroupUsers(roleId)
                 .ReadToEnumerable<GetGroupUsersDao>()
                 .Where(x => x.Type == 1)
                 .ToList();
 
-            // The role ids must be distinct, because Dictionary.Add throws on a repeated key, so a
-            // query such as roleIds=2&roleIds=2 fails here instead of answering.
+            // Repeated role ids are read once, so a query such as roleIds=2&roleIds=2 gives a
+            // single entry for that role.
             result.Add(roleId, daos);
         }
 
