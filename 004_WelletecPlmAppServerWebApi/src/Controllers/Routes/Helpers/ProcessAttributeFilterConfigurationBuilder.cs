@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq.Expressions;
 using Welletec.Plm.AppServer.WebApi.DTO.WorkFlow.Routes;
 using Welletec.Plm.AppServer.WebApi.Enums;
@@ -51,8 +52,8 @@ public static class ProcessAttributeFilterConfigurationBuilder
             {
                 { typeof(IntFilter), (Expression<Func<string, int>>)(x => int.Parse(x))},
                 { typeof(DoubleFilter), (Expression<Func<string, double>>)(x => double.Parse(x)) },
-                { typeof(DateTimeFilter), (Expression<Func<string, DateTime>>)(x => DateTime.Parse(x)) },
-                { typeof(DateOnlyFilter), (Expression<Func<string, DateOnly>>)(x => DateOnly.Parse(x)) }
+                { typeof(DateTimeFilter), (Expression<Func<string, DateTime>>)(x => DateTime.Parse(x, CultureInfo.GetCultureInfo("ru-RU"))) },
+                { typeof(DateOnlyFilter), (Expression<Func<string, DateOnly>>)(x => DateOnly.Parse(x, CultureInfo.GetCultureInfo("ru-RU"), DateTimeStyles.None)) }
             } 
         }};
 
