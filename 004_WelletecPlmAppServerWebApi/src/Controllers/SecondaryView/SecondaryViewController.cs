@@ -281,10 +281,11 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView
         [Route("save-annotation-file")]
         public async Task<IActionResult> SaveAnnotationFile(AnnotationInputDto model)
         {
+            bool isLocked = false;
             try
             {
-                // This throw happens inside the try, so the finally still runs, and when model is
-                // null it dereferences model.documentId there.
+                // This throw happens inside the try, so the finally still runs, but it unlocks
+                // nothing because no lock has been taken yet.
                 if (model == null || string.IsNullOrEmpty(model.annotation))
                 {
                     throw new Exception("Отсутствуют данные для добавления в ревизию.");
@@ -293,6 +294,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView
                 // The view stays locked while the annotation is written and stored, and the
                 // finally block unlocks it whether the save succeeds or fails.
                 _secondaryViewSystem.SetViewLock(model.documentId, true);
+                isLocked = true;
 
                 // A random file name keeps concurrent requests from colliding, and the file is not
                 // deleted here after saving.
@@ -312,8 +314,11 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView
             }
             finally
             {
-                // The unlock runs even when the lock call itself failed.
-                _secondaryViewSystem.SetViewLock(model.documentId, false);
+                // The unlock runs only when this request took the lock.
+                if (isLocked)
+                {
+                    _secondaryViewSystem.SetViewLock(model.documentId, false);
+                }
             }
         }
 
