@@ -62,7 +62,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.SecondaryView.Services
 				bool cacheFileAlreadyExists = File.Exists(destinationFilePath) && sourceFileWriteTime == destinationFileWriteTime;
 				var cachedModel = _c3dApi.GetCacheModel(dbDirName + "/" + fileName).GetAwaiter().GetResult();
 				// The cache counts as built at progress 100 or at status "successed".
-				bool cacheModelIsBuilt = (cachedModel != null && cachedModel.Progress == 100) || cachedModel?.Status.ToLower() == "successed";
+				bool cacheModelIsBuilt = (cachedModel != null && cachedModel.Progress == 100) || cachedModel?.Status?.ToLower() == "successed";
 				if (cacheFileAlreadyExists & cacheModelIsBuilt)
 				{
 					return;
