@@ -113,6 +113,9 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts
             // Object ids are de-duplicated before filtering; only the objects returned here are
             // submitted and used to pick files.
             var filteredObjects = _checkOutSystem.GetSavedObjects(checkOutName, objectParams.ObjectIds.Distinct().ToList(), options);
+            // No object to save: an empty list would mean all objects and files to Submit.
+            if (!filteredObjects.Any())
+                return Ok();
             var fileIds = GetIdsOfUploadedFiles(objectParams.CheckOut, filteredObjects);
             var submitOptions = ProjectSubmitOptions.ContinueCurrentWork;
             // Finalize is added only when locks are not to be kept, so KeepLocked true leaves the
