@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
@@ -31,10 +32,10 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.ServiceContracts.ConfigServe
         {
             var curentStorage = new CurrentStoragePolynomDto();
             // Expects "key=value" pairs joined by ";". A pair without "=" throws on y[1], a
-            // repeated key throws in ToDictionary, and a trailing ";" yields an empty segment that
-            // also throws.
+            // repeated key throws in ToDictionary, and empty segments such as one after a trailing
+            // ";" are skipped.
             var dict = _polynomSystem.GetPolynomConnectionString()
-                .Split(";")
+                .Split(";", StringSplitOptions.RemoveEmptyEntries)
                 .Select(x => x.Split("="))
                 .ToDictionary(x => x[0], y => y[1]);
 
