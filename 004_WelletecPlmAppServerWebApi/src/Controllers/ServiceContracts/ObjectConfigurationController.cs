@@ -283,13 +283,20 @@ public class ObjectConfigurationController : ApiController
         // The stored configuration is applied by making it current for the duration of the query,
         // so the user's own configuration is saved first.
         var currentConfig = GetCurrentConfig();
-        ClearAndSetObjectConfigToCurrentConfig(configId);
-        // ToList runs the query while the stored configuration is still current. A deferred
-        // sequence would be read only after the restore below, under the user's configuration.
-        var table = _objectConfigurationSystem.GetConfigurableObjects(versionId, level).ReadToEnumerable<GetConfigurableObjectsOutputDto>().ToList();
-        // The restore comes after the results are read and before returning. Every later request
-        // from this user depends on getting their own configuration back.
-        ClearAndSetCurrentConfig(currentConfig);
+        List<GetConfigurableObjectsOutputDto> table;
+        try
+        {
+            ClearAndSetObjectConfigToCurrentConfig(configId);
+            // ToList runs the query while the stored configuration is still current. A deferred
+            // sequence would be read only after the restore below, under the user's configuration.
+            table = _objectConfigurationSystem.GetConfigurableObjects(versionId, level).ReadToEnumerable<GetConfigurableObjectsOutputDto>().ToList();
+        }
+        finally
+        {
+            // The restore comes after the results are read and before returning. Every later request
+            // from this user depends on getting their own configuration back.
+            ClearAndSetCurrentConfig(currentConfig);
+        }
         return Ok(table);
     }
 
@@ -476,7 +483,8 @@ public class ObjectConfigurationController : ApiController
         // Mode 20 matches the GetInfoAboutVersionMode20OutputDto row shape.
         var table = _objectInfoSystem
             .GetInfoAboutVersion(typeName, productName, versionNumber, idVersion, 20)
-            .ReadToEnumerable<GetInfoAboutVersionMode20OutputDto>();
+            .ReadToEnumerable<GetInfoAboutVersionMode20OutputDto>()
+            .ToList();
         ClearAndSetCurrentConfig(currentConfig);
         return Ok(table);
     }
