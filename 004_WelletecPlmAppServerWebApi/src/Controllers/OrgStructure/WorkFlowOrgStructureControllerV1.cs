@@ -76,7 +76,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.OrgStructure
         [ProducesResponseType(typeof(List<GetRoleTreeOutputDto>), 200)]
         public IActionResult GetRoleTree(int mode)
         {
-            if(mode < 1 || mode > 5)
+            if(mode < 0 || mode > 0x1F)
             {
                  return BadRequest(); 
             }
