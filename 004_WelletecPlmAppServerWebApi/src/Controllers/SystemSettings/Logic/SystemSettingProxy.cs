@@ -26,7 +26,11 @@ public sealed class SystemSettingProxy : SystemSetting, IEntityProxy<SystemSetti
     public override string Name
     {
         get => _subject.Name;
-        set => _subject.Name = value;
+        set
+        {
+            _ = Value;
+            _subject.Name = value;
+        }
     }
 
     public override long FileSize => _subject.FileSize;
@@ -37,8 +41,8 @@ public sealed class SystemSettingProxy : SystemSetting, IEntityProxy<SystemSetti
         {
             if (_valueIsInitialized) return _subject.Value;
 
-            // The fetch uses the current Name, so a rename made before the first read changes
-            // which stored value is looked up.
+            // The fetch uses the current Name; a rename loads the value first, so it is always
+            // looked up under the stored name.
             byte[] value = _systemSettingsGateway.GetSystemSettingValue(Name);
             EntityReflectionHelper.SetValueToFieldByPropertyIntEntity(_subject, nameof(Value), value);
 
