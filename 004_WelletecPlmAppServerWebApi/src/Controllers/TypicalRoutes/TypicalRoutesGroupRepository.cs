@@ -118,7 +118,8 @@ public sealed class TypicalRoutesGroupRepository
 
     _tbpSystem.UpdateTBPGroup(id, newName, getGroupOutputDto.IsRightsDerived ? 1 : 0);
 
-    _routeItemsSystem.UpdTBPStructItemDescription(id, (int)TypicalRouteGroupItemTypes.Group, dto.NewDescription);
+    if (dto.NewDescription != null)
+      _routeItemsSystem.UpdTBPStructItemDescription(id, (int)TypicalRouteGroupItemTypes.Group, dto.NewDescription);
 
     return Result.Success();
   }
