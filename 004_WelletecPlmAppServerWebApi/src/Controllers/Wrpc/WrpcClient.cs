@@ -19,6 +19,7 @@ public class WrpcClient
     public async Task SendProxyMethod(HttpContext context, string path)
     {
         _uriBuilder.Path = "wrpc/" + path;
+        _uriBuilder.Query = context.Request.QueryString.Value;
         using (HttpClient httpClient = _httpClientFactory.CreateClient())
         {
             using (HttpRequestMessage targetRequestMessage = CreateTargetMessage(context, _uriBuilder.Uri))
@@ -60,7 +61,10 @@ public class WrpcClient
 
         foreach (var header in context.Request.Headers)
         {
-            requestMessage.Content?.Headers.TryAddWithoutValidation(header.Key, header.Value.ToArray());
+            if (!requestMessage.Headers.TryAddWithoutValidation(header.Key, header.Value.ToArray()))
+            {
+                requestMessage.Content?.Headers.TryAddWithoutValidation(header.Key, header.Value.ToArray());
+            }
         }
     }
 
