@@ -11,7 +11,7 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.DigitalSignature
         public byte[] Sign { get; set; }
         [Column("_SIGN_TYPE")]
         public int SignType { get; set; }
-        [Column("[_SIGN_VERSION")]
+        [Column("_SIGN_VERSION")]
         public int SignVersion { get; set; }
     }
 }
