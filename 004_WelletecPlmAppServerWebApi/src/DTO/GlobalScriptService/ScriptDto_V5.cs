@@ -58,8 +58,8 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService
             scriptDao_V5.TypeScriptWorkAreas = String.Join(',', this.Type.ScriptWorkAreas.Select(x => (int)x));
             scriptDao_V5.FolderGuid = FolderGuid;
             scriptDao_V5.ExecuteFilePath = ExecuteFilePath;
-            scriptDao_V5.ExecuteCommand = ScriptExecutionConfig?.ScriptRunData.Command;
-            scriptDao_V5.ExecuteArguments = ScriptExecutionConfig?.ScriptRunData.Arguments;
+            scriptDao_V5.ExecuteCommand = ScriptExecutionConfig?.ScriptRunData?.Command;
+            scriptDao_V5.ExecuteArguments = ScriptExecutionConfig?.ScriptRunData?.Arguments;
             // Null without a config. Otherwise compact camelCase JSON, where an empty list gives
             // "[]".
             scriptDao_V5.PreBuildCommands = ScriptExecutionConfig == null ? null : JsonSerializer.Serialize(ScriptExecutionConfig.PreBuildCommands, _jsonOptions);
