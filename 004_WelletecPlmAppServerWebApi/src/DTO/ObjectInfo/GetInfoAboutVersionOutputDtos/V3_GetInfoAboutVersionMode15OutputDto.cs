@@ -28,7 +28,7 @@ public class V3_GetInfoAboutVersionMode15OutputDto {
     /// <summary>
     /// Nullable because a version that is not locked may have no lock id.
     /// </summary>
-    [Column("_ID_LOCK")]
+    [ColumnNullable("_ID_LOCK")]
     public int? LockId { get; set; }
 
     [Column("_ACCESSLEVEL")]
