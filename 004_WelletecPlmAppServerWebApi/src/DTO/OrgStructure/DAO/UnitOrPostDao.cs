@@ -29,13 +29,13 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO
         public string UserName { get; set; }
 
         /// <summary>
-        /// Plain Column, unlike UserName, so a null here is not accepted by the nullable mapping
+        /// Nullable like UserName, so a null here is accepted by the nullable mapping
         /// path.
         /// </summary>
-        [Column("_FULLNAME")]
+        [ColumnNullable("_FULLNAME")]
         public string UserFullName { get; set; }
 
-        [Column("_MAIL")]
+        [ColumnNullable("_MAIL")]
         public string UserEmail { get; set; }
 
         /// <summary>
