@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 
 namespace Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
@@ -5,12 +6,11 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.TypicalRoutes;
 /// <summary>
 /// Данные, необходимые для создания типового процесса
 /// </summary>
-public sealed class CreateTypicalProcessInputDto
+public sealed class CreateTypicalProcessInputDto : IValidatableObject
 {
     /// <summary>
     /// Имя типового процесса. Обязательно, если не строится по шаблону.
     /// </summary>
-    [Required(AllowEmptyStrings = false)]
     public string? Name { get; set; }
 
     /// <summary>
@@ -38,4 +38,11 @@ public sealed class CreateTypicalProcessInputDto
     /// Признак, доступен для использования типовой процесс или нет
     /// </summary>
     public bool IsEnabled { get; set; }
+
+    /// <inheritdoc />
+    public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
+    {
+        if (!AutoNamed && string.IsNullOrWhiteSpace(Name))
+            yield return new ValidationResult("The Name field is required.", new[] { nameof(Name) });
+    }
 }
