@@ -49,7 +49,7 @@ public static class DataTableExtensions
         // objects.
         return JsonSerializer.Serialize(
             from DataRow row in dataTable.Rows
-            select dataTable.Columns.OfType<DataColumn>().ToDictionary(col => col.ColumnName, c => row[c]),
+            select dataTable.Columns.OfType<DataColumn>().ToDictionary(col => col.ColumnName, c => row.IsNull(c) ? null : row[c]),
             options
         );
     }
