@@ -67,9 +67,16 @@ public class ExpressionHelper
         // Проверка: оба числовые типы
         if (_typeHelper.IsNumericType(unwarpCurrentExpType) && _typeHelper.IsNumericType(unwarpFilterExpType))
         {
-            // The property is converted to the filter value's type. For example, an int property
+            // Both sides are converted to the wider numeric type. For example, an int property
             // compared with a double value becomes (double)property compared with that double.
-            currentExpression = Expression.Convert(currentExpression, unwarpFilterExpType);
+            var targetType = GetNumericRank(unwarpCurrentExpType) > GetNumericRank(unwarpFilterExpType)
+                ? unwarpCurrentExpType
+                : unwarpFilterExpType;
+            currentExpression = Expression.Convert(currentExpression, targetType);
+            if (targetType != unwarpFilterExpType)
+            {
+                filterValueExpression = Expression.Convert(filterValueExpression, targetType);
+            }
             return BuildFinalExpression(nullGuardExpression, comparison(currentExpression, filterValueExpression));
         }
 
@@ -148,6 +155,15 @@ public class ExpressionHelper
         }
 
         return Expression.AndAlso(guardNulExpression, comparisonExpression);
+    }
+
+    private static int GetNumericRank(Type type)
+    {
+        return Array.IndexOf(new[]
+        {
+            typeof(byte), typeof(sbyte), typeof(short), typeof(ushort), typeof(int), typeof(uint),
+            typeof(long), typeof(ulong), typeof(float), typeof(double), typeof(decimal)
+        }, type);
     }
 
     // Конвертация DateOnly -> DateTime
