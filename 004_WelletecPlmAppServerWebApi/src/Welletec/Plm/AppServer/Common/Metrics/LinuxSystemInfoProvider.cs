@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 
@@ -70,8 +71,8 @@ namespace Welletec.Plm.AppServer.Common.Metrics
                     {
                         process.StartInfo = new ProcessStartInfo
                         {
-                            FileName = "dumpe2fs",
-                            Arguments = "-h /dev/$(df --output=source / | tail -n1)",
+                            FileName = "/bin/sh",
+                            Arguments = "-c \"dumpe2fs -h $(df --output=source / | tail -n1)\"",
                             RedirectStandardOutput = true,
                             UseShellExecute = false,
                             CreateNoWindow = true
@@ -106,7 +107,8 @@ namespace Welletec.Plm.AppServer.Common.Metrics
         {
             // The first of the two numbers is seconds since boot, e.g. "3600.52 7100.10" gives 1
             // hour and 0.52 seconds.
-            return TimeSpan.FromSeconds(double.Parse(File.ReadAllText("/proc/uptime").Split(' ')[0]));
+            return TimeSpan.FromSeconds(double.Parse(File.ReadAllText("/proc/uptime").Split(' ')[0],
+                CultureInfo.InvariantCulture));
         }
 
         private static DateTimeOffset GetDate(string command, string args)
