@@ -68,10 +68,10 @@ public class FilePath : IEquatable<FilePath>
             if (IsNetworkPath(directory) || directory?.StartsWith(Path.DirectorySeparatorChar.ToString()) == true || directory.StartsWith(Path.AltDirectorySeparatorChar.ToString()))
                 directory = "." + directory;
 
-            // Validation runs on the adjusted field, but the stored value is then rebuilt from the
-            // raw value. A directory such as "a/b" becomes "a\b\", and the root becomes "".
+            // Validation runs on the adjusted field, and the stored value is then rebuilt from that
+            // same adjusted value. A directory such as "a/b" becomes "a\b\", and the root becomes "".
             ValidateDirectory();
-            directory = NormalizeDirectory(value);
+            directory = NormalizeDirectory(directory);
             directory = directory.Replace("/", "\\");
         }
     }
