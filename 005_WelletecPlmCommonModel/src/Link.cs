@@ -53,6 +53,6 @@ public class Link
     public bool Inverse
     {
         get => CommonModelNames.TRUE.EqualsIgnoreCase(this[CommonModelNames.INVERSE]);
-        set => this[CommonModelNames.INVERSE] = CommonModelNames.TRUE;
+        set => this[CommonModelNames.INVERSE] = value ? CommonModelNames.TRUE : CommonModelNames.FALSE;
     }
 }
