@@ -36,7 +36,7 @@ public class MObject : IEnumerable
     public bool Skip
     {
         get => CommonModelNames.TRUE.EqualsIgnoreCase(this[CommonModelNames.SKIP]);
-        set => this[CommonModelNames.SKIP] = CommonModelNames.TRUE;
+        set => this[CommonModelNames.SKIP] = value ? CommonModelNames.TRUE : CommonModelNames.FALSE;
     }
 
     public object AttachedData { get; set; }
