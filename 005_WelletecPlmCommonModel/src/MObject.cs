@@ -46,7 +46,7 @@ namespace Welletec.Plm.CommonModel
         {
             // Reads true only for TRUE in any case; an absent attribute reads false.
             get { return ModelExtensions.EqualsIgnoreCase("TRUE", this["SKIP"]); }
-            set { this["SKIP"] = "TRUE"; }
+            set { this["SKIP"] = value ? "TRUE" : "FALSE"; }
         }
 
         public object AttachedData { get; set; }
