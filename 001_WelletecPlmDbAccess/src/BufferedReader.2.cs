@@ -27,9 +27,9 @@ public class BufferedReader : DbDataReader
         var range = Enumerable.Range(0, reader.FieldCount);
         _fieldTypes = range.Select(reader.GetFieldType).ToArray();
         _fieldNames = range.Select(reader.GetName).ToArray();
-        // Column lookup by name ignores case; a duplicate column name makes ToDictionary throw
-        // here.
-        _ordinals = range.ToDictionary(reader.GetName, StringComparer.OrdinalIgnoreCase);
+        // Column lookup by name ignores case; a duplicate column name maps to its first column.
+        _ordinals = range.GroupBy(reader.GetName, StringComparer.OrdinalIgnoreCase)
+            .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
         _schemaTable = reader.GetSchemaTable();
         // Rows are copied before Reset, leaving the source reader positioned after its last row.
         while (reader.Read())
