@@ -69,14 +69,20 @@ namespace Welletec.Plm.DbAccess
 				ReadMore();
 			}
 
+			public int Length => _bufferSize;
+
 			public void SetPosition(int position)
 			{
-				if (position < 0 || position >= _bufferSize)
+				if (position < 0 || position > _bufferSize)
 				{
 					throw new IndexOutOfRangeException();
 				}
 
 				Position = position;
+				if (Position >= _bufferSize)
+				{
+					ReadMore();
+				}
 			}
 
 			public bool DiscardBuffer()
@@ -111,7 +117,7 @@ namespace Welletec.Plm.DbAccess
 					if (_buffer[i] == c)
 					{
 						int k = 1;
-						for (int j = i + 1; j < _bufferSize || ReadMore(); j++)
+						for (int j = i + 1; k == value.Length || j < _bufferSize || ReadMore(); j++)
 						{
 							if (k == value.Length)
 							{
@@ -292,7 +298,7 @@ namespace Welletec.Plm.DbAccess
 						if (tagCloseBegin == -1)
 						{
 							// тэг не закрыт
-							return sql.Position;
+							return sql.Length;
 						}
 
 						// Skips past the closing tag, which is as long as the opening one.
