@@ -81,10 +81,10 @@ internal class SqlQuery : DbQuery
         }
 
         // SqlClient workaround: -1 means corresponds to plain nvarchar(max)
-        if ((p.Direction == ParameterDirection.Output) && ((p.DbType == DbType.String) || (p.DbType == DbType.Binary)))
+        if ((p.Direction == ParameterDirection.Output || p.Direction == ParameterDirection.InputOutput) && ((p.DbType == DbType.String) || (p.DbType == DbType.Binary)))
         {
-            // Output strings and binaries have no input value to size from, so they get the
-            // unlimited size.
+            // Output strings and binaries get the unlimited size, so a returned value is not
+            // sized from (and cut to) the input value.
             parameter.Size = -1;
         }
 
