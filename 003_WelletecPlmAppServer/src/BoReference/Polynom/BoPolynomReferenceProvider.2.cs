@@ -175,7 +175,7 @@ public class BoPolynomReferenceProvider : IBoReferenceProvider
 
     private static string FindIdUnit(PolynomAttribute attr)
     {
-        return FindAttrValueByName(attr, "MeasureUnitId");
+        return attr?.Attributes?.List.FirstOrDefault(a => a.Name == "MeasureUnitId")?.Value;
     }
 
     private static string FindAttrValueByName(PolynomAttribute attr, string name)
