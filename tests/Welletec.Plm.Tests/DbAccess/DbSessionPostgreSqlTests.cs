@@ -118,6 +118,24 @@ public class DbSessionPostgreSqlTests : IClassFixture<PgDatabase>
    }
 
    [Fact]
+   public void Restore_dump_runs_a_last_statement_that_ends_with_its_dollar_quoted_body()
+   {
+      using var db = Open("dump_end");
+
+      new PostgreSqlRestoreDump(db).Restore(new StringReader("insert into dump_end values (1, 'one');\ndo $$ begin insert into dump_end values (2, 'two'); end $$"));
+
+      Assert.Equal(new[] { "one", "two" }, Items(db, "select id, name from dump_end order by id").Select(x => x.Name));
+   }
+
+   [Fact]
+   public void Restore_empty_dump_runs_nothing()
+   {
+      using var db = _database.Open();
+
+      new PostgreSqlRestoreDump(db).Restore(new StringReader(""));
+   }
+
+   [Fact]
    public void Failing_statement_raises_postgres_exception_with_detail()
    {
       using var db = Open("t_err");
