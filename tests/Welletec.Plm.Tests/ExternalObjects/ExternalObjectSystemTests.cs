@@ -103,6 +103,17 @@ public sealed class ExternalObjectSystemTests : IClassFixture<AppServerDatabase>
    }
 
    [Fact]
+   public void A_classification_rule_updated_under_its_own_names_keeps_its_group()
+   {
+      var changed = RULE.Replace("\"Part\"", "\"Detail\"");
+      _system.AddPolynomClassificationBindingRule("Part", "Kit", "Part", RULE);
+      _system.UpdatePolynomClassificationBindingRule("Part", "Kit", "Part", "Kit", "Part", changed);
+
+      var rule = Assert.Single(_system.GetPolynomClassificationBindingRules("Part").ReadToEnumerable<DtoBO_GetPolynomClassificationBindingRules>());
+      Assert.Equal(("Kit", changed), (rule._GROUP_NAME, rule._BINDING_RULE));
+   }
+
+   [Fact]
    public void Rules_are_checked_before_saving_and_retired_methods_name_their_successors()
    {
       var malformed = Assert.Throws<PdmException>(() => _system.SetBOKeyAttrBindingRule("Part", "Main", "Part", "{not json"));
