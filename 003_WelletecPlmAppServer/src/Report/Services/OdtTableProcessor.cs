@@ -110,8 +110,8 @@ namespace Welletec.Plm.AppServer.Report.Services
             return ParseJsonArrayToTableData(tableElement.Value);
         }
         /// <summary>
-        /// The path is dot-separated property names only, with no array indexes. TryGetProperty
-        /// throws if an element on the way is not an object.
+        /// The path is dot-separated property names only, with no array indexes. An element on the
+        /// way that is not an object gives null.
         /// </summary>
         JsonElement? FindJsonElementByPath(JsonElement rootElement, string path)
         {
@@ -120,7 +120,7 @@ namespace Welletec.Plm.AppServer.Report.Services
 
             foreach (var part in parts)
             {
-                if (!currentElement.TryGetProperty(part , out var property))
+                if (currentElement.ValueKind != JsonValueKind.Object || !currentElement.TryGetProperty(part , out var property))
                 {
                     return null;
                 }
