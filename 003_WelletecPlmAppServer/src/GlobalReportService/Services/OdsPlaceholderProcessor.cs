@@ -154,14 +154,13 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
             // Invalid JSON makes Parse throw.
             using var document = JsonDocument.Parse(jsonData);
             // The path is a chain of property names separated by dots. A segment such as Items[0]
-            // never matches and gives 0. A non-object value partway along the path makes
-            // TryGetProperty throw.
+            // never matches and gives 0, as does a non-object value partway along the path.
             var pathSegments = path.Split('.');
             var currentElement = document.RootElement;
 
             foreach (var segment in pathSegments)
             {
-                if (!currentElement.TryGetProperty(segment, out var nextElement))
+                if (currentElement.ValueKind != JsonValueKind.Object || !currentElement.TryGetProperty(segment, out var nextElement))
                     return 0;
                 currentElement = nextElement;
             }
