@@ -13,7 +13,7 @@ public sealed class StrongSignTests
 {
    private static readonly byte[] Content = Encoding.UTF8.GetBytes("document body");
 
-   private static byte[] Sign(byte[] content)
+   private static byte[] Sign(byte[] content, bool withSigningTime = true)
    {
       using var key = RSA.Create(2048);
       var request = new CertificateRequest("CN=Test Signer", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
@@ -21,7 +21,8 @@ public sealed class StrongSignTests
       var signer = new CmsSigner(certificate);
       signer.SignedAttributes.Add(new Pkcs9DocumentDescription("UserName=jdoe"));
       signer.SignedAttributes.Add(new Pkcs9DocumentDescription("FullUsrName=John Doe"));
-      signer.SignedAttributes.Add(new Pkcs9SigningTime(new DateTime(2024, 1, 2, 3, 4, 5, DateTimeKind.Utc)));
+      if (withSigningTime)
+         signer.SignedAttributes.Add(new Pkcs9SigningTime(new DateTime(2024, 1, 2, 3, 4, 5, DateTimeKind.Utc)));
       var cms = new SignedCms(new ContentInfo(content), true);
       cms.ComputeSignature(signer);
       return cms.Encode();
@@ -38,6 +39,15 @@ public sealed class StrongSignTests
       Assert.Equal(("jdoe", "John Doe", "Test Signer"), (signer.UserName, signer.UserFullName, signer.IssuerName));
       Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5), signer.SignDateTime);
       Assert.NotNull(signer.Certificate);
+   }
+
+   [Fact]
+   public void Signature_without_a_signing_time_is_verified_and_its_signer_read()
+   {
+      var result = new RsaStrongSignService().GetStrongSign(Sign(Content, false), Content, SignVersion.Version2, false, null);
+
+      Assert.True(result.IsValid);
+      Assert.Equal("jdoe", Assert.Single(result.SignersInfo).UserName);
    }
 
    [Fact]
