@@ -74,6 +74,16 @@ public sealed class DataImportTests : IClassFixture<AppServerDatabase>, IDisposa
          "left join md_types.org_units d on d.id = r.id_subject order by 1"));
    }
 
+   [Fact]
+   public async Task Package_LinkQuantitiesWithDecimalComma_Written()
+   {
+      var info = await Import("<Product Name=\"Корпус\" Type=\"Assembly\"><Version Number=\"1\" uID=\"v1\"><Links LinkName=\"Consists of\">" +
+         "<LinkVersion uIDVer=\"v2\" MinQuantity=\"0,5\" MaxQuantity=\"1,5\"/></Links></Version></Product>" + Drawing);
+
+      Assert.Equal(1, info.GetProperty("status").GetInt32());
+      Assert.Equal(["0.5|1.5"], Rows("select min_quantity || '|' || max_quantity from dt_objects.links"));
+   }
+
    /// <summary>
    /// An error in any object ends the import with status 2 and its message in the log, and nothing of the package is
    /// written: an unknown type, a link whose minimum quantity exceeds its maximum, an object version already in the
