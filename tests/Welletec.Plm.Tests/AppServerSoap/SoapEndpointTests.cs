@@ -68,4 +68,17 @@ public sealed class SoapEndpointTests
       Assert.Equal("9000", reply.Descendants(XName.Get("Subcode", Soap)).Single().Value);
       Assert.Contains("GetAttrGroups", reply.Descendants(XName.Get("Text", Soap)).Single().Value);
    }
+
+   [Fact]
+   public async Task OmittedLastParameter_GetsItsDefault()
+   {
+      using var factory = new AppServerFactory { TestServices = s => s.AddScoped<IEchoContract, EchoSystem>() };
+      var client = factory.CreateClient();
+      client.Timeout = TimeSpan.FromSeconds(30);
+
+      var (response, reply) = await Post(client, Envelope("http://test/IEchoContract/Echo", "<Echo xmlns=\"http://test/\"><text>ab</text></Echo>"));
+
+      Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+      Assert.Equal("", reply.Descendants(XName.Get("EchoResult", "http://test/")).Single().Value);
+   }
 }
