@@ -42,6 +42,14 @@ public class WorkflowBusinessLogicTests
    }
 
    [Fact]
+   public void AutoOperationResultIsFoundAfterAStrayClosingBrace()
+   {
+      var result = new AutoOperationResultExtractService().ExtractResult("step 1} {\"OperationResult\": 1}");
+
+      Assert.Equal(AutoOperationResultTypes.No, result.OperationResult);
+   }
+
+   [Fact]
    public async Task NextStagesStartOverTheLinksOfTheTransitionOnlyWhileTheProcessRuns()
    {
       var state = ProcessStates.Active;
