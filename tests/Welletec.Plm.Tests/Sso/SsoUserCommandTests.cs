@@ -154,4 +154,24 @@ public class SsoUserCommandTests
       }
       session.Reset();
    }
+
+   [Fact]
+   public void SystemUserIsNotRenamed()
+   {
+      using var database = new AppServerDatabase();
+      database.Execute("insert into md_display.profiles (name, is_system) values ('<Системный>', 1);" +
+         $"insert into md_types.users (id, id_actor, name, fullname, sso_guid, profile_id, profile) select 12, 12, 'SUPR_OWNER', '', '{User}', id, name from md_display.profiles;" +
+         "update dt_sso.properties set value = '1' where name = 'SSOSync'");
+      using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)) };
+      CommandManager.Init();
+      using var scope = factory.Services.CreateScope();
+      var session = new ClientSession("sso-agent");
+      var messages = new Messages(scope.ServiceProvider, session, database.Name);
+
+      var rename = messages.Dispatch(CommandManager.CreateCommand(new MessageBodyDto { Type = MQEventTypes.UpdateUserData,
+         Data = $$"""{ "id": "{{User}}", "login": "owner", "status": 0 }""" }).Value, default);
+      session.Reset();
+
+      Assert.StartsWith("Нельзя изменить данные для системного пользователя", rename.Error);
+   }
 }
