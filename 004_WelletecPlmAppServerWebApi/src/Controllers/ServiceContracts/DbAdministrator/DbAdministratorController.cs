@@ -115,10 +115,9 @@ public class DbAdministratorController : ApiController
     [HttpPost("create-full-backup")]
     public IActionResult CreateFullBackup([FromBody] CreateFullBackupRequest request)
     {
-        // CheckBackupStatus is the link target here too, although full backups are polled through
-        // CheckFullBackupStatus with a string id.
+        // Full backups are polled through CheckFullBackupStatus with a string id.
         var backupId = _adminConnection.CreateFullBackup(request.BackupName, request.BackupPath);
-        return CreatedAtAction(nameof(CheckBackupStatus), new { backupGuid = backupId }, backupId);
+        return CreatedAtAction(nameof(CheckFullBackupStatus), new { backupId }, backupId);
     }
 
     /// <summary>
