@@ -368,6 +368,7 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
     [Route("save-annotation-file")]
     public async Task<IActionResult> SaveAnnotationFile(AnnotationInputDto model)
     {
+        bool isLocked = false;
         try
         {
             // A null model or an empty annotation is rejected before any lock is set.
@@ -378,6 +379,7 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
 
             // The view stays locked while the annotation is written and stored.
             _secondaryViewSystem.SetViewLock(model.documentId, true);
+            isLocked = true;
 
             // A GUID name keeps concurrent requests from sharing a temp file. Encoding.GetBytes
             // writes UTF-8 without a BOM.
@@ -401,9 +403,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
         }
         finally
         {
-            // This runs on every exit where model is not null, including a validation failure
-            // before the lock was set, and it clears the lock.
-            if (model != null)
+            // The unlock runs only when this request took the lock.
+            if (isLocked)
             {
                 _secondaryViewSystem.SetViewLock(model.documentId,false);
             }
