@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using AppServer.Contracts.Enums.Workflow;
@@ -76,8 +77,8 @@ public static class ProcessesFilterConfigurationBuilder
             {
                 { typeof(IntFilter), (Expression<Func<string, int>>)(x => int.Parse(x)) },
                 { typeof(DoubleFilter),  (Expression<Func<string, double>>)(x => double.Parse(x)) },
-                { typeof(DateTimeFilter), (Expression<Func<string, DateTime>>)(x => DateTime.Parse(x)) },
-                { typeof(DateOnlyFilter), (Expression<Func<string, DateOnly>>)(x => DateOnly.Parse(x)) }
+                { typeof(DateTimeFilter), (Expression<Func<string, DateTime>>)(x => DateTime.Parse(x, CultureInfo.GetCultureInfo("ru-RU"))) },
+                { typeof(DateOnlyFilter), (Expression<Func<string, DateOnly>>)(x => DateOnly.Parse(x, CultureInfo.GetCultureInfo("ru-RU"), DateTimeStyles.None)) }
             }},
         };
 
