@@ -165,9 +165,13 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             var keepLocked = objectParams.KeepLocked;
 
             // Only the objects returned here are submitted, and the file query is narrowed to
-            // them. An empty result makes GetIdsOfUploadedFiles list the files of the whole
-            // checkout.
+            // them. An empty result would mean the whole checkout to GetIdsOfUploadedFiles and
+            // Submit, so there is nothing to save then.
             var getSavedObjectIds = _checkOutSystem.GetSavedObjects(checkoutName, objectIds, options);
+            if (getSavedObjectIds.Count == 0)
+            {
+                return Ok();
+            }
             var fileList = GetIdsOfUploadedFiles(objectParams.CheckOut, getSavedObjectIds);
 
             // ContinueCurrentWork is always set. Finalize is added only when KeepLocked is false,
