@@ -11,7 +11,7 @@ public sealed class UpdateGroupOfTypicalProcessInputDto
     public string NewName { get; set; } = string.Empty;
 
     /// <summary>
-    /// Новое описание группы
+    /// Новое описание группы (не задано — описание не меняется)
     /// </summary>
-    public string NewDescription { get; set; } = string.Empty;
+    public string? NewDescription { get; set; }
 }
