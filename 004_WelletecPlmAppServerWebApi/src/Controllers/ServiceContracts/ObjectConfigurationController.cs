@@ -479,13 +479,20 @@ public class ObjectConfigurationController : ApiController
         // Same swap as in GetConfigurableObjects. GetInfoAboutVersion has no configuration
         // parameter, so the configuration is chosen by making it current.
         var currentConfig = GetCurrentConfig();
-        ClearAndSetObjectConfigToCurrentConfig(configId);
-        // Mode 20 matches the GetInfoAboutVersionMode20OutputDto row shape.
-        var table = _objectInfoSystem
-            .GetInfoAboutVersion(typeName, productName, versionNumber, idVersion, 20)
-            .ReadToEnumerable<GetInfoAboutVersionMode20OutputDto>()
-            .ToList();
-        ClearAndSetCurrentConfig(currentConfig);
+        List<GetInfoAboutVersionMode20OutputDto> table;
+        try
+        {
+            ClearAndSetObjectConfigToCurrentConfig(configId);
+            // Mode 20 matches the GetInfoAboutVersionMode20OutputDto row shape.
+            table = _objectInfoSystem
+                .GetInfoAboutVersion(typeName, productName, versionNumber, idVersion, 20)
+                .ReadToEnumerable<GetInfoAboutVersionMode20OutputDto>()
+                .ToList();
+        }
+        finally
+        {
+            ClearAndSetCurrentConfig(currentConfig);
+        }
         return Ok(table);
     }
 
