@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq.Expressions;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
@@ -38,5 +39,22 @@ public sealed class WorkflowFilterTests : IClassFixture<AppServerFactory>
    {
       Assert.Equal([1, 3], Apply("""{"$type":"property","name":"initiator","filter":{"$type":"int","value":7,"operator":0}}"""));
       Assert.Equal([1], Apply("""{"$type":"property","name":"attributesValues","filter":{"$type":"int","value":5,"operator":4}}"""));
+   }
+
+   [Fact]
+   public void Processes_AreFilteredByDateAttributeValues_ReadDayFirst_WhateverTheCulture()
+   {
+      var culture = CultureInfo.CurrentCulture;
+      CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+      try
+      {
+         var filter = JsonSerializer.Deserialize<QueryFilter>("""{"$type":"property","name":"attributesValues","filter":{"$type":"datetime","value":"2024-02-10T00:00:00","operator":3}}""", new JsonSerializerOptions(JsonSerializerDefaults.Web));
+         var predicate = _builder.BuildExpression<FilterProcessModel>(filter).Compile();
+         Assert.Equal([1], new[] { Process(1, 7, "13.02.2024"), Process(2, 7, "05.02.2024") }.Where(predicate).Select(p => p.Id));
+      }
+      finally
+      {
+         CultureInfo.CurrentCulture = culture;
+      }
    }
 }
