@@ -43,4 +43,20 @@ public sealed class FileCheckOutRestTests(AppServerDatabase db) : IClassFixture<
       var file = await client.PostAsJsonAsync("api/File/check-file-name-ex", new { fileName = "val.txt", localname = "docs" });
       Assert.Equal(new Registered(version, "val.txt", @"docs\", 3), Assert.Single(await file.Content.ReadFromJsonAsync<Registered[]>(Json)));
    }
+
+   [Fact]
+   public async Task A_partial_save_of_objects_not_in_the_check_out_saves_nothing()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "files-partial");
+      db.Execute("insert into dt_objects.versions (type_name, product, version) values ('Деталь', 'Ось', '1')");
+
+      var project = await client.GetStringAsync("api/CheckOut/check-out?typeName=Деталь&productName=Ось&versionNumber=1&mode=0");
+      Assert.Equal("1", await client.GetStringAsync($"api/CheckOut/connect-to-check-out?checkOutName={project}&dbName={db.Name}"));
+      var version = Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion;
+
+      var saved = await client.PostAsJsonAsync("api/CheckOut/partial-save-changes", new { checkOut = project, dbName = db.Name, keepLocked = false, objectIds = new[] { version + 1000 }, options = 0 });
+      Assert.True(saved.IsSuccessStatusCode, await saved.Content.ReadAsStringAsync());
+      Assert.Equal(version, Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion);
+   }
 }
