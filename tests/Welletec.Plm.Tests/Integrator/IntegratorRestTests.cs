@@ -53,4 +53,15 @@ public sealed class IntegratorRestTests(AppServerDatabase db) : IClassFixture<Ap
       var unknown = await client.PostAsJsonAsync("api/v5/Integrator/objects/6099/data-by-mask", mask);
       Assert.Equal(41, (await unknown.Content.ReadFromJsonAsync<Problem>(Json)).PdmErrorCode);
    }
+
+   [Fact]
+   public async Task A_mask_linking_an_object_it_does_not_list_is_a_bad_request()
+   {
+      using var factory = ProgramSession.Factory(db);
+      var client = await ProgramSession.LoginAsync(db, factory, "integrator-bad-mask");
+      var mask = new { properties = Array.Empty<object>(), objects = new[] { new { id = 1, properties = Array.Empty<object>() } }, links = new[] { new { parent = 1, child = 2, properties = Array.Empty<object>() } } };
+
+      var response = await client.PostAsJsonAsync("api/v5/Integrator/objects/6001/data-by-mask", mask);
+      Assert.Equal(System.Net.HttpStatusCode.BadRequest, response.StatusCode);
+   }
 }
