@@ -53,8 +53,8 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService
 
             // Script-level settings are left null when ScriptExecutionConfig is null, rather than
             // filled from Type.
-            scriptDao.ExecuteCommand = ScriptExecutionConfig?.ScriptRunData.Command;
-            scriptDao.ExecuteArguments = ScriptExecutionConfig?.ScriptRunData.Arguments;
+            scriptDao.ExecuteCommand = ScriptExecutionConfig?.ScriptRunData?.Command;
+            scriptDao.ExecuteArguments = ScriptExecutionConfig?.ScriptRunData?.Arguments;
             // Stored as compact camelCase JSON. An empty list serializes to "[]".
             scriptDao.PreBuildCommands = ScriptExecutionConfig == null ? null : JsonSerializer.Serialize(ScriptExecutionConfig.PreBuildCommands, _jsonOptions);
             // When a config is present, its ScriptBuildType must have a value.
