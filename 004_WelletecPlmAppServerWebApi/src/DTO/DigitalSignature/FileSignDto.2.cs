@@ -12,8 +12,5 @@ public sealed class FileSignDto
     
     [Column("_SIGN_TYPE")] public SignTypes Type { get; set; }
     
-    /// <summary>
-    /// The column name includes a leading bracket, so mapping matches that exact string.
-    /// </summary>
-    [Column("[_SIGN_VERSION")] public int Version { get; set; }
+    [Column("_SIGN_VERSION")] public int Version { get; set; }
 }
