@@ -70,8 +70,8 @@ public sealed class LinuxSystemInfoProvider : SystemInfoProviderBase
                 using Process process = new();
                 process.StartInfo = new ProcessStartInfo()
                 {
-                    FileName = "dumpe2fs",
-                    Arguments = "-h /dev/$(df --output=source / | tail -n1)",
+                    FileName = "/bin/sh",
+                    Arguments = "-c \"dumpe2fs -h $(df --output=source / | tail -n1)\"",
                     RedirectStandardOutput = true,
                     UseShellExecute = false,
                     CreateNoWindow = true
