@@ -67,6 +67,14 @@ public class QueryFilterTests
    }
 
    [Fact]
+   public void IntFilterOnDoublePropertyKeepsTheFraction()
+   {
+      Assert.Equal(["Beta", "gamma", "delta"], Apply("""
+         {"$type":"property","name":"weight","filter":{"$type":"int","value":2,"operator":4}}
+         """));
+   }
+
+   [Fact]
    public void UnknownPropertyIsRefused()
    {
       var error = Assert.Throws<ArgumentException>(() => Apply("""
