@@ -105,6 +105,20 @@ public sealed class DigitalSignatureRulesTests(WorkflowSystemsFixture fixture) :
    }
 
    [Fact]
+   public void The_signs_of_a_file_give_their_sign_version()
+   {
+      Version(14, "5");
+      fixture.Database.Execute("insert into dt_objects.files (id, id_version, name, path, content) values (614, 14, 'a.txt', '', '\\x0102')");
+      fixture.Call(1, sp =>
+      {
+         var signs = sp.GetRequiredService<IDigitalSignatureContract>();
+         signs.LoadSimpleFileSign(614, 1, [9, 9], [new object[] { "petrov", "Петров П. П.", "Проверил", new DateTime(2025, 1, 2) }]);
+         Assert.Equal(1, Assert.Single(signs.GetFileSigns(614).ReadToEnumerable<GetFileSignsOutputDto>()).SignVersion);
+         return 0;
+      });
+   }
+
+   [Fact]
    public void The_sign_roles_of_a_user_are_those_of_his_posts()
    {
       fixture.Database.Execute(
