@@ -102,12 +102,12 @@ public class OdsReportProcessor : BaseReportProcessor
         }
     }
     
-    private async Task<MemoryStream> ConvertToPdf(MemoryStream odtStream)
+    private async Task<MemoryStream> ConvertToPdf(MemoryStream odsStream)
     {
         try
         {
             MemoryStream pdfStream = await _fileConverter.ConvertDocumentFormatAsync(
-                odtStream,
+                odsStream,
                 ServerReportTypes.Odt,
                 ExportServerReportFormats.Pdf);
 
@@ -121,17 +121,17 @@ public class OdsReportProcessor : BaseReportProcessor
         }
     }
 
-    private async Task<MemoryStream> ConvertToHtml(MemoryStream odtStream)
+    private async Task<MemoryStream> ConvertToHtml(MemoryStream odsStream)
     {
         try
         {
-            MemoryStream pdfStream = await _fileConverter.ConvertDocumentFormatAsync(
-                odtStream,
+            MemoryStream htmlStream = await _fileConverter.ConvertDocumentFormatAsync(
+                odsStream,
                 ServerReportTypes.Odt,
                 ExportServerReportFormats.Html);
 
-            pdfStream.Position = 0;
-            return pdfStream;
+            htmlStream.Position = 0;
+            return htmlStream;
         }
         catch (Exception ex)
         {

@@ -132,13 +132,13 @@ public class OdtReportProcessor : BaseReportProcessor
         {
             try
             {
-                var pdfStream = await _fileConverter.ConvertDocumentFormatAsync(
+                var htmlStream = await _fileConverter.ConvertDocumentFormatAsync(
                     odtStream,
                     ServerReportTypes.Odt,
                     ExportServerReportFormats.Html);
 
-                pdfStream.Position = 0;
-                return pdfStream;
+                htmlStream.Position = 0;
+                return htmlStream;
             }
             catch (Exception ex)
             {
