@@ -171,11 +171,11 @@ namespace Welletec.Plm.DbAccess
 					_buffer = newBuffer;
 				}
 
-				int readed = _reader.Read(_buffer, _bufferSize, _buffer.Length - _bufferSize);
-				_bufferSize += readed;
+				int charsRead = _reader.Read(_buffer, _bufferSize, _buffer.Length - _bufferSize);
+				_bufferSize += charsRead;
 				// Eof is set only when the reader returns nothing, which can happen inside Next or
 				// IndexOf.
-				if (readed == 0)
+				if (charsRead == 0)
 				{
 					Eof = true;
 					return false;
