@@ -96,8 +96,8 @@ namespace Welletec.Plm.DbAccess
 			while (pos < bytes.Length)
 			{
 				int count = Math.Min(bytes.Length - pos, charBuffer.Length / 2);
-				int writedChars = HexEncoder.Encode(bytes, pos, count, charBuffer);
-				writer.Write(charBuffer, 0, writedChars);
+				int charsWritten = HexEncoder.Encode(bytes, pos, count, charBuffer);
+				writer.Write(charBuffer, 0, charsWritten);
 				pos += count;
 			}
 		}
