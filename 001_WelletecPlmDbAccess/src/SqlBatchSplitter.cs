@@ -121,10 +121,10 @@ namespace Welletec.Plm.DbAccess
 
                 // Text after the last delimiter is the final batch. A script without delimiters is
                 // one batch, and a blank script yields an empty list.
-                var statementText2 = GetParsed(splitStart).Trim();
+                var lastStatementText = GetParsed(splitStart).Trim();
 
-                if (statementText2.Length > 0)
-                    result.Add(statementText2);
+                if (lastStatementText.Length > 0)
+                    result.Add(lastStatementText);
 
                 return result;
             }
