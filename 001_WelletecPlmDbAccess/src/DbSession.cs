@@ -627,8 +627,7 @@ select pg_advisory_unlock_all();
 			{
 				try
 				{
-					var result = action.Invoke();
-					return result;
+					return action.Invoke();
 				}
 				catch (DbInvocationException ex) when (HasDeadlockError(ex))
 				{

@@ -12,9 +12,8 @@ namespace Welletec.Plm.DbAccess
 	{
 		public void Add(QueryParameter p)
 		{
-			QueryParameter qp = p;
 			// A duplicate name, in any case, throws ArgumentException.
-			this._parameters.Add(p.ParameterName, qp);
+			this._parameters.Add(p.ParameterName, p);
 		}
 
 		public void Add(string name, DbType dbType, object value)
