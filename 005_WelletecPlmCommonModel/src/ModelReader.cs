@@ -33,12 +33,12 @@ namespace Welletec.Plm.CommonModel
             for (int i = 0; i < objectCount; i++)
             {
                 int index = ReadInt();
-                MObject obj1 = new MObject(result);
-                LoadAttributes(obj1.Properties);
-                objs.Add(index, obj1);
+                MObject obj = new MObject(result);
+                LoadAttributes(obj.Properties);
+                objs.Add(index, obj);
             }
             int linkCount = ReadInt();
-            Dictionary<int, MLink> links1 = new Dictionary<int, MLink>(linkCount);
+            Dictionary<int, MLink> links = new Dictionary<int, MLink>(linkCount);
             for (int i = 0; i < linkCount; i++)
             {
                 int parentIndex = ReadInt();
@@ -47,7 +47,7 @@ namespace Welletec.Plm.CommonModel
                 // KeyNotFoundException.
                 MLink link = objs[parentIndex].AddLink(objs[childIndex]);
                 // Entries refer to links by their position in this section, so i is the key.
-                links1.Add(i, link);
+                links.Add(i, link);
                 LoadAttributes(link.Properties);
             }
             // The entries section is written only when there is at least one entry, so its absence
@@ -58,7 +58,7 @@ namespace Welletec.Plm.CommonModel
                 for (int i = 0; i < entryCount; i++)
                 {
                     int linkIndex = ReadInt();
-                    LinkEntry entry = links1[linkIndex].AddEntry();
+                    LinkEntry entry = links[linkIndex].AddEntry();
                     LoadAttributes(entry.Properties);
                 }
             }
