@@ -135,8 +135,7 @@ namespace Welletec.Plm.CommonModel
                 // by 6 bytes. Length 0 gives an empty string, so a null written earlier reads back
                 // as empty.
                 var bytes = _reader.ReadBytes(length * 2);
-                var result = Encoding.Unicode.GetString(bytes);
-                return result;
+                return Encoding.Unicode.GetString(bytes);
             }
             return string.Empty;
         }
