@@ -22,14 +22,14 @@ namespace Welletec.Plm.CommonModel
             WriteAttributes(model.Properties);
             // Each object's index is its list position, and the links below refer to objects by
             // that position.
-            var objIndeces = new Dictionary<MObject, int>(model.Objects.Count);
+            var objIndexes = new Dictionary<MObject, int>(model.Objects.Count);
             WriteInt(model.Objects.Count);
             for (var i = 0; i < model.Objects.Count; i++)
             {
                 var obj = model.Objects[i];
                 WriteInt(i);
                 WriteAttributes(obj.Properties);
-                objIndeces.Add(obj, i);
+                objIndexes.Add(obj, i);
             }
             int sum = model.Objects.Sum(x => x.Links.Count);
             // Links are flattened object by object in Links order. An entry is written with its
@@ -40,8 +40,8 @@ namespace Welletec.Plm.CommonModel
             for (int i = 0; i < sum; i++)
             {
                 // Parent and child must both be in this model's Objects, or the lookup throws.
-                int parentIndex = objIndeces[links[i].Parent];
-                int childIndex = objIndeces[links[i].Child];
+                int parentIndex = objIndexes[links[i].Parent];
+                int childIndex = objIndexes[links[i].Child];
                 WriteInt(parentIndex);
                 WriteInt(childIndex);
                 WriteAttributes(links[i].Properties);
