@@ -31,13 +31,13 @@ namespace Welletec.Plm.CommonModel
                 WriteAttributes(obj.Properties);
                 objIndexes.Add(obj, i);
             }
-            int sum = model.Objects.Sum(x => x.Links.Count);
+            int linkCount = model.Objects.Sum(x => x.Links.Count);
             // Links are flattened object by object in Links order. An entry is written with its
             // link's position in this list, e.g. the first link of the second object comes after
             // all links of the first.
             List<MLink> links = model.Objects.SelectMany(x => x.Links).ToList();
-            WriteInt(sum);
-            for (int i = 0; i < sum; i++)
+            WriteInt(linkCount);
+            for (int i = 0; i < linkCount; i++)
             {
                 // Parent and child must both be in this model's Objects, or the lookup throws.
                 int parentIndex = objIndexes[links[i].Parent];
