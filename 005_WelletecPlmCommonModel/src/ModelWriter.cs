@@ -73,8 +73,8 @@ namespace Welletec.Plm.CommonModel
             {
                 WriteString(attr.Name);
                 WriteString(attr.Value);
-                WriterBool(attr.ReadOnly);
-                WriterBool(attr.Mandatory);
+                WriteBool(attr.ReadOnly);
+                WriteBool(attr.Mandatory);
                 WriteString(attr.IDUnit);
                 WriteString(attr.IDNature);
             }
@@ -88,7 +88,7 @@ namespace Welletec.Plm.CommonModel
             }
         }
 
-        private void WriterBool(bool value)
+        private void WriteBool(bool value)
         {
             // True is written as -1, the variant boolean convention; the reader accepts any
             // non-zero value.
