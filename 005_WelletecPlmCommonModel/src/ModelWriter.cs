@@ -113,8 +113,7 @@ namespace Welletec.Plm.CommonModel
 
         private void WriteVarEnum(VarEnum varType)
         {
-            int value = (int)varType;
-            WriteInt(value);
+            WriteInt((int)varType);
         }
 
         private void WriteBlobValue(object value)
