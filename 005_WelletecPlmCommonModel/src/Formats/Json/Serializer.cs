@@ -96,8 +96,8 @@ namespace Welletec.Plm.CommonModel.Formats.Json
 
       foreach (var i in document.Objects)
       {
-        var entry = new MObject(root);
-        Convert(i.Properties, entry.Properties);
+        var obj = new MObject(root);
+        Convert(i.Properties, obj.Properties);
       }
 
       foreach (var i in document.Links)
@@ -239,16 +239,16 @@ namespace Welletec.Plm.CommonModel.Formats.Json
         Links = new List<Model.Link>(objectsCount)
       };
 
-      foreach (var entry in model.Objects)
+      foreach (var obj in model.Objects)
       {
         doc.Objects.Add(new Model.Object()
         {
-          Properties = Convert(entry.Properties)
+          Properties = Convert(obj.Properties)
         });
 
         // Links are written only from their parent's Links list, so each link must appear there
         // once to be written once.
-        foreach (var link in entry.Links)
+        foreach (var link in obj.Links)
         {
           doc.Links.Add(new Model.Link()
           {
