@@ -200,11 +200,11 @@ public class CodServiceHttpClient : ICodServiceHttpClient
 
     // Section name must match the ini header; a missing section leaves ServicePort and the other
     // options at their defaults.
-    var serverOptions = config.GetSection("ServerOptions");
+    var serverOptionsSection = config.GetSection("ServerOptions");
 
     var options = new ServerOptions();
 
-    serverOptions.Bind(options);
+    serverOptionsSection.Bind(options);
 
     _logger.LogInformation("Загрузка настроек сервера приложений из КОД успешно завершена.");
 
