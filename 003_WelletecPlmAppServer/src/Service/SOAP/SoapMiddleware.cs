@@ -191,25 +191,25 @@ public class SoapMiddleware
         httpContext.Response.StatusCode = (int)HttpStatusCode.OK;
 
         // Out values are read back by position from the array that the invoke wrote into.
-        var ouputParameters = operation
+        var outputParameters = operation
             .OutputParameters
             .ToDictionary(param => param, param => operationParameters[param.Position]);
 
         // The result element is named by MessageParameter on the return value, or else
         // "<operation>Result", for example "GetItemResult".
-        var returnOptional =
+        var resultElementName =
             operation.ContractMethod.ReturnParameter.GetCustomAttribute<MessageParameterAttribute>()?.Name;
-        if (string.IsNullOrWhiteSpace(returnOptional))
-            returnOptional = operation.Name + "Result";
+        if (string.IsNullOrWhiteSpace(resultElementName))
+            resultElementName = operation.Name + "Result";
 
         var writer = new SoapResponseBodyWriter(
             operation.Contract.Namespace,
             operation.Name + "Response",
-            returnOptional,
+            resultElementName,
             operationResult,
             operation.ContractMethod.ReturnType,
             _contractKnownTypes,
-            ouputParameters);
+            outputParameters);
 
         var replyMessage = Message.CreateMessage(_messageEncoder.MessageVersion, operation.ReplyAction, writer);
 
