@@ -56,8 +56,8 @@ public class DocxParagraphProcessor
 		foreach (var placeholder in placeholders)
 		{
 			string valueName = ExtractPlaceholderPath(placeholder);
-			var buildedValueName = _jsonFileReader.BuildJsonPath(valueName, arrayPath, itemIndex);
-			var newValue = _jsonFileReader.GetValueByPath(jsonData, buildedValueName);
+			var valuePath = _jsonFileReader.BuildJsonPath(valueName, arrayPath, itemIndex);
+			var newValue = _jsonFileReader.GetValueByPath(jsonData, valuePath);
 			// A missing or empty value leaves the placeholder text in the document.
 			if (!string.IsNullOrEmpty(newValue)) // Добавляем проверку на null/empty перед заменой
 			{
@@ -120,14 +120,14 @@ public class DocxParagraphProcessor
 		foreach (var run in paragraph.Descendants<Run>())
 		{
 			lastRun = run;
-			foreach (var text1 in run.Descendants<Text>())
+			foreach (var textElement in run.Descendants<Text>())
 			{
 				// From a Text holding "{" on, Texts are buffered until both "{{" and "}}" appear.
 				// This matches a placeholder split across runs and emits it with the closing run's
 				// formatting.
-				if (!String.IsNullOrEmpty(text) || text1.InnerText.Contains("{"))
+				if (!String.IsNullOrEmpty(text) || textElement.InnerText.Contains("{"))
 				{
-					text += text1.InnerText;
+					text += textElement.InnerText;
 
 					if (text.Contains("{{") && text.Contains("}}"))
 					{
@@ -143,7 +143,7 @@ public class DocxParagraphProcessor
 				}
 				else
 				{
-					var newRun = CreateFormattedRun(run, text1.InnerText);
+					var newRun = CreateFormattedRun(run, textElement.InnerText);
 					runs.Add(newRun);
 				}
 			}
