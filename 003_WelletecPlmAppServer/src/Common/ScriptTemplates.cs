@@ -194,8 +194,8 @@ grant execute on dbo.[{0}] to LoodsmanUsers
 						// prefix are ignored rather than reported.
 						if (curProcName.Length > 4)
 						{
-							bool tmp_bool = String.Equals(curProcName.Substring(0, 4), "rep_", StringComparison.OrdinalIgnoreCase);
-							if (!tmp_bool)
+							bool hasRepPrefix = String.Equals(curProcName.Substring(0, 4), "rep_", StringComparison.OrdinalIgnoreCase);
+							if (!hasRepPrefix)
 								curProcName = string.Empty;
 						}
 						else
