@@ -94,9 +94,9 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
             // breaks, including any markup inside it, which GetPlaceholderPath strips later.
             var pattern = @"{{.*?}}";
 
-            var plaseholderPattern = new Regex(pattern, RegexOptions.Singleline);
+            var placeholderRegex = new Regex(pattern, RegexOptions.Singleline);
 
-            var templatePlaceholders = plaseholderPattern.Matches(content);
+            var templatePlaceholders = placeholderRegex.Matches(content);
 
             foreach (Match item in templatePlaceholders)
             {
