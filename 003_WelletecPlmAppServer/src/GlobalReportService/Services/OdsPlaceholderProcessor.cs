@@ -308,8 +308,7 @@ namespace Welletec.Plm.AppServer.GlobalReportService.Services
 
             // Only braces and spaces are trimmed, so {{Photo;w:5}} gives Photo;w:5 and the options
             // stay with the key.
-            var clean = placeholder.Trim('{', '}', ' ').Trim();
-            return clean;
+            return placeholder.Trim('{', '}', ' ').Trim();
         }
     }
 }

@@ -386,15 +386,13 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
         private List<RoleDaoFromUser> GetRoleDaosById(int id)
         {
             var userRolesTable = _orgStructureSystem.GetUserGroups(id, 0);
-            var userRoles = userRolesTable.ReadToEnumerable<RoleDaoFromUser>().ToList();
-            return userRoles;
+            return userRolesTable.ReadToEnumerable<RoleDaoFromUser>().ToList();
         }
 
         private List<PostDaoFromUser> GetPostDaosById(int id)
         {
             var userPostsTable = _orgStructureSystem.GetUserPositions(id);
-            var userPosts = userPostsTable.ReadToEnumerable<PostDaoFromUser>().ToList();
-            return userPosts;
+            return userPostsTable.ReadToEnumerable<PostDaoFromUser>().ToList();
         }
 
         private byte[] GetUserPhotoById(int id)

@@ -58,8 +58,7 @@ public sealed class AutoOperationResultExtractService
             {
                 try
                 {
-                    var result = JsonSerializer.Deserialize<AutoOperationResult>(objectJson, _jsonSerializerOptions);
-                    return result;
+                    return JsonSerializer.Deserialize<AutoOperationResult>(objectJson, _jsonSerializerOptions);
                 }
                 catch
                 {
