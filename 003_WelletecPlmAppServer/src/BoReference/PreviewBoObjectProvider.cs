@@ -1592,11 +1592,11 @@ namespace Welletec.Plm.AppServer.BoReference
 
             // Any exception while resolving the property counts as the property being absent, so
             // that rule is skipped and the search goes on.
-            bool CheckPropertyExistance(IElement q, QuantityAttrAssociation association)
+            bool CheckPropertyExistance(IElement element, QuantityAttrAssociation association)
             {
                 try
                 {
-                    var prop = GetCorrespondingProperty(q, association.BindingRule);
+                    var prop = GetCorrespondingProperty(element, association.BindingRule);
                     if (prop != null)
                     {
                         return true;
