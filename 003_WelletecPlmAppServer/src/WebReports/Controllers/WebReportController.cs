@@ -184,15 +184,15 @@ public class WebReportController : Controller
                     ),
                 };
 
-                using var scope1 = _serviceScopeFactory.CreateScope();
-                var globalReportServiceFacase = scope1.ServiceProvider.GetRequiredService<GlobalReportServiceFacade>();
+                using var serviceScope = _serviceScopeFactory.CreateScope();
+                var globalReportServiceFacade = serviceScope.ServiceProvider.GetRequiredService<GlobalReportServiceFacade>();
 
                 if(cancellationToken.IsCancellationRequested)
                 {
                     return "Canceled";
                 }
 
-                (_, var result) = await globalReportServiceFacase.ReplaceServerTemplate(reportId, replaceServerTemplateDto);
+                (_, var result) = await globalReportServiceFacade.ReplaceServerTemplate(reportId, replaceServerTemplateDto);
                 if(result.IsFailure)
                 {
                     throw new InvalidOperationException(result.Error);
