@@ -90,15 +90,15 @@ namespace Welletec.Plm.AppServer.WorkFlow.WFBL.Services
                     if (nextItemData != null)
                     {
                         // A null IsActive is treated the same as inactive.
-                        bool _tmp =  nextItemData.IsActive.HasValue && nextItemData.IsActive.Value;
+                        bool canReturn =  nextItemData.IsActive.HasValue && nextItemData.IsActive.Value;
                         
-                        _tmp = _tmp && 
+                        canReturn = canReturn && 
                             (nextItemData.Type == RouteItemTypes.Stage 
                             || nextItemData.Type == RouteItemTypes.LogicalOperationStage
                             || nextItemData.Type == RouteItemTypes.Return);
 
                         // Если разрешен возврат на активную автооперацию, то выполняем ее
-                        if (_tmp)
+                        if (canReturn)
                         {
                             // The rollback is sent only when the return-line auto operation
                             // reports success. On false, neither a rollback nor a refusal is sent,
