@@ -167,12 +167,12 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             // Only the objects returned here are submitted, and the file query is narrowed to
             // them. An empty result would mean the whole checkout to GetIdsOfUploadedFiles and
             // Submit, so there is nothing to save then.
-            var getSavedObjectIds = _checkOutSystem.GetSavedObjects(checkoutName, objectIds, options);
-            if (getSavedObjectIds.Count == 0)
+            var savedObjectIds = _checkOutSystem.GetSavedObjects(checkoutName, objectIds, options);
+            if (savedObjectIds.Count == 0)
             {
                 return Ok();
             }
-            var fileList = GetIdsOfUploadedFiles(objectParams.CheckOut, getSavedObjectIds);
+            var fileList = GetIdsOfUploadedFiles(objectParams.CheckOut, savedObjectIds);
 
             // ContinueCurrentWork is always set. Finalize is added only when KeepLocked is false,
             // giving ContinueCurrentWork | Finalize for a plain partial save.
@@ -185,7 +185,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
 
             // This Submit overload takes the saved object ids as well as the file ids, unlike the
             // full-save endpoints.
-            var modifiedFiles = _checkOutSystem.Submit(dbName, checkoutName, getSavedObjectIds, fileList, submitOption);
+            var modifiedFiles = _checkOutSystem.Submit(dbName, checkoutName, savedObjectIds, fileList, submitOption);
             _checkOutSystem.CleanUpWeb(modifiedFiles.Select(f => f.Id).Distinct().ToArray());
             return Ok();
         }
