@@ -528,7 +528,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
             var currentBase = (string)_connectionContract.CurrentBase;
             var isCurrentCheckOutNotEmpty = !string.IsNullOrEmpty(currentCheckOut);
-            var isNotCurrentCheckOutNotEmpty = !isCurrentCheckOutNotEmpty;
+            var isCurrentCheckOutEmpty = !isCurrentCheckOutNotEmpty;
             try
             {
                 // Null and an empty collection are treated alike: both lead to the overload
@@ -574,7 +574,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
                     _checkOutSystem.ConnectToCheckOut(currentCheckOut, currentBase);
                 }
 
-                if (isNotCurrentCheckOutNotEmpty)
+                if (isCurrentCheckOutEmpty)
                 {
                     _checkOutSystem.DisconnectCheckOut(checkoutName, currentBase);
                 }
