@@ -252,8 +252,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
             return Ok();
         }
         // Build reads the INI stream at once, so disposing it at the end of the method is fine.
-        using var result = _displayOptionsSystem.GetProfileMetaFileContent(sourceMappingFile.Id).ConvertToStream();
-        var configuration = new ConfigurationBuilder().AddIniStream(result).Build();
+        using var iniStream = _displayOptionsSystem.GetProfileMetaFileContent(sourceMappingFile.Id).ConvertToStream();
+        var configuration = new ConfigurationBuilder().AddIniStream(iniStream).Build();
         // AsEnumerable also yields the section key itself. For example, "[Options] a=1" gives
         // ("Options", null) and ("Options:a", "1").
         var outdto = new SourceMappingOutputDto(
