@@ -27,8 +27,8 @@ public class IniConfigControllerV1 : ApiController
         var enc = Encoding.GetEncoding(1251);
         var captions = new List<string>();
         var paths = new List<string>();
-        using Stream dataObjectBinStream = _codFileManager.GetFileByPathAsync("/Settings/Common/FileNameTemplates.ini").Result;
-        using (var sr = new StreamReader(dataObjectBinStream, enc))
+        using Stream iniStream = _codFileManager.GetFileByPathAsync("/Settings/Common/FileNameTemplates.ini").Result;
+        using (var sr = new StreamReader(iniStream, enc))
         {
             while (!sr.EndOfStream)
             {
