@@ -634,8 +634,8 @@ public sealed class DisplayOptionsControllerV2 : DisplayOptionsControllerV1
 
 		// Ошибку путания форматов json и текстового пропускаем - возьмем текст без возможности конвертации в json
 
-		var contenAsById = DisplayOptionsControllerV1.ConvertProfileMetaFileContent(metaFile, FormatEnum.PlainText, false).Value;
-		return new UserProfileMetaFileContentDto { Content = contenAsById, IsConvertToJson = false };
+		var plainTextContent = DisplayOptionsControllerV1.ConvertProfileMetaFileContent(metaFile, FormatEnum.PlainText, false).Value;
+		return new UserProfileMetaFileContentDto { Content = plainTextContent, IsConvertToJson = false };
 	}
 
 
