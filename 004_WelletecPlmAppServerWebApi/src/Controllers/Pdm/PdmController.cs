@@ -162,7 +162,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
                 // Direction 2 or 3... only kind 0 link types are kept for direction 2, and only
                 // kind 1 link types for direction 4. ToDictionary throws if two kept link types
                 // share a name.
-                var dct = Mapper<LinkTypeDescriptionDto>(
+                var linkTypeIdsByName = Mapper<LinkTypeDescriptionDto>(
                     _metaDataSystem.GetLinkList()
                         .Value)
                     .Where(src => (src.kind == 0 && direction != 4) || (src.kind == 1 && direction == 4))
@@ -173,9 +173,9 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Pdm
                     int linkTypeId;
                     // Names that are not in the filtered dictionary are skipped silently, so an
                     // unknown or wrong-kind name adds nothing to the result.
-                    if (dct.ContainsKey(type))
+                    if (linkTypeIdsByName.ContainsKey(type))
                     {
-                        linkTypeId = dct[type];
+                        linkTypeId = linkTypeIdsByName[type];
                         // Direction 2 queries the inverse side of the link, while direction 4
                         // queries the forward side.
                         var list = GetLinkedFast(idVersion, type, direction == 2)
