@@ -72,8 +72,8 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Routes
         {
             // Existence check done first. An empty table fails with the same message as a missing
             // detail row below.
-            var excisiting = _bpSystem.GetInfoAboutRoutes2(id.ToString(), false).ToDataTable();
-            if (excisiting.Rows.Count <= 0)
+            var existingRoutes = _bpSystem.GetInfoAboutRoutes2(id.ToString(), false).ToDataTable();
+            if (existingRoutes.Rows.Count <= 0)
             {
                 return Result.Failure<GetInfoAboutRouteOutputDto>($"Бизнес-процесс с идентификатором \"{id}\" не найден.");
             }
