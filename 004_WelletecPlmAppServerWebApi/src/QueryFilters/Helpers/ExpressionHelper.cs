@@ -61,8 +61,8 @@ public class ExpressionHelper
             return Expression.Constant(false);
         }
 
-        var unwarpCurrentExpType = _typeHelper.GeUnwraptTypeFromNullable(currentExpression.Type);
-        var unwarpFilterExpType = _typeHelper.GeUnwraptTypeFromNullable(filterValueExpression.Type);
+        var unwarpCurrentExpType = _typeHelper.GetUnwrappedTypeFromNullable(currentExpression.Type);
+        var unwarpFilterExpType = _typeHelper.GetUnwrappedTypeFromNullable(filterValueExpression.Type);
 
         // Проверка: оба числовые типы
         if (_typeHelper.IsNumericType(unwarpCurrentExpType) && _typeHelper.IsNumericType(unwarpFilterExpType))

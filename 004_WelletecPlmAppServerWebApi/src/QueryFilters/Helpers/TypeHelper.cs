@@ -30,7 +30,7 @@ public class TypeHelper
         return Nullable.GetUnderlyingType(type) != null;
     }
 
-    public Type GeUnwraptTypeFromNullable(Type type)
+    public Type GetUnwrappedTypeFromNullable(Type type)
     {
         return Nullable.GetUnderlyingType(type) ?? type;
     }
@@ -45,8 +45,8 @@ public class TypeHelper
     /// </summary>
     public bool IsTypeCompatible(Type first, Type second)
     {
-        var a = GeUnwraptTypeFromNullable(first);
-        var b = GeUnwraptTypeFromNullable(second);
+        var a = GetUnwrappedTypeFromNullable(first);
+        var b = GetUnwrappedTypeFromNullable(second);
         return a == b
             || (IsNumericType(a) && IsNumericType(b))
             || a.IsAssignableTo(b) || b.IsAssignableTo(a)
