@@ -61,19 +61,19 @@ public class ExpressionHelper
             return Expression.Constant(false);
         }
 
-        var unwarpCurrentExpType = _typeHelper.GetUnwrappedTypeFromNullable(currentExpression.Type);
-        var unwarpFilterExpType = _typeHelper.GetUnwrappedTypeFromNullable(filterValueExpression.Type);
+        var unwrappedCurrentExpType = _typeHelper.GetUnwrappedTypeFromNullable(currentExpression.Type);
+        var unwrappedFilterExpType = _typeHelper.GetUnwrappedTypeFromNullable(filterValueExpression.Type);
 
         // Проверка: оба числовые типы
-        if (_typeHelper.IsNumericType(unwarpCurrentExpType) && _typeHelper.IsNumericType(unwarpFilterExpType))
+        if (_typeHelper.IsNumericType(unwrappedCurrentExpType) && _typeHelper.IsNumericType(unwrappedFilterExpType))
         {
             // Both sides are converted to the wider numeric type. For example, an int property
             // compared with a double value becomes (double)property compared with that double.
-            var targetType = GetNumericRank(unwarpCurrentExpType) > GetNumericRank(unwarpFilterExpType)
-                ? unwarpCurrentExpType
-                : unwarpFilterExpType;
+            var targetType = GetNumericRank(unwrappedCurrentExpType) > GetNumericRank(unwrappedFilterExpType)
+                ? unwrappedCurrentExpType
+                : unwrappedFilterExpType;
             currentExpression = Expression.Convert(currentExpression, targetType);
-            if (targetType != unwarpFilterExpType)
+            if (targetType != unwrappedFilterExpType)
             {
                 filterValueExpression = Expression.Convert(filterValueExpression, targetType);
             }
@@ -81,22 +81,22 @@ public class ExpressionHelper
         }
 
         // Проверка наследования (например, Derived -> Base)
-        if (unwarpCurrentExpType.IsAssignableTo(unwarpFilterExpType))
+        if (unwrappedCurrentExpType.IsAssignableTo(unwrappedFilterExpType))
         {
             // There is no return here. After the upcast the date rules below are still checked
             // before the final comparison is built.
-            currentExpression = Expression.Convert(currentExpression, unwarpFilterExpType);
+            currentExpression = Expression.Convert(currentExpression, unwrappedFilterExpType);
         }
 
         // Дополнительные правила: DateTime <-> DateOnly
-        if (unwarpCurrentExpType == typeof(DateTime) && unwarpFilterExpType == typeof(DateOnly))
+        if (unwrappedCurrentExpType == typeof(DateTime) && unwrappedFilterExpType == typeof(DateOnly))
         {
             // The DateTime is cut to its date, so Equals with a date matches any time on that day.
             currentExpression = ConvertDateTimeToDateOnlyExpression(currentExpression);
             return BuildFinalExpression(nullGuardExpression, comparison(currentExpression, filterValueExpression));
         }
 
-        if (unwarpCurrentExpType == typeof(DateOnly) && unwarpFilterExpType == typeof(DateTime))
+        if (unwrappedCurrentExpType == typeof(DateOnly) && unwrappedFilterExpType == typeof(DateTime))
         {
             // The DateOnly becomes midnight of that day (TimeOnly.MinValue). Equals with a
             // DateTime that has a nonzero time therefore never matches.
