@@ -1135,20 +1135,20 @@ public class RouteTasksControllerV3 : RouteTasksControllerV2
     [HttpPut("{fromId:int}/roll-back/{toId:int}")]
     public async Task<IActionResult> V4_RollBackStages(int fromId, int toId, V4_RollBackStagesInputDto objectParams)
     {
-        var routeTaskResult = _routeItemRepository.GetRouteItemInfoById(fromId);
-        if (routeTaskResult.IsFailure)
+        var fromRouteTaskResult = _routeItemRepository.GetRouteItemInfoById(fromId);
+        if (fromRouteTaskResult.IsFailure)
         {
-            return NotFound(routeTaskResult.Error);
+            return NotFound(fromRouteTaskResult.Error);
         }
 
-        var routeTaskResult2 = _routeItemRepository.GetRouteItemInfoById(toId);
-        if (routeTaskResult2.IsFailure)
+        var toRouteTaskResult = _routeItemRepository.GetRouteItemInfoById(toId);
+        if (toRouteTaskResult.IsFailure)
         {
-            return NotFound(routeTaskResult2.Error);
+            return NotFound(toRouteTaskResult.Error);
         }
 
-        var first = routeTaskResult.Value;
-        var second = routeTaskResult2.Value;
+        var first = fromRouteTaskResult.Value;
+        var second = toRouteTaskResult.Value;
 
         var check = CheckRouteTasks(first, second);
         if (check.IsFailure)
