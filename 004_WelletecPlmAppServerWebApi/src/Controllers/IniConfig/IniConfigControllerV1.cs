@@ -37,11 +37,11 @@ public class IniConfigControllerV1 : ApiController
                 // than caption or template is ignored.
                 if (line != null && line.Contains("="))
                 {
-                    var strokes = line.Split('=').ToList();
-                    if (strokes.First().ToLower() == "caption")
-                        captions.Add(strokes.Last());
-                    if (strokes.First().ToLower() == "template")
-                        paths.Add(strokes.Last());
+                    var lineParts = line.Split('=').ToList();
+                    if (lineParts.First().ToLower() == "caption")
+                        captions.Add(lineParts.Last());
+                    if (lineParts.First().ToLower() == "template")
+                        paths.Add(lineParts.Last());
                 }
             }
         }
