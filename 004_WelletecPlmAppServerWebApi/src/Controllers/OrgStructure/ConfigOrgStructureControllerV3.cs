@@ -68,8 +68,8 @@ public class ConfigOrgStructureControllerV3(Contracts.ConfigServer.IOrgStructure
 
         foreach (int postId in postIds)
         {
-            var tmps = GetUserDaosFromPostById(postId).Select(MapUserDaoFromUnitToDto);
-            result.AddRange(tmps);
+            var postUsers = GetUserDaosFromPostById(postId).Select(MapUserDaoFromUnitToDto);
+            result.AddRange(postUsers);
         }
 
         return Ok(result);
