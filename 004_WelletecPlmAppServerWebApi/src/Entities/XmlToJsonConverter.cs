@@ -116,14 +116,14 @@ internal class XmlToJsonConverter : IFormatConverter
 
         if (areElementsEqual)
         {
-            var anonymeObjs = new List<ExpandoObject>();
+            var childObjects = new List<ExpandoObject>();
             foreach (var element in currentNode.Elements())
             {
                 var obj = new ExpandoObject();
                 ParseRecursive(obj, element);
-                anonymeObjs.Add(obj);
+                childObjects.Add(obj);
             }
-            currentValues.TryAdd(firstChildElementName, anonymeObjs);
+            currentValues.TryAdd(firstChildElementName, childObjects);
         }
         else
         {
