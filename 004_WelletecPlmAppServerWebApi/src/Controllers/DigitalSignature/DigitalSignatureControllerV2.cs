@@ -504,8 +504,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.DigitalSignature
             }
             // The count check above guarantees exactly one element, so Single cannot throw at this
             // point.
-            var result = getObjects.Single();
-            return result;
+            return getObjects.Single();
         }
 
 

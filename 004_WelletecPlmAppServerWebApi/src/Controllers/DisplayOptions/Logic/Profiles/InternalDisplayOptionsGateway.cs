@@ -66,8 +66,7 @@ public sealed class InternalDisplayOptionsGateway : IDisplayOptionsGateway
 
     public byte[] GetUserProfileMetaFileContent(int id)
     {
-        var content = _displayOptionsSystem.GetProfileMetaFileContent(id);
-        return content;
+        return _displayOptionsSystem.GetProfileMetaFileContent(id);
     }
 
     /// <summary>
