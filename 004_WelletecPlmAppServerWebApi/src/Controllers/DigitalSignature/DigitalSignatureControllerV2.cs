@@ -492,19 +492,19 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.DigitalSignature
                 throw new InvalidDataException(signContentVersionResult.Error);
             }
 
-            var getObjects = _digitalSignatureSystem.GetObject(typeName, productName, version, versionId, (int)signContentVersion)
+            var objects = _digitalSignatureSystem.GetObject(typeName, productName, version, versionId, (int)signContentVersion)
                 .ReadToEnumerable<GetObjectOutputDto>()
                 .ToList();
             // The lookup must yield exactly one row. Zero rows and several rows both throw
             // InvalidOperationException here, so neither case becomes an empty or partial 200
             // response.
-            if (getObjects.Count != 1)
+            if (objects.Count != 1)
             {
                 throw new InvalidOperationException("Ожидался возврат одного единственного элемента");
             }
             // The count check above guarantees exactly one element, so Single cannot throw at this
             // point.
-            return getObjects.Single();
+            return objects.Single();
         }
 
 
