@@ -1,6 +1,6 @@
 namespace Welletec.Plm.AppServer.Contracts.WorkFlow
 {
-    #region IСorrespondenceContract
+    #region ICorrespondenceContract
     
     /// <summary>
     /// Correspondence contract covering letters, their attachments, recipients, marks and read
