@@ -35,11 +35,11 @@ internal class IniToJsonConverter : IFormatConverter
         try
         {
             // Non-empty input is required; SimpleConverter is the one that accepts an empty array.
-            string firstText = DecodeContent(content);
+            string decodedText = DecodeContent(content);
 
             var iniFile = new IniFile() { Sections = new List<Section>() };
 
-            using var reader = new StringReader(firstText);
+            using var reader = new StringReader(decodedText);
             // Index of the section being filled. It is -1 until the first header, so directives
             // above any header are dropped.
             int sectionCount = -1;

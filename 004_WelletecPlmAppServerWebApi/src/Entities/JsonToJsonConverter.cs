@@ -35,11 +35,11 @@ internal class JsonToJsonConverter : IFormatConverter
 
         try
         {
-            string firstText = DecodeContent(content);
+            string decodedText = DecodeContent(content);
 
             // Deserializing to dynamic yields a JsonElement, so serializing it again writes the
             // same structure, only re-indented; invalid JSON throws and is wrapped below.
-            dynamic? dynamicJson = JsonSerializer.Deserialize<dynamic>(firstText);
+            dynamic? dynamicJson = JsonSerializer.Deserialize<dynamic>(decodedText);
             // Relaxed escaping keeps non-ASCII text readable in the output.
             var options = new JsonSerializerOptions
             {

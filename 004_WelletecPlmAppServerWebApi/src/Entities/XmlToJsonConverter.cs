@@ -37,9 +37,9 @@ internal class XmlToJsonConverter : IFormatConverter
         try
         {
             // NUL characters at either end are trimmed, since XDocument.Parse rejects them.
-            string firstText = DeleteNulSymbol(DecodeContent(content));
+            string decodedText = DeleteNulSymbol(DecodeContent(content));
 
-            var xml = XDocument.Parse(firstText);
+            var xml = XDocument.Parse(decodedText);
             var firstElement = xml.Elements().First();
 
             // The root becomes the single key wrapping its contents, so <cfg a="1"/> gives
