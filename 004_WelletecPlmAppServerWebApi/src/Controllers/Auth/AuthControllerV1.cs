@@ -248,7 +248,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Auth
             {
 
                 var currentUser = _metaDataSystem.GetUserInfo().ReadToEnumerable<UserOutputDto>(true).ToArray()[0];
-                currentUser.DbName = (string)_connection.CurrentBase;
+                currentUser.DbName = _connection.CurrentBase;
                 return currentUser;
 
             }
@@ -314,7 +314,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Auth
                 return false;
             }
 
-            if (!string.Equals((string)_connection.CurrentBase, database, StringComparison.OrdinalIgnoreCase))
+            if (!string.Equals(_connection.CurrentBase, database, StringComparison.OrdinalIgnoreCase))
             {
                 if (_connection.CurrentBase is not null)
                 {

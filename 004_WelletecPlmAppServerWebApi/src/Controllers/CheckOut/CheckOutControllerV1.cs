@@ -74,7 +74,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             // Connection state is read before the helper and Submit run, because both can change
             // the current checkout and base.
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             var isCurrentCheckOutNotEmpty = !string.IsNullOrEmpty(currentCheckOut);
 
             var fileList = GetIdsOfUploadedFiles(objectParams.CheckOutName, null);
@@ -206,7 +206,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
         public ActionResult<SaveFilesErrorOutputDto> CheckIn([FromBody] CheckOutInDbInputDto objectParams)
         {
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             // True only when some other checkout was current. Submitting the current checkout
             // itself, or having none current, leads to the disconnect path instead.
             var shouldNotDisconnect = !string.IsNullOrEmpty(currentCheckOut) && currentCheckOut != objectParams.CheckOutName;
@@ -229,7 +229,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
                 // State is read again because the values captured on entry describe the session
                 // before Submit, and Submit with Finalize can change which checkout is current.
                 currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-                currentBase = (string)_connectionContract.CurrentBase;
+                currentBase = _connectionContract.CurrentBase;
 
                 if (!string.IsNullOrEmpty(currentCheckOut))
                 {
@@ -264,7 +264,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
         public ActionResult<SaveFilesErrorOutputDto> CheckIn2([FromBody] CheckOutInDbInputDto objectParams)
         {
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             // Same flow as CheckIn without the try block. An exception propagates with the
             // connection left wherever the helper or Submit left it.
             var shouldNotDisconnect = !string.IsNullOrEmpty(currentCheckOut) && currentCheckOut != objectParams.CheckOutName;
@@ -279,7 +279,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             }
 
             currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            currentBase = (string)_connectionContract.CurrentBase;
+            currentBase = _connectionContract.CurrentBase;
 
             if (!string.IsNullOrEmpty(currentCheckOut))
             {
@@ -428,7 +428,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
         public IActionResult CancelCheckOut([FromBody] CheckOutInDbInputDto objectParams)
         {
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             var shouldNotDisconnect = !string.IsNullOrEmpty(currentCheckOut) && currentCheckOut != objectParams.CheckOutName;
             try
             {
@@ -447,7 +447,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
 
                 // Read again after Cancel, because the values captured on entry predate it.
                 currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-                currentBase = (string)_connectionContract.CurrentBase;
+                currentBase = _connectionContract.CurrentBase;
 
                 if (!string.IsNullOrEmpty(currentCheckOut))
                 {
@@ -490,7 +490,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
         public IActionResult CancelCheckOut2([FromBody] CheckOutInDbInputDto objectParams)
         {
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             // Same connection rules as CancelCheckOut, but with no recovery step. An exception
             // leaves the connection as Cancel or CleanUpWeb left it.
             var shouldNotDisconnect = !string.IsNullOrEmpty(currentCheckOut) && currentCheckOut != objectParams.CheckOutName;
@@ -504,7 +504,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             }
 
             currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            currentBase = (string)_connectionContract.CurrentBase;
+            currentBase = _connectionContract.CurrentBase;
 
             if (!string.IsNullOrEmpty(currentCheckOut))
             {
@@ -526,7 +526,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.CheckOut
             // after the file query. Callers that capture state themselves do so before calling
             // this helper, so they see the session as it was before the query.
             var currentCheckOut = (string)_checkOutSystem.CurrentCheckOut;
-            var currentBase = (string)_connectionContract.CurrentBase;
+            var currentBase = _connectionContract.CurrentBase;
             var isCurrentCheckOutNotEmpty = !string.IsNullOrEmpty(currentCheckOut);
             var isCurrentCheckOutEmpty = !isCurrentCheckOutNotEmpty;
             try

@@ -192,9 +192,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
             return File(stream, "application/octet-stream", pdmFile.Path.Filename);
         }
 
-        // The processing service gets the current base as a string. The cast throws if CurrentBase
-        // holds another type.
-        var connection = (string)_connection.CurrentBase;
+        // The processing service gets the current base as a string.
+        var connection = _connection.CurrentBase;
         _c3dFileProcessingService.StartC3dFileProcessing(connection, pdmFile, stream);
 
         return Ok();
