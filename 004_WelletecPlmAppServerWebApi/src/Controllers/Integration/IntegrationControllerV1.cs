@@ -175,7 +175,7 @@ namespace Welletec.Plm.AppServer.WebApi.Controllers.Integration
             // The three action and request pairs go by position in the order attributes,
             // structure, alternate view, and mixing them up still compiles. If a flag on the DTO
             // is nullable, a missing value fails at the bool cast before the contract is called.
-            _integrationSystem.SetProxyUseCaseRule(item.ProxyUseCaseId, (int)item.CommandType, (int)item.ActionWhenGettingAttributes, (int)item.NeedRequestForGettingAttributes, (int)item.ActionWhenGettingStructure, (int)item.NeedRequestForGettingStructure, (int)item.ActionWhenGettingAltView, (int)item.NeedRequestForGettingAltView);
+            _integrationSystem.SetProxyUseCaseRule(item.ProxyUseCaseId, (int)item.CommandType, (int)item.ActionWhenGettingAttributes, item.NeedRequestForGettingAttributes, (int)item.ActionWhenGettingStructure, item.NeedRequestForGettingStructure, (int)item.ActionWhenGettingAltView, item.NeedRequestForGettingAltView);
         }
 
         [Attributes.TestCoverage("1.0", "2.0", "3.0")]

@@ -96,7 +96,7 @@ public class LayoutFilesControllerV1 : ApiController
             var layoutKey = UserProfileMetaFile.CreateLayoutFileKey(item.ViewCode, item.LayoutName);
             var layoutFile = profile.GetNonSystemMetaFileByKey(layoutKey);
             if (layoutFile != null)
-                usersWithExistingLayout.Add((int)profile.Id);
+                usersWithExistingLayout.Add(profile.Id);
         }
 
         return Ok(usersWithExistingLayout);
