@@ -193,8 +193,8 @@ public class C3DApiSecondaryViewControllerV1 : ApiController
         }
 
         // The processing service gets the current base as a string.
-        var connection = _connection.CurrentBase;
-        _c3dFileProcessingService.StartC3dFileProcessing(connection, pdmFile, stream);
+        var currentBase = _connection.CurrentBase;
+        _c3dFileProcessingService.StartC3dFileProcessing(currentBase, pdmFile, stream);
 
         return Ok();
     }
