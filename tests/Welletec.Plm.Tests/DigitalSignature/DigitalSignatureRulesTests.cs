@@ -90,6 +90,7 @@ public sealed class DigitalSignatureRulesTests(WorkflowSystemsFixture fixture) :
          var loaded = Assert.Single(signs.GetFileSigners(613).ReadToEnumerable<SignerUserDto>());
          Assert.Equal(("petrov", "Петров П. П.", "Проверил", new DateTime(2025, 1, 2)), (loaded.Login, loaded.FullName, loaded.SignRoleName, loaded.SignedDate));
          Assert.Equal(new byte[] { 9, 9 }, Assert.Single(signs.GetFileSigns(613).ReadToEnumerable<FileSignDto>()).Body);
+         Assert.Equal(1, Assert.Single(signs.GetFileSigns(613).ReadToEnumerable<GetFileSignsOutputDto>()).SignVersion);
          Assert.Equal(0, signs.CheckFileSignSimple(13, "a.txt", ""));
          signs.SignFileSimple(13, "a.txt", "", "Разработал", false);
          Assert.Equal(1, signs.CheckFileSignSimple(13, "a.txt", ""));
@@ -100,20 +101,6 @@ public sealed class DigitalSignatureRulesTests(WorkflowSystemsFixture fixture) :
          var info = Assert.Single(signs.GetInfoAboutSignForObjects([13]).ReadToEnumerable<ObjectSignInfoDto>());
          Assert.Equal((SignTypes.Strong, SignContentVersions.FirstVersion), (info.SignType, info.SignVersion));
          Assert.True(Assert.Single(signs.CheckObjectSign(13, 0, 0, 0, 0).ReadToEnumerable<SignInfoDto>()).IsValid);
-         return 0;
-      });
-   }
-
-   [Fact]
-   public void The_signs_of_a_file_give_their_sign_version()
-   {
-      Version(14, "5");
-      fixture.Database.Execute("insert into dt_objects.files (id, id_version, name, path, content) values (614, 14, 'a.txt', '', '\\x0102')");
-      fixture.Call(1, sp =>
-      {
-         var signs = sp.GetRequiredService<IDigitalSignatureContract>();
-         signs.LoadSimpleFileSign(614, 1, [9, 9], [new object[] { "petrov", "Петров П. П.", "Проверил", new DateTime(2025, 1, 2) }]);
-         Assert.Equal(1, Assert.Single(signs.GetFileSigns(614).ReadToEnumerable<GetFileSignsOutputDto>()).SignVersion);
          return 0;
       });
    }

@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using Welletec.Plm.Tests.AppServerData;
+using Welletec.Plm.Tests.AppServerStart;
 using Welletec.Plm.Tests.MeasureEffectivity;
 using Xunit;
 
@@ -19,12 +20,8 @@ public sealed class FileCheckOutRestTests(AppServerDatabase db) : IClassFixture<
    public async Task A_file_added_in_a_checked_out_version_is_the_versions_after_check_in()
    {
       using var factory = ProgramSession.Factory(db);
-      var client = await ProgramSession.LoginAsync(db, factory, "files-rest");
       db.Execute("insert into dt_objects.versions (type_name, product, version) values ('Деталь', 'Вал', '1')");
-
-      var project = await client.GetStringAsync("api/CheckOut/check-out?typeName=Деталь&productName=Вал&versionNumber=1&mode=0");
-      Assert.Equal("1", await client.GetStringAsync($"api/CheckOut/connect-to-check-out?checkOutName={project}&dbName={db.Name}"));
-      var version = Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion;
+      var (client, project, version) = await CheckOutAsync(factory, "files-rest", "Вал");
 
       using var form = new MultipartFormDataContent
       {
@@ -48,15 +45,20 @@ public sealed class FileCheckOutRestTests(AppServerDatabase db) : IClassFixture<
    public async Task A_partial_save_of_objects_not_in_the_check_out_saves_nothing()
    {
       using var factory = ProgramSession.Factory(db);
-      var client = await ProgramSession.LoginAsync(db, factory, "files-partial");
       db.Execute("insert into dt_objects.versions (type_name, product, version) values ('Деталь', 'Ось', '1')");
-
-      var project = await client.GetStringAsync("api/CheckOut/check-out?typeName=Деталь&productName=Ось&versionNumber=1&mode=0");
-      Assert.Equal("1", await client.GetStringAsync($"api/CheckOut/connect-to-check-out?checkOutName={project}&dbName={db.Name}"));
-      var version = Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion;
+      var (client, project, version) = await CheckOutAsync(factory, "files-partial", "Ось");
 
       var saved = await client.PostAsJsonAsync("api/CheckOut/partial-save-changes", new { checkOut = project, dbName = db.Name, keepLocked = false, objectIds = new[] { version + 1000 }, options = 0 });
       Assert.True(saved.IsSuccessStatusCode, await saved.Content.ReadAsStringAsync());
       Assert.Equal(version, Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion);
+   }
+
+   /// <summary> Logs in, checks out version 1 of the part and connects to the check-out; gives its project and version id. </summary>
+   private async Task<(HttpClient Client, string Project, int Version)> CheckOutAsync(AppServerFactory factory, string session, string product)
+   {
+      var client = await ProgramSession.LoginAsync(db, factory, session);
+      var project = await client.GetStringAsync($"api/CheckOut/check-out?typeName=Деталь&productName={product}&versionNumber=1&mode=0");
+      Assert.Equal("1", await client.GetStringAsync($"api/CheckOut/connect-to-check-out?checkOutName={project}&dbName={db.Name}"));
+      return (client, project, Assert.Single(await client.GetFromJsonAsync<Locked[]>("api/CheckOut/get-locked-objects", Json)).IdVersion);
    }
 }
