@@ -94,7 +94,6 @@ namespace Welletec.Plm.AppServer.Audit.Model.Effectivity.Entries
                             w.WriteStartElement("InvalidEntry");
                             WriteAttribute(w, "id", byEntry.Key.ToString());
                             Write(w, "Errors", Context.EntryErrors[byEntry.Key]);
-                            w.WriteEndElement();
                         }
 
                         w.WriteEndElement();
