@@ -9,7 +9,7 @@ namespace Welletec.Plm.AppServer
     internal class DtoDbAdmin_GetFileLocation
     {
         [Column]
-        public Guid _FILESTORAGEID { get; set; }
+        public int _FILESTORAGEID { get; set; }
 
         [Column]
         public Guid _FILESTORAGEGUID { get; set; }
