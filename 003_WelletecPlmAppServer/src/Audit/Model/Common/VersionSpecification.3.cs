@@ -55,16 +55,12 @@ namespace Welletec.Plm.AppServer.Audit.Model.Common
         #endregion
 
         /// <summary>
-        /// The hash also mixes in Type, Product and Version. Equal objects with different strings
-        /// can therefore hash differently, which affects dictionaries and sets.
+        /// The hash uses Id only, as Equals does, so equal objects hash alike.
         /// </summary>
         public override int GetHashCode()
         {
             var hashCode = -1236103008;
             hashCode = hashCode * -1521134295 + Id.GetHashCode();
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Type);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Product);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Version);
             return hashCode;
         }
     }
