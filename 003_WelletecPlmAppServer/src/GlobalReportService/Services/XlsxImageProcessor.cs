@@ -6,7 +6,6 @@ using DocumentFormat.OpenXml.Spreadsheet;
 
 namespace Welletec.Plm.AppServer.GlobalReportService.Services;
 using FromMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.FromMarker;
-using ToMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.ToMarker;
 
 /// <summary>
 /// Keeps state between calls: the rows that received pictures and a drawing id counter. Call
@@ -237,7 +236,7 @@ public class XlsxImageProcessor
         // The blip below refers to the image through this id.
         var imageRelId = drawingPart.AddImagePart(imagePart);
 
-        // 5% of 1,428,750 EMU gives 71,437 EMU on each side.
+        // 5% of 1,428,750 EMU gives a 71,437 EMU inset from the top and left of the cell.
         var padding = (long)(widthEmu * ImagePaddingRatio);
         var anchor = CreateImageAnchor(worksheetDrawing, imageRelId, rowIndex, columnIndex,
             widthEmu, heightEmu, padding);
@@ -261,14 +260,14 @@ public class XlsxImageProcessor
         return (width * EmuPerPixel, height * EmuPerPixel);
     }
 
-    private TwoCellAnchor CreateImageAnchor(WorksheetDrawing worksheetDrawing,
+    private OneCellAnchor CreateImageAnchor(WorksheetDrawing worksheetDrawing,
         string imageRelId, uint rowIndex, uint columnIndex, long imageWidthEmu,
         long imageHeightEmu, long paddingEmu)
     {
         // Anchor markers are 0-based while RowIndex and the column index are 1-based. The start
-        // marker is the picture's own cell and the end marker is the start of the next column and
-        // row. Offsets of 5% of the width inset the picture from both corners.
-        var anchor = new TwoCellAnchor(
+        // marker is the picture's own cell, inset by 5% of the width, and the extent is the scaled
+        // picture's size, so the aspect ratio is kept.
+        var anchor = new OneCellAnchor(
             new FromMarker
             {
                 ColumnId = new ColumnId((columnIndex - 1).ToString()),
@@ -277,13 +276,7 @@ public class XlsxImageProcessor
                 RowOffset = new RowOffset(paddingEmu.ToString())
             },
 
-            new ToMarker
-            {
-                ColumnId = new ColumnId(columnIndex.ToString()),
-                RowId = new RowId(rowIndex.ToString()),
-                ColumnOffset = new ColumnOffset((-paddingEmu).ToString()),
-                RowOffset = new RowOffset((-paddingEmu).ToString())
-            },
+            new Extent { Cx = imageWidthEmu, Cy = imageHeightEmu },
 
             new DocumentFormat.OpenXml.Drawing.Spreadsheet.Picture(
                 new NonVisualPictureProperties(
@@ -335,10 +328,8 @@ public class XlsxImageProcessor
             new ClientData()
         );
 
-        // OneCell moves the picture with its cell but does not resize it when the row or column
-        // changes.
-        anchor.EditAs = EditAsValues.OneCell;
-
+        // A one-cell anchor moves the picture with its cell but does not resize it when the row or
+        // column changes.
         return anchor;
     }
 
