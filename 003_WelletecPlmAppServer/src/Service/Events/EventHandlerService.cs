@@ -1,6 +1,7 @@
 using Welletec.Plm.AppServer.Configuration;
 using Welletec.Plm.Common.Log;
 using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
 using System;
 using System.Collections.Generic;
@@ -23,9 +24,12 @@ namespace Welletec.Plm.AppServer.Service.Events
         private JsonSerializerOptions _serializerOptions;
         private readonly IDisposable _logScope;
         private List<string> messages = new List<string>();
+        private readonly string _serverAddress;
 
-        public EventHandlerService(IOptions<ReportServiceOptions> options)
+        public EventHandlerService(IOptions<ReportServiceOptions> options, IConfiguration configuration)
         {
+            // The app server's own address as configured in Urls; of several, the first.
+            _serverAddress = configuration["Urls"]?.Split(';')[0];
             var reportServiceOptions = options.Value;
             // A missing host is logged, not thrown, so the service still gets built but stays
             // permanently disconnected.
@@ -165,7 +169,7 @@ namespace Welletec.Plm.AppServer.Service.Events
                 ScriptId = 2,
                 Context = new ScriptContext
                 {
-                    ServerAddress = "http://localhost:8076",
+                    ServerAddress = _serverAddress,
                     Database = session.Database.DatabaseName,
                     Username = null,
                     Password = null,
