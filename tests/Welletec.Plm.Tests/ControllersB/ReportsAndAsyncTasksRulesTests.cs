@@ -83,6 +83,21 @@ public sealed class ReportsAndAsyncTasksRulesTests
       Assert.False(parts.ContainsKey("Description"));
    }
 
+   [Fact]
+   public void ScriptRow_KeepsAnUnsetBuildTypeOfItsOwnConfigAsNull()
+   {
+      var type = new ScriptTypeDto
+      {
+         ScriptExecutionConfig = new ScriptTypeExecutionConfigDto { ScriptRunData = new ScriptRunDataDto { Command = "run" } },
+         ScriptEncoding = new ScriptEncodingDto { Id = 1, Name = "utf-8" }
+      };
+      var script = new ScriptDto { Type = type, ScriptExecutionConfig = new ScriptExecutionConfigDto { IsInjectiveLib = true } };
+
+      var row = script.ConvertToDao();
+
+      Assert.Equal((null, true), (row.ScriptBuildType, row.IsInjectiveLib));
+   }
+
    private sealed class Database : IDatabaseConnectionService
    {
       public List<ReportItemDao> ReportItems { get; } = [];

@@ -57,8 +57,8 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService
             scriptDao.ExecuteArguments = ScriptExecutionConfig?.ScriptRunData?.Arguments;
             // Stored as compact camelCase JSON. An empty list serializes to "[]".
             scriptDao.PreBuildCommands = ScriptExecutionConfig == null ? null : JsonSerializer.Serialize(ScriptExecutionConfig.PreBuildCommands, _jsonOptions);
-            // When a config is present, its ScriptBuildType must have a value.
-            scriptDao.ScriptBuildType = ScriptExecutionConfig == null ? null : (int?)ScriptExecutionConfig.ScriptBuildType.Value;
+            // Null without a config or when the config leaves ScriptBuildType unset.
+            scriptDao.ScriptBuildType = ScriptExecutionConfig == null ? null : (int?)ScriptExecutionConfig.ScriptBuildType;
             scriptDao.IsInjectiveLib = ScriptExecutionConfig?.IsInjectiveLib;
             scriptDao.ScriptEncodingId = ScriptEncoding?.Id;
             scriptDao.ScriptEncodingName = ScriptEncoding?.Name;
