@@ -17,6 +17,6 @@ namespace Welletec.Plm.AppServer.WebApi.AppServerDTO
         public int crc { get; set; }
 
         [Column("_FILEDATA")]
-        public int fileData { get; set; }
+        public byte[] fileData { get; set; }
     }
 }

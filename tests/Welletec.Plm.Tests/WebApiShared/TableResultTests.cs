@@ -1,5 +1,6 @@
 using System.Data;
 using Welletec.Plm.AppServer.Contracts;
+using Welletec.Plm.AppServer.WebApi.AppServerDTO;
 using Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo;
 using Welletec.Plm.AppServer.WebApi.Enums;
 using Welletec.Plm.AppServer.WebApi.Extensions;
@@ -32,5 +33,15 @@ public class TableResultTests
       Assert.Equal(["_ID", "_NAME", "_ATTRTYPE", "_ACCESSLEVEL", "_SYSTEM"], back.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
       Assert.Equal("Масса", back.Rows[0]["_NAME"]);
       Assert.Equal(DBNull.Value, back.Rows[1]["_NAME"]);
+   }
+
+   [Fact]
+   public void FileContentReadsBackAsItsBytes()
+   {
+      var table = new DataTable();
+      table.Columns.Add("_FILEDATA", typeof(byte[]));
+      table.Rows.Add(new byte[] { 0, 1, 254 });
+
+      Assert.Equal([0, 1, 254], Assert.Single(table.ReadToEnumerable<FileDataDto>()).fileData);
    }
 }
