@@ -3,6 +3,7 @@ using Welletec.Plm.AppServer;
 using Welletec.Plm.AppServer.Common;
 using Welletec.Plm.AppServer.Contracts.ConfigServer;
 using Welletec.Plm.AppServer.Service;
+using Welletec.Plm.AppServer.WebApi.DTO.ExternalObjects;
 using Welletec.Plm.AppServer.WebApi.Extensions;
 using Welletec.Plm.Common;
 using Welletec.Plm.Tests.AppServerData;
@@ -100,6 +101,17 @@ public sealed class ExternalObjectSystemTests : IClassFixture<AppServerDatabase>
       Assert.Equal("APPROVED", binding.StateAssociation.StatesMap["Released"]);
       var linkAttr = Assert.Single(binding.DependentLinkAttrAssociations);
       Assert.Equal(("Mass", "Assembly", "Consists of", true), (linkAttr.Name, linkAttr.ParentName, linkAttr.LinkName, linkAttr.AllowEdit));
+   }
+
+   [Fact]
+   public void A_link_rule_reads_back_with_its_link_name()
+   {
+      _system.AddBOTypeBindingRule("Assembly", "Links", "Assembly", RULE);
+      _system.SetBOLinkBindingRule("Assembly", "Links", "Assembly", "Part", "Consists of", RULE);
+
+      var rule = Assert.Single(_system.GetBOLinkAndQuantityBindingRules("Assembly", "Links", "Assembly")
+         .ReadToEnumerable<GetBOLinkAndQuantityBindingRulesOutputDto>());
+      Assert.Equal(("Part", "Consists of", RULE), (rule.ChildName, rule.LinkName, rule.LinkBindingRule));
    }
 
    [Fact]

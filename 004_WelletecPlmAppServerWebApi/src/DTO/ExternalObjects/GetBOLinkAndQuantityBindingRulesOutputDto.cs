@@ -17,7 +17,7 @@ public class GetBOLinkAndQuantityBindingRulesOutputDto
     [Column("_LINK_ID")]
     public int LinkId { get; set; }
     [Column("_LINK_NAME")]
-    public int LinkName { get; set; }
+    public string LinkName { get; set; }
     [Column("_IS_QUANTITY")]
     public bool IsQuantity { get; set; }
     [Column("_LINK_BINDING_RULE")]
