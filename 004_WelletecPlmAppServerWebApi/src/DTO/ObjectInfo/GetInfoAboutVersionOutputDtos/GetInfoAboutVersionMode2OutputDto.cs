@@ -4,18 +4,18 @@ using Welletec.Plm.AppServer.WebApi.Enums;
 namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetInfoAboutVersionOutputDtos;
 
 /// <summary>
-/// The legacy form types name, value, unit and measure as int even though they look textual; V3
-/// reads the same columns as strings.
+/// The legacy form reads name and value as strings, as V3 does, but types unit and measure as int
+/// even though they look textual; V3 reads those columns as strings.
 /// </summary>
 public class GetInfoAboutVersionMode2OutputDto {
     [Column("_ID")]
     public int Id { get; set; }
 
     [Column("_NAME")]
-    public int Name { get; set; }
+    public string Name { get; set; }
 
     [Column("_VALUE")]
-    public int Value { get; set; }
+    public string Value { get; set; }
 
     [Column("_ATTRTYPE")]
     public AttributeTypes AttrType { get; set; }
