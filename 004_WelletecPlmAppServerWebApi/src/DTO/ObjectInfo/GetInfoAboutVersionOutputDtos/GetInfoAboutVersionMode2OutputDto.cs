@@ -4,8 +4,8 @@ using Welletec.Plm.AppServer.WebApi.Enums;
 namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetInfoAboutVersionOutputDtos;
 
 /// <summary>
-/// The legacy form reads name and value as strings, as V3 does, but types unit and measure as int
-/// even though they look textual; V3 reads those columns as strings.
+/// The legacy form reads name, value, unit and measure as strings, as V3 does, since those columns
+/// are text.
 /// </summary>
 public class GetInfoAboutVersionMode2OutputDto {
     [Column("_ID")]
@@ -24,16 +24,16 @@ public class GetInfoAboutVersionMode2OutputDto {
     public int AccessLevel { get; set; }
 
     [Column("_ID_UNIT")]
-    public int UnitId { get; set; }
+    public string UnitId { get; set; }
 
     [Column("_UNIT")]
-    public int Unit { get; set; }
+    public string Unit { get; set; }
 
     [Column("_ID_MEASURE")]
-    public int MeasureId { get; set; }
+    public string MeasureId { get; set; }
 
     [Column("_MEASURE")]
-    public int Measure { get; set; }
+    public string Measure { get; set; }
 }
 
 /// <summary>
