@@ -110,8 +110,8 @@ internal class XmlToJsonConverter : IFormatConverter
         }
 
         var firstChildElementName = currentNode.Elements().First().Name.ToString();
-        // Only the first child's name is tested. If it repeats, all children, including those with
-        // other names, go into one list under that name: <r><i/><i/></r> gives {"i":[{},{}]}.
+        // Only the first child's name is tested. If it repeats, the children of that name go into one
+        // list under it and the others keep their own names: <r><i/><i/></r> gives {"i":[{},{}]}.
         bool areElementsEqual = currentNode.Elements(firstChildElementName).Count() > 1;
 
         if (areElementsEqual)
@@ -121,7 +121,14 @@ internal class XmlToJsonConverter : IFormatConverter
             {
                 var obj = new ExpandoObject();
                 ParseRecursive(obj, element);
-                childObjects.Add(obj);
+                if (element.Name.ToString() == firstChildElementName)
+                {
+                    childObjects.Add(obj);
+                }
+                else
+                {
+                    currentValues.TryAdd(element.Name.ToString(), obj);
+                }
             }
             currentValues.TryAdd(firstChildElementName, childObjects);
         }

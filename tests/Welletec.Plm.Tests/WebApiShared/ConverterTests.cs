@@ -37,6 +37,14 @@ public class ConverterTests
    }
 
    [Fact]
+   public void XmlRepeatedFirstChildKeepsTheOtherChildNames()
+   {
+      var cfg = ToJson(".xml", Encoding.UTF8.GetBytes("<cfg><item n=\"x\"/><item n=\"y\"/><opt v=\"1\"/></cfg>")).GetProperty("cfg");
+      Assert.Equal(["x", "y"], cfg.GetProperty("item").EnumerateArray().Select(i => i.GetProperty("n").GetString()));
+      Assert.Equal("1", cfg.GetProperty("opt").GetProperty("v").GetString());
+   }
+
+   [Fact]
    public void RtfAndWin1251BecomePlainText()
    {
       Assert.Equal("Hello" + Environment.NewLine + "World", RtfToTextConverter.Convert(@"{\rtf1\ansi Hello{\v secret}\par World\par}"));
