@@ -93,7 +93,14 @@ internal class XmlToJsonConverter : IFormatConverter
             {
                 var element = new ExpandoObject();
                 ParseRecursive(element, node);
-                elementList.Add(element);
+                if (node.Name.ToString() == firstChildName)
+                {
+                    elementList.Add(element);
+                }
+                else
+                {
+                    current.TryAdd(node.Name.ToString(), element);
+                }
             }
 
             current.TryAdd(firstChildName, elementList);

@@ -63,8 +63,8 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.GlobalScriptService
             // Null without a config. Otherwise compact camelCase JSON, where an empty list gives
             // "[]".
             scriptDao_V5.PreBuildCommands = ScriptExecutionConfig == null ? null : JsonSerializer.Serialize(ScriptExecutionConfig.PreBuildCommands, _jsonOptions);
-            // When a config is present, its ScriptBuildType must have a value.
-            scriptDao_V5.ScriptBuildType = ScriptExecutionConfig == null ? null : (int?)ScriptExecutionConfig.ScriptBuildType.Value;
+            // Null without a config or when the config leaves ScriptBuildType unset.
+            scriptDao_V5.ScriptBuildType = ScriptExecutionConfig == null ? null : (int?)ScriptExecutionConfig.ScriptBuildType;
             scriptDao_V5.IsInjectiveLib = ScriptExecutionConfig?.IsInjectiveLib;
             scriptDao_V5.ScriptEncodingId = ScriptEncoding?.Id;
             scriptDao_V5.ScriptEncodingName = ScriptEncoding?.Name;

@@ -5,8 +5,8 @@ using System.Diagnostics.Contracts;
 namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
 {
     /// <summary>
-    /// Every field except AttrType is an int, including Name, Value, Unit and Measure, so those
-    /// columns must hold values that map to int.
+    /// Name, Value and the unit and measure columns are text, read as strings; the other fields
+    /// except AttrType are ints.
     /// </summary>
     public class GetInfoAboutVersionMode2OutputDto
     {
@@ -14,10 +14,10 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
         public int Id { get; set; }
 
         [Column("_NAME")]
-        public int Name { get; set; }
+        public string Name { get; set; }
 
         [Column("_VALUE")]
-        public int Value { get; set; }
+        public string Value { get; set; }
 
         /// <summary>
         /// Mapped onto the AttributeTypes enum, so the column value must match one of its members.
@@ -29,16 +29,16 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo
         public int AccessLevel { get; set; }
 
         [Column("_ID_UNIT")]
-        public int UnitId { get; set; }
+        public string UnitId { get; set; }
 
         [Column("_UNIT")]
-        public int Unit { get; set; }
+        public string Unit { get; set; }
 
         [Column("_ID_MEASURE")]
-        public int MeasureId { get; set; }
+        public string MeasureId { get; set; }
 
         [Column("_MEASURE")]
-        public int Measure { get; set; }
+        public string Measure { get; set; }
 
 
     }

@@ -57,29 +57,29 @@ namespace Welletec.Plm.AppServer.WebApi.DTO.ObjectInfo.GetInfoAboutVersionOutput
     }
 
     /// <summary>
-    /// Mode 2 shape. Mapping matches the Column names, not the property names. Here _NAME, _VALUE,
-    /// _UNIT and _MEASURE are typed int, whereas V3 reads the same columns as strings.
+    /// Mode 2 shape. Mapping matches the Column names, not the property names. _NAME, _VALUE, _UNIT
+    /// and _MEASURE are text, read as strings as V3 does.
     /// </summary>
     public class GetInfoAboutVersionMode2OutputDto
     {
         [Column("_ID")]
         public int Id { get; set; }
         [Column("_NAME")]
-        public int Name { get; set; }
+        public string Name { get; set; }
         [Column("_VALUE")]
-        public int Value { get; set; }
+        public string Value { get; set; }
         [Column("_ATTRTYPE")]
         public AttributeTypes AttrType { get; set; }
         [Column("_ACCESSLEVEL")]
         public int AccessLevel { get; set; }
         [Column("_ID_UNIT")]
-        public int UnitId { get; set; }
+        public string UnitId { get; set; }
         [Column("_UNIT")]
-        public int Unit { get; set; }
+        public string Unit { get; set; }
         [Column("_ID_MEASURE")]
-        public int MeasureId { get; set; }
+        public string MeasureId { get; set; }
         [Column("_MEASURE")]
-        public int Measure { get; set; }
+        public string Measure { get; set; }
     }
 
     /// <summary>
