@@ -82,7 +82,7 @@ namespace Welletec.Plm.AppServer.ConfigServer
             return MethodResultSerializer.SerializeList(_measurementService.GetMeasures()
                 .Select(x => new
                 {
-                    ID = x.Id,
+                    _GUID = x.Id,
                     _DISPLAY = x.Name,
                     UID = -1,
                 })
@@ -91,17 +91,17 @@ namespace Welletec.Plm.AppServer.ConfigServer
 
         public TableResult GetFromBO_Unit()
         {
-            // Units of all measures are flattened. _ID_MEASURE holds the unit id, _DESIGNATION
-            // holds its name and _NAME holds its designation, so clients read the columns by these
-            // names. Rows are ordered by unit id, then by name.
+            // Units of all measures are flattened. _GUID holds the unit id, _DISPLAY its name and
+            // _DESIGNATION its designation, the columns clients read. Rows are ordered by measure id,
+            // then by designation.
             return MethodResultSerializer.SerializeList(_measurementService.GetMeasures().SelectMany(x => x.Units)
                                                     .Select(x => new
                                                     {
-                                                        _ID_MEASURE = x.Id,
-                                                        _DESIGNATION = x.Name,
+                                                        _GUID = x.Id,
+                                                        _DISPLAY = x.Name,
                                                         _UID = -1,
-                                                        _NAME = x.Designation,
-                                                        _IDMEASURE = x.MeasureId
+                                                        _DESIGNATION = x.Designation,
+                                                        _ID_MEASURE = x.MeasureId
                                                     }).OrderBy(x => x._ID_MEASURE).ThenBy(x => x._DESIGNATION));
         }
 
