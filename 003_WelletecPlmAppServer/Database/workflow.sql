@@ -252,15 +252,18 @@ returns void language sql as $$
    on conflict (id_position, id_user) do update set date_start = excluded.date_start, date_end = excluded.date_end
 $$;
 
+-- A member taken off his main post has no main post.
 create or replace function md_types.prDropPostMember(p_inIdUser integer, p_inIdPosition integer) returns void language sql as $$
-   delete from md_types.position_users where id_position = p_inIdPosition and id_user = p_inIdUser
+   delete from md_types.position_users where id_position = p_inIdPosition and id_user = p_inIdUser;
+   update md_types.users set mainposition_id = null where id = p_inIdUser and mainposition_id = p_inIdPosition
 $$;
 
--- Deletes a unit or post with everything under it.
+-- Deletes a unit or post with everything under it; a deleted post is no one's main post.
 create or replace function md_types.prDelOrgUnit(p_inId integer) returns void language sql as $$
    with recursive sub as (select id from md_types.org_units where id = p_inId
-                          union all select o.id from md_types.org_units o join sub on o.id_parent = sub.id)
-   delete from md_types.org_units where id in (select id from sub)
+                          union all select o.id from md_types.org_units o join sub on o.id_parent = sub.id),
+   deleted as (delete from md_types.org_units where id in (select id from sub) returning id)
+   update md_types.users set mainposition_id = null where mainposition_id in (select id from deleted)
 $$;
 
 -- Creates (p_inId null) or updates a unit or post; p_inLeader null keeps a post's flag (units have none).

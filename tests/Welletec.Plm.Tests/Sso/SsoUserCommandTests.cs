@@ -42,6 +42,8 @@ public class SsoUserCommandTests
               "lastName": "Сидоров", "status": 0, "isExternal": false, "email": "sidorov@example.org" }
             """);
          Assert.True(messages.Dispatch(register, default).IsSuccess);
+         // A message keeps the directories the user was given in the database.
+         database.Execute(@"update md_types.users set workdir = 'D:\work\sidorov' where name = 'sidorov'");
          Assert.True(messages.Dispatch(Command(MQEventTypes.AssignRoleToUser, $$"""{ "roleId": "{{Role}}", "userId": "{{User}}" }"""), default).IsSuccess);
          // A second user of that login is refused, as is a role the database does not have.
          Assert.EndsWith("уже существует", messages.Dispatch(register, default).Error);
@@ -54,7 +56,7 @@ public class SsoUserCommandTests
       {
          connection.Open();
          using var command = new NpgsqlCommand("select u.fullname, u.sso_guid, u.auth_data, u.profile, " +
-            "(select count(*) from md_types.group_users gu where gu.id_user = u.id) from md_types.users u where u.name = 'sidorov'", connection);
+            "(select count(*) from md_types.group_users gu where gu.id_user = u.id), u.workdir from md_types.users u where u.name = 'sidorov'", connection);
          using var row = command.ExecuteReader();
          Assert.True(row.Read());
          Assert.Equal("Сидоров Иван", row.GetString(0));
@@ -62,6 +64,7 @@ public class SsoUserCommandTests
          Assert.Equal(hash, ((byte[])row[2]).Skip(4).SkipLast(22));
          Assert.Equal("<Системный>", row.GetString(3));
          Assert.Equal(1L, row.GetInt64(4));
+         Assert.Equal(@"D:\work\sidorov", row.GetString(5));
       }
 
       // Outside the synchronisation the org structure refuses changes while the database follows the SSO service.
@@ -83,7 +86,8 @@ public class SsoUserCommandTests
    {
       const string Unit = "11111111-2222-4333-8444-555555555555", Post = "66666666-7777-4888-9999-aaaaaaaaaaaa";
       using var database = new AppServerDatabase();
-      database.Execute("update dt_sso.properties set value = '1' where name = 'SSOSync'");
+      database.Execute("insert into md_display.profiles (name, is_system) values ('<Системный>', 1);" +
+         "update dt_sso.properties set value = '1' where name = 'SSOSync'");
       using var factory = new AppServerFactory { TestServices = s => s.AddSingleton<ICodFileManager>(new IniCod(database.Name)) };
       CommandManager.Init();
       using var scope = factory.Services.CreateScope();
@@ -101,6 +105,14 @@ public class SsoUserCommandTests
       Assert.True(Dispatch(MQEventTypes.AssignRoleToPost, $$"""{ "roleId": "{{Role}}", "postId": "{{Post}}" }""").IsSuccess);
       // The post's additional data is taken (the org structure keeps none of it).
       Assert.True(Dispatch(MQEventTypes.UpdatePostAdditionalData, $$"""{ "id": "{{Post}}", "attributes": [] }""").IsSuccess);
+      // A user taken off his main post, or whose main post is abolished, is still synchronised.
+      Assert.True(Dispatch(MQEventTypes.RegisterUser, $$"""{ "id": "{{User}}", "login": "sidorov", "lastName": "Сидоров", "status": 0 }""").IsSuccess);
+      var userPost = $$"""{ "postId": "{{Post}}", "userId": "{{User}}" }""";
+      Assert.True(Dispatch(MQEventTypes.AssignPostToUser, userPost).IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.SetMainPostToUser, userPost).IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.CancelPostFromUser, userPost).IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.AssignPostToUser, userPost).IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.SetMainPostToUser, userPost).IsSuccess);
 
       using (ServiceOperationContext.Enter(new ServiceOperationContext(session)))
       {
@@ -114,6 +126,8 @@ public class SsoUserCommandTests
          Assert.Equal("Конструкторы", Assert.Single(scope.ServiceProvider.GetRequiredService<IOrgStructureContract>()
             .GetActorRoles(post.Id, 1).ReadToEnumerable<Welletec.Plm.AppServer.WebApi.DTO.OrgStructure.DAO.RoleDaoFromUser>()).Name);
       }
+      Assert.True(Dispatch(MQEventTypes.AbolitionPost, $$"""{ "id": "{{Post}}" }""").IsSuccess);
+      Assert.True(Dispatch(MQEventTypes.UpdateUserStatus, $$"""{ "id": "{{User}}", "status": 1 }""").IsSuccess);
       session.Reset();
    }
 

@@ -443,6 +443,8 @@ namespace Welletec.Plm.AppServer.SSO.DomainModel.Users
                 Skype = dao.Skype,
                 WebPage = dao.WebPage,
                 InstantMessagingService = dao.InstantMessagingService,
+                UserDirectory = dao.WorkDirectory,
+                FileDirectory = dao.FileDirectory,
                 SSOGuid = ssoGuid
             }.SetStatus((UserStatuses)dao.Status);
 
