@@ -81,7 +81,8 @@ create table if not exists md_types.type_link_attrs (
    id_parent_type integer not null references md_types.types (id),
    id_child_type  integer not null references md_types.types (id),
    id_link_type   integer not null references md_types.link_types (id),
-   id_attr        integer not null references md_types.attributes (id)
+   id_attr        integer not null references md_types.attributes (id),
+   unique (id_parent_type, id_child_type, id_link_type, id_attr)
 );
 
 create table if not exists md_types.users (

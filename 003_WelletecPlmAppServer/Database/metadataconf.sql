@@ -252,13 +252,14 @@ begin
       and md_conf.state_id(p_state) in (id_state, id_next_state);
 end $$;
 
--- The types that have the state (p_document: document types or object types), inherited ones too.
+-- The types that have the state (p_document: document types or object types), inherited ones too, with the nearest
+-- one's versioning.
 create or replace function md_conf.prGetStateTypes(p_idState integer, p_document smallint, cr refcursor) returns refcursor
 language plpgsql as $$
 begin
    open cr for
       select t.id as "_ID", t.name as "_NAME", t.alias as "_ALIAS", (min(a.depth) > 0)::integer as "_INHERITED",
-             max(ts.is_versioning) as "_IS_VERSIONING"
+             (array_agg(ts.is_versioning order by a.depth))[1] as "_IS_VERSIONING"
       from md_types.types t
       cross join lateral md_types.type_ancestors(t.id) a
       join md_types.type_states ts on ts.id_type = a.id and ts.id_state = p_idState

@@ -21,6 +21,8 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
 
    private record TypeState(int Id, string Name, int Inherited);
 
+   private record StateType(int Id, int IsVersioning);
+
    private record Attr(int Id, string Name);
 
    private record Link(string Name, int Order);
@@ -74,7 +76,7 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
    {
       using var factory = ProgramSession.Factory(db);
       var client = await ProgramSession.LoginAsync(db, factory, "cm-tree");
-      await Post(client, "new-state", new { name = "Черновик" });
+      var draft = await Post(client, "new-state", new { name = "Черновик" });
       await Post(client, "new-state", new { name = "Утверждён" });
       await Post(client, "new-attribute", new { name = "Материал", type = 0, defValue = "", source = "", method = "", list = "" });
       await Post(client, "new-type", new { name = "Изделие", state = "Черновик" });
@@ -88,6 +90,10 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
 
       var problem = await Fails(await client.PostAsJsonAsync("api/ConfMetaData/add-type-hierarchy", new { parent = "Болт", child = "Изделие" }));
       Assert.Contains("не может быть потомком", problem.Title);
+      await Post(client, "add-type-state", new { type = "Болт", state = "Черновик", versioning = false });
+      var draftTypes = await (await client.PostAsJsonAsync("api/ConfMetaData/get-state-types", new { stateId = draft, isDoc = false }))
+         .Content.ReadFromJsonAsync<StateType[]>(Json);
+      Assert.Equal(0, Assert.Single(draftTypes, t => t.Id == child).IsVersioning);
       (await Delete(client, "del-type-hierarchy", new { parent = "Изделие", child = "Болт" })).EnsureSuccessStatusCode();
       Assert.Empty(await client.GetFromJsonAsync<TypeAttr[]>($"api/ConfMetaData/get-type-attrs?typeId={child}", Json));
    }
@@ -144,6 +150,7 @@ public sealed class ConfMetaDataTests(AppServerDatabase db) : IClassFixture<AppS
       var shaft = await Post(client, "add-type-link", new { parent = "Агрегат", child = "Вал", link = "Входит" });
       await Post(client, "add-type-link", new { parent = "Агрегат", child = "Втулка", link = "Входит" });
       await Post(client, "add-link-attr", new { parent = "Агрегат", child = "Вал", link = "Входит", attr = "Количество" });
+      await Fails(await client.PostAsJsonAsync("api/ConfMetaData/add-link-attr", new { parent = "Агрегат", child = "Вал", link = "Входит", attr = "Количество" }));
 
       async Task<TypeType[]> Links(string action) => await (await client.PostAsJsonAsync("api/ConfMetaData/" + action,
          new { attrId, linkName = "Входит", parentIsDoc = false, childIsDoc = false })).Content.ReadFromJsonAsync<TypeType[]>(Json);
